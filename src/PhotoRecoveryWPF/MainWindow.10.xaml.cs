@@ -1,0 +1,480 @@
+using System;
+using System.Collections.Generic;
+using System.ComponentModel;
+using System.Data;
+using System.Linq;
+using System.Management;
+using System.Runtime.CompilerServices;
+using System.Security.Permissions;
+using System.Threading.Tasks;
+using System.Windows;
+using System.Windows.Controls;
+using System.Windows.Threading;
+using Microsoft.Win32;
+using PhotoRecoveryWPF;
+using PhotoRecoveryWPF.Animations;
+using PhotoRecoveryWPF.CustomizedControl;
+using PhotoRecoveryWPF.DataClasses;
+using PhotoRecoveryWPF.DataClasses.Helper;
+using PhotoRecoveryWPF.DataClasses.lang;
+using PhotoRecoveryWPF.DataClasses.Registry;
+using PhotoRecoveryWPF.DataClasses.WMI;
+using PhotoRecoveryWPF.Properties;
+using PhotoRecoveryWPF.UserControls;
+using PhotoRecoveryWPF.Views;
+using PhotoRecovery.DataClasses;
+
+
+namespace PhotoRecoveryWPF
+{
+    /// <summary>
+    /// Interaction logic for MainWindow.xaml
+    /// </summary>
+    public partial class MainWindow : System.Windows.Window, System.Windows.Markup.IComponentConnector, System.Windows.Markup.IStyleConnector
+    {
+        [MethodImpl(MethodImplOptions.NoInlining)]
+
+        private void txtbtnHomePage__MouseLeftButtonDown()
+        {
+
+            this.f_RemoveMessageBoxRunningApplication();
+            isScanning = false;
+            Uoa979WlL5 = cGlobal.eSelectMenu.home;
+            this.ResultTab.IsSelected = false;
+            this.setTabBtnBgColor(this.HomeBtn, false);
+            this.HomeTab.IsSelected = true;
+            this.settingTabButton.IsEnabled = true;
+            this.SettingTabBtn.IsEnabled = true;
+            this.CleanMemory();
+            WpfMessageBox.Show(this, cResourceManager.LoadString("txtScanningCompleted"), cGlobal.GetProductNameFromDesc(), MessageBoxButton.OK, WpfMessageBox.MessageBoxImage.Asterisk, false, "");
+            EnabledDisabledTab(true);
+            ClearEffect(this);
+            cProgramVariableMethods.SetUserAppDataRegistryValue("passivescanresults", "ok", RegistryValueKind.String);
+        }
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private void EventRaiser_ScanningCompleted()
+        {
+            // Detaching each handler before attaching it keeps a repeated call from stacking
+            // duplicate subscriptions, so one right-click or double-click still runs its handler
+            // once however many scans have finished.
+            VD09a5208t.listBox1.MouseRightButtonUp -= Window_MouseRightButtonUp;
+            VD09a5208t.listBox1.MouseRightButtonUp += Window_MouseRightButtonUp;
+            VD09a5208t.listBox2.MouseRightButtonUp -= listBox2_MouseRightButtonUp;
+
+            VD09a5208t.listBox2.MouseRightButtonUp += listBox2_MouseRightButtonUp;
+            VD09a5208t.listBox1.MouseDoubleClick -= ListBox1_MouseDoubleClick;
+            VD09a5208t.listBox1.MouseDoubleClick += ListBox1_MouseDoubleClick;
+            VD09a5208t.listBox2.MouseDoubleClick -= ListBox2_MouseDoubleClick;
+            VD09a5208t.listBox2.MouseDoubleClick += ListBox2_MouseDoubleClick;
+            // These SelectionChanged and StatusChanged handlers are added without being removed
+            // first, so every call adds one more subscription and they fire once per completed
+            // scan.
+            VD09a5208t.listBox2.SelectionChanged += ListBox1_SelectionChanged;
+            VD09a5208t.listBox1.SelectionChanged += ListBox1_SelectionChanged;
+            VD09a5208t.listBox1.ItemContainerGenerator.StatusChanged += GeneratedItemStatusChange;
+            VD09a5208t.listBox2.ItemContainerGenerator.StatusChanged += ListBox2GeneratedItemStatusChange;
+
+            long totalcount;
+
+            totalcount = cGlobal.TotalItem();
+            VD09a5208t.tbTotalCountReg.Text = totalcount.ToString();
+            cGlobal.TotalNoofRecoverImage = totalcount;
+            // The paging control is shown only when the result count exceeds TotalShowItemCount;
+            // with a count equal to it or smaller, everything fits in one view and the control
+            // stays collapsed.
+            if (totalcount <= cGlobal.TotalShowItemCount)
+            {
+                VD09a5208t.blstViewReg.Visibility = Visibility.Collapsed;
+            }
+            else
+            {
+                VD09a5208t.blstViewReg.Visibility = Visibility.Visible;
+            }
+
+            VD09a5208t.chkSelectAll.IsChecked = false;
+            VD09a5208t.chkSelectAll1.IsChecked = false;
+            // ReinitializeSelectAll runs on a thread-pool thread, so it continues after this
+            // method returns and any control it touches must be reached through the dispatcher. It
+            // is skipped when there are no products.
+            if (MainViewModel.products.Count > 0)
+                Task.Run(() => { ReinitializeSelectAllButton(); });
+            VD09a5208t.gdListView.Visibility = Visibility.Visible;
+            VD09a5208t.animationGrid.Visibility = Visibility.Collapsed;
+            VD09a5208t.ucFooterreg.IsEnabled = true;
+            // This first assignment is always replaced by the branch below; when every item is
+            // selected, the total count is shown rather than the marked count.
+            VD09a5208t.tbTotalSelectedImage.Text = TotalImageCount().ToString();
+            if (cGlobal.IsAllSelected == true)
+                VD09a5208t.tbTotalSelectedImage.Text = cGlobal.TotalNoofRecoverImage.ToString();
+            else
+                VD09a5208t.tbTotalSelectedImage.Text = TotalImageCount().ToString();
+
+            isScanning = false;
+            Uoa979WlL5 = cGlobal.eSelectMenu.Results;
+            // The window is left on the Results menu with scanning cleared, and the tabs are
+            // enabled again only after that state is set.
+            b6H3nmogg6 = true;
+
+            EnabledDisabledTab(true);
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private void ReinitializeSelectAllButton()
+        {
+            ReinitializeSelectAll();
+        }
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private void cancelRecovery()
+        {
+            isScanning = false;
+            Uoa979WlL5 = cGlobal.eSelectMenu.home;
+
+            this.setTabBtnBgColor(this.HomeBtn, false);
+            // The tab switch is queued at Render priority instead of being done immediately, so it
+            // happens after the current input handling has finished.
+            Application.Current.Dispatcher.BeginInvoke(DispatcherPriority.Render, new Action(() => { MainTabControl.SelectedIndex = 0; }));
+            EnabledDisabledTab(true);
+            ClearEffect(this);
+        }
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private void RemoveRunningApplicationMessage()
+        {
+            f_RemoveMessageBoxRunningApplication();
+        }
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private void MainForm_Load_1()
+        {
+            // A registered install and an expired one are handled apart; when both flags are set,
+            // the expired text is the one left showing because it is assigned last.
+            if (!cGlobal.cRegDetails.IsRegistered && !cGlobal.cRegDetails.IsExpired)
+            {
+
+                VD09a5208t.txtRecoverCouny.Text = cResourceManager.LoadString("txtTotalToRecover");
+
+            }
+            if (cGlobal.cRegDetails.IsExpired)
+            {
+                VD09a5208t.txtRecoverCouny.Text = cResourceManager.LoadString("TRIALOVER1");
+            }
+
+            // The finalizer of this window is suppressed, so it will not run when the window is
+            // collected.
+            GC.SuppressFinalize(this);
+            LoadListView();
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private void UpdateScanProgressText()
+        {
+            // value is always 0 here, so the condition is always true and the counter shows 0.
+            double value = 0;
+            if (value <= 100)
+            {
+                VD09a5208t.downloadAnimation.tbCount.Text = string.Format("PERCENT2", value.ToString()) + " %";
+            }
+            VD09a5208t.downloadAnimation.ucFooterreg.IsEnabled = false;
+            // TotalItem is called twice; if the count changes between the calls, the label and
+            // TotalNoofRecoverImage may differ.
+            VD09a5208t.tbNumItems.Text = cGlobal.TotalItem().ToString();
+            VD09a5208t.tbTotalCountReg.Text = VD09a5208t.tbNumItems.Text;
+            cGlobal.TotalNoofRecoverImage = cGlobal.TotalItem();
+            // During a scan every navigation button is disabled, so the user cannot leave the
+            // results view until the scan ends.
+            this.HomeBtn.IsEnabled = false;
+            this.aboutBtn.IsEnabled = false;
+            this.SettingTabBtn.IsEnabled = false;
+            this.settingTabButton.IsEnabled = false;
+            this.HelpTabBtn.IsEnabled = false;
+            this.settingTabButton.IsEnabled = false;
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private void cmdBtnCancel1_Click()
+        {
+            f_RemoveMessageBoxRunningApplication();
+        }
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private void txtbtnHomePage_MouseLeftButtonDown()
+        {
+            Uoa979WlL5 = cGlobal.eSelectMenu.home;
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private void txtbtnHomePage_MouseLeave()
+        {
+
+            ResultTab.IsSelected = false;
+        }
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private void SetHomeButtonNormal()
+        {
+            setTabBtnBgColor(HomeBtn, false);
+        }
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private void txtbtnHomePage_MouseDown()
+        {
+            HomeTab.IsSelected = true;
+        }
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private void ShowScanningCompletedMessage()
+        {
+            WpfMessageBox.Show(this, cResourceManager.LoadString("txtScanningCompleted"), cGlobal.GetProductNameFromDesc(), MessageBoxButton.OK, WpfMessageBox.MessageBoxImage.Asterisk, false, "");
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private void txtbtnHomePage_PreviewMouseDown()
+        {
+            HomeTab.IsSelected = true;
+        }
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private void txtbtnHomePage_TouchUp()
+        {
+            EnabledDisabledTab(true);
+        }
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private void MainWindow_Activated()
+        {
+            ClearEffect(this);
+        }
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private void txtbtnResult_MouseLeave()
+        {
+            ResultBtn.IsEnabled = false;
+            HomeBtn.IsEnabled = false;
+            aboutBtn.IsEnabled = false;
+            HelpTabBtn.IsEnabled = false;
+            SettingTabBtn.IsEnabled = false;
+            settingTabButton.IsEnabled = false;
+        }
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private void MainWindow_Closed_1()
+        {
+            this.f_RemoveMessageBoxRunningApplication();
+        }
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private void txtbtnResult_MouseDown()
+        {
+            Uoa979WlL5 = cGlobal.eSelectMenu.home;
+        }
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private void txtbtnResult_MouseLeftButtonDown()
+        {
+            ResultTab.IsSelected = false;
+        }
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private void ResetHomeButtonColor()
+        {
+            setTabBtnBgColor(HomeBtn, false);
+        }
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private void txtbtnResult_PreviewMouseDown()
+        {
+            HomeTab.IsSelected = true;
+        }
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private void ShowScanCompletedMessage()
+        {
+            WpfMessageBox.Show(this, cResourceManager.LoadString("txtScanningCompleted"), cGlobal.GetProductNameFromDesc(), MessageBoxButton.OK, WpfMessageBox.MessageBoxImage.Asterisk, false, "");
+        }
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private void SelectHomeTab()
+        {
+            HomeTab.IsSelected = true;
+        }
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private void txtbtnResult_TouchUp()
+        {
+            EnabledDisabledTab(true);
+        }
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private void MainWindow_Activated_1()
+        {
+            ClearEffect(this);
+        }
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private void MainTabControl_SelectionChanged()
+        {
+            // kC59DUjyCk acts as a one-time latch: it is cleared before the work starts, so later
+            // selection changes do not start another worker.
+            if (kC59DUjyCk)
+            {
+                kC59DUjyCk = false;
+                if (!cGlobal.bStartSearchingClicked)
+                {
+                    // Tabs are disabled before the worker starts; enabling them again is left to
+                    // the completion handler.
+                    EnabledDisabledTab(false);
+                    CleanMemory();
+                    try
+                    {
+
+                        BackgroundWorker worker = new BackgroundWorker();
+
+                        worker.DoWork += new DoWorkEventHandler(worker_DoWorkStart);
+
+                        worker.RunWorkerCompleted += new RunWorkerCompletedEventHandler(worker_RunWorkerCompletedStart);
+
+                        worker.Disposed += new EventHandler(worker_Disposed);
+
+                        worker.RunWorkerAsync();
+                    }
+                    catch (Exception ex)
+                    {
+                        // A failure while starting the worker is only logged. The tabs stay
+                        // disabled in that case because they were turned off above.
+                        cUtils.WriteToFile(string.Format("{0} : {1}", this, ex.Message));
+                    }
+                }
+            }
+        }
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private void Window_KeyDown()
+        {
+            bool? isChecked = VD09a5208t.chkSelectAll.IsChecked;
+            // Both select-all boxes must be checked before every mark is cleared; a null
+            // (indeterminate) state counts as unchecked.
+            if (isChecked.GetValueOrDefault() == true && isChecked.HasValue)
+            {
+                isChecked = VD09a5208t.chkSelectAll1.IsChecked;
+                if (isChecked.GetValueOrDefault() == true && isChecked.HasValue)
+                {
+                    cGlobal.PRImageList.ToList().ForEach(i => i.IsMark = false);
+                    VD09a5208t.TotalImageCount();
+                }
+            }
+            // When the product count equals the number of rows in listBox1, every image is marked,
+            // even right after the clear above.
+            if (MainViewModel.products.Select((s => (s))).ToList().Count == VD09a5208t.listBox1.Items.Count)
+            {
+                cGlobal.PRImageList.ToList().ForEach(i => i.IsMark = true);
+                SetAllMarked(true);
+                cGlobal.IsSelectionPending = false;
+            }
+            UiInvoke(delegate
+            {
+                // Select-all reflects whether either list has a selected row and is updated on the
+                // UI thread.
+                VD09a5208t.SetSelectAll(VD09a5208t.listBox1.SelectedItems.Count > 0 || VD09a5208t.listBox2.SelectedItems.Count > 0);
+            });
+        }
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private void ReinitializeSelectAllList()
+        {
+            ReinitializeSelectAll();
+        }
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private void txtbtnScan_MouseEnter()
+        {
+            // Clearing Content first makes the tab drop and reattach uU594cbYTN even when it is
+            // already the current content.
+            ScanTab.Content = null;
+            ScanTab.Content = uU594cbYTN;
+            setTabBtnBgColor(ScanBtn, false);
+        }
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private void txtbtnScan_MouseLeave()
+        {
+            MyCanvas.Height = 70;
+            ResultBtn.IsEnabled = false;
+            this.HomeTab.IsSelected = false;
+
+            this.settingTabButton.IsEnabled = false;
+            this.SettingTabBtn.IsEnabled = false;
+            this.settingTabButton.IsEnabled = false;
+            setTabBtnBgColor(ResultBtn, false);
+            ResultBtn.Tag = "nor";
+        }
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private void txtbt_MouseLeftButtonDown()
+        {
+            MainTabControl.SelectedIndex = 2;
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private void txtbtnScan_PreviewMouseDown()
+        {
+            // A scan is refused while any of the three workers is busy; the tabs stay disabled
+            // until that worker completes.
+            if (m_oWorkerScan.IsBusy || r3O9UkVtpX.IsBusy || m_oWorkerRecovery.IsBusy)
+            {
+                EnabledDisabledTab(false);
+                return;
+            }
+            StartScan();
+        }
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private void MainWindow1_LostFocus()
+        {
+            EnabledDisabledTab(false);
+            setTabBtnBgColor(ResultBtn, false);
+            this.ResultTab.IsSelected = true;
+        }
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private void ResultTab_GotFocus()
+        {
+            f_RemoveMessageBoxRunningApplication();
+            // The results view is created only on first use and then reused, keeping its handlers
+            // and list state between visits.
+            if (VD09a5208t == null)
+            {
+                VD09a5208t = new ucListView();
+            }
+            ResultTab.Content = VD09a5208t;
+            VD09a5208t.Focus();
+            ResultTab.Focus();
+            Panel.SetZIndex(ResultTab, 2);
+            // The loading animation replaces the list and the counters are reset to 0 until a scan
+            // completes and EventRaiser_ScanningCompleted shows the list again.
+            VD09a5208t.animationGrid.Visibility = Visibility.Visible;
+            VD09a5208t.gdListView.Visibility = Visibility.Hidden;
+            VD09a5208t.tbTotalSelectedImage.Text = "0";
+            VD09a5208t.tbTotalCountReg.Text = "0";
+            VD09a5208t.downloadAnimation.tbCount.Text = "0";
+            if (VD09a5208t != null)
+            {
+                // The progress caption depends on whether settings were applied for this search.
+                if (cGlobal.IsSettingApplied == true)
+                {
+                    VD09a5208t.downloadAnimation.tbRecoveringPhotosinProgress.Text = cResourceManager.LoadString("SEARCHPOSTED");
+                }
+                else
+                {
+                    VD09a5208t.downloadAnimation.tbRecoveringPhotosinProgress.Text = cResourceManager.LoadString("PHOTORECORV");
+                }
+                VD09a5208t.downloadAnimation.tbLoading.Text = string.Format(cResourceManager.LoadString("LOADING"), "");
+            }
+            // Recovery, view switching and select-all stay disabled while results are loading;
+            // ResultTab_LostFocus enables them again.
+            VD09a5208t.ucFooterreg.btnRecoverALL.IsEnabled = false;
+            VD09a5208t.ucFooterreg.BtnActiveNow.IsEnabled = false;
+            VD09a5208t.btnRecoverallReg.IsEnabled = false;
+
+            VD09a5208t.btnView1Reg.IsEnabled = false;
+            VD09a5208t.btnView2Reg.IsEnabled = false;
+            VD09a5208t.ucFooterreg.IsEnabled = false;
+            VD09a5208t.chkSelectAll.IsEnabled = false;
+            VD09a5208t.chkSelectAll.IsChecked = false;
+            VD09a5208t.chkSelectAll1.IsChecked = false;
+
+            // Btn_RecoverAll is detached before being attached so that gaining focus many times
+            // still leaves a single handler on each recover button.
+            VD09a5208t.ucFooterreg.btnRecoverALL.Click -= Btn_RecoverAll;
+            VD09a5208t.ucFooterreg.btnRecoverALL.Click += Btn_RecoverAll;
+            VD09a5208t.btnRecoverallReg.Click -= Btn_RecoverAll;
+            VD09a5208t.btnRecoverallReg.Click += Btn_RecoverAll;
+            cye3v1AkPw = true;
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private void ResultTab_LostFocus()
+        {
+            VD09a5208t.ucFooterreg.btnRecoverALL.IsEnabled = true;
+            VD09a5208t.btnRecoverallReg.IsEnabled = true;
+            VD09a5208t.ucFooterreg.BtnActiveNow.IsEnabled = true;
+            VD09a5208t.btnView1Reg.IsEnabled = true;
+            VD09a5208t.btnView2Reg.IsEnabled = true;
+            VD09a5208t.chkSelectAll.IsEnabled = true;
+            ClearEffect(this);
+        }
+    }
+}
