@@ -66,6 +66,25 @@ namespace PhotoRecoveryWPF
         {
             try
             {
+                #region Last Resort Exception Logging
+                System.Windows.Forms.Application.SetUnhandledExceptionMode(System.Windows.Forms.UnhandledExceptionMode.CatchException);
+                //To catch exception from thread other than the application thread
+                System.Windows.Forms.Application.ThreadException += new ThreadExceptionEventHandler(WinFormExceptionHandler);
+                //To catch exception from the remaining thread, that are executed within the application domain
+                System.AppDomain.CurrentDomain.UnhandledException += new UnhandledExceptionEventHandler(ExecptionHandler);
+                #endregion
+                // After a language change win_Settings sets this flag and starts a new copy: the
+                // new copy waits for the closing one before it claims the single instance.
+                if (Convert.ToInt32(cGlobal.GetUserAppDataRegistryValue(StringTable.Get(45654), 0)) == 1)
+                {
+                    cGlobal.SetUserAppDataRegistryValue(StringTable.Get(45654), 0, RegistryValueKind.DWord);
+                    Process self = Process.GetCurrentProcess();
+                    foreach (Process process in Process.GetProcessesByName(self.ProcessName))
+                    {
+                        if (process.Id != self.Id)
+                            process.WaitForExit(10000);
+                    }
+                }
                 if (SingleInstance<App>.InitializeAsFirstInstance("PhotosRecovery"))
                 {
                     var application = new App();
@@ -85,13 +104,6 @@ namespace PhotoRecoveryWPF
                         }
                     }
                 }
-                #region Last Resort Exception Logging
-                Forms.Application.SetUnhandledExceptionMode(Forms.UnhandledExceptionMode.CatchException);
-                //To catch exception from thread other than the application thread
-                Forms.Application.ThreadException += new ThreadExceptionEventHandler(WinFormExceptionHandler);
-                //To catch exception from the remaining thread, that are executed within the application domain
-                System.AppDomain.CurrentDomain.UnhandledException += new UnhandledExceptionEventHandler(ExecptionHandler);
-                #endregion
             }
             catch (Exception ex)
             {
@@ -371,7 +383,7 @@ namespace PhotoRecoveryWPF
                     {
                         cProgramVariableMethods.bCustomizedScan = true;
                     }
-                    if (commandline.Substring(0, 1) == "/")
+                    if (commandline.StartsWith("/"))
                     {
                         cProgramVariableMethods.SeldriveName = commandline.Replace("/", "");
                     }
@@ -421,7 +433,7 @@ namespace PhotoRecoveryWPF
                         if (cGlobal.oScanSettings.AutoTrayNags == true)
                         {
                             window.Schedule_StartupNag(cConstantValuesDeclaration.cFileAssociation);
-                            Forms.Application.Exit();
+                            System.Windows.Forms.Application.Exit();
                             Environment.Exit(0); //To exit after Normal Process Completed
                         }
                     }
@@ -472,7 +484,7 @@ namespace PhotoRecoveryWPF
                                     window = new MainWindow();
                                 }
                                 window.Schedule_StartupNag(cConstantValuesDeclaration.cFileAssociation);
-                                Forms.Application.Exit();
+                                System.Windows.Forms.Application.Exit();
                                 Environment.Exit(0); //To exit after Normal Process Completed
                             }
                         }
@@ -592,7 +604,7 @@ namespace PhotoRecoveryWPF
                     {
                         cProgramVariableMethods.bCustomizedScan = true;
                     }
-                    if (args[i].ToLower().Substring(0, 1) == "/")
+                    if (args[i].ToLower().StartsWith("/"))
                     {
                         cProgramVariableMethods.SeldriveName = args[i].ToLower().Replace("/", "");
                     }
@@ -712,8 +724,8 @@ namespace PhotoRecoveryWPF
         {
             try
             {                
-                string Scan_Path = System.IO.Path.Combine(cGlobal.getCommonAppDataApplicationPath(), "DynamicScanPathData");
-                string pathToDatabase = @"Data Source=" + Scan_Path + @"\Data.db" + cConstantValuesDeclaration.cVersion3 + ";Version=3;FailIfMissing=True;Password=YOUR_DB_PASSWORD;";
+                // The results database the scan writes (cData.ResultsTableSql).
+                string pathToDatabase = @"Data Source=" + System.IO.Path.Combine(cGlobal.getCommonAppDataApplicationPath(), "PhotoRecovery.db") + cConstantValuesDeclaration.cVersion3 + ";FailIfMissing=True;";
                 cGlobal.TotalNoofRecoverImage = cGlobal.ycVdymN3Ii();
                 int DsAvailData = 0;
                 using (System.Data.SQLite.SQLiteConnection cnn = new System.Data.SQLite.SQLiteConnection(pathToDatabase))
@@ -804,6 +816,12 @@ namespace PhotoRecoveryWPF
             catch (Exception ex)
             {
                 cUtils.WriteToFile(string.Format("{0} canceled due to exception : {1} ", this.GetType(), ex.Message));
+            }
+            // No results (or no results database): there is no nag to show, so the hidden nag
+            // process ends as it does when the nag is declined.
+            if (cGlobal.PRImageAvailableList.Count == 0)
+            {
+                Environment.Exit(0);
             }
         }
 
@@ -1265,7 +1283,7 @@ namespace PhotoRecoveryWPF
                                 }
                                 else
                                 {
-                                    Forms.Application.Exit();
+                                    System.Windows.Forms.Application.Exit();
                                     Environment.Exit(0);
                                     cProgramVariableMethods.bIsStartUpNag = false;
                                     cProgramVariableMethods.bIs25PerNag = false;
@@ -1306,7 +1324,7 @@ namespace PhotoRecoveryWPF
                                 }
                                 else
                                 {
-                                    Forms.Application.Exit();
+                                    System.Windows.Forms.Application.Exit();
                                     Environment.Exit(0);
                                     cProgramVariableMethods.bIs25PerNag = false;
                                     cProgramVariableMethods.bIsStartUpNag = false;

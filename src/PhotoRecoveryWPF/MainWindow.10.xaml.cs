@@ -12,16 +12,11 @@ using System.Windows.Controls;
 using System.Windows.Threading;
 using Microsoft.Win32;
 using PhotoRecoveryWPF;
-using PhotoRecoveryWPF.Animations;
 using PhotoRecoveryWPF.CustomizedControl;
 using PhotoRecoveryWPF.DataClasses;
 using PhotoRecoveryWPF.DataClasses.Helper;
 using PhotoRecoveryWPF.DataClasses.lang;
-using PhotoRecoveryWPF.DataClasses.Registry;
-using PhotoRecoveryWPF.DataClasses.WMI;
-using PhotoRecoveryWPF.Properties;
 using PhotoRecoveryWPF.UserControls;
-using PhotoRecoveryWPF.Views;
 using PhotoRecovery.DataClasses;
 
 
@@ -30,7 +25,7 @@ namespace PhotoRecoveryWPF
     /// <summary>
     /// Interaction logic for MainWindow.xaml
     /// </summary>
-    public partial class MainWindow : System.Windows.Window, System.Windows.Markup.IComponentConnector, System.Windows.Markup.IStyleConnector
+    public partial class MainWindow : System.Windows.Window
     {
         [MethodImpl(MethodImplOptions.NoInlining)]
 
@@ -45,7 +40,7 @@ namespace PhotoRecoveryWPF
             this.HomeTab.IsSelected = true;
             this.settingTabButton.IsEnabled = true;
             this.SettingTabBtn.IsEnabled = true;
-            this.CleanMemory();
+            CleanMemory();
             WpfMessageBox.Show(this, cResourceManager.LoadString("txtScanningCompleted"), cGlobal.GetProductNameFromDesc(), MessageBoxButton.OK, WpfMessageBox.MessageBoxImage.Asterisk, false, "");
             EnabledDisabledTab(true);
             ClearEffect(this);
@@ -59,24 +54,17 @@ namespace PhotoRecoveryWPF
             // once however many scans have finished.
             VD09a5208t.listBox1.MouseRightButtonUp -= Window_MouseRightButtonUp;
             VD09a5208t.listBox1.MouseRightButtonUp += Window_MouseRightButtonUp;
-            VD09a5208t.listBox2.MouseRightButtonUp -= listBox2_MouseRightButtonUp;
+            VD09a5208t.listBox2.MouseRightButtonUp -= Window_MouseRightButtonUp;
 
-            VD09a5208t.listBox2.MouseRightButtonUp += listBox2_MouseRightButtonUp;
-            VD09a5208t.listBox1.MouseDoubleClick -= ListBox1_MouseDoubleClick;
-            VD09a5208t.listBox1.MouseDoubleClick += ListBox1_MouseDoubleClick;
-            VD09a5208t.listBox2.MouseDoubleClick -= ListBox2_MouseDoubleClick;
-            VD09a5208t.listBox2.MouseDoubleClick += ListBox2_MouseDoubleClick;
-            // These SelectionChanged and StatusChanged handlers are added without being removed
-            // first, so every call adds one more subscription and they fire once per completed
-            // scan.
-            VD09a5208t.listBox2.SelectionChanged += ListBox1_SelectionChanged;
-            VD09a5208t.listBox1.SelectionChanged += ListBox1_SelectionChanged;
-            VD09a5208t.listBox1.ItemContainerGenerator.StatusChanged += GeneratedItemStatusChange;
-            VD09a5208t.listBox2.ItemContainerGenerator.StatusChanged += ListBox2GeneratedItemStatusChange;
+            VD09a5208t.listBox2.MouseRightButtonUp += Window_MouseRightButtonUp;
+            VD09a5208t.listBox1.MouseDoubleClick -= listView1_MouseDoubleClick;
+            VD09a5208t.listBox1.MouseDoubleClick += listView1_MouseDoubleClick;
+            VD09a5208t.listBox2.MouseDoubleClick -= listView_MouseDoubleClick;
+            VD09a5208t.listBox2.MouseDoubleClick += listView_MouseDoubleClick;
 
             long totalcount;
 
-            totalcount = cGlobal.TotalItem();
+            totalcount = cGlobal.GET_TOTAL_COUNT();
             VD09a5208t.tbTotalCountReg.Text = totalcount.ToString();
             cGlobal.TotalNoofRecoverImage = totalcount;
             // The paging control is shown only when the result count exceeds TotalShowItemCount;
@@ -121,7 +109,7 @@ namespace PhotoRecoveryWPF
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void ReinitializeSelectAllButton()
         {
-            ReinitializeSelectAll();
+            UiInvoke(new Action(VD09a5208t.UpdateSelectAllVisibility));
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void cancelRecovery()
@@ -175,9 +163,9 @@ namespace PhotoRecoveryWPF
             VD09a5208t.downloadAnimation.ucFooterreg.IsEnabled = false;
             // TotalItem is called twice; if the count changes between the calls, the label and
             // TotalNoofRecoverImage may differ.
-            VD09a5208t.tbNumItems.Text = cGlobal.TotalItem().ToString();
+            VD09a5208t.tbNumItems.Text = cGlobal.GET_TOTAL_COUNT().ToString();
             VD09a5208t.tbTotalCountReg.Text = VD09a5208t.tbNumItems.Text;
-            cGlobal.TotalNoofRecoverImage = cGlobal.TotalItem();
+            cGlobal.TotalNoofRecoverImage = cGlobal.GET_TOTAL_COUNT();
             // During a scan every navigation button is disabled, so the user cannot leave the
             // results view until the scan ends.
             this.HomeBtn.IsEnabled = false;
@@ -277,11 +265,6 @@ namespace PhotoRecoveryWPF
             WpfMessageBox.Show(this, cResourceManager.LoadString("txtScanningCompleted"), cGlobal.GetProductNameFromDesc(), MessageBoxButton.OK, WpfMessageBox.MessageBoxImage.Asterisk, false, "");
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
-        private void SelectHomeTab()
-        {
-            HomeTab.IsSelected = true;
-        }
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private void txtbtnResult_TouchUp()
         {
             EnabledDisabledTab(true);
@@ -310,11 +293,11 @@ namespace PhotoRecoveryWPF
 
                         BackgroundWorker worker = new BackgroundWorker();
 
-                        worker.DoWork += new DoWorkEventHandler(worker_DoWorkStart);
+                        worker.DoWork += new DoWorkEventHandler(worker_DoWork);
 
-                        worker.RunWorkerCompleted += new RunWorkerCompletedEventHandler(worker_RunWorkerCompletedStart);
+                        worker.RunWorkerCompleted += new RunWorkerCompletedEventHandler(worker_RunWorkerCompleted);
 
-                        worker.Disposed += new EventHandler(worker_Disposed);
+                        worker.Disposed += new EventHandler(Worker_Disposed);
 
                         worker.RunWorkerAsync();
                     }
@@ -338,7 +321,7 @@ namespace PhotoRecoveryWPF
                 isChecked = VD09a5208t.chkSelectAll1.IsChecked;
                 if (isChecked.GetValueOrDefault() == true && isChecked.HasValue)
                 {
-                    cGlobal.PRImageList.ToList().ForEach(i => i.IsMark = false);
+                    cGlobal.PRImageList.ToList().ForEach(i => i.IsChecked = false);
                     VD09a5208t.TotalImageCount();
                 }
             }
@@ -346,21 +329,21 @@ namespace PhotoRecoveryWPF
             // even right after the clear above.
             if (MainViewModel.products.Select((s => (s))).ToList().Count == VD09a5208t.listBox1.Items.Count)
             {
-                cGlobal.PRImageList.ToList().ForEach(i => i.IsMark = true);
-                SetAllMarked(true);
+                cGlobal.PRImageList.ToList().ForEach(i => i.IsChecked = true);
+                VD09a5208t.SelectAll(true, "user");
                 cGlobal.IsSelectionPending = false;
             }
             UiInvoke(delegate
             {
                 // Select-all reflects whether either list has a selected row and is updated on the
                 // UI thread.
-                VD09a5208t.SetSelectAll(VD09a5208t.listBox1.SelectedItems.Count > 0 || VD09a5208t.listBox2.SelectedItems.Count > 0);
+                VD09a5208t.Select(VD09a5208t.listBox1.SelectedItems.Count > 0 || VD09a5208t.listBox2.SelectedItems.Count > 0);
             });
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void ReinitializeSelectAllList()
         {
-            ReinitializeSelectAll();
+            UiInvoke(new Action(VD09a5208t.UpdateSelectAllVisibility));
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void txtbtnScan_MouseEnter()
@@ -400,7 +383,7 @@ namespace PhotoRecoveryWPF
                 EnabledDisabledTab(false);
                 return;
             }
-            StartScan();
+            StartScanPR();
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void MainWindow1_LostFocus()
@@ -456,12 +439,12 @@ namespace PhotoRecoveryWPF
             VD09a5208t.chkSelectAll.IsChecked = false;
             VD09a5208t.chkSelectAll1.IsChecked = false;
 
-            // Btn_RecoverAll is detached before being attached so that gaining focus many times
+            // onClickRecover is detached before being attached so that gaining focus many times
             // still leaves a single handler on each recover button.
-            VD09a5208t.ucFooterreg.btnRecoverALL.Click -= Btn_RecoverAll;
-            VD09a5208t.ucFooterreg.btnRecoverALL.Click += Btn_RecoverAll;
-            VD09a5208t.btnRecoverallReg.Click -= Btn_RecoverAll;
-            VD09a5208t.btnRecoverallReg.Click += Btn_RecoverAll;
+            VD09a5208t.ucFooterreg.btnRecoverALL.Click -= onClickRecover;
+            VD09a5208t.ucFooterreg.btnRecoverALL.Click += onClickRecover;
+            VD09a5208t.btnRecoverallReg.Click -= onClickRecover;
+            VD09a5208t.btnRecoverallReg.Click += onClickRecover;
             cye3v1AkPw = true;
         }
 

@@ -10,13 +10,16 @@ using PhotoRecovery.DataClasses;
 using PhotoRecoveryWPF.CustomizedControl;
 using PhotoRecoveryWPF.DataClasses;
 using PhotoRecoveryWPF.DataClasses.Helper;
+using lang = PhotoRecoveryWPF.DataClasses.lang;
 
 namespace PhotoRecoveryWPF
 {
-	public partial class MainWindow : Window, IComponentConnector, IStyleConnector
+	public partial class MainWindow : Window
 	{
 		private sealed partial class r
 		{
+			internal static Func<PhotoRecoveryImageList, bool> fk;
+
 			/// <summary>
 			/// Rebuilds the registered-user footer from the select-all checkbox and the image
 			/// counts, then refreshes the total image count.

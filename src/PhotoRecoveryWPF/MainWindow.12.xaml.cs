@@ -7,7 +7,6 @@ using System.Linq;
 using System.Management;
 using System.Runtime.CompilerServices;
 using System.Runtime.Remoting;
-using System.Runtime.Remoting.Channels;
 using System.Security.Cryptography;
 using System.Security.Permissions;
 using System.Web;
@@ -21,12 +20,9 @@ using Microsoft.Win32;
 using Microsoft.Win32.TaskScheduler;
 using PhotoRecoveryWPF.CustomizedControl;
 using PhotoRecoveryWPF.DataClasses;
-using PhotoRecoveryWPF.DataClasses.gzip2;
 using PhotoRecoveryWPF.DataClasses.Helper;
 using PhotoRecoveryWPF.DataClasses.lang;
-using PhotoRecoveryWPF.Models;
 using PhotoRecoveryWPF.UserControls;
-using WPFToolkit.MessageBox;
 
 namespace PhotoRecoveryWPF
 {
@@ -34,6 +30,8 @@ namespace PhotoRecoveryWPF
 	{
 		private sealed partial class CachedLambdas
 		{
+			internal static Action<PhotoRecoveryWPF.CustomizedControl.PhotoRecoveryImageList> gh;
+
 			// Methods
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			internal bool IsSuccessful1(PhotoRecoveryWPF.CustomizedControl.PhotoRecoveryImageList w)
@@ -84,12 +82,6 @@ namespace PhotoRecoveryWPF
 			}
 
 			[MethodImpl(MethodImplOptions.NoInlining)]
-			internal void SetBackgroundProcess1(PhotoRecoveryWPF.CustomizedControl.PhotoRecoveryImageList s)
-			{
-				s.IsBackgroundProcess = BackgroundProcessText();
-			}
-
-			[MethodImpl(MethodImplOptions.NoInlining)]
 			internal void RefreshButtons1()
 			{
 				// CurrentInstance can be null when this fires, so the button refresh is skipped
@@ -127,12 +119,6 @@ namespace PhotoRecoveryWPF
 			}
 
 			[MethodImpl(MethodImplOptions.NoInlining)]
-			internal void SetBackgroundProcess2(PhotoRecoveryWPF.CustomizedControl.PhotoRecoveryImageList s)
-			{
-				s.IsBackgroundProcess = BackgroundProcessText();
-			}
-
-			[MethodImpl(MethodImplOptions.NoInlining)]
 			internal void RefreshButtons2()
 			{
 				if (CurrentInstance != null )
@@ -157,12 +143,6 @@ namespace PhotoRecoveryWPF
 			internal void CheckRecoverDb2()
 			{
 				CurrentInstance.checkRecoverDB();
-			}
-
-			[MethodImpl(MethodImplOptions.NoInlining)]
-			internal void SetBackgroundProcess3(PhotoRecoveryWPF.CustomizedControl.PhotoRecoveryImageList s)
-			{
-				s.IsBackgroundProcess = BackgroundProcessText();
 			}
 
 			[MethodImpl(MethodImplOptions.NoInlining)]
@@ -334,10 +314,7 @@ namespace PhotoRecoveryWPF
 				try
 				{
 					TimeSpan a = counterState.owner.scanStopwatch.Elapsed;
-					// TimeSpan.ToString() yields "hh:mm:ss" plus ".fffffff" when there are
-					// fractional seconds. Splitting on '.' gives the whole-second part at index 0,
-					// and any fraction at index 1, as arguments for ElapsedTimeFormat.
-					string[] Split = a.ToString().Split(new char[1] { '.' });
+					string[] Split = ScanMath.ElapsedParts(a);
 					counterState.owner.scanProgressControl.tbTotalTimElipseCount.Text = string.Format(ElapsedTimeFormat(), Split);
 				}
 				catch (Exception exp)
@@ -350,19 +327,9 @@ namespace PhotoRecoveryWPF
 
 					try
 					{
-						// Percent is held in tenths of a percent, rounded to nearest: adding Max /
-						// 2 before dividing rounds instead of truncating. For example, Progress =
-						// 3 and Max = 8 gives (3000 + 4) / 8 = 375, which is 37.5%. If Max is 0
-						// the division throws, the catch below swallows it, and Percent stays 0.
-						Percent = (Progress * 1000 + (Max >> 1)) / Max;
-
-						// This runs after Percent is computed, so it affects only the later
-						// Progress > 0 check, not this tick's displayed percentage. It pulls
-						// Progress back to 80% of Max when a tick overshoots.
-						if (Progress > Max)
-						{
-							Progress = Convert.ToUInt32(0.8d * Max);
-						}
+						// If Max is 0 the division throws, the catch below swallows it, and Percent
+						// stays 0.
+						Percent = ScanMath.PercentTenths(ref Progress, Max);
 					}
 					catch (Exception exp)
 					{
@@ -404,7 +371,7 @@ namespace PhotoRecoveryWPF
 						{
 							counterState.owner.scanProgressControl.tbCount.Text = string.Format(NumberFormat(), CirPerct) + CountSuffix();
 							TimeSpan b = counterState.owner.scanStopwatch.Elapsed;
-							string[] Split = b.ToString().Split(new char[1] { '.' });
+							string[] Split = ScanMath.ElapsedParts(b);
 							counterState.owner.scanProgressControl.tbTotalTimElipseCount.Text = string.Format(ElapsedTimeFormat(), Split);
 						}
 
@@ -516,7 +483,7 @@ namespace PhotoRecoveryWPF
 			internal void WriteLog(object a)
 			{
 				// The argument is ignored; only the captured format and args are used.
-				owner.WriteFormattedLog(format, args);
+				cUtils.WriteToFile(string.Format(format, args));
 			}
 		}
 
@@ -553,51 +520,6 @@ namespace PhotoRecoveryWPF
 			}
 		}
 
-		private sealed class NagTrackingState
-		{
-			// Fields
-			public bool bFireNagTracking;
-
-			public string urlForTrackingSilently;
-
-			public string param1;
-
-			public string param2;
-
-			public string nagSource;
-
-			public string dayNagNum;
-
-			public string nagParent;
-
-			public string sReminderOfferType;
-
-			public bool bFireGA;
-
-			public MainWindow owner;
-
-			// Methods
-			[MethodImpl(MethodImplOptions.NoInlining)]
-			internal void FireNagTracking()
-			{
-				if (bFireNagTracking)
-				{						
-					// A non-empty urlForTrackingSilently is used as given. Otherwise the URL is
-					// built from the configured base setting and the nag parameters.
-					owner.LoadUrlForTrackingSilently(!string.IsNullOrEmpty(urlForTrackingSilently) ? urlForTrackingSilently : owner.BuildNagTrackingUrl(Convert.ToString(ConfigurationManager.AppSettings[NagTrackingUrlSetting()]),
-						param1, param2, nagSource,
-						dayNagNum, nagParent, sReminderOfferType), false);
-				}		
-
-				// The event pixel is independent of the nag URL call and fires whenever bFireGA is
-				// set.
-				if (bFireGA)
-				{	
-					owner.FireEventTrackingPixelInThread(NagEventText(), param1, param2);
-				}
-			}
-		}
-
 		private sealed partial class RecoverPhotoState
 		{
 			// Fields
@@ -606,8 +528,6 @@ namespace PhotoRecoveryWPF
 			public string sNewPath;
 
 			public int Count;
-
-			public RecoverPhotoContext context;
 		}
 	}
 }

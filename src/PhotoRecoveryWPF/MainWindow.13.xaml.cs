@@ -11,14 +11,13 @@ using PhotoRecoveryWPF.DataClasses;
 using PhotoRecoveryWPF.DataClasses.Helper;
 using PhotoRecoveryWPF.CustomizedControl;
 using PhotoRecoveryWPF.UserControls;
-using PhotoRecoveryWPF.DataClasses.Constants;
-using PhotoRecoveryWPF.DataClasses.Log;
 using System.Threading;
 using System.ServiceProcess;
 using System.Diagnostics.Eventing.Reader;
 using System.Windows.Controls.Primitives;
 using Microsoft.Win32;
 using PhotoRecoveryWPF.DataClasses.lang;
+using lang = PhotoRecoveryWPF.DataClasses.lang;
 
 namespace PhotoRecoveryWPF
 {
@@ -137,11 +136,11 @@ namespace PhotoRecoveryWPF
 
                 if (TotalRecovered == 1 || TotalRecovered == 0)
                 {
-                    i3Y9576ekU.downloadAnimation.tbScan.Inlines.Add(new Run(" " + Convert.ToString(string.Format(lang.cResourceManager.LoadString("_txm_noofimagefound"), i))) { Foreground = ((SolidColorBrush)new BrushConverter().ConvertFrom("#43a361")) });
+                    i3Y9576ekU.downloadAnimation.tbScan.Inlines.Add(new Run(" " + Convert.ToString(string.Format(lang.cResourceManager.LoadString("_txm_noofimagefound"), TotalRecovered))) { Foreground = ((SolidColorBrush)new BrushConverter().ConvertFrom("#43a361")) });
                 }
                 else
                 {
-                    i3Y9576ekU.downloadAnimation.tbScan.Inlines.Add(new Run(" " + Convert.ToString(string.Format(lang.cResourceManager.LoadString("_txm_snippetOneImageFoundPlural"), i))) { Foreground = ((SolidColorBrush)new BrushConverter().ConvertFrom("#43a361")) });
+                    i3Y9576ekU.downloadAnimation.tbScan.Inlines.Add(new Run(" " + Convert.ToString(string.Format(lang.cResourceManager.LoadString("_txm_snippetOneImageFoundPlural"), TotalRecovered))) { Foreground = ((SolidColorBrush)new BrushConverter().ConvertFrom("#43a361")) });
                 }
 
                 i3Y9576ekU.UpdateLayout();
@@ -151,13 +150,13 @@ namespace PhotoRecoveryWPF
 
         /// <summary>
         /// Switches from the progress animation to the results view once a run ends. The results
-        /// view is only shown when at least one image in cGlobal.PRImageList is marked Selected.
+        /// view is only shown when at least one image in cGlobal.PRImageList is checked.
         /// Otherwise it falls through to Unable_To_Recover_Image. The selection check runs on the
         /// calling thread, and only the UI work is marshalled.
         /// </summary>
         public void UpdateRecoveryView()
         {
-            if (cGlobal.PRImageList.Where(o => o.Selected == true).ToList().Count() > 0) //Check if user has greater than 0 recoveryimage file
+            if (cGlobal.PRImageList.Where(o => o.IsChecked == true).ToList().Count() > 0) //Check if user has greater than 0 recoveryimage file
                 this.Dispatcher.Invoke((System.Action)(() =>
                 {
                     i3Y9576ekU.downloadAnimation.Visibility = Visibility.Collapsed;
@@ -175,11 +174,11 @@ namespace PhotoRecoveryWPF
                     // when this view is refreshed after several runs. Without the removal, each
                     // call would add another handler and one click would open the folder that many
                     // times.
-                    i3Y9576ekU.hlRecoveredLocation.Click -= Recovery_Location_Click;
-                    i3Y9576ekU.hlRecoveredLocation.Click += Recovery_Location_Click;
+                    i3Y9576ekU.hlRecoveredLocation.Click -= mnuOpenFolder_Click;
+                    i3Y9576ekU.hlRecoveredLocation.Click += mnuOpenFolder_Click;
 
-                    i3Y9576ekU.btnOpenFolderpath.Click -= Recovery_Location_Click;
-                    i3Y9576ekU.btnOpenFolderpath.Click += Recovery_Location_Click;
+                    i3Y9576ekU.btnOpenFolderpath.Click -= mnuOpenFolder_Click;
+                    i3Y9576ekU.btnOpenFolderpath.Click += mnuOpenFolder_Click;
 
 
                     // The details panel holds its own copy of the location link and open-folder
@@ -188,10 +187,10 @@ namespace PhotoRecoveryWPF
                     i3Y9576ekU.hlRecoveredLocationDetails.Inlines.Clear();
                     i3Y9576ekU.hlRecoveredLocationDetails.Inlines.Add(cGlobal.AutoEllipsisStringValue(nDir.Replace(@"\\", "\\").Replace(@"\", "\\"), 35));
                     (i3Y9576ekU.hlRecoveredLocationDetails).ToolTip = nDir.Replace(@"\\", "\\").Replace(@"\", "\\");
-                    i3Y9576ekU.hlRecoveredLocationDetails.Click -= Recovery_Location_Click;
-                    i3Y9576ekU.hlRecoveredLocationDetails.Click += Recovery_Location_Click;
-                    i3Y9576ekU.btnOpenFolderpathDetails.Click -= Recovery_Location_Click;
-                    i3Y9576ekU.btnOpenFolderpathDetails.Click += Recovery_Location_Click;
+                    i3Y9576ekU.hlRecoveredLocationDetails.Click -= mnuOpenFolder_Click;
+                    i3Y9576ekU.hlRecoveredLocationDetails.Click += mnuOpenFolder_Click;
+                    i3Y9576ekU.btnOpenFolderpathDetails.Click -= mnuOpenFolder_Click;
+                    i3Y9576ekU.btnOpenFolderpathDetails.Click += mnuOpenFolder_Click;
 
 
                     //Total

@@ -13,7 +13,6 @@ using Microsoft.Win32;
 using PhotoRecovery.DataClasses;
 using PhotoRecovery.DataClasses.Helper;
 using System.Windows.Media;
-using PhotoRecovery.StaticProperty;
 using PhotoRecovery;
 namespace PhotoRecoveryWPF
 {
@@ -21,45 +20,47 @@ namespace PhotoRecoveryWPF
     {
         private sealed partial class ak //closure class
         {
+            public MainWindow kq;
+
             internal void ShowRecoveryResult()
             {
                 try
                 {
-                    this.kq.recoveryPage.downloadAnimation.Visibility = Visibility.Hidden;
-                    this.kq.recoveryPage.RecoveryResult.Visibility = Visibility.Visible;
-                    this.kq.recoveryPage.CheckPromotionSoftwareInstallPC();
-                    this.kq.recoveryPage.hlRecoveredLocation.Inlines.Clear();
+                    this.kq.i3Y9576ekU.downloadAnimation.Visibility = Visibility.Hidden;
+                    this.kq.i3Y9576ekU.RecoveryResult.Visibility = Visibility.Visible;
+                    this.kq.i3Y9576ekU.CheckPromotionSoftwareInstallPC();
+                    this.kq.i3Y9576ekU.hlRecoveredLocation.Inlines.Clear();
                     // The shown folder is nDir with every backslash and every "OldPhotoRecovered"
                     // removed, then cut down to 35 characters for display. The tooltip below
                     // carries the uncut text.
-                    this.kq.recoveryPage.hlRecoveredLocation.Inlines.Add(cGlobal.AutoEllipsisStringValue(MainWindow.nDir.Replace(@"\", "").Replace("OldPhotoRecovered", ""), 35));
-                    this.kq.recoveryPage.hlRecoveredLocation.ToolTip = MainWindow.nDir.Replace(@"\", "").Replace("OldPhotoRecovered", "");
+                    this.kq.i3Y9576ekU.hlRecoveredLocation.Inlines.Add(cGlobal.AutoEllipsisStringValue(MainWindow.nDir.Replace(@"\", "").Replace("OldPhotoRecovered", ""), 35));
+                    this.kq.i3Y9576ekU.hlRecoveredLocation.ToolTip = MainWindow.nDir.Replace(@"\", "").Replace("OldPhotoRecovered", "");
                     // Removing the handler before adding it keeps exactly one subscription on each
                     // control, however many times the result screen is shown. Without the removal,
                     // each call would add another handler, and one click would run the handler
                     // more than once.
-                    this.kq.recoveryPage.hlRecoveredLocation.Click -= this.kq.hlRecoveredLocation_Click;
-                    this.kq.recoveryPage.hlRecoveredLocation.Click += this.kq.hlRecoveredLocation_Click;
-                    this.kq.recoveryPage.btnOpenFolderpath.Click -= this.kq.hlRecoveredLocation_Click;
-                    this.kq.recoveryPage.btnOpenFolderpath.Click += this.kq.hlRecoveredLocation_Click;
-                    this.kq.recoveryPage.hlRecoveredLocationDetails.Inlines.Clear();
-                    this.kq.recoveryPage.hlRecoveredLocationDetails.Inlines.Add(cGlobal.AutoEllipsisStringValue(MainWindow.nDir.Replace(@"\", "").Replace("OldPhotoRecovered", ""), 35));
-                    this.kq.recoveryPage.hlRecoveredLocationDetails.ToolTip = MainWindow.nDir.Replace(@"\", "").Replace("OldPhotoRecovered", "");
-                    this.kq.recoveryPage.hlRecoveredLocationDetails.Click -= this.kq.hlRecoveredLocation_Click;
-                    this.kq.recoveryPage.hlRecoveredLocationDetails.Click += this.kq.hlRecoveredLocation_Click;
-                    this.kq.recoveryPage.btnOpenFolderpathDetails.Click -= this.kq.hlRecoveredLocation_Click;
-                    this.kq.recoveryPage.btnOpenFolderpathDetails.Click += this.kq.hlRecoveredLocation_Click;
+                    this.kq.i3Y9576ekU.hlRecoveredLocation.Click -= this.kq.mnuOpenFolder_Click;
+                    this.kq.i3Y9576ekU.hlRecoveredLocation.Click += this.kq.mnuOpenFolder_Click;
+                    this.kq.i3Y9576ekU.btnOpenFolderpath.Click -= this.kq.mnuOpenFolder_Click;
+                    this.kq.i3Y9576ekU.btnOpenFolderpath.Click += this.kq.mnuOpenFolder_Click;
+                    this.kq.i3Y9576ekU.hlRecoveredLocationDetails.Inlines.Clear();
+                    this.kq.i3Y9576ekU.hlRecoveredLocationDetails.Inlines.Add(cGlobal.AutoEllipsisStringValue(MainWindow.nDir.Replace(@"\", "").Replace("OldPhotoRecovered", ""), 35));
+                    this.kq.i3Y9576ekU.hlRecoveredLocationDetails.ToolTip = MainWindow.nDir.Replace(@"\", "").Replace("OldPhotoRecovered", "");
+                    this.kq.i3Y9576ekU.hlRecoveredLocationDetails.Click -= this.kq.mnuOpenFolder_Click;
+                    this.kq.i3Y9576ekU.hlRecoveredLocationDetails.Click += this.kq.mnuOpenFolder_Click;
+                    this.kq.i3Y9576ekU.btnOpenFolderpathDetails.Click -= this.kq.mnuOpenFolder_Click;
+                    this.kq.i3Y9576ekU.btnOpenFolderpathDetails.Click += this.kq.mnuOpenFolder_Click;
                     // A count of zero shows an empty label. One uses the singular resource string
                     // and anything else uses the plural string, with the count formatted into it.
-                    this.kq.recoveryPage.tbNumber_Photo_Recover.Text = TotalRecovered == 0 ? "" : TotalRecovered == 1 ? string.Format(PhotoRecoveryWPF.DataClasses.lang.cResourceManager.LoadString("CMainViewReader_KEY_TotalPhotosRecovered_File"), System.Convert.ToString(TotalRecovered)) : string.Format(PhotoRecoveryWPF.DataClasses.lang.cResourceManager.LoadString("CMainViewReader_KEY_TotalPhotosRecovered_Files"), System.Convert.ToString(TotalRecovered));
-                    this.kq.recoveryPage.Nmber_Photo_Recover.Text = TotalRecovered == 0 ? "" : TotalRecovered == 1 ? string.Format(PhotoRecoveryWPF.DataClasses.lang.cResourceManager.LoadString("CMainViewReader_KEY_TotalPhotosRecovered_File"), System.Convert.ToString(TotalRecovered)) : string.Format(PhotoRecoveryWPF.DataClasses.lang.cResourceManager.LoadString("CMainViewReader_KEY_TotalPhotosRecovered_Files"), System.Convert.ToString(TotalRecovered));
-                    this.kq.recoveryPage.tbNumber_Photo.Text = cGlobal.TotalNoofRecoverImage == 0 ? "" : cGlobal.TotalNoofRecoverImage == 1 ? string.Format(PhotoRecoveryWPF.DataClasses.lang.cResourceManager.LoadString("CResult_KEY_PhotosfoundFile"), System.Convert.ToString(cGlobal.TotalNoofRecoverImage)) : string.Format(PhotoRecoveryWPF.DataClasses.lang.cResourceManager.LoadString("CResult_KEY_PhotosfoundFiles"), System.Convert.ToString(cGlobal.TotalNoofRecoverImage));
-                    this.kq.recoveryPage.Total_Photo_Recover.Text = TotalRecovered == 0 ? "" : TotalRecovered == 1 ? string.Format(PhotoRecoveryWPF.DataClasses.lang.cResourceManager.LoadString("CResult_KEY_PhotosfoundFile"), TotalRecovered.ToString()) : string.Format(PhotoRecoveryWPF.DataClasses.lang.cResourceManager.LoadString("CResult_KEY_PhotosfoundFiles"), TotalRecovered.ToString());
-                    this.kq.recoveryPage.tbFoundPhoto.Text = cGlobal.TotalNoofRecoverImage == 0 ? "" : cGlobal.TotalNoofRecoverImage == 1 ? string.Format(PhotoRecoveryWPF.DataClasses.lang.cResourceManager.LoadString("CResult_KEY_PhotosfoundFile"), cGlobal.TotalNoofRecoverImage.ToString()) : string.Format(PhotoRecoveryWPF.DataClasses.lang.cResourceManager.LoadString("CResult_KEY_PhotosfoundFiles"), cGlobal.TotalNoofRecoverImage.ToString());
+                    this.kq.i3Y9576ekU.tbNumber_Photo_Recover.Text = this.kq.TotalRecovered == 0 ? "" : this.kq.TotalRecovered == 1 ? string.Format(PhotoRecoveryWPF.DataClasses.lang.cResourceManager.LoadString("CMainViewReader_KEY_TotalPhotosRecovered_File"), System.Convert.ToString(this.kq.TotalRecovered)) : string.Format(PhotoRecoveryWPF.DataClasses.lang.cResourceManager.LoadString("CMainViewReader_KEY_TotalPhotosRecovered_Files"), System.Convert.ToString(this.kq.TotalRecovered));
+                    this.kq.i3Y9576ekU.Nmber_Photo_Recover.Text = this.kq.TotalRecovered == 0 ? "" : this.kq.TotalRecovered == 1 ? string.Format(PhotoRecoveryWPF.DataClasses.lang.cResourceManager.LoadString("CMainViewReader_KEY_TotalPhotosRecovered_File"), System.Convert.ToString(this.kq.TotalRecovered)) : string.Format(PhotoRecoveryWPF.DataClasses.lang.cResourceManager.LoadString("CMainViewReader_KEY_TotalPhotosRecovered_Files"), System.Convert.ToString(this.kq.TotalRecovered));
+                    this.kq.i3Y9576ekU.tbNumber_Photo.Text = cGlobal.TotalNoofRecoverImage == 0 ? "" : cGlobal.TotalNoofRecoverImage == 1 ? string.Format(PhotoRecoveryWPF.DataClasses.lang.cResourceManager.LoadString("CResult_KEY_PhotosfoundFile"), System.Convert.ToString(cGlobal.TotalNoofRecoverImage)) : string.Format(PhotoRecoveryWPF.DataClasses.lang.cResourceManager.LoadString("CResult_KEY_PhotosfoundFiles"), System.Convert.ToString(cGlobal.TotalNoofRecoverImage));
+                    this.kq.i3Y9576ekU.Total_Photo_Recover.Text = this.kq.TotalRecovered == 0 ? "" : this.kq.TotalRecovered == 1 ? string.Format(PhotoRecoveryWPF.DataClasses.lang.cResourceManager.LoadString("CResult_KEY_PhotosfoundFile"), this.kq.TotalRecovered.ToString()) : string.Format(PhotoRecoveryWPF.DataClasses.lang.cResourceManager.LoadString("CResult_KEY_PhotosfoundFiles"), this.kq.TotalRecovered.ToString());
+                    this.kq.i3Y9576ekU.tbFoundPhoto.Text = cGlobal.TotalNoofRecoverImage == 0 ? "" : cGlobal.TotalNoofRecoverImage == 1 ? string.Format(PhotoRecoveryWPF.DataClasses.lang.cResourceManager.LoadString("CResult_KEY_PhotosfoundFile"), cGlobal.TotalNoofRecoverImage.ToString()) : string.Format(PhotoRecoveryWPF.DataClasses.lang.cResourceManager.LoadString("CResult_KEY_PhotosfoundFiles"), cGlobal.TotalNoofRecoverImage.ToString());
                     // The empty case tests TotalNoofRecoverImage, but the singular/plural choice
-                    // and the number shown use TotalRecovered. So when images were found but none
+                    // and the number shown use this.kq.TotalRecovered. So when images were found but none
                     // recovered, this shows a plural count of 0.
-                    this.kq.recoveryPage.tbNumber_PhotoRecovered.Text = cGlobal.TotalNoofRecoverImage == 0 ? "" : TotalRecovered == 1 ? string.Format(PhotoRecoveryWPF.DataClasses.lang.cResourceManager.LoadString("CResult_KEY_PhotosfoundFile"), TotalRecovered.ToString()) : string.Format(PhotoRecoveryWPF.DataClasses.lang.cResourceManager.LoadString("CResult_KEY_PhotosfoundFiles"), TotalRecovered.ToString());
+                    this.kq.i3Y9576ekU.tbNumber_PhotoRecovered.Text = cGlobal.TotalNoofRecoverImage == 0 ? "" : this.kq.TotalRecovered == 1 ? string.Format(PhotoRecoveryWPF.DataClasses.lang.cResourceManager.LoadString("CResult_KEY_PhotosfoundFile"), this.kq.TotalRecovered.ToString()) : string.Format(PhotoRecoveryWPF.DataClasses.lang.cResourceManager.LoadString("CResult_KEY_PhotosfoundFiles"), this.kq.TotalRecovered.ToString());
                 }
                 catch (Exception ex)
                 {
@@ -189,7 +190,7 @@ namespace PhotoRecoveryWPF
                     // the products.
                     if (objCommand == MainViewModel.ExecuteCommandPR.PREVIOUS)
                     {
-                        MainViewModel.products.ToList().ForEach(r => r.Checkbox_IsChecked = false);
+                        MainViewModel.products.ToList().ForEach(r => r.IsChecked = false);
                         cGlobal.IsRecoveryRunning = false;
                     }
                 }

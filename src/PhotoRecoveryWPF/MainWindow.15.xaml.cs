@@ -22,21 +22,16 @@ using System.Windows.Interop;
 using PhotoRecoveryWPF.DataClasses.Helper;
 using PhotoRecoveryWPF.CustomizedControl;
 using System.Runtime.InteropServices;
-using System.Runtime.Remoting.Contexts;
 using PhotoRecoveryWPF.DataClasses;
 using System.Windows.Media.Effects;
-using PhotoRecoveryWPF.DataClasses.Properties.Settings;
-using PhotoRecoveryWPF.DataClasses.Helper.SplashScreen;
 using System.Net.NetworkInformation;
 using System.Diagnostics;
 using PhotoRecoveryWPF.DataClasses.lang;
 using System.Web;
 using System.ServiceProcess;
-using PhotoRecoveryWPF.DataClasses.UserDefinedExceptions;
 using Microsoft.Win32;
 using System.Data;
 using System.Windows.Threading;
-using System.Web.Util;
 using System.Security.Permissions;
 
 namespace PhotoRecoveryWPF
@@ -56,67 +51,96 @@ namespace PhotoRecoveryWPF
         public static MainWindow MainWindowReference;
         public List<System.Windows.Controls.MenuItem> atlMenuItems = null;
 
-        public bool FolderDialogBox(ref string sSelectedFolderName)
-        {
-            try
-            {
-                return
-                    ShowFolderSelectionDialog(ref sSelectedFolderName, cResourceManager.LoadString("lngrecoverfile02"));
-            }
-            catch (Exception e)
-            {
-                return false;
-            }
-        }
+        // Elements that InitializeComponent (MainWindow.9) builds in code.
+        internal System.Windows.Media.ImageBrush F3D9GyQ4n7;
+        internal System.Windows.Controls.Canvas MyCanvas;
+        internal System.Windows.Controls.Image ImgmenuIcon, ImgHomeIcon, imgScan, imgResult, imgRecover, imgHelpMenu, imgSettingMenu, imgArrow,
+            SettingImage, Scan_method_Image, Scan_Option_Image, RegImg, ChkForUpdateImg, TechSupportImg, FaqImg, WebImg, aboutImg, TutorialImg;
+        internal System.Windows.Controls.Button SettingTabBtn, HomeBtn, ScanBtn, ResultBtn, recoverBtn, btncontextmenu, HelpTabBtn, settingTabButton,
+            Minimize, Restore, Maximize, btnMininmize, btnClose, TutorialBtn;
+        internal System.Windows.Controls.ContextMenu ContextMenuHelp;
+        internal System.Windows.Controls.TextBlock miRegister, micheckforupdate, miAbout, miHelp, tbliveHelp, tbContactNo, settingBtn, Scan_method_Btn,
+            Scan_Option_Btn, RegBtn, ChkForUpdateBtn, TechSupportBtn, btnFAQ, webBtn, aboutBtn;
+        internal System.Windows.Controls.DockPanel dpMainPart;
+        internal System.Windows.Controls.StackPanel pnlRightMenu, pnlSettingUK;
+        internal System.Windows.Controls.TabControl MainTabControl;
+        internal System.Windows.Controls.TabItem HomeTab, ScanTab, ResultTab, RecoverTab, SettingTab, RegistrTab, checkForUpdateTab;
+        internal System.Windows.Controls.Grid myPopupGrid, propertiesPanel;
 
-        public bool ShowFolderSelectionDialog(ref string dirName, string title)
-        {
-            PhotoRecoveryWPF.CustomizedControl.FolderBrowse folderBrowse = new
-            PhotoRecoveryWPF.CustomizedControl.FolderBrowse(this, ref dirName, title);
-            folderBrowse.ShowDialog();
-            if (folderBrowse.DialogResult == System.Windows.Forms.DialogResult.Yes)
-                dirName = folderBrowse.FinalPath;
-            else return false;
-            return true;
-        }
+        // Elements the pieces use that the code-built window does not create.
+        internal System.Windows.Controls.Border bdrPreviewRound, PreviewPage, MouseBorder;
+        internal System.Windows.Controls.Button btnScanPluginPage;
+        internal System.Windows.Controls.TextBlock icoPreview;
+        internal System.Windows.FrameworkElement RecoveryPage, StartRecoveryPage, mask, show_upgrade, lbl1, lbl2, lbl3, lbl4, lbl5;
+        internal System.Windows.Controls.Label lblFileCount;
+        internal System.Windows.Controls.ProgressBar pbStatus, progButton2;
+        internal System.Windows.Controls.ListBox lstInfo;
+        internal System.Windows.Controls.Image imgBorder;
 
-        public bool FolderDialogBoxs(ref string sSelectedFolderName)
-        {
-            try
-            {
-                FolderBrowserDialog openFolderDialog = new FolderBrowserDialog();
-                openFolderDialog.Description = "Please select folder";
-                if (openFolderDialog.ShowDialog() == System.Windows.Forms.DialogResult.OK)
-                {
-                    sSelectedFolderName = openFolderDialog.SelectedPath;
-                }
-                else
-                {
-                    return false;
-                }
-            }
-            catch (Exception e)
-            {
-                return false;
-            }
-            return true;
-        }
+        // Child views. A view known under several names is one field; the other names read it.
+        internal static PhotoRecoveryWPF.UserControls.ucListView VD09a5208t;
+        internal static PhotoRecoveryWPF.UserControls.ucListView resultView { get { return VD09a5208t; } }
+        internal static PhotoRecoveryWPF.UserControls.ucListView CurrentInstance { get { return VD09a5208t; } }
+        // Select-all state of the results list.
+        internal static bool x679LOT3Bp;
+        internal static bool IsSelectionChanged;
+        internal static bool bAllSelected;
+        internal static bool boolAllunselected;
+        // Filter texts of the results (f_ScanComplete): photo types, modified and created date.
+        private string LPU9SMXaSg;
+        private string bdM9CWr77f;
+        private string NRH9Xjvo1l;
+        // The photos LoadData builds from the results table.
+        internal static System.Collections.ObjectModel.ObservableCollection<PhotoRecoveryImageList> PRImageList = new System.Collections.ObjectModel.ObservableCollection<PhotoRecoveryImageList>();
+        internal static PhotoRecoveryWPF.UserControls.ucListView appMainWnd { get { return VD09a5208t; } }
+        internal PhotoRecoveryWPF.UserControls.ucListView ScanView { get { return VD09a5208t; } }
+        internal System.Windows.Controls.CheckBox chkSelectAll { get { return VD09a5208t.chkSelectAll; } }
+        internal System.Windows.Controls.TextBlock tbTotalSelectedImage { get { return VD09a5208t.tbTotalSelectedImage; } }
+        internal PhotoRecoveryWPF.UserControls.UC_Scan uU594cbYTN;
+        internal PhotoRecoveryWPF.UserControls.UC_Scan scanProgressControl { get { return uU594cbYTN; } }
+        internal PhotoRecoveryWPF.UserControls.UC_Scan ucScanProgress { get { return uU594cbYTN; } }
+        internal PhotoRecovery.UserControls.ucRecovery i3Y9576ekU;
+        internal PhotoRecoveryWPF.UserControls.ucHome y6w9FdGfOv;
+        internal PhotoRecoveryWPF.UserControls.ucAboutus U1K9TQe5fF;
+        internal PhotoRecoveryWPF.UserControls.UC_CheckForUpdate updateProgressWindow;
+        internal PhotoRecovery.Forms.frm_RecoverSuccesfully Tut9t1wuIi;
+        internal PhotoRecovery.Nags.win_NagFirstShowList YSi9poE8FU;
+        internal PhotoRecovery.Forms.win_25_Percentage_Nags zQD9sopxWM;
+        internal Window Vmq9gvuq0A;
 
-        private MainWindow_Methods vMainWindow_Methods = null;
-        private cFireVault_Undelete_7_1 mUndelete = null;
+        // Workers, timers, tray icon and state shared by the pieces.
+        internal BackgroundWorker m_oWorkerScan = new BackgroundWorker();
+        internal BackgroundWorker m_oWorkerRecovery = new BackgroundWorker();
+        internal BackgroundWorker m_oWorkerRefresh = new BackgroundWorker();
+        internal BackgroundWorker iLe9hJIMn3 = new BackgroundWorker();
+        internal BackgroundWorker r3O9UkVtpX = new BackgroundWorker();
+        internal DispatcherTimer m_oScanTimer = new DispatcherTimer();
+        internal Stopwatch yWV9qJ5oPY = new Stopwatch();
+        internal Stopwatch scanStopwatch { get { return yWV9qJ5oPY; } }
+        internal System.Windows.Forms.NotifyIcon gxw9V2FxNK;
+        internal System.Windows.Forms.NotifyIcon IcoMain { get { return gxw9V2FxNK; } }
+        internal PhotoRecoveryWPF.DataClasses.Updator.cUpdator oUpdator;
+        internal cRegistrySettings AiD9fMcIOV { get { return cGlobal.m_oRegistrySetting; } }
+        internal static bool isScanning;
+        internal bool Kxt9QACXyl;
+        internal bool dZU9I7XJcn, b6H3nmogg6, cye3v1AkPw, kC59DUjyCk;
+        internal bool m_bSelctAll { get { return b6H3nmogg6; } set { b6H3nmogg6 = value; } }
+        internal bool m_bIsPhotoEnhanced { get { return cye3v1AkPw; } set { cye3v1AkPw = value; } }
+        internal DateTime dtNagDateTime;
+        internal static System.Threading.Mutex SingleInstanceMutex;
+        internal uint Indx;
+        internal int qAO9yrVtuc, deletedPhotoCount, TotalRecovered;
+        internal static string sDayNagNum;
+        internal cGlobal.eSelectMenu Uoa979WlL5;
+        internal cGlobal.eSelectMenu CurrentSelectMenu { get { return Uoa979WlL5; } set { Uoa979WlL5 = value; } }
+        internal cEnums.SelectMenu YUM9ijX80d;
+        internal cEnums.SelectMenu SelectedMenu { get { return YUM9ijX80d; } set { YUM9ijX80d = value; } }
+        internal cGlobal.eBackWorkerType UpI9onbnkI;
+        internal cGlobal.eBackWorkerType CurrentBackWorkerType { get { return UpI9onbnkI; } set { UpI9onbnkI = value; } }
 
-        private static PhotoBoxControl m_PhotoBoxControl;
-        public PhotoBoxControl PhotoBoxControl
-        {
-            get
-            {
-                return m_PhotoBoxControl;
-            }
-            set
-            {
-                m_PhotoBoxControl = value;
-            }
-        }
+        // The engine handle from Undelete_Create (MainWindow.18); every engine call takes it.
+        public IntPtr mUndelete = IntPtr.Zero;
+
 
         private static BackgroundWorker tdScan
         {
@@ -131,237 +155,19 @@ namespace PhotoRecoveryWPF
         private bool m_IsSmaller;
         private string sMinBoxText = "";
         private string sMaxBoxText = "";
-        private IndividualScanTerminateControl m_Terminate_Control = null;
-        public static SplashScreenControl splashScreenControl = null;
 
-        public List<PopupSettingControl.BottomMessageData> m_OldMessagesList = new List<PopupSettingControl.BottomMessageData>();
+        private static MainWindow MainClassReference = null;
 
-        public void PhotoDetails(PhotoRecoveryImageList photoRecoveryImageList)
+        public MainWindow()
         {
-            // The properties dialog opens only while CountDown equals exactly 59. Any other value
-            // shows the recover-success nag instead.
-            if (cGlobal.CountDown == 59)
-            {
-                PhotoPropertyControl popupPhotoProperty = new PhotoPropertyControl(this, photoRecoveryImageList);
-                popupPhotoProperty.ShowDialog();
-            }
-            else
-            {
-                RecoverSuccessfullyNagWithEffect(cGlobal.RecoverImageName);
-            }
-        }
-
-        public static void AddDocumentsItems()
-        {
-            ConfigureDocuments.AddDBItems();
-        }
-
-        public void CheckIfAnyExpiredDocs()
-        {
-            // Stops at the first item in each list whose popup was shown. The second list is still
-            // checked, so at most two popups appear.
-            foreach (System.Windows.Controls.ListViewItem item in MainWindow.MainClassReference.lvwDocumentImageList.Items)
-            {
-                if (item.Content is PhotoRecoveryImageList photoRecoveryImageList)
-                {
-                    if (ShowExpiredPopup(photoRecoveryImageList))
-                        break;
-                }
-            }
-            foreach (System.Windows.Controls.ListViewItem item in MainWindow.MainClassReference.lvwArchivalImageList.Items)
-            {
-                if (item.Content is PhotoRecoveryImageList photoRecoveryImageList)
-                {
-                    if (ShowExpiredPopup(photoRecoveryImageList))
-                        break;
-                }
-            }
-        }
-        public void CheckIfAnyExpiredEmails()
-        {
-            foreach (System.Windows.Controls.ListViewItem item in MainWindow.MainClassReference.lvwEmailImageList.Items)
-            {
-                if (item.Content is PhotoRecoveryImageList photoRecoveryImageList)
-                {
-                    if (ShowExpiredPopup(photoRecoveryImageList))
-                        break;
-                }
-            }
-            foreach (System.Windows.Controls.ListViewItem item in MainWindow.MainClassReference.lvwEmailArchivalImageList.Items)
-            {
-                if (item.Content is PhotoRecoveryImageList photoRecoveryImageList)
-                {
-                    if (ShowExpiredPopup(photoRecoveryImageList))
-                        break;
-                }
-            }
-        }
-
-
-        /// <summary>
-        /// Looks at the selected rows in list order and resolves the save location from the first
-        /// one that has a usable FilePath; every branch that handles such a row ends in a break, so
-        /// later selected rows are not examined. It returns false only when the first selected row
-        /// reached has an empty FileName and no save location is chosen.
-        /// </summary>
-        private bool IsValidAlternateFolder()
-        {
-            // Every item's Content is cast to PhotoRecoveryImageList, so a row holding anything
-            // else throws InvalidCastException here.
-            foreach (System.Windows.Controls.ListViewItem lstItem in this.lvwImageList.Items)
-            {
-                if (!((PhotoRecoveryImageList)lstItem.Content).IsSelected)
-                    continue;
-
-                // An empty FileName ends the scan at once; the result then depends only on whether
-                // a save location entry is selected.
-                if (((PhotoRecoveryImageList)lstItem.Content).FileName == "")
-                    return dtSaveLocationItem.SelectedItem != null;
-
-                // Rows with no FilePath, or one of only whitespace, give no location to check and
-                // are passed over.
-                if (((PhotoRecoveryImageList)lstItem.Content).FilePath == null
-                    || ((PhotoRecoveryImageList)lstItem.Content).FilePath.Trim() == "") continue;
-                // An existing folder picks the last save-location entry but does not break, so the
-                // loop goes on to the next selected row.
-                if (System.IO.Directory.Exists(((PhotoRecoveryImageList)lstItem.Content).FilePath))
-                {
-                    dtSaveLocationItem.SelectedItem = dtSaveLocationItem.Items[dtSaveLocationItem.Items.Count - 1];
-                }
-                else
-                {
-                    bool lbValidPath = false;
-
-                    // Looks for the scanned drive whose DeviceName starts this path. A match turns
-                    // the path into one relative to that drive.
-                    foreach (DriveInfo lstDrive in cGlobal.CurrentScanDrives)
-                    {
-                        if (((PhotoRecoveryImageList)lstItem.Content).FilePath == null) continue;
-                        if (((PhotoRecoveryImageList)lstItem.Content).FilePath.StartsWith(lstDrive.DeviceName))
-                        {
-                            // Paths that start with the volume label, or that lie inside the vault
-                            // folder, are already in the form used below and are left as they are.
-                            if (((PhotoRecoveryImageList)lstItem.Content).FilePath.StartsWith(lstDrive.VolumeLabel))
-                            {
-                                continue;
-                            }
-                            if (((PhotoRecoveryImageList)lstItem.Content).FilePath.StartsWith(cGlobal.VaultedLocationFullPath, StringComparison.InvariantCultureIgnoreCase)) continue;
-                            lbValidPath = true;
-                            // The number of characters cut depends on the label. With no label,
-                            // the DeviceName length is cut. With a label, the label's length is
-                            // cut, even though the match above was made on DeviceName. Example:
-                            // with a 3-character prefix, "D:\Pics\a.jpg" becomes "Pics\a.jpg".
-                            if (lstDrive.VolumeLabel == null || lstDrive.VolumeLabel == "")
-                                ((PhotoRecoveryImageList)lstItem.Content).FilePath =
-                                ((PhotoRecoveryImageList)lstItem.Content).FilePath.Remove(0,
-                                lstDrive.DeviceName.Length);
-                            else
-                                ((PhotoRecoveryImageList)lstItem.Content).FilePath =
-                                ((PhotoRecoveryImageList)lstItem.Content).FilePath.Remove(0,
-                                lstDrive.VolumeLabel.Length);
-                            // In vault mode, entries whose ExtendedDatas carry the marker keep
-                            // only their directory part, so a file path becomes its parent folder.
-                            if (cGlobal.IsVaultMode)
-                            {
-                                if (((PhotoRecoveryImageList)lstItem.Content).ExtendedDatas.Contains(asSI76SFWFACVCGIVq.IeUisFoksVFdd3NSDS.upuVHIqKkr(137630)))
-                                    ((PhotoRecoveryImageList)lstItem.Content).FilePath = System.IO.Path.GetDirectoryName(((PhotoRecoveryImageList)lstItem.Content).FilePath);
-                            }
-                            break;
-                        }
-                    }
-
-                    // No scanned drive matched. The user is warned, the last entry is selected,
-                    // and no other rows are checked.
-                    if (!lbValidPath)
-                    {
-                        System.Windows.MessageBox.Show(cResourceManager.LoadString("lngdrivenotexisit"),
-                            Strings.FOLDER_NOT_FOUND_TITLE, MessageBoxButton.OK, MessageBoxImage.Exclamation);
-                        dtSaveLocationItem.SelectedItem = dtSaveLocationItem.Items[dtSaveLocationItem.Items.Count - 1];
-                        break;
-                    }
-                    // GetDirectoryRoot throws on an empty or invalid path. Nothing here catches
-                    // that, so the exception reaches the caller.
-                    String lsRootDir =
-                    System.IO.Directory.GetDirectoryRoot(((PhotoRecoveryImageList)lstItem.Content).FilePath);
-                    if (!System.IO.Directory.Exists(lsRootDir))
-                    {
-                        PhotoRecoveryWPF.CustomizedControl.WpfMessageBox.Show((Window)this,
-                            cResourceManager.LoadString("lngdrivenotexisit"),
-                            Strings.FOLDER_NOT_FOUND_TITLE, MessageBoxButton.OK, MessageBoxImage.Exclamation);
-                        dtSaveLocationItem.SelectedItem = dtSaveLocationItem.Items[dtSaveLocationItem.Items.Count - 1];
-                        break;
-                    }
-                    // A path that names an existing file keeps the last entry selected.
-                    if (System.IO.File.Exists(((PhotoRecoveryImageList)lstItem.Content).FilePath))
-                    {
-                        dtSaveLocationItem.SelectedItem = dtSaveLocationItem.Items[dtSaveLocationItem.Items.Count - 1];
-                    }
-                    else
-                    {
-                        try
-                        {
-                            // In vault mode, the fallback folder is vaultedDirPath plus
-                            // "\Max_Folder_" plus FileName. If that folder exists, it becomes the
-                            // path and the last entry is selected. Otherwise the path is cleared
-                            // and the first entry is selected.
-                            if (cGlobal.IsVaultMode)
-                            {
-                                var path = cGlobal.vaultedDirPath + @"\" + "Max_Folder_" + ((PhotoRecoveryImageList)lstItem.Content).FileName;
-                                if (System.IO.Directory.Exists(path))
-                                {
-                                    ((PhotoRecoveryImageList)lstItem.Content).FilePath = path;
-                                    dtSaveLocationItem.SelectedItem = dtSaveLocationItem.Items[dtSaveLocationItem.Items.Count - 1];
-                                }
-                                else
-                                {
-                                    ((PhotoRecoveryImageList)lstItem.Content).FilePath = "";
-                                    dtSaveLocationItem.SelectedItem = dtSaveLocationItem.Items[0];
-                                }
-                            }
-                            else
-                            {
-                                // Outside vault mode, a path that is already empty selects the
-                                // last entry. Any other missing path is cleared and moves the
-                                // selection to the first entry.
-                                if (((PhotoRecoveryImageList)lstItem.Content).FilePath == "")
-                                {
-                                    dtSaveLocationItem.SelectedItem = dtSaveLocationItem.Items[dtSaveLocationItem.Items.Count - 1];
-                                }
-                                else
-                                {
-                                    ((PhotoRecoveryImageList)lstItem.Content).FilePath = "";
-                                    dtSaveLocationItem.SelectedItem = dtSaveLocationItem.Items[0];
-                                }
-                            }
-                        }
-                        catch (Exception e)
-                        {
-                            // If the lookup throws, the item falls back to the default save
-                            // location. The first entry is selected only when that changes the
-                            // path.
-                            if (((PhotoRecoveryImageList)lstItem.Content).FilePath == cGlobal.getSaveLocationFile())
-                            {
-                                dtSaveLocationItem.SelectedItem = dtSaveLocationItem.Items[dtSaveLocationItem.Items.Count - 1];
-                            }
-                            else
-                            {
-                                ((PhotoRecoveryImageList)lstItem.Content).FilePath = cGlobal.getSaveLocationFile();
-                                dtSaveLocationItem.SelectedItem = dtSaveLocationItem.Items[0];
-                            }
-                        }
-                        break;
-                    }
-                }
-            }
-            return true;
-        }
-
-        private static MainClass MainClassReference = null;
-
-        public MainWindow(MainClass mainClassReference)
-        {
+            // The licence state is loaded before anything reads cGlobal.cRegDetails.
+            cProgramVariableMethods.CheckRegistration();
             InitializeComponent();
-            MainClassReference = mainClassReference;
+            MainWindowReference = MainClassReference = this;
+            // The tray icon starts with the program file's own icon; ShowNotifyIcon sets the logo.
+            gxw9V2FxNK = new System.Windows.Forms.NotifyIcon { Icon = System.Drawing.Icon.ExtractAssociatedIcon(System.Windows.Forms.Application.ExecutablePath) };
+            gxw9V2FxNK.MouseDown += new System.Windows.Forms.MouseEventHandler(ctxMenuStrip1_Click);
+            gxw9V2FxNK.DoubleClick += new EventHandler(m_oWindow_BalloonClicked);
             atlMenuItems = new List<System.Windows.Controls.MenuItem>();
             // Fills atlMenuItems with 130 empty MenuItem objects up front, so index-based access
             // into the list works from the start.
@@ -382,48 +188,10 @@ namespace PhotoRecoveryWPF
             // argument is ignored, and this always selects all.
             _ = (System.Windows.Controls.MenuItem)e.Source;
             MainClassReference.chkSelectAll.IsChecked = true;
-            MainClassReference.Select(true);
+            VD09a5208t.Select(true);
             return;
         }
 
-
-        private void btnPrevious_Click(object sender, RoutedEventArgs e)
-        {
-            imgDocument.DataContext = null;
-            m_IsSmaller = true;
-            pnlMagnifier.Visibility = Visibility.Visible;
-            pnlThumbnailsView.Visibility = Visibility.Collapsed;
-        }
-
-        private void btnNext_Click(object sender, RoutedEventArgs e)
-        {
-            // Clears the preview on the shared MainClass window as well as on this one.
-            MainWindow.MainClassReference.imgDocument.DataContext = null;
-            imgDocument.DataContext = null;
-            m_IsSmaller = false;
-            pnlMagnifier.Visibility = Visibility.Visible;
-            pnlThumbnailsView.Visibility = Visibility.Collapsed;
-        }
-
-        private void fileTypeName_SelectionChanged(object sender, RoutedEventArgs e)
-        {
-
-            // Index 0 and "no selection" are excluded. Only the "Uncategorized" type replaces the
-            // sub-list, and that sub-list is reset to its first group.
-            if (PhotoLB.SelectedIndex != -1 && PhotoLB.SelectedIndex != 0 &&
-                ((PhotoRecoveryWPF.DataClasses.FileTypess)PhotoLB.SelectedItem).DisplayName ==
-                "Uncategorized")
-            {
-                PhotoImageLB.ItemsSource = ((PhotoRecoveryWPF.DataClasses.FileTypess)PhotoLB.SelectedItem).GroupNames;
-                PhotoImageLB.SelectedIndex = 0;
-            }
-
-
-            pbTimeBar.Visibility = Visibility.Visible;
-            pbTimeBar2.Visibility = Visibility.Visible;
-
-            ApplyFilterToDataBindings();
-        }
 
         public void CloseApplication()
         {
@@ -447,52 +215,10 @@ namespace PhotoRecoveryWPF
                 }
                 else
                 {
-                    MainClassReference.StopCurrentScan();
+                    MainClassReference.stopScan();
                 }
             }
             catch (Exception e) { }
-        }
-
-        public bool AreAllImagesDeselected
-        {
-            get
-            {
-                // The unchecked cast throws for any row whose Content is not a
-                // PhotoRecoveryImageList. The method below turns such errors into false instead.
-                foreach (System.Windows.Controls.ListViewItem lstItem in lvwImageList.Items)
-                {
-                    if (((PhotoRecoveryImageList)(lstItem).Content).IsSelected)
-                    {
-                        return false;
-                    }
-                }
-                return true;
-            }
-        }
-
-        /// <summary>
-        /// Returns true on the first selected row. It returns false for an empty list and also when
-        /// any exception is thrown.
-        /// </summary>
-        public bool AreAnyRollerImagesSelected()
-        {
-            try
-            {
-
-                foreach (System.Windows.Controls.ListViewItem lstItem in lvwImageList.Items)
-                {
-                    if (((PhotoRecoveryImageList)(lstItem).Content).IsSelected)
-                    {
-                        return true;
-                    }
-                }
-                return false;
-
-            }
-            catch (Exception ex)
-            {
-                return false;
-            }
         }
 
         private void ShowImageItemContextMenu(MouseButtonEventArgs e, bool RetValue)
@@ -607,9 +333,9 @@ namespace PhotoRecoveryWPF
             }
 
             string path = cGlobal.getSaveLocationFile() + taYW6vNxO9LATrviI0g.gNb2p1N9EBXoBPSNNou.QcESjueEjB(3710);
-            // The dialog starts at the default save location. On Yes it replaces path with the
+            // The dialog starts at the default save location. On OK it replaces path with the
             // folder the user picked. Otherwise path stays as it was.
-            if (MainWindow.MainWindowReference.FolderDialogBox(ref path))
+            if (MainWindow.MainWindowReference.FolderDialogBox(ref path) == System.Windows.Forms.DialogResult.OK)
             {
                 PhotoRecoveryImageList imageItem = (PhotoRecoveryImageList)dataContext;
                 if (imageItem.FileName != "")
@@ -622,12 +348,9 @@ namespace PhotoRecoveryWPF
                     {
                         path = path + taYW6vNxO9LATrviI0g.gNb2p1N9EBXoBPSNNou.QcESjueEjB(3710) + imageItem.FileName;
                         // The native undelete is tried first and succeeds only when it returns 1.
-                        // If it fails, the item's in-memory bytes are written to the same path.
-                        if (Undelete_RecoverFile(mUndelete, (uint)imageItem.PhotoID, path.ToCharArray()) == 1)
-                        {
-                            WpfMessageBox.Show((Window)this, successMessage, cGlobal.GetProductNameFromDesc(), MessageBoxButton.OK, WpfMessageBox.MessageBoxImage.Asterisk, false, "");
-                        }
-                        else if (asSI76SFWFACVCGIVq.IeUisFoksVFdd3NSDS.mumQJJyWjt(path, imageItem.imageBytes))
+                        // If it fails or can't be called, the item's in-memory bytes are written to
+                        // the same path (cRecoverFile.Recover).
+                        if (cRecoverFile.Recover(p => Undelete_RecoverFile(mUndelete, (uint)imageItem.PhotoID, p.ToCharArray()), path, imageItem.imageBytes))
                         {
                             WpfMessageBox.Show((Window)this, successMessage, cGlobal.GetProductNameFromDesc(), MessageBoxButton.OK, WpfMessageBox.MessageBoxImage.Asterisk, false, "");
                         }

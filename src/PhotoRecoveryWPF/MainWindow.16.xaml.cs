@@ -1,19 +1,8 @@
 using Microsoft.Win32;
-using PhotoRecoveryWPF.Classes;
 using PhotoRecoveryWPF.CustomizedControl;
 using PhotoRecoveryWPF.DataClasses;
-using PhotoRecoveryWPF.DataClasses.DS;
 using PhotoRecoveryWPF.DataClasses.Helper;
 using PhotoRecoveryWPF.DataClasses.lang;
-using PhotoRecoveryWPF.DataClasses.RetusableTasks;
-using PhotoRecoveryWPF.DataClasses.Tracker;
-using PhotoRecoveryWPF.View;
-using PhotoRecoveryWPF.View.Registration;
-using PhotoRecoveryWPF.View.Registration.Common;
-using PhotoRecoveryWPF.View.Registration.Delete;
-using PhotoRecoveryWPF.View.Registration.Fix;
-using PhotoRecoveryWPF.View.Registration.Hide;
-using PhotoRecoveryWPF.View.Registration.Protect;
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -23,13 +12,11 @@ using System.Linq;
 using System.Net.NetworkInformation;
 using System.Runtime.CompilerServices;
 using System.Runtime.InteropServices;
-using System.Runtime.Remoting.Messaging;
 using System.Runtime.Versioning;
 using System.Security.Permissions;
 using System.Security.Principal;
 using System.Security.Cryptography;
 using System.Threading;
-using System.Web.Security;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Interop;
@@ -47,7 +34,7 @@ namespace PhotoRecoveryWPF
 	/// <summary>
 	/// Interaction logic for MainWindow.xaml
 	/// </summary>
-	public partial class MainWindow : Window, IComponentConnector, IStyleConnector
+	public partial class MainWindow : Window
 	{
 		public enum Nags
 		{
@@ -252,8 +239,11 @@ namespace PhotoRecoveryWPF
 
 			public ushort NameExtStr;
 
+			// The source gives no sizes for these three inline arrays; they must match the engine's header.
+			[MarshalAs(UnmanagedType.ByValArray, SizeConst = 260)]
 			public char[] ExtensionStr;
 
+			[MarshalAs(UnmanagedType.ByValArray, SizeConst = 260)]
 			public char[] sFileName;
 
 			public ushort PartitionStr;
@@ -262,6 +252,7 @@ namespace PhotoRecoveryWPF
 
 			public uint OverwrittenIndex;
 
+			[MarshalAs(UnmanagedType.ByValArray, SizeConst = 16)]
 			public ulong[] LostCluster;
 
 			public ulong LostClusters;
@@ -296,11 +287,39 @@ namespace PhotoRecoveryWPF
 			public MainWindow.POINT ptMaxTrackSize;
 		}
 
+		public struct POINT
+		{
+			public int x;
+
+			public int y;
+		}
+
+		// The source gives no layout of the engine's partition description; nothing calls
+		// fUndelete_GetPartitionDesc.
+		public struct PartitionDescStruct
+		{
+		}
+
+		/// <summary>
+		/// The 512-byte master boot record: boot code, four 16-byte partition entries, signature.
+		/// </summary>
+		[StructLayout(LayoutKind.Sequential, Pack = 1)]
+		public struct MasterBootRecordStruct
+		{
+			[MarshalAs(UnmanagedType.ByValArray, SizeConst = 446)]
+			public byte[] BootCode;
+
+			[MarshalAs(UnmanagedType.ByValArray, SizeConst = 4)]
+			public PartitionEntryStruct[] PartitionEntries;
+
+			public ushort Signature;
+		}
+
 		public delegate void LogCallback(ref object Param, ref byte TextStr);
 
-		public delegate int ConfirmSaveCallback(object UserHandle);
+		public delegate int ConfirmSaveCallback([MarshalAs(UnmanagedType.IUnknown)] object UserHandle);
 
-		public delegate int ConfirmStopCallback(object UserHandle);
+		public delegate int ConfirmStopCallback([MarshalAs(UnmanagedType.IUnknown)] object UserHandle);
 
 		/// <summary>
 		/// Same shape as the Win32 FILETIME: the low and high 32-bit halves of a 64-bit count of
@@ -600,6 +619,10 @@ namespace PhotoRecoveryWPF
 
 		private sealed partial class bg
 		{
+			public object sender;
+
+			public MainWindow ms;
+
 			[System.Runtime.CompilerServices.MethodImpl(MethodImplOptions.NoInlining)]
 			internal void mt()
 			{
@@ -704,6 +727,54 @@ namespace PhotoRecoveryWPF
 					(this.sender as DispatcherTimer).IsEnabled = false;
 				}
 			}
+		}
+
+		private sealed partial class r
+		{
+			internal static readonly r er = new r();
+
+			// The count-down marks the photos not yet recovered (as MainViewModel.checkRecoverDB
+			// does): each tick shows the seconds left on them, and the stop puts the plain timer
+			// text back.
+			[MethodImpl(MethodImplOptions.NoInlining)]
+			internal bool jh(PhotoRecoveryImageList w) { return !cGlobal.RecoveredPhotoIds.Contains(w.PhotoID.ToString()); }
+
+			[MethodImpl(MethodImplOptions.NoInlining)]
+			internal void ji(PhotoRecoveryImageList s) { s.IsTimer = taYW6vNxO9LATrviI0g.gNb2p1N9EBXoBPSNNou.QcESjueEjB(7342); }
+
+			[MethodImpl(MethodImplOptions.NoInlining)]
+			internal bool jj(PhotoRecoveryImageList w) { return !cGlobal.RecoveredPhotoIds.Contains(w.PhotoID.ToString()); }
+
+			[MethodImpl(MethodImplOptions.NoInlining)]
+			internal void jk(PhotoRecoveryImageList s) { s.IsTimer = taYW6vNxO9LATrviI0g.gNb2p1N9EBXoBPSNNou.QcESjueEjB(104146) + cGlobal.CountDown.ToString(); }
+
+			[MethodImpl(MethodImplOptions.NoInlining)]
+			internal bool jl(PhotoRecoveryImageList w) { return !cGlobal.RecoveredPhotoIds.Contains(w.PhotoID.ToString()); }
+
+			[MethodImpl(MethodImplOptions.NoInlining)]
+			internal void jm(PhotoRecoveryImageList s) { s.IsTimer = taYW6vNxO9LATrviI0g.gNb2p1N9EBXoBPSNNou.QcESjueEjB(7342); }
+
+			[MethodImpl(MethodImplOptions.NoInlining)]
+			internal bool jn(PhotoRecoveryImageList w) { return !cGlobal.RecoveredPhotoIds.Contains(w.PhotoID.ToString()); }
+
+			[MethodImpl(MethodImplOptions.NoInlining)]
+			internal void jo(PhotoRecoveryImageList s) { s.IsTimer = taYW6vNxO9LATrviI0g.gNb2p1N9EBXoBPSNNou.QcESjueEjB(7342); }
+
+			[MethodImpl(MethodImplOptions.NoInlining)]
+			internal bool jp(PhotoRecoveryImageList w) { return !cGlobal.RecoveredPhotoIds.Contains(w.PhotoID.ToString()); }
+
+			[MethodImpl(MethodImplOptions.NoInlining)]
+			internal void jq(PhotoRecoveryImageList s) { s.IsTimer = taYW6vNxO9LATrviI0g.gNb2p1N9EBXoBPSNNou.QcESjueEjB(7342); }
+		}
+
+		private sealed partial class CachedLambdas
+		{
+			// The count-down texts on photos not yet recovered, as MainViewModel.checkRecoverDB writes them.
+			[MethodImpl(MethodImplOptions.NoInlining)]
+			internal static string TimerPrefixText() { return taYW6vNxO9LATrviI0g.gNb2p1N9EBXoBPSNNou.QcESjueEjB(104146); }
+
+			[MethodImpl(MethodImplOptions.NoInlining)]
+			internal static string RecoverText() { return taYW6vNxO9LATrviI0g.gNb2p1N9EBXoBPSNNou.QcESjueEjB(104156); }
 		}
 	}
 }

@@ -1,11 +1,8 @@
 using Microsoft.Win32;
 using PhotoRecoveryWPF.CustomizedControl;
 using PhotoRecoveryWPF.DataClasses;
-using PhotoRecoveryWPF.DataClasses.Db;
 using PhotoRecoveryWPF.DataClasses.Helper;
 using PhotoRecoveryWPF.DataClasses.lang;
-using PhotoRecoveryWPF.DataClasses.RegProtection;
-using PhotoRecoveryWPF.DataClasses.ScanData;
 using System;
 using System.ComponentModel;
 using System.Data;
@@ -85,8 +82,9 @@ namespace PhotoRecoveryWPF
                         // The index lookup gets the full upper-cased name, not the single letter
                         // stored above.
                         this.Indx = Convert.ToUInt32(f_GetDriveIndex(text.ToUpper()));
-                        // qAO9yrVtuc is 0 for a Drive scan type and 1 for any other scan type.
-                        if (cProgramVariableMethods.scanType == cEnums.ScanType.Drive)
+                        // qAO9yrVtuc is 0 for a quick scan and 1 for a deep one: the engine's
+                        // IsDeepScan (WorkerScan_DoWork).
+                        if (cProgramVariableMethods.scanType == cEnums.ScanType.Quick)
                         {
                             this.qAO9yrVtuc = 0;
                         }
@@ -100,7 +98,7 @@ namespace PhotoRecoveryWPF
                         this.EnabledDisabledTab(false);
                         this.ClearPhotoList();
                         MainWindow.x679LOT3Bp = false;
-                        this.ResetScanPreview();
+                        this.SetScanCountText();
                         cGlobal.isNotFound = false;
                         // A new worker is built on every start. Its handlers are attached only to
                         // this instance, so they do not pile up across scans.
@@ -121,7 +119,7 @@ namespace PhotoRecoveryWPF
                             this.yWV9qJ5oPY.Start();
                             // The stop-scan UI is updated before RunWorkerAsync, so it is in place
                             // before the first progress report arrives.
-                            UiInvoke(new Action(this.UIDisableStopScan));
+                            UiInvoke(new Action(this.DisableTabButtons));
                             this.m_oWorkerScan.RunWorkerAsync(cGlobal.eBackWorkerType.Scan);
                         }
                     }
@@ -175,22 +173,7 @@ namespace PhotoRecoveryWPF
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        private void RefreshRenderTier()
-        {
-            try
-            {
-                // Invoke is synchronous, so this caller waits until ApplyRenderTier has run on the
-                // UI thread.
-                base.Dispatcher.Invoke(new Action(this.ApplyRenderTier));
-            }
-            catch (Exception ex)
-            {
-                cUtils.WriteToFile(string.Format(CharacterSetCs.GetString(20742), this, ex.Message));
-            }
-        }
-
-        [MethodImpl(MethodImplOptions.NoInlining)]
-        public void f_ScanComplete(DataTable m_photosFromDB)
+        public void f_ScanComplete(ref DataTable m_photosFromDB)
         {
             try
             {
@@ -373,7 +356,7 @@ namespace PhotoRecoveryWPF
             try
             {
                 // Runs ShowScanningResult on the UI thread and blocks until it finishes.
-                base.Dispatcher.Invoke(new Action(this.ShowScanningResult));
+                base.Dispatcher.Invoke(new Action(this.ShowScanOutcome));
             }
             catch (Exception ex)
             {
@@ -394,11 +377,11 @@ namespace PhotoRecoveryWPF
                     // neither shown nor reset.
                     if (PhotoRecovery.DataClasses.MainViewModel.products.Count > 0)
                     {
-                        base.Dispatcher.Invoke(DispatcherPriority.Background, new Action(this.ShowResultsTab));
+                        base.Dispatcher.Invoke(DispatcherPriority.Background, new Action(this.ShowResultsList));
                     }
                     else
                     {
-                        base.Dispatcher.Invoke(DispatcherPriority.Background, new Action(this.ResetResultsTab));
+                        base.Dispatcher.Invoke(DispatcherPriority.Background, new Action(this.cancelRecovery));
                     }
                 }
                 catch (Exception ex)
@@ -407,7 +390,7 @@ namespace PhotoRecoveryWPF
                 }
                 try
                 {
-                    base.Dispatcher.Invoke(DispatcherPriority.Background, new Action(this.FinishResultsUi));
+                    base.Dispatcher.Invoke(DispatcherPriority.Background, new Action(this.RemoveRunningApplicationMessage));
                 }
                 catch (Exception ex)
                 {
@@ -425,17 +408,17 @@ namespace PhotoRecoveryWPF
         {
             try
             {
-                MainWindow.ProductListContext context = new MainWindow.ProductListContext();
+                MainWindow.ListViewClosure context = new MainWindow.ListViewClosure();
                 context.objmain = new PhotoRecovery.DataClasses.MainViewModel();
                 context.objmain.oShowDeleteProgressEvent += new PhotoRecovery.DataClasses.MainViewModel.delShowDeleteProgress(this.objmain_ShowDeleteProgressEvent);
                 // The image list is cleared before Initialization fills the view model, so images
                 // from an earlier run are not mixed in.
                 cGlobal.PRImageList.Clear();
                 context.objmain.Initialization();
-                UiInvoke(new Action(context.ShowProducts));
+                UiInvoke(new Action(context.ShowListView));
                 // BeginInvoke only queues LoadNextList at Render priority and returns at once. It
                 // runs later on the UI thread.
-                base.Dispatcher.BeginInvoke(DispatcherPriority.Render, new MainWindow.NextListHandler(this.LoadNextList));
+                base.Dispatcher.BeginInvoke(DispatcherPriority.Render, new Action(this.NextItemList));
                 // Reached only if everything above succeeded. LoadProductResults relies on this
                 // reset to continue.
                 cGlobal.AlreayGetsProducts = false;
@@ -451,7 +434,7 @@ namespace PhotoRecoveryWPF
         {
             try
             {
-                MainWindow.ResultCountContext context = new MainWindow.ResultCountContext();
+                MainWindow.ProductCountClosure context = new MainWindow.ProductCountClosure();
                 context.CountValue = 0;
                 // Set to true here. StartProductList is the only step below that sets it back to
                 // false, so the block at 411 runs only when a new product list was started and
@@ -459,7 +442,7 @@ namespace PhotoRecoveryWPF
                 // happens.
                 cGlobal.AlreayGetsProducts = true;
                 cGlobal.IsSettingApplied = false;
-                UiInvoke(new Action(this.PrepareResultsUi));
+                UiInvoke(new Action(this.UpdateScanProgressText));
                 if (PhotoRecovery.DataClasses.MainViewModel.products == null || PhotoRecovery.DataClasses.MainViewModel.products.Count == 0)
                 {
                     this.StartProductList();
@@ -471,23 +454,16 @@ namespace PhotoRecoveryWPF
                     // exception is logged by the outer catch.
                     if (PhotoRecovery.DataClasses.MainViewModel.products.Count > 0)
                     {
-                        UiInvoke(new Action(context.ShowResults));
+                        UiInvoke(new Action(context.CountProducts));
+                        UiInvoke(new Action(this.EventRaiser_ScanningCompleted));
                         cGlobal.AlreayGetsProducts = false;
                     }
                     else
                     {
-                        // With no products, every part of the UI is reset to its idle,
-                        // not-scanning state, one step after another.
-                        UiInvoke(new Action(this.UICleanProgress));
+                        // With no products, the window goes back to its idle, not-scanning
+                        // state on the Home tab.
                         MainWindow.isScanning = false;
-                        UiInvoke(new Action(this.UIUpdateStopScan));
-                        UiInvoke(new Action(this.UISettingTab));
-                        UiInvoke(new Action(this.UIRightMenu));
-                        UiInvoke(new Action(this.UIChangeLanguage));
-                        UiInvoke(new Action(this.UIProDetectEtc));
-                        UiInvoke(new Action(this.DriveTypeList));
-                        UiInvoke(new Action(this.UIRefreshTabs));
-                        UiInvoke(new Action(this.UIRefreshWindow));
+                        UiInvoke(new Action(this.cancelRecovery));
                         cGlobal.AlreayGetsProducts = false;
                     }
                 }
@@ -498,11 +474,43 @@ namespace PhotoRecoveryWPF
             }
         }
 
+        /// <summary>
+        /// Empties the results before they are read again: the lists are cleared and a new list
+        /// view, loading, takes the Results tab (LoaderVisible also sets the flags BgWork_DoWork
+        /// reads, so it reads the results again).
+        /// </summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private void ClearResult()
+        {
+            ClearPhotoList();
+            LoaderVisible();
+        }
+
+        /// <summary>
+        /// The Results button: opens the Results tab.
+        /// </summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private void SMUNwSMnxn(object sender, RoutedEventArgs e)
+        {
+            this.ResultTab.IsSelected = true;
+        }
+
+        /// <summary>
+        /// The Results tab after the settings have cleared the list: the found photos are read
+        /// again, through the new filter.
+        /// </summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private void ResultTab_Selected(object sender, RoutedEventArgs e)
+        {
+            LoaderVisible();
+            System.Threading.Tasks.Task.Run(new Action(this.LoadProductResults));
+        }
+
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void objmain_ShowDeleteProgressEvent(PhotoRecovery.DataClasses.Helper.cProgressArgs e)
         {
             // The context carries the owner and the progress arguments into the UI-thread action.
-            MainWindow.DeleteProgressContext context = new MainWindow.DeleteProgressContext();
+            MainWindow.ProgressClosure context = new MainWindow.ProgressClosure();
             context.owner = this;
             context.oProgressArgs = e;
             try
@@ -547,9 +555,9 @@ namespace PhotoRecoveryWPF
                 // This worker reports no progress and is not kept in a field. Any exception while
                 // starting it is ignored without being logged.
                 BackgroundWorker backgroundWorker = new BackgroundWorker();
-                backgroundWorker.DoWork += new DoWorkEventHandler(this.NextItemWorker_DoWork);
-                backgroundWorker.RunWorkerCompleted += new RunWorkerCompletedEventHandler(this.NextItemWorker_RunWorkerCompleted);
-                backgroundWorker.Disposed += new EventHandler(this.NextItemWorker_Disposed);
+                backgroundWorker.DoWork += new DoWorkEventHandler(this.scanWorker_DoWork);
+                backgroundWorker.RunWorkerCompleted += new RunWorkerCompletedEventHandler(this.scanWorker_RunWorkerCompleted);
+                backgroundWorker.Disposed += new EventHandler(this.Worker_Disposed);
                 backgroundWorker.RunWorkerAsync();
             }
             catch (Exception)
@@ -560,12 +568,12 @@ namespace PhotoRecoveryWPF
         [MethodImpl(MethodImplOptions.NoInlining)]
         public void StartStopWait(PhotoRecovery.DataClasses.MainViewModel.ExecuteCommandPR objCommand)
         {
-            MainWindow.StartStopWaitContext context = new MainWindow.StartStopWaitContext();
+            MainWindow.CommandClosure context = new MainWindow.CommandClosure();
             context.owner = this;
             context.objCommand = objCommand;
             try
             {
-                UiInvoke(new Action(context.Apply));
+                UiInvoke(new Action(context.FinishCommand));
                 // The property is read only for its getter's effect, and only for commands other
                 // than PREVIOUS.
                 if (context.objCommand != PhotoRecovery.DataClasses.MainViewModel.ExecuteCommandPR.PREVIOUS)
@@ -580,5 +588,49 @@ namespace PhotoRecoveryWPF
                 cUtils.WriteToFile(string.Format(CharacterSetCs.GetString(21464), this, ex.Message));
             }
         }
+    }
+
+    /// <summary>
+    /// The filter a finished scan's results are narrowed by: the photo types chosen in the Settings
+    /// window (RegistrySettings), read again by LoadSelectedItem.
+    /// </summary>
+    public class Filter
+    {
+        public static Filter doFilter = new Filter();
+
+        public bool IncludeSubFolders;
+        public bool IncludeCorruptPhotos;
+        public bool ExcludeHiddenItems;
+        public bool ExcludeSystemItems;
+        public bool FilterByDateCreated;
+        public bool FilterByDateModified;
+        public bool ShowOriginalPath;
+
+        private bool bCommon;
+        private bool bRaw;
+        private bool bDigiCam;
+        private bool bPhoto;
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public void LoadSelectedItem()
+        {
+            bCommon = Settings.RegistrySettings.Flag7Enabled;
+            bRaw = Settings.RegistrySettings.Flag8Enabled;
+            bDigiCam = Settings.RegistrySettings.Flag9Enabled;
+            bPhoto = Settings.RegistrySettings.Flag10Enabled;
+        }
+
+        public bool Commonfilter() { return bCommon; }
+
+        public bool Rawfilter() { return bRaw; }
+
+        public bool DigiCamfilter() { return bDigiCam; }
+
+        public bool Photofilter() { return bPhoto; }
+
+        // No setting turns the date filters on, and their conditions are not in the source.
+        public string FilterModifiedDate() { return string.Empty; }
+
+        public string FilterByDateCreatedEvent() { return string.Empty; }
     }
 }

@@ -48,7 +48,7 @@ namespace PhotoRecoveryWPF
             {
                 string sCombinedURLForTracking = "";
                 string sReminderViewType = string.Empty;
-                cEnums.eBuildType buildType = GetBuildType();
+                cEnums.eBuildType buildType = CheckBuildType();
                 switch (buildType)
                 {
                     case cEnums.eBuildType.IPBUILD:
@@ -218,8 +218,8 @@ namespace PhotoRecoveryWPF
                         .Replace("{l}", eventLabel)
                         .Replace("{v}", eventValue.ToString())
                         .Replace("{btg}", cGlobal.GeneralBTG())
-                        .Replace("{osVer}", cGlobal.GetOSInfo())
-                        .Replace("{dotNetVer}", cGlobal.Get45PlusFromRegistry());
+                        .Replace("{osVer}", cGlobal.GetOSVersionName())
+                        .Replace("{dotNetVer}", cGlobal.GetDotNetVersion());
             }
             catch (Exception exc)
             {
@@ -255,7 +255,7 @@ namespace PhotoRecoveryWPF
         {
             try
             {
-                UiInvoke(new Action(ShowAfterRegisterState));
+                UiInvoke(new Action(UC_AboutPR));
             }
             catch (Exception exc)
             {
@@ -268,7 +268,7 @@ namespace PhotoRecoveryWPF
         {
             try
             {
-                UiInvoke(new Action(RefreshFooter));
+                UiInvoke(new Action(ReloadLocalizedStrings));
             }
             catch (Exception exc)
             {
@@ -291,6 +291,15 @@ namespace PhotoRecoveryWPF
             {
                 cUtils.WriteToFile("MainWindow, ShowHideThought:" + exc.Message);
             }
+        }
+
+        /// <summary>
+        /// Shows the settings menu with the named storyboard; an empty name hides it again.
+        /// </summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private void MenuShowHide(string animationName, Button uncheckBtn, Button checkBtn, StackPanel SettingsPanel)
+        {
+            ShowHideThought(string.IsNullOrEmpty(animationName) ? "showleftpanel" : animationName, uncheckBtn, checkBtn, SettingsPanel);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -326,8 +335,10 @@ namespace PhotoRecoveryWPF
                         ProcessStartInfo info = null;
                         info = new ProcessStartInfo();
                         info.FileName = FileLocation;
+                        // A folder opens through the shell (Explorer), not as a program.
+                        info.UseShellExecute = true;
                         Process UISta = null;
-                        UISta = Process.Start(FileLocation);
+                        UISta = Process.Start(info);
                         if (UISta != null)
                         {
                             UISta.Dispose();
@@ -357,15 +368,14 @@ namespace PhotoRecoveryWPF
         {
             try
             {
-                this.Dispatcher.Invoke(new Action(delegate
-                {
-                    cGlobal.ClearExtrasArray();
-                }));
+                // (A call to cGlobal.ClearExtrasArray stood here; no "extras" array exists anywhere
+                // in the program, so there is nothing to clear.)
                 m_oWorkerRecovery = new BackgroundWorker();
+                cGlobal.oWorkerRecovery = m_oWorkerRecovery;
                 m_oWorkerRecovery.DoWork += new DoWorkEventHandler(bgWorkRecovery_DoWork);
                 m_oWorkerRecovery.ProgressChanged += new ProgressChangedEventHandler(bgWorkRecovery_ProgressChanged);
                 m_oWorkerRecovery.RunWorkerCompleted += new RunWorkerCompletedEventHandler(bgWorkRecovery_Completed);
-                m_oWorkerRecovery.Disposed += new EventHandler(m_oWorkerRecovery_Disposed);
+                m_oWorkerRecovery.Disposed += new EventHandler(bgWorkRecovery_Disposed);
                 m_oWorkerRecovery.WorkerReportsProgress = true;
                 m_oWorkerRecovery.WorkerSupportsCancellation = true;
                 if (!m_oWorkerRecovery.IsBusy)
@@ -402,7 +412,7 @@ namespace PhotoRecoveryWPF
                 dtRecoveredPhotos.Rows.Clear();
                 if (cData.IsExitsDBPath() && cData.OpenDatabase())
                 {
-                    sSql = "select id,photoid,recoverimage,selectPhoto from PhotoRecovery order by sort";
+                    sSql = "select * from PhotoRecovery order by id";
                     DataTable dt = new DataTable();
                     cData.SelectData(sSql, ref dt);
 
@@ -459,7 +469,7 @@ namespace PhotoRecoveryWPF
                 dtRecoveredPhotos.Rows.Clear();
                 if (cData.IsExitsDBPath() && cData.OpenDatabase())
                 {
-                    sSql = "select id,photoid,recoverimage,selectPhoto from PhotoRecovery order by sort Limit " + StartIndex + "," + Count;
+                    sSql = "select * from PhotoRecovery order by id Limit " + StartIndex + "," + Count;
                     DataTable dt = new DataTable();
                     cData.SelectData(sSql, ref dt);
                     dtRecoveredPhotos = dt;
@@ -500,7 +510,7 @@ namespace PhotoRecoveryWPF
             {
                 if (nDir != null)
                 {
-                    int lstPhotoReocvered = cGlobal.PRImageList.Where(a => a.selected == true).Count();
+                    int lstPhotoReocvered = cGlobal.PRImageList.Where(a => a.IsChecked == true).Count();
 
                     if (lstPhotoReocvered > 1)
                     {
@@ -511,10 +521,10 @@ namespace PhotoRecoveryWPF
                         Directory.CreateDirectory(nDir);
                     }
 
-                    int TotalRecovered = 0;
+                    TotalRecovered = 0;
 
                     int previousCount = 0;
-                    foreach (var oItem in cGlobal.PRImageList.Where(a => a.selected == true).ToList())
+                    foreach (var oItem in cGlobal.PRImageList.Where(a => a.IsChecked == true).ToList())
                     {
                         try
                         {
@@ -526,14 +536,12 @@ namespace PhotoRecoveryWPF
                             var sNewPath = Path.Combine(nDir, (string)fileName);
                             var sExtension = (string)oItem.FileExtension;
                             string img_name = string.Empty;
-                            int Recover_Photo = cGlobal.PRImageList.Where(a => a.selected == true).Count();
+                            int Recover_Photo = cGlobal.PRImageList.Where(a => a.IsChecked == true).Count();
                             double percentage = 0;
                             percentage = Math.Round(previousCount * (100d / Recover_Photo), 1);
                             int pro = 0;
                             pro = Convert.ToInt32(percentage);
-                            this.Dispatcher.Invoke(new Action(delegate
-                            {
-                            }));
+                            AsynUpdateFromLoggedInfoAsync(Recover_Photo, sNewPath, pro);
                             try
                             {
                                 GC.Collect();
@@ -541,40 +549,12 @@ namespace PhotoRecoveryWPF
                                 GC.Collect();
                                 try
                                 {
-                                    if (File.Exists(Path.Combine(nDir, fileName)))
+                                    // A name already taken gets a time stamp (cRecoverFile.GetTargetName). The
+                                    // engine recovers the photo; the stored bytes are the fallback.
+                                    fileName = cRecoverFile.GetTargetName(nDir, fileName, sExtension);
+                                    if (cRecoverFile.Recover(sPath => Undelete_RecoverFile(mUndelete, (uint)oItem.PhotoID, sPath.ToCharArray()), Path.Combine(nDir, fileName), oItem.imageBytes))
                                     {
-                                        try
-                                        {
-                                            fileName = Path.GetFileNameWithoutExtension(oItem.FileName) + "_" + DateTime.Now.ToString("MM_dd_yyyy_h_hh_mm_ss") + sExtension;
-                                            if (Undelete_RecoverFile(mUndelete, (uint)oItem.PhotoID, Path.Combine(nDir, fileName).ToCharArray()) == 1)
-                                            {
-                                                TotalRecovered++;
-                                            }
-                                            else if (helper_IO.WriteBytesToFile(Path.Combine(nDir, fileName), oItem.imageBytes))
-                                            {
-                                                TotalRecovered++;
-                                            }
-                                        }
-                                        catch (Exception exc)
-                                        {
-                                            cUtils.WriteToFile(String.Format("{0}:SaveCheckedFilesUsingSharpZip, Error: {1}", this, exc.Message));
-                                            continue;
-                                        }
-                                    }
-                                    else
-                                    {
-                                        try
-                                        {
-                                            if (helper_IO.WriteBytesToFile(Path.Combine(nDir, fileName), oItem.imageBytes))
-                                            {
-                                                TotalRecovered++;
-                                            }
-                                        }
-                                        catch (Exception exc)
-                                        {
-                                            cUtils.WriteToFile(String.Format("{0}:SaveCheckedFilesUsingSharpZip, Error: {1}", this, exc.Message));
-                                            continue;
-                                        }
+                                        TotalRecovered++;
                                     }
                                 }
                                 catch (Exception exc)
@@ -596,15 +576,13 @@ namespace PhotoRecoveryWPF
                         }
 
                     }
-                    this.Dispatcher.Invoke(new Action(ResetRecoveryProgressUi));
+                    this.Dispatcher.Invoke(new Action(OnRecoveryFinished));
 
 
                     Thread.Sleep(100);
                     GC.Collect();
                     CleanMemory();
-                    this.Dispatcher.Invoke(new Action(delegate
-                    {
-                    }));
+                    this.Dispatcher.Invoke(new Action(() => ShowRecoveryResult(TotalRecovered)));
                 }
             }
             catch (Exception exc)

@@ -23,7 +23,7 @@ namespace PhotoRecoveryWPF
         /// traces point to it.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        void ProcessRecoveredPhotos()
+        internal void ProcessRecoveredPhotos()
         {
             try
             {
@@ -31,9 +31,7 @@ namespace PhotoRecoveryWPF
 
                 CleanMemory();
 
-                MainViewModel.products.ToList().ForEach(a => { a.FileExtension = ""; });
                 QwX9mkdYuw = 0;
-                ProgressBarBackground(false);
 
                 QwX9mkdYuw = 0;
                 try
@@ -50,7 +48,6 @@ namespace PhotoRecoveryWPF
                 {
                     // CancelRecovery is set at the start of every item, before any decoding.
                     cGlobal.CancelRecovery = true;
-                    ProgressBarBackground(false);
                     GC.Collect();
                     try
                     {
@@ -355,12 +352,12 @@ namespace PhotoRecoveryWPF
                                             // changed.
                                             cGlobal.PRImageList.ToList().Where(item => item.FileName == lst.FileName).OrderBy(item => item.isSelected).ToList().ForEach(item =>
                                             {
-                                                item.ImageData = Images_Data_ChecKTask_.Images_Data;
+                                                item.Images = Images_Data_ChecKTask_.Images_Data;
                                                 item.isSelected = false;
                                             });
                                             MainViewModel.products.ToList().Where(item => item.FileName == lst.FileName).OrderBy(item => item.isSelected).ToList().ForEach(item =>
                                             {
-                                                item.ImageData = Images_Data_ChecKTask_.Images_Data;
+                                                item.Images = Images_Data_ChecKTask_.Images_Data;
                                                 item.isSelected = false;
                                             });
                                         }
@@ -368,59 +365,32 @@ namespace PhotoRecoveryWPF
                                         {
                                             cGlobal.PRImageList.ToList().Where(item => item.FileName == lst.FileName).OrderBy(item => item.isSelected).ToList().ForEach(item =>
                                             {
-                                                item.ImageData = Images_Data_ChecKTask_.Images_Data;
+                                                item.Images = Images_Data_ChecKTask_.Images_Data;
                                                 item.isSelected = false;
 
                                             });
                                             MainViewModel.products.ToList().Where(item => item.FileName == lst.FileName).OrderBy(item => item.isSelected).ToList().ForEach(item =>
                                             {
-                                                item.ImageData = Images_Data_ChecKTask_.Images_Data;
+                                                item.Images = Images_Data_ChecKTask_.Images_Data;
                                                 item.isSelected = false;
 
                                             });
 
-                                            try
-                                            {
-                                                // The log database is touched only while CTItunes()
-                                                // returns less than 15. At 15 or more, this step is
-                                                // skipped and the entry stays in PhotoIDTrace.
-                                                if (cGlobal.CTItunes() < 15)
-                                                {
-                                                    DataClasses.Helper.Utility.cSQliteFunction MyCon = new DataClasses.Helper.Utility.cSQliteFunction();
-                                                    MyCon.CreateConnection(cGlobal.getCommonAppDataApplicationPath(), "log.db", false, true);
-                                                    if (MyCon.DatabaseConnection.State == System.Data.ConnectionState.Closed)
-                                                    {
-                                                        MyCon.DatabaseConnection.Open();
-                                                    }
-                                                    if (MyCon.doesTableExist("PhotoIDTrace"))
-                                                    {
-                                                        // The statement passed to deleteData is built by
-                                                        // joining the PhotoID into the text. At most one row
-                                                        // per photo ID is targeted because of "limit 1".
-                                                        MyCon.deleteData("select * from PhotoIDTrace where photoID = " + lst.PhotoID + " limit 1");
-                                                    }
-                                                    MyCon = null;
-                                                    GC.Collect();
-                                                }
-                                            }
-                                            catch (Exception ex444)
-                                            {
-
-                                                cUtils.WriteToFile("" + this + " : Inside  bgWorker_RegisterMainWindow_DoWork : Error Given From : " + ex444.Message);
-
-                                            }
+                                            // (A trim of the PhotoIDTrace table of log.db stood here, gated on a
+                                            // counter, cGlobal.CTItunes, that the code does not hold; nothing
+                                            // writes that table.)
                                         }
                                     }
                                     else
                                     {
                                         cGlobal.PRImageList.ToList().Where(item => item.FileName == lst.FileName).OrderBy(item => item.isSelected).ToList().ForEach(item =>
                                         {
-                                            item.ImageData = Images_Data_ChecKTask_.Images_Data;
+                                            item.Images = Images_Data_ChecKTask_.Images_Data;
                                             item.isSelected = false;
                                         });
                                         MainViewModel.products.ToList().Where(item => item.FileName == lst.FileName).OrderBy(item => item.isSelected).ToList().ForEach(item =>
                                         {
-                                            item.ImageData = Images_Data_ChecKTask_.Images_Data;
+                                            item.Images = Images_Data_ChecKTask_.Images_Data;
                                             item.isSelected = false;
                                         });
 
@@ -436,12 +406,12 @@ namespace PhotoRecoveryWPF
                                     Images_Data_ChecKTask_.Images_Data = new BitmapImage(new System.Uri("../Assets/ImgError.png", UriKind.Relative));
                                     cGlobal.PRImageList.ToList().Where(item => item.FileName == lst.FileName).OrderBy(item => item.isSelected).ToList().ForEach(item =>
                                     {
-                                        item.ImageData = Images_Data_ChecKTask_.Images_Data;
+                                        item.Images = Images_Data_ChecKTask_.Images_Data;
                                         item.isSelected = false;
                                     });
                                     MainViewModel.products.ToList().Where(item => item.FileName == lst.FileName).OrderBy(item => item.isSelected).ToList().ForEach(item =>
                                     {
-                                        item.ImageData = Images_Data_ChecKTask_.Images_Data;
+                                        item.Images = Images_Data_ChecKTask_.Images_Data;
                                         item.isSelected = false;
 
                                     });
@@ -479,12 +449,12 @@ namespace PhotoRecoveryWPF
                                 {
                                     cGlobal.PRImageList.ToList().Where(item => item.FileName == lst.FileName).OrderBy(item => item.isSelected).ToList().ForEach(item =>
                                     {
-                                        item.ImageData = Images_Data_ChecKTask_.Images_Data;
+                                        item.Images = Images_Data_ChecKTask_.Images_Data;
                                         item.isSelected = false;
                                     });
                                     MainViewModel.products.ToList().Where(item => item.FileName == lst.FileName).OrderBy(item => item.isSelected).ToList().ForEach(item =>
                                     {
-                                        item.ImageData = Images_Data_ChecKTask_.Images_Data;
+                                        item.Images = Images_Data_ChecKTask_.Images_Data;
                                         item.isSelected = false;
 
                                     });

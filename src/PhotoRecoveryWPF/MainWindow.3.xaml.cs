@@ -41,7 +41,7 @@ namespace PhotoRecoveryWPF
             dt = GetPhotosFromDatabase();
             // Called before the empty-table retry, so it always sees the first query result, even
             // when that result has no rows.
-            f_ScanComplete(dt);
+            f_ScanComplete(ref dt);
 
             // A single re-query when the first read came back empty. It is not repeated, so a
             // second empty result leads straight to the "nothing found" branch.
@@ -107,10 +107,10 @@ namespace PhotoRecoveryWPF
                         DateTime gDate;
                         try
                         {
-                            // The "Header_Length" column is read as a Windows FILETIME. If it is
+                            // The "ModifiedDate" column is read as a Windows FILETIME. If it is
                             // null, not numeric or out of range, the current time is used, so the
                             // display date always has a value.
-                            gDate = DateTime.FromFileTime(Convert.ToInt64(oDataRow["Header_Length"]));
+                            gDate = DateTime.FromFileTime(Convert.ToInt64(oDataRow["ModifiedDate"]));
                         }
                         catch
                         {
@@ -121,7 +121,7 @@ namespace PhotoRecoveryWPF
                         {
                             // A DBNull cell fails this cast and is caught by the handler below, so
                             // rows without data are skipped rather than added.
-                            bytes = (byte[])oDataRow["Data_Block"];
+                            bytes = (byte[])oDataRow["ImageData"];
                             if (bytes != null)
                             {
                                 // This image supplies the dimensions and the ThumbImage. The
@@ -134,7 +134,7 @@ namespace PhotoRecoveryWPF
                                 {
                                     Stream stream = new MemoryStream(bytes);
                                     gpStream = new System.Drawing.Bitmap(stream);
-                                    ImageList = cUtils.GetBitmapImageFromDrawingBitmap(gpStream, oDataRow["Original_File_Name"].ToString());
+                                    ImageList = cUtils.GetBitmapImageFromDrawingBitmap(gpStream, oDataRow["FileName"].ToString());
                                     // On a decode failure this close is skipped and the stream is
                                     // left to the collector.
                                     stream.Close();
@@ -168,10 +168,7 @@ namespace PhotoRecoveryWPF
                                     {
                                         try
                                         {
-                                            // Several fields reuse columns under other names:
-                                            // ModifiedDate holds the raw "Header_Length" text,
-                                            // AccessedDate the raw "Data_Length" text, and
-                                            // CreatedDate the integer in "Blank". A non-numeric
+                                            // AccessedDate holds the raw "ImageSize" text. A non-numeric
                                             // value in any of the Convert calls throws, and the
                                             // row is not added.
                                             PRImageList.Add(new PhotoRecoveryImageList
@@ -182,17 +179,17 @@ namespace PhotoRecoveryWPF
                                                 IsChkActive = isChkActive,
                                                 IsRecoverActive = isRecoverActive,
                                                 imageBytes = bytes,
-                                                ShowFileName = cGlobal.AutoEllipsisStringValueView(System.IO.Path.GetFileNameWithoutExtension(oDataRow["Original_File_Name"].ToString())) + "." + oDataRow["File_Extension"].ToString(),
-                                                ShowFileNameView = cGlobal.AutoEllipsisStringValueView_One(System.IO.Path.GetFileNameWithoutExtension(oDataRow["Original_File_Name"].ToString())) + "." + oDataRow["File_Extension"].ToString(),
-                                                FileName = oDataRow["Original_File_Name"].ToString(),
-                                                FileSize = Convert.ToInt64(oDataRow["Data_Length"]),
-                                                OrginalFileName = cGlobal.AutoEllipsisStringValue(System.IO.Path.GetFileNameWithoutExtension(oDataRow["Original_File_Name"].ToString()), 13) + "." + oDataRow["File_Extension"].ToString(),
-                                                CreatedDate = (Convert.ToInt64(oDataRow["Blank"])).ToString(),
+                                                ShowFileName = cGlobal.AutoEllipsisStringValueView(System.IO.Path.GetFileNameWithoutExtension(oDataRow["FileName"].ToString())) + "." + oDataRow["ImageExtension"].ToString(),
+                                                ShowFileNameView = cGlobal.AutoEllipsisStringValueView_One(System.IO.Path.GetFileNameWithoutExtension(oDataRow["FileName"].ToString())) + "." + oDataRow["ImageExtension"].ToString(),
+                                                FileName = oDataRow["FileName"].ToString(),
+                                                FileSize = Convert.ToInt64(oDataRow["ImageSize"]),
+                                                OrginalFileName = cGlobal.AutoEllipsisStringValue(System.IO.Path.GetFileNameWithoutExtension(oDataRow["FileName"].ToString()), 13) + "." + oDataRow["ImageExtension"].ToString(),
+                                                CreatedDate = (Convert.ToInt64(oDataRow["CreatedDate"])).ToString(),
                                                 PhotoID = Convert.ToInt32(oDataRow["PhotoID"].ToString()),
                                                 id = Convert.ToInt32(oDataRow["ID"].ToString()),
-                                                FileExtension = "." + oDataRow["File_Extension"].ToString(),
-                                                ModifiedDate = oDataRow["Header_Length"].ToString(),
-                                                AccessedDate = oDataRow["Data_Length"].ToString(),
+                                                FileExtension = "." + oDataRow["ImageExtension"].ToString(),
+                                                ModifiedDate = oDataRow["ModifiedDate"].ToString(),
+                                                AccessedDate = oDataRow["ImageSize"].ToString(),
                                                 ImageData = objImage,
                                                 Images = ImageList,
                                                 HeigntWidth = objImage.Width + " * " + objImage.Height,
@@ -200,12 +197,12 @@ namespace PhotoRecoveryWPF
                                                 Height = objImage.Height.ToString(),
                                                 Win_Width = 750,
                                                 Win_Height = 500,
-                                                FileLength = oDataRow["Original_File_Name"].ToString().Length,
+                                                FileLength = oDataRow["FileName"].ToString().Length,
                                                 ThumbImage = objImage,
                                                 IsSucess = true,
                                                 IsExpired = cGlobal.cRegDetails.IsExpired,
                                                 CDate = gDate.ToString(cf5.ff("gbl_8481179")),
-                                                PImageSize = cUtils.FormatBytes(Convert.ToInt64(oDataRow["Data_Length"])),
+                                                PImageSize = cUtils.FormatBytes(Convert.ToInt64(oDataRow["ImageSize"])),
                                             });
 
                                             if (gpStream != null)
@@ -251,17 +248,17 @@ namespace PhotoRecoveryWPF
                                                     IsChkActive = isChkActive,
                                                     IsRecoverActive = isRecoverActive,
                                                     imageBytes = bytes,
-                                                    ShowFileName = cGlobal.AutoEllipsisStringValueView(System.IO.Path.GetFileNameWithoutExtension(oDataRow["Original_File_Name"].ToString())) + PhotoRecovery.DataClasses.GlobalAccess.RENRENIX_DOTNoImageWithoutExt + oDataRow["File_Extension"].ToString(),
-                                                    ShowFileNameView = cGlobal.AutoEllipsisStringValueView_One(System.IO.Path.GetFileNameWithoutExtension(oDataRow["Original_File_Name"].ToString())) + PhotoRecovery.DataClasses.GlobalAccess.RENRENIX_DOTNoImageWithoutExt + oDataRow["File_Extension"].ToString(),
-                                                    FileName = oDataRow["Original_File_Name"].ToString(),
-                                                    FileSize = Convert.ToInt64(oDataRow["Data_Length"]),
-                                                    OrginalFileName = cGlobal.AutoEllipsisStringValue(System.IO.Path.GetFileNameWithoutExtension(oDataRow["Original_File_Name"].ToString()), 13) + PhotoRecovery.DataClasses.GlobalAccess.RENRENIX_DOTNoImageWithoutExt + oDataRow["File_Extension"].ToString(),
-                                                    CreatedDate = (Convert.ToInt64(oDataRow["Blank"])).ToString(),
+                                                    ShowFileName = cGlobal.AutoEllipsisStringValueView(System.IO.Path.GetFileNameWithoutExtension(oDataRow["FileName"].ToString())) + PhotoRecovery.DataClasses.GlobalAccess.RENRENIX_DOTNoImageWithoutExt + oDataRow["ImageExtension"].ToString(),
+                                                    ShowFileNameView = cGlobal.AutoEllipsisStringValueView_One(System.IO.Path.GetFileNameWithoutExtension(oDataRow["FileName"].ToString())) + PhotoRecovery.DataClasses.GlobalAccess.RENRENIX_DOTNoImageWithoutExt + oDataRow["ImageExtension"].ToString(),
+                                                    FileName = oDataRow["FileName"].ToString(),
+                                                    FileSize = Convert.ToInt64(oDataRow["ImageSize"]),
+                                                    OrginalFileName = cGlobal.AutoEllipsisStringValue(System.IO.Path.GetFileNameWithoutExtension(oDataRow["FileName"].ToString()), 13) + PhotoRecovery.DataClasses.GlobalAccess.RENRENIX_DOTNoImageWithoutExt + oDataRow["ImageExtension"].ToString(),
+                                                    CreatedDate = (Convert.ToInt64(oDataRow["CreatedDate"])).ToString(),
                                                     PhotoID = Convert.ToInt32(oDataRow["PhotoID"].ToString()),
                                                     id = Convert.ToInt32(oDataRow["ID"].ToString()),
-                                                    FileExtension = "." + oDataRow["File_Extension"].ToString(),
-                                                    ModifiedDate = oDataRow["Header_Length"].ToString(),
-                                                    AccessedDate = oDataRow["Data_Length"].ToString(),
+                                                    FileExtension = "." + oDataRow["ImageExtension"].ToString(),
+                                                    ModifiedDate = oDataRow["ModifiedDate"].ToString(),
+                                                    AccessedDate = oDataRow["ImageSize"].ToString(),
                                                     ImageData = bitmap,
                                                     Images = (System.Windows.Media.Imaging.BitmapImage)Pobject,
                                                     HeigntWidth = bitmap.Width + " * " + bitmap.Height,
@@ -269,12 +266,12 @@ namespace PhotoRecoveryWPF
                                                     Height = bitmap.Height.ToString(),
                                                     Win_Width = 750,
                                                     Win_Height = 500,
-                                                    FileLength = oDataRow["Original_File_Name"].ToString().Length,
+                                                    FileLength = oDataRow["FileName"].ToString().Length,
                                                     ThumbImage = objImage,
                                                     IsSucess = false,
                                                     IsExpired = cGlobal.cRegDetails.IsExpired,
                                                     CDate = gDate.ToString(cf5.ff("gbl_8481179")),
-                                                    PImageSize = cUtils.FormatBytes(Convert.ToInt64(oDataRow["Data_Length"])),
+                                                    PImageSize = cUtils.FormatBytes(Convert.ToInt64(oDataRow["ImageSize"])),
                                                 });
                                             }
                                             if (ms != null)
@@ -345,19 +342,9 @@ namespace PhotoRecoveryWPF
                     }
                     else
                     {
-                        // Empty-result path: the timer starts, the scan flag is cleared, and the
-                        // "no photos" labels and mask are shown. Each step is marshalled to the UI
-                        // thread separately, in this order.
-                        UiInvoke(new Action(BeginTimerUI));
+                        // Empty result: the scan flag is cleared and the window goes back to Home.
                         isScanning = false;
-                        UiInvoke(new Action(lblFileCountHide));
-                        UiInvoke(new Action(PreviewPageTextChecked_HU));
-                        UiInvoke(new Action(ScanPageTextChecked_HU));
-                        UiInvoke(new Action(ShowLbl1));
-                        UiInvoke(new Action(ShowLbl2));
-                        UiInvoke(new Action(ShowMask));
-                        UiInvoke(new Action(ShowLbl3));
-                        UiInvoke(new Action(ShowLbl4));
+                        UiInvoke(new Action(cancelRecovery));
                     }
 
                     dt.Dispose();
@@ -397,8 +384,7 @@ namespace PhotoRecoveryWPF
         {
             try
             {
-                PRDelegate1 PRDelegate;
-                PRDelegate = new PRDelegate1(getSchedulusDetials);
+                Action PRDelegate = new Action(LoadProductResults);
 
                 // Queued at Send, the highest dispatcher priority, and asynchronously, so the
                 // caller does not wait for the refresh to finish.
@@ -438,7 +424,7 @@ namespace PhotoRecoveryWPF
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void worker_DoWork(object sender, DoWorkEventArgs e)
         {
-            Execute();
+            LoadProductResults();
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -458,114 +444,5 @@ namespace PhotoRecoveryWPF
             }
         }
 
-        /// <summary>
-        /// Switches the navigation UI after a scan. When flag is set, the preview page opens if
-        /// items were loaded, otherwise a "none" message is shown. When flag is clear, the UI shows
-        /// a zero result and hides the start-recovery page whatever the licence state. All of it
-        /// runs as one action on the UI thread.
-        /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
-        private void UiInvoke(bool flag)
-        {
-            try
-            {
-                UiInvoke(new Action(delegate
-                   {
-                       progButton2.IsIndeterminate = false;
-                       if (flag)
-                       {
-                           if (PRImageList.Count > 0)
-                           {
-                               PreviewPage.IsEnabled = true;
-                               // This ImageBrush is replaced straight away by the solid brush a
-                               // few lines down, so only the second value remains.
-                               btnScanPluginPage.Background = (ImageBrush)Application.Current.TryFindResource(cf5.ff("Ctrl_537533"));
-                               icoPreview.Foreground = System.Windows.Media.Brushes.White;
-                               btnScanPluginPage.BorderBrush = (System.Windows.Media.SolidColorBrush)new System.Windows.Media.BrushConverter().ConvertFrom(cf5.ff("srt_333"));
-                               btnScanPluginPage.Background = (System.Windows.Media.SolidColorBrush)new System.Windows.Media.BrushConverter().ConvertFrom(cf5.ff("srt_17120"));
-
-                               bdrPreviewRound.Background = (ImageBrush)Application.Current.TryFindResource(cf5.ff("Btn_08894730"));
-                               bdrPreviewRound.CornerRadius = new CornerRadius(10, 10, 10, 10);
-                               blPreview_ClK();
-                               SetStatusHeader(cf5.ff("frm_dsgn8625") + PhotoRecovery.DataClasses.GlobalAccess.ObjResourceManager.GetString("clBtn_2470609776"));
-                           }
-                           else
-                           {
-                               lblFileCount.Content = cf5.ff("gbl_8441234") + PhotoRecovery.DataClasses.GlobalAccess.ObjResourceManager.GetString("gbl_15544");
-                               PreviewPage.IsEnabled = true;
-                               RecoveryPage.IsEnabled = true;
-                               // Registered users do not get the start-recovery page. Unregistered
-                               // users get it enabled here, but its visibility is left as it was.
-                               if (cGlobal.cRegDetails.IsRegistered)
-                               {
-                                   StartRecoveryPage.IsEnabled = false;
-                                   StartRecoveryPage.Visibility = Visibility.Collapsed;
-                               }
-                               else
-                               {
-                                   StartRecoveryPage.IsEnabled = true;
-                               }
-                               PreviewPage.CornerRadius = new CornerRadius(10, 10, 10, 10);
-                               imgCDCircle_ClK();
-                               SetStatusHeader(cf5.ff("frm_dsgn9864") + PhotoRecovery.DataClasses.GlobalAccess.ObjResourceManager.GetString("tcLF_1811454056"));
-                               bdrPreviewRound.CornerRadius = new CornerRadius(10, 10, 10, 10);
-                           }
-                           lbl1.Visibility = Visibility.Visible;
-                           lbl2.Visibility = Visibility.Visible;
-                           mask.Visibility = Visibility.Visible;
-                           lbl3.Visibility = Visibility.Visible;
-                           lbl4.Visibility = Visibility.Visible;
-                           lbl5.Visibility = Visibility.Visible;
-                       }
-                       else
-                       {
-                           if (!cGlobal.cRegDetails.IsRegistered)
-                           {
-                               StartRecoveryPage.Visibility = Visibility.Collapsed;
-                           }
-                           else
-                           {
-                               StartRecoveryPage.IsEnabled = false;
-                               StartRecoveryPage.Visibility = Visibility.Collapsed;
-                           }
-                           lblFileCount.Content = cf5.ff("gbl_8441234") + PhotoRecovery.DataClasses.GlobalAccess.ObjResourceManager.GetString("lbl_2126963794");
-                           PreviewPage.IsEnabled = true;
-                           RecoveryPage.IsEnabled = true;
-                           PreviewPage.CornerRadius = new CornerRadius(10, 10, 10, 10);
-                           imgCDCircle_ClK();
-                           SetStatusHeader(cf5.ff("lbl_id4252") + " Found 0");
-                           bdrPreviewRound.CornerRadius = new CornerRadius(10, 10, 10, 10);
-                           btnScanPluginPage.Background = (ImageBrush)Application.Current.TryFindResource(cf5.ff("Ctrl_537533"));
-                           btnScanPluginPage.BorderBrush = (System.Windows.Media.SolidColorBrush)new System.Windows.Media.BrushConverter().ConvertFrom(cf5.ff("srt_333"));
-                           blPreview_ClK();
-                           bdrPreviewRound.Background = (ImageBrush)Application.Current.TryFindResource(cf5.ff("Btn_08894730"));
-                           icoPreview.Foreground = System.Windows.Media.Brushes.White;
-                           lbl1.Visibility = Visibility.Visible;
-                           lbl2.Visibility = Visibility.Visible;
-                           mask.Visibility = Visibility.Visible;
-                           lbl3.Visibility = Visibility.Visible;
-                           lbl4.Visibility = Visibility.Visible;
-                           lbl5.Visibility = Visibility.Visible;
-                       }
-                   }));
-            }
-            catch (Exception ex)
-            {
-                cUtils.WriteToFile(string.Format(cf5.ff("wterr_msg379"), this, ex.Message));
-            }
-        }
-
-        [MethodImpl(MethodImplOptions.NoInlining)]
-        private void ResetScanUI()
-        {
-            try
-            {
-                UiInvoke(new Action(ResetScanUIState));
-            }
-            catch (Exception ex)
-            {
-                cUtils.WriteToFile(string.Format(cf5.ff("wterr_msg380"), this, ex.Message));
-            }
-        }
     }
 }

@@ -66,10 +66,10 @@ namespace PhotoRecoveryWPF
                 // Removing the handler before adding it keeps exactly one subscription. Without
                 // the -= the recover handler would run once more per extra call, because the same
                 // footer button may already carry it.
-                VD09a5208t.ucFooterreg.btnRecoverALL.Click -= btnRecoverSelItem_ClickAsync;
-                VD09a5208t.ucFooterreg.btnRecoverALL.Click += btnRecoverSelItem_ClickAsync;
-                VD09a5208t.btnRecoverallReg.Click -= btnRecoverSelItem_ClickAsync;
-                VD09a5208t.btnRecoverallReg.Click += btnRecoverSelItem_ClickAsync;
+                VD09a5208t.ucFooterreg.btnRecoverALL.Click -= onClickRecover;
+                VD09a5208t.ucFooterreg.btnRecoverALL.Click += onClickRecover;
+                VD09a5208t.btnRecoverallReg.Click -= onClickRecover;
+                VD09a5208t.btnRecoverallReg.Click += onClickRecover;
                 // These two flags are read later by BgWork_DoWork. With b6H3nmogg6 false it runs
                 // RefershDetails, and with cye3v1AkPw true it skips ReScanView.
                 b6H3nmogg6 = false;
@@ -91,42 +91,9 @@ namespace PhotoRecoveryWPF
             }
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
-        void UiInvoke()
-        {
-            try
-            {
-                // Dispatcher.Invoke blocks until UiInvokeVisibility has run on the UI thread, so
-                // this can be called from a worker thread.
-                Dispatcher.Invoke(new Action(UiInvokeVisibility));
-            }
-            catch (Exception ex)
-            {
-                WriteToFile(string.Format("Instance : {0} Detail : {1}", this, ex.Message));
-            }
-        }
-
-        /// <summary>
-        /// This is a BackgroundWorker DoWork handler, but the work is marshalled straight back to
-        /// the UI thread. ViewFirstTime runs there, and the worker thread waits for it.
-        /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
-        public void BgWork1_DoWork(object s, DoWorkEventArgs e)
-        {
-            try
-            {
-                Dispatcher.Invoke(new Action(ViewFirstTime));
-            }
-            catch (Exception ex)
-            {
-                WriteToFile(string.Format("Instance : {0} Detail : {1}", this, ex.Message));
-            }
-        }
-
-
         /// <summary>
         /// On completion CompletedTask runs twice: once at the end of BgWork_DoWork and once
-        /// directly after it. Each run sets kC59DUjyCk and calls UiInvokeName.
+        /// directly after it. Each run sets kC59DUjyCk and calls MainTabControl_SelectionChanged().
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
         public void runwork1_Completed(object s, RunWorkerCompletedEventArgs e)
@@ -151,6 +118,11 @@ namespace PhotoRecoveryWPF
         /// elsewhere: b6H3nmogg6 chooses between RefershDetails and a preview with the tabs
         /// enabled.
         /// </summary>
+        // The registry value and its "in process" state that MainViewModel's page loads write
+        // before they start (the same two ids).
+        private static readonly string strRecoverAppDataRegistryPath = taYW6vNxO9LATrviI0g.gNb2p1N9EBXoBPSNNou.QcESjueEjB(7224);
+        private static readonly string strRecoverInprocessOPRegistryKey = taYW6vNxO9LATrviI0g.gNb2p1N9EBXoBPSNNou.QcESjueEjB(7642);
+
         [MethodImpl(MethodImplOptions.NoInlining)]
         public void BgWork_DoWork()
         {
@@ -163,7 +135,7 @@ namespace PhotoRecoveryWPF
                 // call is marshalled here; the others are made on the calling thread.
                 if (!cye3v1AkPw)
                 {
-                    Dispatcher.Invoke(new Action(ReScanView));
+                    Dispatcher.Invoke(new Action(ResultTab_GotFocus));
                 }
 
                 if (!b6H3nmogg6)
@@ -189,10 +161,10 @@ namespace PhotoRecoveryWPF
         {
             try
             {
-                // The flag is set before the UI update, so UiInvokeName already sees the true
+                // The flag is set before the UI update, so MainTabControl_SelectionChanged already sees the true
                 // value when it runs.
                 kC59DUjyCk = true;
-                Dispatcher.Invoke(new Action(UiInvokeName));
+                Dispatcher.Invoke(new Action(MainTabControl_SelectionChanged));
             }
             catch (Exception ex)
             {
@@ -364,43 +336,6 @@ namespace PhotoRecoveryWPF
 
         #region Enabled Disabled Event Handler
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
-        private void TabControl_SelectionChanged(object sender, SelectionChangedEventArgs e)
-        {
-            try
-            {
-                {
-                    // In test-window mode, tab changes do not trigger any UI update.
-                    if (!cGlobal.isTestWindow)
-                    {                        
-                            UiInvoke(new Action(UiInvokeChange));
-                    }
-                }
-            }
-            catch (Exception ex)
-            {
-                WriteToFile("Error : TabSelectionChange  Detail : " + ex.Message);
-            }
-        }
-
-        [MethodImpl(MethodImplOptions.NoInlining)]
-        private void RecoverTab_SelectionChanged(object sender, SelectionChangedEventArgs e)
-        {
-            try
-            {
-                if (!cGlobal.isTestWindow)
-                {                   
-                        UiInvoke(new Action(UiInvokeChangeRecoverSessionTab));
-                }
-            }
-            catch (Exception ex)
-            {
-                WriteToFile("Error : TabSelectionChange  Detail : " + ex.Message);
-            }
-        }
-
-
-
         #endregion
 
         #region ListView Event Handler
@@ -439,9 +374,8 @@ namespace PhotoRecoveryWPF
                 {
                     
                     
-                    // Neither the event args nor RetValue are used here. The popup is driven only
-                    // by UiInvokeDoubleClickPopup.
-                    UiInvoke(new Action(UiInvokeDoubleClickPopup));
+                    // The popup for the clicked item is chosen by UiInvokeDoubleClickPopup.
+                    UiInvoke(() => UiInvokeDoubleClickPopup(e, RetValue));
                 }
             }
             catch (Exception ex)
@@ -450,7 +384,88 @@ namespace PhotoRecoveryWPF
             }
         }
 
+        /// <summary>
+        /// A photo that decoded (RetValue = IsSucess) opens in the viewer; any other opens the
+        /// "no preview" dialog, which can still recover it.
+        /// </summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        void UiInvokeDoubleClickPopup(MouseButtonEventArgs e, bool RetValue)
+        {
+            PhotoRecoveryImageList item = (PhotoRecoveryImageList)((FrameworkElement)e.OriginalSource).DataContext;
+            if (RetValue)
+            {
+                recoverPhoto_Click(item);
+            }
+            else
+            {
+                Image_MouseLeftButtonUp(item);
+            }
+        }
+
+        /// <summary>
+        /// A right click on a row opens its Recover / Save / Properties menu.
+        /// </summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private void Window_MouseRightButtonUp(object sender, MouseButtonEventArgs e)
+        {
+            try
+            {
+                var item = ((FrameworkElement)e.OriginalSource).DataContext;
+                if (item != null && ((PhotoRecoveryImageList)item).PhotoID > 0)
+                {
+                    ShowImageItemContextMenu(e, ((PhotoRecoveryImageList)item).IsSucess);
+                }
+            }
+            catch (Exception ex)
+            {
+                cUtils.WriteToFile("Error : Window_MouseRightButtonUp  Detail : " + ex.Message);
+            }
+        }
+
         #endregion
+
+        // The three items of the row menu built in ShowImageItemContextMenu.
+        private void RecoverMenuItem_PreviewMouseLeftButtonDown(object sender, MouseButtonEventArgs e)
+        {
+            RecoverImageFromSource(e);
+        }
+
+        private void SaveMenuItem_PreviewMouseLeftButtonDown(object sender, MouseButtonEventArgs e)
+        {
+            SaveImageToSelectedFolder(e);
+        }
+
+        private void PropertiesMenuItem_PreviewMouseLeftButtonDown(object sender, MouseButtonEventArgs e)
+        {
+            ShowImageDetailsFromSource(e);
+        }
+
+        /// <summary>
+        /// One photo: the recover popup with its details and its own licence gate.
+        /// </summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private void RecoverSingleImage(PhotoRecoveryImageList item)
+        {
+            recoverPictPopup popup = new recoverPictPopup { ImgList = item, PhotoID = item.PhotoID, Owner = this };
+            ApplyEffect(this);
+            popup.ShowDialog();
+            ClearEffect(this);
+            // A trial user's free photo starts the cool-down that the CountDown != 59 gates wait on.
+            if (popup.oDialogResult == MessageBoxResult.Yes && !cGlobal.cRegDetails.IsRegistered && !cGlobal.cRegDetails.IsExpired)
+            {
+                cGlobal.RecoverImageName = item;
+                StartTimeRecoverOneMinute();
+            }
+        }
+
+        /// <summary>
+        /// A photo that decoded is shown in the viewer.
+        /// </summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private void ShowRecoveredImage(PhotoRecoveryImageList item)
+        {
+            recoverPhoto_Click(item);
+        }
 
         #region Event Handler
 

@@ -16,8 +16,7 @@ using PhotoRecoveryWPF.DataClasses.lang;
 
 namespace PhotoRecoveryWPF
 {
-	public partial class MainWindow : Window, global::System.Windows.Markup.IComponentConnector,
-	global::System.Windows.Markup.IStyleConnector
+	public partial class MainWindow : Window
 	{
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private void backgroundWorker_DoWork(object sender, DoWorkEventArgs e)
@@ -27,7 +26,7 @@ namespace PhotoRecoveryWPF
 			try
 			{
 				cGlobal.bIsFileScanningForImages = true;
-				Task.Run(new Action(this.uRuuH6tHyA));
+				Task.Run(new Action(this.ProcessRecoveredPhotos));
 			}
 			catch (Exception ex)
 			{
@@ -43,7 +42,7 @@ namespace PhotoRecoveryWPF
 				// Unlike backgroundWorker_DoWork, the work runs synchronously here, so completion
 				// really follows the end of e06NPXAqRL.
 				cGlobal.bIsFileScanningForImages = true;
-				this.e06NPXAqRL();
+				this.ProcessRecoveredPhotos();
 			}
 			catch (Exception ex)
 			{
@@ -62,10 +61,10 @@ namespace PhotoRecoveryWPF
 				// Only stops the finalizer for this window object; it does not free anything
 				// itself.
 				GC.SuppressFinalize(this);
-				this.CleanMemory();
+				CleanMemory();
 				// setScannedImages touches UI state, so it is marshalled through UiInvoke rather
 				// than run on the worker's completion thread.
-				this.UiInvoke(delegate
+				UiInvoke(delegate
 				{
 					MainWindow.VD09a5208t.setScannedImages();
 				});
@@ -73,7 +72,7 @@ namespace PhotoRecoveryWPF
 				// another worker sets it in between.
 				if (!cGlobal.bIsFileScanningForImages)
 				{
-					this.Cs1NXsZDm3(true);
+					this.EnabledDisabledTab(true);
 				}
 				_ = cGlobal.cRegDetails.IsExpired;
 				// Per-image refresh runs only for a registered, unexpired copy; unregistered or
@@ -89,9 +88,9 @@ namespace PhotoRecoveryWPF
 					// Reset again in case abwN3f6y48 set the flag during the loop.
 					cGlobal.bIsFileScanningForImages = false;
 				}
-				this.UiInvoke(delegate
+				UiInvoke(delegate
 				{
-					this.setApplyRegCodeImageVisibility();
+					MainWindow.VD09a5208t.ucFooterreg.s_Init();
 				});
 			}
 			catch (Exception ex)
@@ -107,28 +106,28 @@ namespace PhotoRecoveryWPF
 			{
 				cGlobal.bIsFileScanningForImages = false;
 				GC.SuppressFinalize(this);
-				this.CleanMemory();
-				this.UiInvoke(delegate
+				CleanMemory();
+				UiInvoke(delegate
 				{
-					this.setApplyRegCodeImageVisibility();
+					MainWindow.VD09a5208t.ucFooterreg.s_Init();
 				});
 				if (!cGlobal.bIsFileScanningForImages)
 				{
-					this.Cs1NXsZDm3(true);
+					this.EnabledDisabledTab(true);
 				}
 				// Expired copies hide the about button; the next check shows it again only when
 				// registered and not expired, so an unregistered, unexpired copy leaves it
 				// unchanged.
 				if (cGlobal.cRegDetails.IsExpired)
 				{
-					this.UiInvoke(delegate
+					UiInvoke(delegate
 					{
 						this.aboutBtn.Visibility = Visibility.Hidden;
 					});
 				}
 				if (cGlobal.cRegDetails.IsRegistered && !cGlobal.cRegDetails.IsExpired)
 				{
-					this.UiInvoke(delegate
+					UiInvoke(delegate
 					{
 						this.aboutBtn.Visibility = Visibility.Visible;
 					});
@@ -143,6 +142,18 @@ namespace PhotoRecoveryWPF
 			{
 				cUtils.WriteToFile(string.Format("at {0} : {1}", this, ex.Message));
 			}
+		}
+
+		/// <summary>
+		/// A registered copy's photo, once its image is built: check box on, recover link off, and
+		/// marked while images are still being built.
+		/// </summary>
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		private void abwN3f6y48(PhotoRecoveryImageList x, bool bImagesInWork)
+		{
+			x.IsChkActive = true;
+			x.IsRecoverActive = false;
+			x.IsProcessPart = bImagesInWork;
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
@@ -434,7 +445,7 @@ namespace PhotoRecoveryWPF
 					// verify and not yet recovered; otherwise the tab keeps its content and the
 					// button is not highlighted.
 					if (cGlobal.PRImageList.Where((PhotoRecoveryImageList x) => x.IsFlagForVerify && !x.IsAlreadyRecovered
-					&& x.IsSelections).ToList<PhotoRecoveryImageList>().Count<PhotoRecoveryImageList>() > 0)
+					&& x.IsChecked).ToList<PhotoRecoveryImageList>().Count<PhotoRecoveryImageList>() > 0)
 					{
 						this.Uoa979WlL5 = cGlobal.eSelectMenu.Recover;
 						this.RecoverTab.Content = this.i3Y9576ekU;
@@ -545,6 +556,20 @@ namespace PhotoRecoveryWPF
 				cUtils.WriteToFile(string.Format("at {0} : {1}", this, ex.Message));
 			}
 			return count.TotalCount;
+		}
+
+		/// <summary>
+		/// Counts the checked photos of the list.
+		/// </summary>
+		private sealed class Count
+		{
+			public int TotalCount;
+
+			[MethodImpl(MethodImplOptions.NoInlining)]
+			internal void A()
+			{
+				TotalCount = cGlobal.PRImageList.Count(m => m.IsChecked);
+			}
 		}
 	}
 }

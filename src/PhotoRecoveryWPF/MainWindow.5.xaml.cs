@@ -9,10 +9,10 @@ using System.Windows.Controls.Primitives;
 using System.Windows.Forms;
 using System.Windows.Input;
 using System.Windows.Threading;
-using ContextMenu = System.Windows.Forms.ContextMenu;
+using ContextMenu = System.Windows.Forms.ContextMenuStrip;
 using lang = PhotoRecoveryWPF.DataClasses.lang;
 using linq = PhotoRecoveryWPF.DataClasses.Helper;
-using MenuItem = System.Windows.Forms.MenuItem;
+using MenuItem = System.Windows.Forms.ToolStripMenuItem;
 using MessageBoxButton = System.Windows.MessageBoxButton;
 using MessageBoxResult = System.Windows.MessageBoxResult;
 
@@ -35,13 +35,13 @@ namespace PhotoRecoveryWPF
 				menuItem.Text = lang.cResourceManager.LoadString("lbl_messagebox_exitapp");
 				// Each menu item's Tag holds its parent ContextMenu.
 				menuItem.Tag = contextMenu;
-				menuItem.Click += new EventHandler(this.Close_Application);
-				contextMenu.MenuItems.Add(menuItem);
+				menuItem.Click += delegate { this.CloseApplication(); };
+				contextMenu.Items.Add(menuItem);
 				MenuItem menuItem2 = new MenuItem();
 				menuItem2.Text = lang.cResourceManager.LoadString("lbl_mainwindow_maximizephotorecovery");
 				menuItem2.Tag = contextMenu;
-				menuItem2.Click += new EventHandler(this.onNotificationPopup_Click);
-				contextMenu.MenuItems.Add(menuItem2);
+				menuItem2.Click += new EventHandler(this.OnClick);
+				contextMenu.Items.Add(menuItem2);
 			}
 			catch (Exception ex)
 			{
@@ -75,12 +75,12 @@ namespace PhotoRecoveryWPF
 				// Each handler is removed before it is added. Without the removal, every balloon
 				// shown would attach one more copy of the handler, and a single click would then
 				// run it several times.
-				this.IcoMain.BalloonTipClicked -= IcoMain_BalloonTipClicked;
-				this.IcoMain.BalloonTipClicked += IcoMain_BalloonTipClicked;
-				this.IcoMain.DoubleClick -= IcoMain_DoubleClick;
-				this.IcoMain.DoubleClick += IcoMain_DoubleClick; 
-				this.IcoMain.MouseDown -= new System.Windows.Forms.MouseEventHandler(this.IcoMain_MouseDown);
-				this.IcoMain.MouseDown += new System.Windows.Forms.MouseEventHandler(this.IcoMain_MouseDown);
+				this.IcoMain.BalloonTipClicked -= OnClick;
+				this.IcoMain.BalloonTipClicked += OnClick;
+				this.IcoMain.DoubleClick -= m_oWindow_BalloonClicked;
+				this.IcoMain.DoubleClick += m_oWindow_BalloonClicked; 
+				this.IcoMain.MouseDown -= new System.Windows.Forms.MouseEventHandler(this.ctxMenuStrip1_Click);
+				this.IcoMain.MouseDown += new System.Windows.Forms.MouseEventHandler(this.ctxMenuStrip1_Click);
 			}
 			catch (Exception ex)
 			{
@@ -258,7 +258,7 @@ namespace PhotoRecoveryWPF
                 if (!isScanning && this.CurrentSelectMenu != cGlobal.eSelectMenu.About)
                 {
                     f_hideLeftPanel();
-                    ShowAboutTab();
+                    UC_AboutPR();
                 }
             }
             catch (Exception ex)
@@ -330,13 +330,6 @@ namespace PhotoRecoveryWPF
                 {
                     this.ResultBtn.IsEnabled = true;
                 }
-                // The footer is enabled only when the stored validation code matches the text on
-                // the register button. An empty stored value never enables it.
-                string sLabelText = Convert.ToString(cProgramVariableMethods.GetUserAppDataRegistryValue("InstValidationCode", ""));
-                if (!string.IsNullOrEmpty(sLabelText) && sLabelText == ctrlmain.ucUnRegistered.btnRegister.Content.ToString())
-                {
-                    this.ctrlmain.ucFooterreg.IsEnabled = true;
-                }
             }
             catch(Exception ex)
             {
@@ -368,11 +361,11 @@ namespace PhotoRecoveryWPF
         {
             try
             {
-                // ClearResult runs synchronously first. RefreshResultView is queued at Render
-                // priority so that it runs only after the clear, and BgWork_DoWork is then called
-                // directly on this thread.
+                // ClearResult runs synchronously first. Showing the Results tab is queued at Render
+                // priority so that it runs only after the clear, and BgWork_DoWork (which reads the
+                // results again) is then called directly on this thread.
                 Dispatcher.Invoke(new Action(ClearResult), null);
-                System.Windows.Application.Current.Dispatcher.BeginInvoke(new Action(RefreshResultView), DispatcherPriority.Render, null);
+                System.Windows.Application.Current.Dispatcher.BeginInvoke(new Action(() => SMUNwSMnxn(null, null)), DispatcherPriority.Render, null);
                 BgWork_DoWork();
             }
             catch (Exception ex)
@@ -556,26 +549,12 @@ namespace PhotoRecoveryWPF
 				{
 					strTemp = cProgramVariableMethods.SelectedDriveName;
 				}
-				// Only the first character of strPath is compared, so a path of at least three
-				// characters such as "E:\" yields drive letter "E". Shorter paths skip the check
+				// Only the drive letter of strPath is compared with the scanned drive (see
+				// cRecoverFile.IsSameDrive). Paths shorter than three characters skip the check
 				// and return Cancel.
 				if (strPath.Length >= 3 && strTemp != "")
 				{
-					string text = strPath.Substring(0, 1);
-					string text2 = string.Empty;
-					try
-					{
-						// A stored value of up to three characters that contains a backslash after
-						// its first character, such as "E:\", is cut down to its drive letter
-						// through GetSubstringByString. Any other value is compared as it stands,
-						// so a longer stored path only matches when it is itself a single letter.
-						text2 = ((strTemp.Length <= 3) ? ((strTemp.IndexOf("\\") > 0) ? cGlobal.GetSubstringByString("\\", @":\", strTemp).Substring(0, 1) : strTemp) : strTemp);
-					}
-					catch (Exception)
-					{
-						text2 = strTemp;
-					}
-					if (text == text2)
+					if (cRecoverFile.IsSameDrive(strPath, strTemp))
 					{
 						this.f_RemoveMessageBoxRunningApplication();
 						if (PhotoRecoveryWPF.CustomizedControl.WpfMessageBox.Show(this, lang.cResourceManager.LoadString("lbl_messagebox_mainwindow_help_saverecoveredphotostosamedrive"), cGlobal.GetProductNameFromDesc(), MessageBoxButton.YesNo, PhotoRecoveryWPF.CustomizedControl.WpfMessageBox.MessageBoxImage.Exclamation, false, "") == MessageBoxResult.Yes)
@@ -607,7 +586,7 @@ namespace PhotoRecoveryWPF
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		private void onClickRecover(object sender, RoutedEventArgs e)
+		internal void onClickRecover(object sender, RoutedEventArgs e)
 		{
 			try
 			{

@@ -1,39 +1,30 @@
 using System;
 using System.Diagnostics;
 using System.Runtime.CompilerServices;
-using System.Runtime.Remoting.Channels;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
 using System.Windows.Media;
 using System.Windows.Media.Animation;
-using PhotoRecovery.BAL;
 using PhotoRecoveryWPF.CustomizedControl;
 using PhotoRecoveryWPF.DataClasses.Helper;
-using PhotoRecoveryWPF.DataClasses.LanguageSettings;
-using PhotoRecoveryWPF.DataClasses.Logger;
 using PhotoRecoveryWPF.DataClasses.Updator;
-using PhotoRecoveryWPF.DataProperties;
-using PhotoRecoveryWPF.DataClasses.Data;
 using PhotoRecoveryWPF.Forms;
 using PhotoRecoveryWPF.UserControls;
 using System.Security.Permissions;
 using System.Security.Principal;
 using System.Windows.Interop;
-using PhotoRecoveryWPF.CustomControls;
-using PhotoRecoveryWPF.DataClasses.SqlHelper;
 using Size = System.Drawing.Size;
 using MessageBox = System.Windows.MessageBox;
 using System.Windows.Resources;
 using Image = System.Windows.Controls.Image;
-using DataGrid = CustomControls.DataGrid;
 using PhotoRecovery.DataClasses;
 
 namespace PhotoRecoveryWPF
 {
     public partial class MainWindow
     {
-        private void recoverPhoto_Click(PhotoRecoveryImageList item1)
+        internal void recoverPhoto_Click(PhotoRecoveryImageList item1)
         {
             try
             {
@@ -55,7 +46,7 @@ namespace PhotoRecoveryWPF
             // This count is refreshed whether or not a viewer opened, because the user may have
             // changed the selection elsewhere. In recover-all mode it shows the stored total;
             // otherwise it counts the current selection.
-            if (cGlobal.Recoverall)
+            if (cGlobal.vnYW2QyrPo)
                 {
                     VD09a5208t.tbTotalSelectedImage.Text = cGlobal.TotalNoofRecoverImage.ToString();
                 }
@@ -115,7 +106,7 @@ namespace PhotoRecoveryWPF
                 vp.Close();
                 // The selected count is refreshed after the details dialog closes, because the
                 // user may have changed the selection inside it.
-                if (cGlobal.Recoverall)
+                if (cGlobal.vnYW2QyrPo)
                 {
                     VD09a5208t.tbTotalSelectedImage.Text = cGlobal.TotalNoofRecoverImage.ToString();
                 }
@@ -331,7 +322,7 @@ namespace PhotoRecoveryWPF
                 YUM9ijX80d = cEnums.SelectMenu.TechSupportMethod;
                 // The menu state is set before the external target opens. If Process.Start throws,
                 // the catch block skips MenuSelectionChange, so the menu highlight is not updated.
-                Process.Start(myWrapper.myWrapperpc.globalc.aboutschoose);
+                Process.Start(new ProcessStartInfo(cAppLinks.strLinkSupport) { UseShellExecute = true });
                 MenuSelectionChange(YUM9ijX80d);
             }
             catch (Exception ex)
@@ -348,7 +339,7 @@ namespace PhotoRecoveryWPF
                 f_RemoveCloseNagUSBRunningApplication();
                 f_RemoveMessageBoxRunningApplication();
                 YUM9ijX80d = cEnums.SelectMenu.FAQMethod;
-                Process.Start(myWrapper.myWrapperpc.globalc.Reg);
+                Process.Start(new ProcessStartInfo(cAppLinks.strLinkFaq) { UseShellExecute = true });
                 MenuSelectionChange(YUM9ijX80d);
             }
             catch (Exception ex)
@@ -365,7 +356,7 @@ namespace PhotoRecoveryWPF
                 f_RemoveCloseNagUSBRunningApplication();
                 f_RemoveMessageBoxRunningApplication();
                 YUM9ijX80d = cEnums.SelectMenu.webMethod;
-                Process.Start(myWrapper.myWrapperpc.globalc.upgrade);
+                Process.Start(new ProcessStartInfo(cAppLinks.strLinkWebsite) { UseShellExecute = true });
                 MenuSelectionChange(YUM9ijX80d);
             }
             catch (Exception ex)
@@ -387,7 +378,7 @@ namespace PhotoRecoveryWPF
                     f_RemoveMessageBoxRunningApplication();
                     YUM9ijX80d = cEnums.SelectMenu.aboutMethod;
                     MenuSelectionChange(YUM9ijX80d);
-                    About_Click(null, null);
+                    btnAbout_Click(null, null);
                 }
             }
             catch (Exception ex)
@@ -404,7 +395,7 @@ namespace PhotoRecoveryWPF
                 f_RemoveCloseNagUSBRunningApplication();
                 f_RemoveMessageBoxRunningApplication();
                 YUM9ijX80d = cEnums.SelectMenu.TutorialMethod;
-                Process.Start(myWrapper.myWrapperpc.globalc.Tutorial);
+                Process.Start(new ProcessStartInfo(cAppLinks.strLinkTutorial) { UseShellExecute = true });
                 MenuSelectionChange(YUM9ijX80d);
             }
             catch (Exception ex)
@@ -413,13 +404,21 @@ namespace PhotoRecoveryWPF
             }
         }
 
+        /// <summary>
+        /// Opens the product's web site in the browser; sPage is appended to its address.
+        /// </summary>
+        private void fOpenPhotoRecoveryProWebSite(string sPage)
+        {
+            Process.Start(new ProcessStartInfo(cAppLinks.strLinkWebsite + sPage) { UseShellExecute = true });
+        }
+
         private void Lnk_EULA_Click(object sender, RoutedEventArgs e)
         {
             try
             {
                 f_RemoveCloseNagUSBRunningApplication();
                 f_RemoveMessageBoxRunningApplication();
-                Process.Start(myWrapper.myWrapperpc.globalc.helpeula);
+                Process.Start(new ProcessStartInfo(cAppLinks.strLinkEula) { UseShellExecute = true });
             }
             catch (Exception ex)
             {
@@ -433,7 +432,7 @@ namespace PhotoRecoveryWPF
             {
                 f_RemoveCloseNagUSBRunningApplication();
                 f_RemoveMessageBoxRunningApplication();
-                Process.Start(myWrapper.myWrapperpc.globalc.uninstallpr);
+                Process.Start(new ProcessStartInfo(cAppLinks.strLinkUninstall) { UseShellExecute = true });
             }
             catch (Exception ex)
             {
@@ -447,7 +446,7 @@ namespace PhotoRecoveryWPF
             {
                 f_RemoveCloseNagUSBRunningApplication();
                 f_RemoveMessageBoxRunningApplication();
-                Process.Start(myWrapper.myWrapperpc.globalc.install_ins);
+                Process.Start(new ProcessStartInfo(cAppLinks.strLinkInstallInstructions) { UseShellExecute = true });
             }
             catch (Exception ex)
             {
@@ -463,7 +462,7 @@ namespace PhotoRecoveryWPF
             {
                 f_RemoveCloseNagUSBRunningApplication();
                 f_RemoveMessageBoxRunningApplication();
-                Process.Start(myWrapper.myWrapperpc.globalc.helpeula1);
+                Process.Start(new ProcessStartInfo(cAppLinks.strLinkPrivacy) { UseShellExecute = true });
             }
             catch (Exception ex)
             {

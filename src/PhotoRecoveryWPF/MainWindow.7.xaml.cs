@@ -16,14 +16,10 @@ namespace PhotoRecoveryWPF
     using PhotoRecoveryWPF.DataClasses.Helper;
     using System.Collections;
     using PhotoRecoveryWPF.DataClasses.lang;
-    using OSVersionHelper;
     using PhotoRecoveryWPF.DataClasses.Updator;
     using System.Windows.Threading;
     using PhotoRecoveryWPF.UserControls;
     using System.Windows.Forms;
-    using PhotoRecoveryWPF.DataClasses.Registry;
-    using PhotoRecoveryWPF.DataClasses.Enums;
-    using PhotoRecoveryWPF.DataClasses.cost;
     using PhotoRecoveryWPF.DataClasses.Helper;
     using System.Security.Principal;
     using System.Runtime.InteropServices;
@@ -31,9 +27,7 @@ namespace PhotoRecoveryWPF
     using System.ComponentModel;
     using PhotoRecoveryWPF.CustomizedControl;
     using System.Windows;
-    using SZampInfo;
     using PhotoRecoveryWPF.UserControls;
-    using CameraInfo;
 
     
 /// <summary>
@@ -75,7 +69,7 @@ namespace PhotoRecoveryWPF
                     this.imgArrow.Visibility = Visibility.Visible;
                 }
 
-                HideAllLeftPanel();
+                f_hideLeftPanel();
                 Uoa979WlL5 = PhotoRecoveryWPF.DataClasses.Helper.cGlobal.eSelectMenu.Register;
                 YUM9ijX80d = DataClasses.Helper.cEnums.SelectMenu.RegMethod;
 
@@ -114,13 +108,13 @@ namespace PhotoRecoveryWPF
                 f_hideLeftPanel();
                 f_RemoveCloseNagUSBRunningApplication();
                 f_RemoveMessageBoxRunningApplication();
-                HideAllLeftPanel();
+                f_hideLeftPanel();
 
-                // Registered copies that have not expired get PhotoRecovery_NoInfo. All others are
+                // Registered copies that have not expired get the About page. All others are
                 // sent to the registration tab.
                 if (PhotoRecoveryWPF.DataClasses.Helper.cGlobal.cRegDetails.IsRegistered && !cGlobal.cRegDetails.IsExpired)
                 {
-                    PhotoRecovery_NoInfo();
+                    UC_AboutPR();
                 }
                 else
                 {
@@ -244,9 +238,9 @@ namespace PhotoRecoveryWPF
                     #endregion
                 }
 
-                // While CheckIfAnyCloseable reports true, closing is refused in the same way as
+                // While a scan is running, closing is refused in the same way as
                 // the registry flag case. The user gets the same warning and the app stays open.
-                if (CheckIfAnyCloseable())
+                if (fIsScanRunning())
                 {
                     #region Close side bar if running
 
@@ -277,7 +271,7 @@ namespace PhotoRecoveryWPF
 
                     System.Windows.MessageBoxResult DgRes = System.Windows.MessageBoxResult.No;
 
-                    PhotoRecoveryWPF.DataClasses.Helper.cGlobal.TotalNoofRecoverImage = PhotoRecoveryWPF.DataClasses.Helper.cGlobal.GetTotalRecoveredCount();
+                    PhotoRecoveryWPF.DataClasses.Helper.cGlobal.TotalNoofRecoverImage = PhotoRecoveryWPF.DataClasses.Helper.cGlobal.GET_TOTAL_COUNT();
                     PhotoRecoveryWPF.DataClasses.Helper.cGlobal.TotalNoofRecoverSize = PhotoRecoveryWPF.DataClasses.Helper.cGlobal.NoofFileSizeCount();
 
                     // DgRes starts as No, so when nothing was recovered the app exits straight
@@ -305,7 +299,7 @@ namespace PhotoRecoveryWPF
                         Reg_Click(null, null);
                         this.WindowState = WindowState.Normal;
                         this.Topmost = true;
-                        this.ShowDialog();
+                        this.Show();
                         this.Activate();
                         this.WindowStartupLocation = WindowStartupLocation.CenterScreen;
                         this.Topmost = false;
@@ -396,7 +390,7 @@ namespace PhotoRecoveryWPF
                 {
                     // The context menu is rebuilt on every right click, so its items reflect the
                     // state at that moment.
-                    gxw9V2FxNK.ContextMenu = CreateNotifiedContextMenu(); // Associate the NotifyIcon with the ContextMenu
+                    gxw9V2FxNK.ContextMenuStrip = CreateNotifiedContextMenu(); // Associate the NotifyIcon with the ContextMenu
                 }
             }
             catch (Exception ex)
@@ -549,8 +543,8 @@ namespace PhotoRecoveryWPF
         }
 
         /// <summary>
-        /// The interval is one second. Each call creates and starts a new timer that nothing here
-        /// stops, so calling this twice doubles the CheckCloudService calls.
+        /// The cool-down after a trial user's free recovery: each one-second tick is one step of
+        /// bg.mt, which counts CountDown from 59 to 0 and stops this timer at zero.
         /// </summary>
         public void StartTimeRecoverOneMinute()
         {
@@ -574,7 +568,7 @@ namespace PhotoRecoveryWPF
                 // synchronously on that same thread.
                 base.Dispatcher.Invoke(new Action(delegate ()
                 {
-                    CheckCloudService();
+                    new bg { ms = this, sender = sender }.mt();
                 }));
             }
             catch (Exception exp)
@@ -732,6 +726,10 @@ namespace PhotoRecoveryWPF
         {
             try
             {
+                if (oUpdator == null)
+                {
+                    oUpdator = new cUpdator();
+                }
                 oUpdator.Stop = false;
 
                 // bLowDisk is reset before every update check.
@@ -791,6 +789,66 @@ namespace PhotoRecoveryWPF
             {
                 PhotoRecoveryWPF.DataClasses.Helper.cUtils.WriteToFile(String.Format("{0} | updater_DoWork | {1}", this.Name, ex.Message));
             }
+        }
+
+        /// <summary>
+        /// Set while the update download reports low disk space (DisplayStatus).
+        /// </summary>
+        bool bLowDisk;
+
+        // Texts of the update progress (DownloadMessageState): one language key serves every language.
+        private static string DownloadCountSuffix() { return " %"; }
+        private static string LanguageAbbreviation() { return "en"; }
+        private static string NewVersionResourceKey() { return "STR_UPDATE_NEW_VERSION"; }
+        private static string NewVersionResourceKeyAlternate() { return "STR_UPDATE_NEW_VERSION"; }
+
+        /// <summary>
+        /// A newer version is out: on Yes the update page shows the download, and
+        /// BackgroundWorkerScan_DoWork downloads it and runs the installer.
+        /// </summary>
+        void f_Notify_NewAppUpdateAvailable()
+        {
+            try
+            {
+                if (WpfMessageBox.Show(this, string.Format(cResourceManager.LoadString("STR_UPDATE_NEW_APP_AVAILABLE"), cGlobal.UpdateVersion), cGlobal.GetProductNameFromDesc(), MessageBoxButton.YesNo, WpfMessageBox.MessageBoxImage.Question, false, "") != MessageBoxResult.Yes || r3O9UkVtpX.IsBusy)
+                {
+                    return;
+                }
+                if (updateProgressWindow == null)
+                {
+                    updateProgressWindow = new UC_CheckForUpdate();
+                    updateProgressWindow.tbPleaseWait.Text = cResourceManager.LoadString("PleaseWait");
+                    updateProgressWindow.btnStop.Content = cResourceManager.LoadString("taskbarmenu_title_stop");
+                    updateProgressWindow.btnStop.Click += updateTick_Click;
+                    oUpdator.oShowUpdateProgress += DisplayStatus;
+                }
+                checkForUpdateTab.Content = updateProgressWindow;
+                checkForUpdateTab.IsSelected = true;
+                r3O9UkVtpX.DoWork -= BackgroundWorkerScan_DoWork;
+                r3O9UkVtpX.DoWork += BackgroundWorkerScan_DoWork;
+                r3O9UkVtpX.RunWorkerCompleted -= BackgroundWorkerScan_RunWorkerCompleted;
+                r3O9UkVtpX.RunWorkerCompleted += BackgroundWorkerScan_RunWorkerCompleted;
+                r3O9UkVtpX.RunWorkerAsync();
+            }
+            catch (Exception ex)
+            {
+                cUtils.WriteToFile(String.Format("{0} | f_Notify_NewAppUpdateAvailable | {1}", this.Name, ex.Message));
+            }
+        }
+
+        void f_Notify_ConnectionErrors()
+        {
+            WpfMessageBox.Show(this, cResourceManager.LoadString("STR_UPDATE_ERROR_ON_CHECK"), cGlobal.GetProductNameFromDesc(), MessageBoxButton.OK, WpfMessageBox.MessageBoxImage.Error, false, "");
+        }
+
+        void f_Notify_UpdatesAvailable()
+        {
+            WpfMessageBox.Show(this, cResourceManager.LoadString("STR_UPDATE_AVAILABLE"), cGlobal.GetProductNameFromDesc(), MessageBoxButton.OK, WpfMessageBox.MessageBoxImage.Information, false, "");
+        }
+
+        void f_Notify_AreTheApplicationIsUptoDate()
+        {
+            WpfMessageBox.Show(this, cResourceManager.LoadString("STR_APP_UPDATE_NOT_FOUND"), cGlobal.GetProductNameFromDesc(), MessageBoxButton.OK, WpfMessageBox.MessageBoxImage.Information, false, "");
         }
 
     }

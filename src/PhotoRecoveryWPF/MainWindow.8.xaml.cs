@@ -18,7 +18,6 @@ using PhotoRecoveryWPF.DataClasses;
 using PhotoRecoveryWPF.DataClasses.Helper;
 using PhotoRecoveryWPF.DataClasses.lang;
 using PhotoRecoveryWPF.DataClasses.Updator;
-using PhotoRecoveryWPF.DataClasses.WpfUndelete;
 using Application = System.Windows.Forms.Application;
 using MessageBox = System.Windows.MessageBox;
 using WindowsStates = System.Windows.WindowState;
@@ -81,7 +80,7 @@ namespace PhotoRecoveryWPF
 
                     if (ResultTab.IsSelected)
                     {
-                        ResultTab_Click(null, null);
+                        ResultTab_Selected(null, null);
                         cGlobal.IsSettingApplied = false;
                     }
 
@@ -134,7 +133,7 @@ namespace PhotoRecoveryWPF
 
                 cEnums.eUpdateStatus Result = cEnums.eUpdateStatus.None;
 
-                Result = oUpdator.CheckForUpdate(isSilent : true);
+                Result = oUpdator.CheckForUpdate(true);
 
                 if (Result == cEnums.eUpdateStatus.NewAppUpdateAvailable ||
                     Result == cEnums.eUpdateStatus.NewAppUpdateAvailableMandatory)
@@ -147,9 +146,10 @@ namespace PhotoRecoveryWPF
                     {
                         var downloadFilePath = new ProcessStartInfo();
                         downloadFilePath.CreateNoWindow = false;
-                        downloadFilePath.UseShellExecute = false;
-                        downloadFilePath.FileName = oUpdator.LocalSavePath + @"\" + cGlobal.SetupFileName;
-                        downloadFilePath.Arguments = @"/SILENT";
+                        // Through the shell, so an installer that asks for elevation gets it.
+                        downloadFilePath.UseShellExecute = true;
+                        downloadFilePath.FileName = oUpdator.LsUpdates[0].LocalDownloadPath;
+                        downloadFilePath.Arguments = @"/S /REBOOTOK";
 
                         try
                         {
@@ -168,7 +168,7 @@ namespace PhotoRecoveryWPF
                         }
                         try
                         {
-                            File.Delete(oUpdator.LocalSavePath + @"\" + cGlobal.SetupFileName);
+                            File.Delete(oUpdator.LsUpdates[0].LocalDownloadPath);
                         }
                         catch
                         {
@@ -209,15 +209,15 @@ namespace PhotoRecoveryWPF
                         results = zQD9sopxWM.oDialogResult;
                         zQD9sopxWM = null;
 
-                        DeleteScheduleTask("cTaskSchedule1");
+                        DeleteScheduleTask(cConstantValuesDeclaration.cFileAssociation);
 
                         if (cGlobal.oScanSettings.AutoLaunch)
                         {
-                            cGlobal.oScanSettings.AddTrayNagInStartList("1,d");
+                            cGlobal.oScanSettings.AddTrayNagInStartList(cGlobal.ACHIEVER);
                         }
                         else
                         {
-                            cGlobal.oScanSettings.AddTrayNagInStartList("1,c");
+                            cGlobal.oScanSettings.AddTrayNagInStartList("/startup_pm");
                         }
 
                     }
@@ -225,7 +225,7 @@ namespace PhotoRecoveryWPF
                 }
                 else
                 {
-                    DeleteScheduleTask("cTaskSchedule1");
+                    DeleteScheduleTask(cConstantValuesDeclaration.cFileAssociation);
                 }
             }
             catch (Exception Ex)
@@ -243,7 +243,7 @@ namespace PhotoRecoveryWPF
             {
                 if (!cGlobal.StartupArguments.Contains("#25"))
                 {
-                    TempReduse_Ap_Time();
+                    f_InitComponent();
                 }
             }
             catch (Exception ex)

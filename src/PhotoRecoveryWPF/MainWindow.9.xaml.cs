@@ -4,6 +4,7 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
 using System.Windows.Media;
+using System.Windows.Media.Animation;
 using System.Windows.Media.Imaging;
 using PhotoRecoveryWPF.DataClasses.Helper;
 using PhotoRecoveryWPF.DataClasses.lang;
@@ -20,11 +21,11 @@ namespace PhotoRecoveryWPF {
         /// </summary>
         private void InitializeComponent()
         {
-            PreviewMouseDown += new MouseButtonEventHandler(uGFuM84HvV);
-            MouseLeave += new MouseEventHandler(VMxuxNJSjM);
-            MouseDown += new MouseButtonEventHandler(P6eNlsDBrL);
-            Loaded += new RoutedEventHandler(OYsZ8f48Of);
-            KeyDown += new KeyEventHandler(XocZweZs2K);
+            PreviewMouseDown += new MouseButtonEventHandler(Menu_MouseLeftButtonDown);
+            MouseLeave += new MouseEventHandler(MenuItem_MouseLeave);
+            MouseDown += new MouseButtonEventHandler(h_PageMouseDown);
+            Loaded += new RoutedEventHandler(ReduseApplicationStartupTime);
+            KeyDown += new KeyEventHandler(Window_KeyDown);
 
             F3D9GyQ4n7 = new ImageBrush();
             Background = F3D9GyQ4n7;
@@ -36,39 +37,39 @@ namespace PhotoRecoveryWPF {
             DockPanel.SetDock(headerGrid, Dock.Top);
 
             MyCanvas = new Canvas();
-            MyCanvas.MouseDown += new MouseButtonEventHandler(GKsub6Uysk);
+            MyCanvas.MouseDown += new MouseButtonEventHandler(Header_MouseLeftButtonDown);
             headerGrid.Children.Add(MyCanvas);
 
             StackPanel tabButtonsPanel = new StackPanel { Orientation = Orientation.Horizontal, HorizontalAlignment = HorizontalAlignment.Left };
 
             ImgmenuIcon = new Image();
             SettingTabBtn = CreateImageButton(ImgmenuIcon);
-            SettingTabBtn.ToolTipOpening += new ToolTipEventHandler(ymkZVvwW8Y);
-            SettingTabBtn.Click += new RoutedEventHandler(x4PZuU4Wus);
+            SettingTabBtn.ToolTipOpening += new ToolTipEventHandler(Button_ToolTipOpening);
+            SettingTabBtn.Click += new RoutedEventHandler(settingBtn_Click);
             tabButtonsPanel.Children.Add(SettingTabBtn);
 
             ImgHomeIcon = new Image();
             HomeBtn = CreateImageButton(ImgHomeIcon);
-            HomeBtn.Click += new RoutedEventHandler(uQ7N10OyQU);
-            HomeBtn.ToolTipOpening += new ToolTipEventHandler(HPsZqasZVj);
+            HomeBtn.Click += new RoutedEventHandler(ResizeWindow);
+            HomeBtn.ToolTipOpening += new ToolTipEventHandler(Button_ToolTipOpening);
             tabButtonsPanel.Children.Add(HomeBtn);
 
             imgScan = new Image();
             ScanBtn = CreateImageButton(imgScan);
-            ScanBtn.ToolTipOpening += new ToolTipEventHandler(h6cZpR3HHb);
-            ScanBtn.Click += new RoutedEventHandler(mphN8TNx8S);
+            ScanBtn.ToolTipOpening += new ToolTipEventHandler(Button_ToolTipOpening);
+            ScanBtn.Click += new RoutedEventHandler(btnStartScan_Click);
             tabButtonsPanel.Children.Add(ScanBtn);
 
             imgResult = new Image();
             ResultBtn = CreateImageButton(imgResult);
             ResultBtn.Click += new RoutedEventHandler(SMUNwSMnxn);
-            ResultBtn.ToolTipOpening += new ToolTipEventHandler(OGCZAguPkM);
+            ResultBtn.ToolTipOpening += new ToolTipEventHandler(Button_ToolTipOpening);
             tabButtonsPanel.Children.Add(ResultBtn);
 
             imgRecover = new Image();
             recoverBtn = CreateImageButton(imgRecover);
-            recoverBtn.Click += new RoutedEventHandler(j3uZZyWWWb);
-            recoverBtn.ToolTipOpening += new ToolTipEventHandler(YxuZc6BfQk);
+            recoverBtn.Click += new RoutedEventHandler(onClickRecover);
+            recoverBtn.ToolTipOpening += new ToolTipEventHandler(Button_ToolTipOpening);
             tabButtonsPanel.Children.Add(recoverBtn);
 
             ContextMenuHelp = new ContextMenu();
@@ -80,30 +81,30 @@ namespace PhotoRecoveryWPF {
 
             micheckforupdate = new TextBlock();
             MenuItem checkForUpdateItem = new MenuItem { Header = micheckforupdate };
-            checkForUpdateItem.Click += new RoutedEventHandler(o1ANmFEQIH);
+            checkForUpdateItem.Click += new RoutedEventHandler(ChkForUpdate_Click);
             ContextMenuHelp.Items.Add(checkForUpdateItem);
 
             miAbout = new TextBlock();
             MenuItem aboutItem = new MenuItem { Header = miAbout };
-            aboutItem.Click += new RoutedEventHandler(zlaNVRcNwC);
+            aboutItem.Click += new RoutedEventHandler(tabHome_Click);
             ContextMenuHelp.Items.Add(aboutItem);
 
             miHelp = new TextBlock();
             btncontextmenu = new Button { Content = miHelp, ContextMenu = ContextMenuHelp };
-            btncontextmenu.MouseRightButtonDown += new MouseButtonEventHandler(uPfNi7n9YN);
-            btncontextmenu.MouseRightButtonUp += new MouseButtonEventHandler(uPfNi7n9YN);
+            btncontextmenu.MouseRightButtonDown += new MouseButtonEventHandler(ContextMenu_Click);
+            btncontextmenu.MouseRightButtonUp += new MouseButtonEventHandler(ContextMenu_Click);
             tabButtonsPanel.Children.Add(btncontextmenu);
 
             imgHelpMenu = new Image();
             HelpTabBtn = CreateImageButton(imgHelpMenu);
-            HelpTabBtn.ToolTipOpening += new ToolTipEventHandler(U7HZicgFyW);
+            HelpTabBtn.ToolTipOpening += new ToolTipEventHandler(Button_ToolTipOpening);
             HelpTabBtn.Click += new RoutedEventHandler(HelpTabBtn_Click);
             tabButtonsPanel.Children.Add(HelpTabBtn);
 
             imgSettingMenu = new Image();
             settingTabButton = CreateImageButton(imgSettingMenu);
-            settingTabButton.ToolTipOpening += new ToolTipEventHandler(i04unsHppL);
-            settingTabButton.Click += new RoutedEventHandler(SHburZIe1x);
+            settingTabButton.ToolTipOpening += new ToolTipEventHandler(Button_ToolTipOpening);
+            settingTabButton.Click += new RoutedEventHandler(tabInstallsettings1_Click);
             tabButtonsPanel.Children.Add(settingTabButton);
 
             headerGrid.Children.Add(tabButtonsPanel);
@@ -126,13 +127,13 @@ namespace PhotoRecoveryWPF {
             windowButtonsPanel.Children.Add(Maximize);
 
             btnMininmize = new Button { ToolTip = string.Empty };
-            btnMininmize.Click += new RoutedEventHandler(XU2Zkqp8Sj);
-            btnMininmize.ToolTipOpening += new ToolTipEventHandler(AWdZgo6uml);
+            btnMininmize.Click += new RoutedEventHandler(MinimizeBtn_Click);
+            btnMininmize.ToolTipOpening += new ToolTipEventHandler(Button_ToolTipOpening);
             windowButtonsPanel.Children.Add(btnMininmize);
 
             btnClose = new Button { ToolTip = string.Empty };
-            btnClose.Click += new RoutedEventHandler(frjZDMEkdY);
-            btnClose.ToolTipOpening += new ToolTipEventHandler(ASGZm9CBcn);
+            btnClose.Click += new RoutedEventHandler(Window_Closing);
+            btnClose.ToolTipOpening += new ToolTipEventHandler(Button_ToolTipOpening);
             windowButtonsPanel.Children.Add(btnClose);
 
             headerGrid.Children.Add(windowButtonsPanel);
@@ -140,12 +141,15 @@ namespace PhotoRecoveryWPF {
 
             dpMainPart = new DockPanel();
 
-            pnlRightMenu = new StackPanel();
+            // The settings menu lives in the right panel, shown and hidden by the two storyboards.
+            pnlRightMenu = new StackPanel { Visibility = Visibility.Collapsed };
+            Resources.Add("pnlSetting", CreateVisibilityStoryboard(Visibility.Visible));
+            Resources.Add("showleftpanel", CreateVisibilityStoryboard(Visibility.Collapsed));
             DockPanel.SetDock(pnlRightMenu, Dock.Right);
             dpMainPart.Children.Add(pnlRightMenu);
 
             MainTabControl = new TabControl();
-            MainTabControl.SelectionChanged += new SelectionChangedEventHandler(GZvNf33LmU);
+            MainTabControl.SelectionChanged += new SelectionChangedEventHandler(MainTabControl_SelectionChanged);
             HomeTab = new TabItem();
             ScanTab = new TabItem();
             ResultTab = new TabItem();
@@ -167,9 +171,7 @@ namespace PhotoRecoveryWPF {
 
             myPopupGrid = new Grid { HorizontalAlignment = HorizontalAlignment.Right, VerticalAlignment = VerticalAlignment.Top };
 
-            Style popupButtonStyle = new Style(typeof(Button));
-            popupButtonStyle.Setters.Add(new EventSetter(Button.ClickEvent, new RoutedEventHandler(x4PZuU4Wus)));
-            myPopupGrid.Resources.Add(typeof(Button), popupButtonStyle);
+            // Every menu item's handler closes the menu itself (f_hideLeftPanel).
 
             StackPanel popupStack = new StackPanel();
 
@@ -178,15 +180,15 @@ namespace PhotoRecoveryWPF {
 
             SettingImage = new Image();
             settingBtn = new TextBlock();
-            propertiesStack.Children.Add(CreateMenuButton(SettingImage, settingBtn, new RoutedEventHandler(bouZe5aYW6)));
+            propertiesStack.Children.Add(CreateMenuButton(SettingImage, settingBtn, new RoutedEventHandler(btnSetting_Click)));
 
             Scan_method_Image = new Image();
             Scan_method_Btn = new TextBlock();
-            propertiesStack.Children.Add(CreateMenuButton(Scan_method_Image, Scan_method_Btn, new RoutedEventHandler(kO9Z2LATrv)));
+            propertiesStack.Children.Add(CreateMenuButton(Scan_method_Image, Scan_method_Btn, new RoutedEventHandler(ScheduledScan_Click)));
 
             Scan_Option_Image = new Image();
             Scan_Option_Btn = new TextBlock();
-            propertiesStack.Children.Add(CreateMenuButton(Scan_Option_Image, Scan_Option_Btn, new RoutedEventHandler(MI0ZUg8vBY)));
+            propertiesStack.Children.Add(CreateMenuButton(Scan_Option_Image, Scan_Option_Btn, new RoutedEventHandler(LocationBtn_Click)));
 
             propertiesPanel.Children.Add(propertiesStack);
             popupStack.Children.Add(propertiesPanel);
@@ -199,36 +201,36 @@ namespace PhotoRecoveryWPF {
 
             ChkForUpdateImg = new Image();
             ChkForUpdateBtn = new TextBlock();
-            pnlSettingUK.Children.Add(CreateMenuButton(ChkForUpdateImg, ChkForUpdateBtn, new RoutedEventHandler(hAIZ58ppou)));
+            pnlSettingUK.Children.Add(CreateMenuButton(ChkForUpdateImg, ChkForUpdateBtn, new RoutedEventHandler(ChkForUpdate_Click)));
 
             TechSupportImg = new Image();
             TechSupportBtn = new TextBlock();
-            pnlSettingUK.Children.Add(CreateMenuButton(TechSupportImg, TechSupportBtn, new RoutedEventHandler(idBZ4kZmqA)));
+            pnlSettingUK.Children.Add(CreateMenuButton(TechSupportImg, TechSupportBtn, new RoutedEventHandler(Help_Click)));
 
             FaqImg = new Image();
             btnFAQ = new TextBlock();
-            pnlSettingUK.Children.Add(CreateMenuButton(FaqImg, btnFAQ, new RoutedEventHandler(Q4TZTuxR25)));
+            pnlSettingUK.Children.Add(CreateMenuButton(FaqImg, btnFAQ, new RoutedEventHandler(helpReg_Click)));
 
             WebImg = new Image();
             webBtn = new TextBlock();
-            pnlSettingUK.Children.Add(CreateMenuButton(WebImg, webBtn, new RoutedEventHandler(qwdZakBsBf)));
+            pnlSettingUK.Children.Add(CreateMenuButton(WebImg, webBtn, new RoutedEventHandler(helpUpgrade_Click)));
 
             aboutImg = new Image();
             aboutBtn = new TextBlock();
-            pnlSettingUK.Children.Add(CreateMenuButton(aboutImg, aboutBtn, new RoutedEventHandler(s2SZQhGyIS)));
+            pnlSettingUK.Children.Add(CreateMenuButton(aboutImg, aboutBtn, new RoutedEventHandler(tabHome_Click)));
 
             popupStack.Children.Add(pnlSettingUK);
 
             StackPanel tutorialPanel = new StackPanel { Orientation = Orientation.Horizontal };
             TutorialImg = new Image();
             TutorialBtn = new Button();
-            TutorialBtn.Click += new RoutedEventHandler(gK6ZIZMq3k);
+            TutorialBtn.Click += new RoutedEventHandler(Faq_Click);
             tutorialPanel.Children.Add(TutorialImg);
             tutorialPanel.Children.Add(TutorialBtn);
             popupStack.Children.Add(tutorialPanel);
 
             myPopupGrid.Children.Add(popupStack);
-            rootGrid.Children.Add(myPopupGrid);
+            pnlRightMenu.Children.Add(myPopupGrid);
 
             Content = rootGrid;
         }
@@ -239,6 +241,19 @@ namespace PhotoRecoveryWPF {
         private static Button CreateImageButton(UIElement content)
         {
             return new Button { Content = content, ToolTip = string.Empty };
+        }
+
+        /// <summary>
+        /// A storyboard that sets the Visibility of the element it is begun on.
+        /// </summary>
+        private static Storyboard CreateVisibilityStoryboard(Visibility visibility)
+        {
+            ObjectAnimationUsingKeyFrames animation = new ObjectAnimationUsingKeyFrames();
+            animation.KeyFrames.Add(new DiscreteObjectKeyFrame(visibility, KeyTime.FromTimeSpan(TimeSpan.Zero)));
+            Storyboard.SetTargetProperty(animation, new PropertyPath(UIElement.VisibilityProperty));
+            Storyboard storyboard = new Storyboard();
+            storyboard.Children.Add(animation);
+            return storyboard;
         }
 
         /// <summary>
@@ -255,14 +270,6 @@ namespace PhotoRecoveryWPF {
             return button;
         }
 
-        private void TouchSharedState()
-        {
-            _ = D7C96PShKB;
-        }
-        private void TouchSharedStateAgain()
-        {
-            _ = D7C96PShKB;
-        }
         private void SetScanCountText()
         {
             uU594cbYTN.tbCount.Text = taYW6vNxO9LATrviI0g.gNb2p1N9EBXoBPSNNou.QcESjueEjB(33854);
@@ -410,21 +417,21 @@ namespace PhotoRecoveryWPF {
             // The view is created once and reused across scans, so each handler is removed before
             // it is added again; without the removal every new scan would stack another Stop
             // handler.
-            uU594cbYTN.btnStop.Click -= new RoutedEventHandler(NPaNGM7ZUy);
-            uU594cbYTN.btnStop.Click += new RoutedEventHandler(NPaNGM7ZUy);
+            uU594cbYTN.btnStop.Click -= new RoutedEventHandler(btnStopScan_Click);
+            uU594cbYTN.btnStop.Click += new RoutedEventHandler(btnStopScan_Click);
             uU594cbYTN.hyperlink1.IsEnabled = true;
-            uU594cbYTN.hyperlink1.Click -= new RoutedEventHandler(NPaNGM7ZUy);
-            uU594cbYTN.hyperlink1.Click += new RoutedEventHandler(NPaNGM7ZUy);
+            uU594cbYTN.hyperlink1.Click -= new RoutedEventHandler(btnStopScan_Click);
+            uU594cbYTN.hyperlink1.Click += new RoutedEventHandler(btnStopScan_Click);
         }
 
         private void ShowScanTab()
         {
-            // The scan tab's content is cleared and then replaced with a fresh result of
-            // WgJNO76ULA each time it is shown.
+            // The scan tab's content is cleared and then replaced with the prepared scan view
+            // (getScanControl) each time it is shown.
             MainTabControl.SelectedIndex = 0;
             ScanTab.IsSelected = true;
             ScanTab.Content = null;
-            ScanTab.Content = WgJNO76ULA();
+            ScanTab.Content = getScanControl();
         }
 
         private void UpdateElapsedTime()
@@ -451,6 +458,8 @@ namespace PhotoRecoveryWPF {
 
             LoaderVisible();
             SMUNwSMnxn(null, null);
+            // The found rows are read into the new list off the UI thread.
+            System.Threading.Tasks.Task.Run(new Action(LoadProductResults));
         }
 
         private void ShowScanOutcome()
@@ -466,7 +475,7 @@ namespace PhotoRecoveryWPF {
             }
             else
             {
-                Dispatcher.Invoke(new Action(TwpuSDXHbF), null);
+                Dispatcher.Invoke(new Action(cancelRecovery), null);
             }
         }
         private void ShowResultsList()
@@ -474,17 +483,15 @@ namespace PhotoRecoveryWPF {
             f_RemoveMessageBoxRunningApplication();
             // Removing before adding keeps exactly one handler per event even when the results
             // list is shown more than once.
-            VD09a5208t.listBox1.MouseDoubleClick -= new MouseButtonEventHandler(nZqZR7IUcx);
-            VD09a5208t.listBox1.MouseDoubleClick += new MouseButtonEventHandler(nZqZR7IUcx);
-            VD09a5208t.listBox2.MouseDoubleClick -= new MouseButtonEventHandler(qd7ZWUs3n4);
-            VD09a5208t.listBox2.MouseDoubleClick += new MouseButtonEventHandler(qd7ZWUs3n4);
-            VD09a5208t.listBox1.MouseRightButtonUp -= new MouseButtonEventHandler(myTZxTPAN7);
-            VD09a5208t.listBox1.MouseRightButtonUp += new MouseButtonEventHandler(myTZxTPAN7);
-            VD09a5208t.listBox2.MouseRightButtonUp -= new MouseButtonEventHandler(c88ZMXmocg);
-            VD09a5208t.listBox2.MouseRightButtonUp += new MouseButtonEventHandler(c88ZMXmocg);
+            VD09a5208t.listBox1.MouseDoubleClick -= new MouseButtonEventHandler(listView1_MouseDoubleClick);
+            VD09a5208t.listBox1.MouseDoubleClick += new MouseButtonEventHandler(listView1_MouseDoubleClick);
+            VD09a5208t.listBox2.MouseDoubleClick -= new MouseButtonEventHandler(listView_MouseDoubleClick);
+            VD09a5208t.listBox2.MouseDoubleClick += new MouseButtonEventHandler(listView_MouseDoubleClick);
+            VD09a5208t.listBox1.MouseRightButtonUp -= new MouseButtonEventHandler(Window_MouseRightButtonUp);
+            VD09a5208t.listBox1.MouseRightButtonUp += new MouseButtonEventHandler(Window_MouseRightButtonUp);
+            VD09a5208t.listBox2.MouseRightButtonUp -= new MouseButtonEventHandler(Window_MouseRightButtonUp);
+            VD09a5208t.listBox2.MouseRightButtonUp += new MouseButtonEventHandler(Window_MouseRightButtonUp);
             CleanMemory();
-            VD09a5208t.listBox1.SelectionChanged += new SelectionChangedEventHandler(pq6Z3Aytug);
-            VD09a5208t.listBox2.SelectionChanged += new SelectionChangedEventHandler(kQ6Z9iUHmP);
             CleanMemory();
             VD09a5208t.animationGrid.Visibility = Visibility.Collapsed;
             VD09a5208t.gdListView.Visibility = Visibility.Visible;

@@ -1,5 +1,3 @@
-using StringProtection;
-using RecoveryEngine;
 using PhotoRecoveryWPF.DataClasses.Helper;
 using PhotoRecoveryWPF.DataClasses.lang;
 using PhotoRecoveryWPF.UserControls;
@@ -16,7 +14,7 @@ using System.Windows.Threading;
 
 namespace PhotoRecoveryWPF
 {
-    public partial class MainWindow : System.Windows.Window, System.Windows.Markup.IComponentConnector, System.Windows.Markup.IStyleConnector
+    public partial class MainWindow : System.Windows.Window
     {
         /// <summary>
         /// Encodes the image resource as PNG, loads it as a GDI+ bitmap, and writes it to dirpath.
@@ -99,7 +97,6 @@ namespace PhotoRecoveryWPF
             try
             {
                 MainWindow objMainWindow = this;
-                int TotalRecovered = 0;
 
                 // The save folder is resolved again before each run and created if it is missing,
                 // so the writes below always have a target folder.
@@ -124,7 +121,7 @@ namespace PhotoRecoveryWPF
 
                 // The total is fetched again here, because it is both the row limit of the query
                 // and the divisor of the progress value.
-                cGlobal.TotalNoofRecoverImage = cGlobal.GetRecoverImageCount();
+                cGlobal.TotalNoofRecoverImage = cGlobal.GET_TOTAL_COUNT();
 
                 int ProcessedCount = 0;
 
@@ -162,12 +159,9 @@ namespace PhotoRecoveryWPF
 
                                 Count = 0;
                                 Count = Convert.ToInt32(_progress);
-                                // This is a synchronous round trip to the UI thread with an empty
-                                // body. The worker waits here once per row.
-                                objMainWindow.Dispatcher.Invoke(
-                                            new Action(delegate ()
-                                            {
-                                            }), new object[0]);
+                                // The progress view shows the row's target and the percent; the
+                                // worker waits here once per row.
+                                SetRecoveryLocationAsync(sNewPath, Count);
                                 sNewPath.ToCharArray();
                                 sOldpath = string.Empty;
                             }
@@ -214,15 +208,12 @@ namespace PhotoRecoveryWPF
                                                 finalPath1 = System.IO.Path.GetFileNameWithoutExtension(finalPath1) + EncodedStrings.Get(2060) + DateTime.UtcNow.ToString(EncodedStrings.Get(14206)) + EncodedStrings.Get(4056) + reader.GetValue(4).ToString();
 
                                                 // The undelete engine is tried first, using the
-                                                // start index from column 1. The signature-based
-                                                // writer of the raw image bytes is used only when
-                                                // the engine does not return 1. Each row counts as
-                                                // recovered at most once.
-                                                if (Undelete_RecoverFile(mUndelete, (uint)Convert.ToInt32(reader.GetInt64(1)), System.IO.Path.Combine(nDir, finalPath1).ToCharArray()) == 1)
-                                                {
-                                                    TotalRecovered += 1;
-                                                }
-                                                else if (sw_.saveDataBasedTOFileSignature_JPEGInc(System.IO.Path.Combine(nDir, finalPath1), bytImg))
+                                                // start index from column 1. The raw image bytes
+                                                // are written only when the engine does not return
+                                                // 1 or can't be called (cRecoverFile.Recover). Each
+                                                // row counts as recovered at most once.
+                                                uint photoId = (uint)Convert.ToInt32(reader.GetInt64(1));
+                                                if (cRecoverFile.Recover(p => Undelete_RecoverFile(mUndelete, photoId, p.ToCharArray()), System.IO.Path.Combine(nDir, finalPath1), bytImg))
                                                 {
                                                     TotalRecovered += 1;
                                                 }
@@ -247,11 +238,8 @@ namespace PhotoRecoveryWPF
 
                                             try
                                             {
-                                                if (Undelete_RecoverFile(mUndelete, (uint)Convert.ToInt32(reader.GetInt64(1)), System.IO.Path.Combine(nDir, finalPath).ToCharArray()) == 1)
-                                                {
-                                                    TotalRecovered += 1;
-                                                }
-                                                else if (sw_.saveDataBasedTOFileSignature_JPEGInc(System.IO.Path.Combine(nDir, finalPath), bytImg))
+                                                uint photoId = (uint)Convert.ToInt32(reader.GetInt64(1));
+                                                if (cRecoverFile.Recover(p => Undelete_RecoverFile(mUndelete, photoId, p.ToCharArray()), System.IO.Path.Combine(nDir, finalPath), bytImg))
                                                 {
                                                     TotalRecovered += 1;
                                                 }
@@ -401,7 +389,7 @@ namespace PhotoRecoveryWPF
                 if ((!isScanning) && (Uoa979WlL5 != cGlobal.eSelectMenu.Register))
                 {
                     f_hideLeftPanel();
-                    loadControlRegistration();
+                    ShowRegisterTab();
                 }
             }
             catch (Exception exc)
@@ -422,6 +410,8 @@ namespace PhotoRecoveryWPF
                     // Defaults are written only once per process, before the language is loaded.
                     setDefaultSettings();
                 }
+                // The saved general options replace the defaults, so they take effect from the start.
+                cGlobal.oScanSettings.ShowGeneralSettings();
                 // The language must be loaded before setResourceString, because the labels are
                 // read from the loaded strings.
                 setLanguage();
@@ -451,18 +441,20 @@ namespace PhotoRecoveryWPF
                 uU594cbYTN.btnStop.IsEnabled = true;
                 // The handlers are removed before they are added, so a repeated init never
                 // attaches a second handler to the same click.
-                uU594cbYTN.btnStop.Click -= new RoutedEventHandler(StopScan_Click);
-                uU594cbYTN.btnStop.Click += new RoutedEventHandler(StopScan_Click);
+                uU594cbYTN.btnStop.Click -= new RoutedEventHandler(btnStopScan_Click);
+                uU594cbYTN.btnStop.Click += new RoutedEventHandler(btnStopScan_Click);
 
                 uU594cbYTN.hyperlink1.IsEnabled = true;
-                uU594cbYTN.hyperlink1.Click -= new RoutedEventHandler(StopScan_Click);
-                uU594cbYTN.hyperlink1.Click += new RoutedEventHandler(StopScan_Click);
+                uU594cbYTN.hyperlink1.Click -= new RoutedEventHandler(btnStopScan_Click);
+                uU594cbYTN.hyperlink1.Click += new RoutedEventHandler(btnStopScan_Click);
 
-                y6w9FdGfOv.btnSearchPhoto.Click -= new RoutedEventHandler(SearchPhoto_Click);
-                y6w9FdGfOv.btnSearchPhoto.Click += new RoutedEventHandler(SearchPhoto_Click);
+                y6w9FdGfOv.btnSearchPhoto.Click -= new RoutedEventHandler(btnStartScan_Click);
+                y6w9FdGfOv.btnSearchPhoto.Click += new RoutedEventHandler(btnStartScan_Click);
 
                 // RunWorkerAsync throws when the worker is busy. Progress and cancellation are
                 // switched on only after it has started.
+                iLe9hJIMn3.DoWork -= updater_DoWork;
+                iLe9hJIMn3.DoWork += updater_DoWork;
                 if (!iLe9hJIMn3.IsBusy)
                 {
                     iLe9hJIMn3.RunWorkerAsync();
@@ -476,6 +468,27 @@ namespace PhotoRecoveryWPF
             {
                 cUtils.WriteToFile(EncodedStrings.Get(15960) + exc.Message);
             }
+        }
+
+        /// <summary>
+        /// Once the views exist, the home tab is selected and laid out again, so it shows ucHome
+        /// even when the first selection happened before ucHome was created.
+        /// </summary>
+        private void f_PostInitialize()
+        {
+            SelectHomeTab();
+            MainTabControl_SelectionChanged(null, null);
+        }
+
+        /// <summary>
+        /// Frees what the scan and preview code leave behind: a full collection, then the
+        /// finalizers, then a second collection for what they released.
+        /// </summary>
+        public static void CleanMemory()
+        {
+            GC.Collect();
+            GC.WaitForPendingFinalizers();
+            GC.Collect();
         }
 
         /// <summary>
@@ -516,20 +529,7 @@ namespace PhotoRecoveryWPF
                 // to a single letter.
                 string[] arr = { EncodedStrings.Get(20242), EncodedStrings.Get(3710) };
                 // A null argument throws here. The catch logs it, and the method returns 0.
-                foreach (string Str in arr) { chr = chr.Replace(Str, string.Empty); }
-                // This holds "A" to "Z" with indexes 0 to 25. "C" gives 2. Input that is unknown,
-                // lowercase, or empty gives 0, the same as "A".
-                List<string> letters = (Enumerable.Range(65, 26).Select(x => (char)x).ToList()).Select(x => x.ToString()).ToList();
-
-                int indx = 0;
-                var objList = letters.Select(x => new { DisplayMember = x, Index = indx++ }).ToList();
-                foreach (var item in objList)
-                {
-                    if (chr == item.DisplayMember)
-                    {
-                        index = item.Index;
-                    }
-                }
+                index = PhotoRecoveryWPF.DataClasses.ScanMath.DriveIndex(chr, arr);
             }
             catch (Exception exc)
             {
@@ -547,7 +547,7 @@ namespace PhotoRecoveryWPF
             {
                 // The control is created synchronously on the UI thread. The field is then
                 // returned, and it may be null if creation failed.
-                Dispatcher.Invoke(new System.Action(CreateScanControl), new object[0]);
+                Dispatcher.Invoke(new System.Action(PrepareScanView), new object[0]);
             }
             catch (Exception exc)
             {
@@ -566,7 +566,7 @@ namespace PhotoRecoveryWPF
             {
                 // This is queued at Render priority and does not wait, so the screen appears after
                 // the call has returned.
-                Application.Current.Dispatcher.BeginInvoke(new System.Action(ShowScanControl)
+                Application.Current.Dispatcher.BeginInvoke(new System.Action(ShowScanTab)
                     , DispatcherPriority.Render, null);
             }
             catch (Exception exc)

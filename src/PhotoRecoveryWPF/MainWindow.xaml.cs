@@ -2,7 +2,6 @@ using System;
 using System.ComponentModel;
 using System.Linq;
 using System.Runtime.CompilerServices;
-using System.Runtime.Remoting.Messaging;
 using System.Security.Permissions;
 using System.Security.Principal;
 using System.Threading;
@@ -23,14 +22,12 @@ using PhotoRecoveryWPF.DataClasses.lang;
 using PhotoRecoveryWPF.Forms;
 using PhotoRecoveryWPF.UserControls;
 using PhotoRecovery.DataClasses.Helper;
-using PhotoRecovery.DataClasses.Helper.Partition_Recovery;
 using Application = System.Windows.Application;
 using Button = System.Windows.Controls.Button;
 using Label = System.Windows.Controls.Label;
 using MessageBox = System.Windows.MessageBox;
 using NotifyIcon = System.Windows.Forms.NotifyIcon;
 using ProgressBar = System.Windows.Controls.ProgressBar;
-using PhotoRecoveryWPF.DataClasses.Helper.Partition_Recovery;
 
 namespace PhotoRecoveryWPF
 {
@@ -148,21 +145,65 @@ namespace PhotoRecoveryWPF
         {
             try
             {
-                // Chooses the 64-bit or the default smart recovery routine; both run on the
-                // calling worker thread.
+                // Once every photo was recovered (l0n9BpQ3v3), all found photos are recovered again
+                // from the results database; otherwise the photos checked in the list. Both run
+                // on the calling worker thread.
                 if (l0n9BpQ3v3)
                 {
-                    DoSmartRecoveryForAll64Bit();
+                    RecoverFiles();
                 }
                 else
                 {
-                    DoSmartRecoveryForAll();
+                    SaveCheckedFilesUsingSharpZip();
                 }
             }
             catch (Exception ex)
             {
                 cUtils.WriteToFile(string.Format("Application :{0} :: Variable :{1}", this, ex.Message));
             }
+        }
+
+        // Recovery state: the chosen output folder, the recovery routine selector (also the
+        // "all photos recovered" flag of the list) and the preview counter of ProcessRecoveredPhotos.
+        internal static string nDir;
+        internal static bool l0n9BpQ3v3;
+        internal static int QwX9mkdYuw;
+
+        /// <summary>
+        /// The run has ended: the progress shows 100% until the result page replaces it.
+        /// </summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private void OnRecoveryFinished()
+        {
+            i3Y9576ekU.downloadAnimation.tbCount.Text = "100%";
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private void ShowRecoveryResult(int iTotalRecovered)
+        {
+            TotalRecovered = iTotalRecovered;
+            UpdateRecoveryView();
+        }
+
+        /// <summary>
+        /// No photo is checked, so there is no result to show: only the navigation that the
+        /// progress view disabled is given back. (UpdateRecoveryView also runs after the previews
+        /// of a results page are built, where this is the usual case.)
+        /// </summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private void Unable_To_Recover_Image()
+        {
+            UiInvoke(delegate
+            {
+                HomeBtn.IsEnabled = true;
+                ResultBtn.IsEnabled = true;
+                HelpTabBtn.IsEnabled = true;
+            });
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private void bgWorkRecovery_Disposed(object sender, EventArgs e)
+        {
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -343,7 +384,7 @@ namespace PhotoRecoveryWPF
                     string strExePath = System.Windows.Forms.Application.ExecutablePath;
                     string strExeCommand = strFileName;
                     // The scheduled task relaunches this same executable with strFileName as its
-                    // command-line argument, for example "-nag1".
+                    // command-line argument, for example "/win100first".
                     td.Actions.Add(new ExecAction(strExePath, strExeCommand, null));
 
                     // Register the task in the root folder
@@ -443,15 +484,15 @@ namespace PhotoRecoveryWPF
             {
                 if (cGlobal.oScanSettings.AutoTrayNags)
                 {
-                    // Installs younger than 3 days get the "-firstinstallnag" argument; older ones
-                    // get "-nag1". Both fire NagDelayMinutes from now, so with a delay of 30 the
-                    // task runs half an hour later.
-                    if (Convert.ToInt32(cGlobal.GetDaysSinceInstall()) < 3)
+                    // Both branches schedule the start-up nag ("/win100first", which App_Startup
+                    // parses) NagDelayMinutes from now, so with a delay of 30 the task runs half
+                    // an hour later. An unknown install date (DateNoOfDays empty) counts as older.
+                    if (int.TryParse(cGlobal.DateNoOfDays, out int nDaysInstalled) && nDaysInstalled < 3)
                     {
                         // This first assignment is overwritten by the next line straight away.
                         dtNagDateTime = System.DateTime.Now;
                         dtNagDateTime = System.DateTime.Now.AddMinutes(cGlobal.NagDelayMinutes);
-                        CreateScheduleTask("-firstinstallnag", NLScheduleName);
+                        CreateScheduleTask("/win100first", NLScheduleName);
                         // The single-file recovery startup entry is removed first, then this
                         // product's entry is added back only when auto-launch is on.
                         cGlobal.oScanSettings.RemoveFromStartupList(cGlobal.SingleFileRecoveryProductUniqueProcessName);
@@ -464,7 +505,7 @@ namespace PhotoRecoveryWPF
                     {
                         dtNagDateTime = System.DateTime.Now;
                         dtNagDateTime = System.DateTime.Now.AddMinutes(cGlobal.NagDelayMinutes);
-                        CreateScheduleTask("-nag1", NLScheduleName);
+                        CreateScheduleTask("/win100first", NLScheduleName);
                         cGlobal.oScanSettings.RemoveFromStartupList(cGlobal.SingleFileRecoveryProductUniqueProcessName);
                         if (cGlobal.oScanSettings.AutoLaunch)
                         {
@@ -507,31 +548,31 @@ namespace PhotoRecoveryWPF
                         TrackEvent(Nags.NagStartup.ToString(),
                                  AppActions.Show.ToString(), true, true, "", "", sDayNagNum, "", "");
                         
-                        // Every path removes the one-time "nag1Schedule" task so it does not fire
+                        // Every path removes the one-time nag task so it does not fire
                         // again after being handled here.
-                        DeleteScheduleTask("nag1Schedule");
+                        DeleteScheduleTask(cConstantValuesDeclaration.cFileAssociation);
                         if (cGlobal.oScanSettings.AutoLaunch)
                         {
-                            // With auto-launch on the startup entry uses "ShowNag1"; otherwise it
-                            // uses "shownag2".
-                            cGlobal.oScanSettings.AddTrayNagInStartList("ShowNag1");
+                            // With auto-launch on the startup entry starts the program ("/auto");
+                            // otherwise it only schedules the next nag ("/startup_pm").
+                            cGlobal.oScanSettings.AddTrayNagInStartList(cGlobal.ACHIEVER);
                         }
                         else
                         {
-                            cGlobal.oScanSettings.AddTrayNagInStartList("shownag2");
+                            cGlobal.oScanSettings.AddTrayNagInStartList("/startup_pm");
                         }
 
                     }
                     else
                     {
-                        DeleteScheduleTask("nag1Schedule");
+                        DeleteScheduleTask(cConstantValuesDeclaration.cFileAssociation);
                         if (cGlobal.oScanSettings.AutoLaunch)
                         {
-                            cGlobal.oScanSettings.AddTrayNagInStartList("ShowNag1");
+                            cGlobal.oScanSettings.AddTrayNagInStartList(cGlobal.ACHIEVER);
                         }
                         else
                         {
-                            cGlobal.oScanSettings.AddTrayNagInStartList("shownag2");
+                            cGlobal.oScanSettings.AddTrayNagInStartList("/startup_pm");
                         }
                     }
 
@@ -539,7 +580,7 @@ namespace PhotoRecoveryWPF
                 }
                 else
                 {
-                    DeleteScheduleTask("nag1Schedule");
+                    DeleteScheduleTask(cConstantValuesDeclaration.cFileAssociation);
                     // With tray prompts off, No is returned; it is also returned when an exception
                     // occurs before the dialog sets a result.
                     DialogResult = MessageBoxResult.No;
@@ -570,21 +611,21 @@ namespace PhotoRecoveryWPF
                 _cSettings.bScanRaw = false;
                 _cSettings.bScanModern = false;
                 _cSettings.bScanRare = false;
-                DataClasses.cScanSettings.oScanSettings.SetCheckResServiceLevel(_cSettings.cMinSize.bChecked);
-                DataClasses.cScanSettings.oScanSettings.SetCheckResDimensionLevel(_cSettings.cMinWH.bChecked);
-                DataClasses.cScanSettings.oScanSettings.SetCheckResMaxSizeVal(_cSettings.cMaxSize.bChecked);
+                Settings.RegistrySettings.Flag1Enabled = _cSettings.cMinSize.bChecked;
+                Settings.RegistrySettings.Flag3Enabled = _cSettings.cMinWH.bChecked;
+                Settings.RegistrySettings.Flag5Enabled = _cSettings.cMaxSize.bChecked;
                 // Passes true directly rather than bScanCommon; the two are equal as set above.
-                DataClasses.cScanSettings.oScanSettings.SetCheckResVal(true);
-                DataClasses.cScanSettings.oScanSettings.SetCheckResValRaw(_cSettings.bScanRaw);
-                DataClasses.cScanSettings.oScanSettings.SetCheckResValModern(_cSettings.bScanModern);
-                DataClasses.cScanSettings.oScanSettings.SetCheckResValRare(_cSettings.bScanRare);
-                DataClasses.cScanSettings.oScanSettings.SetCheckResServiceLevelVal(_cSettings.cMinSize.bCheckedVal);
-                DataClasses.cScanSettings.oScanSettings.SetCheckResDimensionLevelVal(_cSettings.cMinWH.bCheckedVal);
-                DataClasses.cScanSettings.oScanSettings.SetCheckResMaxSizeLevelVal(_cSettings.cMaxSize.bCheckedVal);
-                DataClasses.cScanSettings.oScanSettings.SetResMinSizeMeasurment(cGlobal.ByteMeasurment.Bytes);
-                DataClasses.cScanSettings.oScanSettings.SetResMaxSizeMeasurment(cGlobal.ByteMeasurment.Bytes);
-                DataClasses.cScanSettings.oScanSettings.SetHeightVal(_cSettings.Height);
-                DataClasses.cScanSettings.oScanSettings.SetWidthVal(_cSettings.Width);
+                Settings.RegistrySettings.Flag7Enabled = true;
+                Settings.RegistrySettings.Flag8Enabled = _cSettings.bScanRaw;
+                Settings.RegistrySettings.Flag9Enabled = _cSettings.bScanModern;
+                Settings.RegistrySettings.Flag10Enabled = _cSettings.bScanRare;
+                Settings.RegistrySettings.SizeSetting2 = _cSettings.cMinSize.bCheckedVal;
+                Settings.RegistrySettings.SizeSetting4 = _cSettings.cMinWH.bCheckedVal;
+                Settings.RegistrySettings.SizeSetting6 = _cSettings.cMaxSize.bCheckedVal;
+                Settings.RegistrySettings.Measurement11 = cGlobal.ByteMeasurment.Bytes;
+                Settings.RegistrySettings.Measurement12 = cGlobal.ByteMeasurment.Bytes;
+                Settings.RegistrySettings.Counter13 = _cSettings.Height;
+                Settings.RegistrySettings.Counter14 = _cSettings.Width;
             }
             catch (Exception ex)
             {
@@ -599,7 +640,7 @@ namespace PhotoRecoveryWPF
             {
                 // The stored registry value is cast straight to the enum, so a value with no
                 // matching member is passed through unchanged.
-                return (cEnums.eBuildType)cGlobal.oBuildRegistry.GetBuildTypeRegistry();
+                return (cEnums.eBuildType)cGlobal.m_oRegistrySetting.GetBuildTypeRegistry();
             }
             catch (Exception ex)
             {
@@ -657,6 +698,67 @@ namespace PhotoRecoveryWPF
             // Returns an empty string if building the URL throws.
             return strURL1;
         }
+
+        /// <summary>
+        /// Opens the shop in the default browser. A full address is opened as given; any other
+        /// value names the button that asked (sent as the content parameter) and opens the renew
+        /// link for an expired key, else the buy link. Both come from the values the installer
+        /// writes, else from cAppLinks.
+        /// </summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public void FireBuyNowOrRenewLink(string sSource, string sNagParent)
+        {
+            try
+            {
+                string sLink = sSource;
+                string sContent = null;
+                if (!Uri.IsWellFormedUriString(sSource, UriKind.Absolute))
+                {
+                    sContent = sSource;
+                    sLink = cProgramVariableMethods.GetCommanRegistry(cGlobal.cRegDetails.IsExpired ? cRegistrySettings.REGSTR_APP_RENEWNOW_URL : cRegistrySettings.REGSTR_APP_BUYNOW_URL);
+                    if (string.IsNullOrEmpty(sLink))
+                    {
+                        sLink = cGlobal.cRegDetails.IsExpired ? cAppLinks.strLinkRenewNow : cAppLinks.strLinkBuyNow;
+                    }
+                }
+                if (string.IsNullOrEmpty(sLink))
+                {
+                    return;
+                }
+                string sUrl = AddAllParamsinURL(sLink, sContent);
+                System.Diagnostics.Process.Start(new System.Diagnostics.ProcessStartInfo(string.IsNullOrEmpty(sUrl) ? sLink : sUrl) { UseShellExecute = true });
+            }
+            catch (Exception ex)
+            {
+                cUtils.WriteToFile(string.Format("Application :{0} : Variable :{1}", this, ex.Message));
+            }
+        }
+
+        /// <summary>
+        /// Sends a tracking request off the UI thread; its answer is not used and a failure is only
+        /// logged (WebClientEx).
+        /// </summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public void URLTracking(string sURL, bool bSilent = false)
+        {
+            if (!string.IsNullOrEmpty(sURL))
+            {
+                System.Threading.Tasks.Task.Run(() => new PhotoRecoveryWPF.DataClasses.FreeTrail.WebClientEx().DownloadString(sURL));
+            }
+        }
+
+        // The footers pick the registered, trial or expired texts themselves (UC_FooterReg.s_Init
+        // reads cGlobal.cRegDetails), so each state is shown by reloading them.
+        internal static void ShowRegistrationState() { MainWindowReference.ReloadLocalizedStrings(); }
+        internal static void ShowTrialState() { MainWindowReference.ReloadLocalizedStrings(); }
+        internal static void ShowExpiredState() { MainWindowReference.ReloadLocalizedStrings(); }
+
+        // A tracking browser has done its one request once the page is loaded.
+        private void WebBrowser_DocumentCompleted(object sender, System.Windows.Forms.WebBrowserDocumentCompletedEventArgs e)
+        {
+            ((System.Windows.Forms.WebBrowser)sender).Dispose();
+        }
+
         #region display message
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -677,7 +779,7 @@ namespace PhotoRecoveryWPF
                                 {
                                     try
                                     {
-                                       
+                                        new DownloadMessageState { sMessage = sMessage, progressState = new DownloadProgressState { oProgress = oProgress, owner = this } }.UpdateDownloadProgress();
                                     }
                                     catch
                                     { }

@@ -7,7 +7,6 @@ using System.Configuration;
 using System.IO;
 using System.Net;
 using PhotoRecoveryWPF.DataClasses.lang;
-using PhotoRecoveryWPF.strings;
 using System.Runtime.CompilerServices;
 using System.Runtime.InteropServices;
 using System.Data;
@@ -84,6 +83,13 @@ namespace PhotoRecoveryWPF
         public static PhotoRecoveryWPF.DataClasses.Helper.cEnums.DeviceType SelectedDeviceType = PhotoRecoveryWPF.DataClasses.Helper.cEnums.DeviceType.NONE;
 
         internal static List<string> lstItems = new List<string>();
+        // The program's command-line arguments, lower-cased (App_Startup and the second-instance handler add to it).
+        public static List<string> oIFscyF34 = new List<string>();
+        public static Queue<string> oScheduleQueue = new Queue<string>();
+        public static List<string> DeviceModels = new List<string>();
+        // The download page and the user-name value name are not in the code.
+        public static string sUrlADR = string.Empty;
+        public const string USERNAME = "";
         public static bool isRegister = false;
         public static DataTable dtResults = new DataTable();
         #endregion
@@ -103,6 +109,20 @@ namespace PhotoRecoveryWPF
                 PhotoRecoveryWPF.DataClasses.Helper.cUtils.WriteToFile(taYW6vNxO9LATrviI0g.gNb2p1N9EBXoBPSNNou.QcESjueEjB(4584) + ex);
             }
         }
+        /// <summary>
+        /// Called after a key is installed: reloads the licence state and hands it to the listed
+        /// photos, so the footer and the recover gates see the new state without a restart.
+        /// </summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        internal static void ResetRecoveryScaning()
+        {
+            CheckRegistration();
+            foreach (PhotoRecoveryWPF.CustomizedControl.PhotoRecoveryImageList item in cGlobal.PRImageList)
+            {
+                item.IsRegister = cGlobal.cRegDetails.IsRegistered;
+            }
+        }
+
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static bool LoadRegistrationDetails()
         {
@@ -135,6 +155,16 @@ namespace PhotoRecoveryWPF
             // Every path returns false. The outcome is published through isRegister and
             // cGlobal.cRegDetails, not through this return value.
             return result;
+        }
+
+        /// <summary>
+        /// Reads the machine's model names, which MainWindow checks before it records the install
+        /// date and the hardware hash.
+        /// </summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public static void LoadSupportModule()
+        {
+            DeviceModels = HardwareQuery.WmiHelper.QueryWmi(PhotoRecovery.DataClasses.Helper.Utility.HHash.query_ComputerSystem, new List<string> { "Model" });
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]

@@ -168,10 +168,10 @@ namespace PhotoRecovery.DataClasses
             ObservableCollection<PhotoRecoveryImageList> allProducts = new ObservableCollection<PhotoRecoveryImageList>();
             try
             {
-                // An empty column sorts by id and "file_type" sorts by file name. Any other value
-                // leaves allProducts empty.
+                // "file_type" sorts by file name; any other column sorts by id.
                 switch (sortColumn)
                 {
+                    default:
                     case "":
                         allProducts = new ObservableCollection<PhotoRecoveryImageList>(cGlobal.PRImageList.OrderBy(p => p.id));
                         break;
@@ -375,6 +375,21 @@ namespace PhotoRecovery.DataClasses
             // Recomputed even when the database could not be opened, from whatever the list
             // currently holds.
             cGlobal.TotalOpenPages = Convert.ToInt32(Math.Round(Convert.ToDouble(cGlobal.PRImageList.Count() / cGlobal.TotalShowItemCount)));
+        }
+    }
+
+    /// <summary>
+    /// Texts DataAccess compares its load command with and logs with.
+    /// </summary>
+    public static class ResourceStrings
+    {
+        // The names of the change and show-more commands are not in the source; no caller passes them.
+        public const string StrChange = "";
+        public const string StrLoadShowMoreClick = "";
+        public const string StrExceptionFormat = "{0}: {1}";
+        public static string strProductName
+        {
+            get { return cGlobal.GetProductNameFromDesc(); }
         }
     }
 }

@@ -8,9 +8,11 @@ using System.Linq;
 using Microsoft.Win32;
 using PhotoRecoveryWPF.DataClasses.Helper;
 using System.Data;
-using BPyTN9WAJcu0q1OI8c;
 using PhotoRecoveryWPF.UserControls;
 using PhotoRecoveryWPF.CustomizedControl;
+using WPFApp.Commands;
+using PhotoRecoveryWPF.DataClasses;
+using System.Runtime.CompilerServices;
 
 namespace PhotoRecovery.DataClasses
 {
@@ -572,5 +574,34 @@ namespace PhotoRecovery.DataClasses
         }
 
         #endregion
+    }
+
+    /// <summary>
+    /// Reads back the photos the trial has recovered (cData.RecoverSelectedASFPhotoNew).
+    /// </summary>
+    public class OW53VIdcqSvaQZr4xn
+    {
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public DataTable w5hOdCE1No()
+        {
+            DataTable dt = new DataTable();
+            cData oData = new cData();
+            try
+            {
+                if (oData.IsExitsDBPath() && oData.OpenDatabase())
+                {
+                    oData.SelectData("SELECT * FROM RecoveredPhotos", ref dt);
+                }
+            }
+            catch (Exception ex)
+            {
+                cUtils.WriteToFile(string.Format("{0}: {1}", "w5hOdCE1No", ex.Message));
+            }
+            finally
+            {
+                oData.Dispose();
+            }
+            return dt;
+        }
     }
 }

@@ -251,6 +251,8 @@ namespace PhotoRecovery.Forms
             {
                 PhotoRecoveryWPF.cProgramVariableMethods.driveName = SelectedDrive;
                 PhotoRecoveryWPF.cProgramVariableMethods.SelectedDriveName = SelectedName;
+                // The notice lists removable drives only (StartScanPR refuses CD-ROMs by this).
+                PhotoRecoveryWPF.cProgramVariableMethods.SelectedDeviceType = PhotoRecoveryWPF.DataClasses.Helper.cEnums.DeviceType.REMOVABLE;
                 // driveName must be assigned first, because the index is looked up from it.
                 PhotoRecoveryWPF.DataClasses.Helper.cGlobal.IndexDrive = Convert.ToInt32(PhotoRecoveryWPF.MainWindow.MainWindowReference.f_GetDriveIndex(PhotoRecoveryWPF.cProgramVariableMethods.driveName));
                 PhotoRecoveryWPF.MainWindow.MainWindowReference.StartScanPR();

@@ -215,7 +215,7 @@ namespace PhotoRecovery.Forms
         {
             try
             {
-                System.Diagnostics.Process.Start("https://support.photo-recovery.example/help");
+                System.Diagnostics.Process.Start(new System.Diagnostics.ProcessStartInfo("https://support.photo-recovery.example/help") { UseShellExecute = true });
             }
             catch (Exception ex)
             {

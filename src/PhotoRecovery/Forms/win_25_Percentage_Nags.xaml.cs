@@ -14,7 +14,6 @@ using System.ComponentModel;
 using System.Windows.Media.Animation;
 using PhotoRecoveryWPF.DataClasses.lang;
 using System.Timers;
-using PhotoRecoveryWPF.DataClasses.Recovery;
 
 namespace PhotoRecovery.Forms
 {
@@ -271,7 +270,7 @@ namespace PhotoRecovery.Forms
         {
             try
             {
-                System.Diagnostics.Process.Start(PhotoRecoveryWPF.cProgramVariableMethods.combineUrlForIPBuild(cEnums.COMPANY_URL.BUY_NOW, null, "BUYNOW", false, false));
+                System.Diagnostics.Process.Start(new System.Diagnostics.ProcessStartInfo(PhotoRecoveryWPF.cProgramVariableMethods.combineUrlForIPBuild(cEnums.COMPANY_URL.BUY_NOW, null, "BUYNOW", false, false)) { UseShellExecute = true });
                 // Only a successful Process.Start reaches this line, so Yes means the purchase
                 // page was opened.
                 oDialogResult = MessageBoxResult.Yes;

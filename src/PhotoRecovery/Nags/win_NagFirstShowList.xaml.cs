@@ -1,5 +1,4 @@
 using PhotoRecovery.DataClasses.Helper;
-using PhotoRecoveryShared;
 using PhotoRecoveryWPF;
 using PhotoRecoveryWPF.CustomizedControl;
 using PhotoRecoveryWPF.DataClasses.Helper;
@@ -45,14 +44,14 @@ namespace PhotoRecovery.Nags
 
             try
             {
-                // cGlobal.cnt must be set before the window is built. Both the count text and the
+                // cGlobal.TotalNoofRecoverImage must be set before the window is built. Both the count text and the
                 // format argument are read once, here.
-                runCount.Text = cGlobal.cnt.ToString();
+                runCount.Text = cGlobal.TotalNoofRecoverImage.ToString();
                 runDescription.Text = PhotoRecoveryWPF.DataClasses.lang.cResourceManager.LoadString("TextElement_Run_1");
                 btnRecoverNow.Content = PhotoRecoveryWPF.DataClasses.lang.cResourceManager.LoadString("button_RecoverNow");
                 // The resource string is expected to contain a {0} placeholder for the count. A
                 // malformed format throws, and the empty catch leaves the rest of the texts unset.
-                tbShortDescription.Text = string.Format(PhotoRecoveryWPF.DataClasses.lang.cResourceManager.LoadString("ActiveFiles_InfotoDialog"), cGlobal.cnt);
+                tbShortDescription.Text = string.Format(PhotoRecoveryWPF.DataClasses.lang.cResourceManager.LoadString("ActiveFiles_InfotoDialog"), cGlobal.TotalNoofRecoverImage);
                 btnClose.ToolTip = PhotoRecoveryWPF.DataClasses.lang.cResourceManager.LoadString("button_Close");
                 tbRecommededAction.Text = PhotoRecoveryWPF.DataClasses.lang.cResourceManager.LoadString("RecommendedAction_InfoTo_User");
             }
@@ -99,7 +98,7 @@ namespace PhotoRecovery.Nags
                         (Action)(() =>
                         {
                             listBox1.ItemContainerGenerator.StatusChanged += listBox1_StatusChanged;
-                            int som = cGlobal.cnt;
+                            long som = cGlobal.TotalNoofRecoverImage;
                             int som2 = cGlobal.PRImageAvailableList.Count;
                         }));
                     }

@@ -42,6 +42,32 @@ namespace PhotoRecovery.Properties {
             return ((System.Drawing.Icon)(obj));
         }
         
+        // The program's icon; the tray code names it by what it shows.
+        internal static System.Drawing.Icon RecoverLogoSquareIcon_32 {
+            get { return GetIcon(); }
+        }
+
+        internal static System.Drawing.Icon USBNotify {
+            get { return GetIcon(); }
+        }
+
+        // The result list's view-switch tab images.
+        internal static System.Drawing.Bitmap pTab1Disable {
+            get { return ((System.Drawing.Bitmap)(ResourceManager.GetObject("pTab1Disable", _resourceCulture))); }
+        }
+
+        internal static System.Drawing.Bitmap pTab2 {
+            get { return ((System.Drawing.Bitmap)(ResourceManager.GetObject("pTab2", _resourceCulture))); }
+        }
+
+        internal static System.Drawing.Bitmap pTabEnable {
+            get { return ((System.Drawing.Bitmap)(ResourceManager.GetObject("pTabEnable", _resourceCulture))); }
+        }
+
+        internal static System.Drawing.Bitmap pTab2Disable {
+            get { return ((System.Drawing.Bitmap)(ResourceManager.GetObject("pTab2Disable", _resourceCulture))); }
+        }
+        
         internal static System.Drawing.Bitmap GetImage01() {
             object obj = ResourceManager.GetObject(taYW6vNxO9LATrviI0g.gNb2p1N9EBXoBPSNNou.QcESjueEjB(92526), _resourceCulture);
             return ((System.Drawing.Bitmap)(obj));

@@ -10,8 +10,6 @@ using System.Windows.Controls;
 using Microsoft.Win32;
 using PhotoRecoveryWPF.DataClasses;
 using PhotoRecoveryWPF.DataClasses.lang;
-using WPFToolkit1133;
-using WPFToolkit1133.GIF;
 using System.Windows.Threading;
 using System.Windows.Media.Animation;
 using System.Resources;
@@ -156,15 +154,14 @@ namespace PhotoRecovery.UserControls
                         if (PhotoRecoveryWPF.cProgramVariableMethods.isRegister)
                         {
                             // The destination is handed over through the static MainWindow.nDir
-                            // before the worker is started, since RunWorkerAsync passes only the
-                            // worker type.
+                            // before the recovery worker is started (f_DoRecover, as the Recover
+                            // buttons of the results do).
                             MainWindow.nDir = this.tbRecoveryLocation.Text;
                             // If the worker is already running, the click is ignored without any
-                            // message, which avoids the InvalidOperationException that
-                            // RunWorkerAsync throws when called while busy.
+                            // message.
                             if (!((MainWindow)Application.Current.MainWindow).m_oWorkerRecovery.IsBusy)
                             {
-                                ((MainWindow)Application.Current.MainWindow).m_oWorkerRecovery.RunWorkerAsync(cGlobal.eBackWorkerType.Recover);
+                                ((MainWindow)Application.Current.MainWindow).f_DoRecover();
                             }
                         }
                         else

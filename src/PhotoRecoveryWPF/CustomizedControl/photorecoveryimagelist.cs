@@ -84,6 +84,15 @@ namespace PhotoRecoveryWPF.CustomizedControl
             this._recoverText = cResourceManager.LoadString("RecoverTxt");
         }
 
+        /// <summary>
+        /// Reloads the captions the constructor sets, in the current language.
+        /// </summary>
+        public void s_Init()
+        {
+            Reover_TEXT = cResourceManager.LoadString("RecoverTxt");
+            IsProcessing = cResourceManager.LoadString("Processing");
+        }
+
         public event PropertyChangedEventHandler PropertyChanged;
 
         /// <summary>
@@ -550,6 +559,17 @@ namespace PhotoRecoveryWPF.CustomizedControl
                 this.OnPropertyChanged("");
             }
         }
+
+        // Cleared once ProcessRecoveredPhotos has built the item's preview again after a recovery.
+        public bool isSelected { get; set; }
+
+        // The Recover tab opens its page for a checked photo (IsFlagForVerify) that is not among the
+        // photos already recovered (the trial's memory, cGlobal.RecoveredPhotoIds).
+        public bool IsFlagForVerify { get { return this.IsChecked; } }
+        public bool IsAlreadyRecovered { get { return PhotoRecoveryWPF.DataClasses.Helper.cGlobal.RecoveredPhotoIds.Contains(this.PhotoID.ToString()); } }
+
+        // Locks the item while a recovery runs (MainWindow's EnableControlsClosure).
+        public bool IsEnabled { get; set; } = true;
 
         public bool IsExpired
         {

@@ -26,6 +26,12 @@ namespace PhotoRecoveryWPF.DataClasses
         public event delShowDeleteProgress oShowDeleteProgressEvent;
         public PhotoRecovery.DataClasses.Helper.cProgressArgs oProgressArgsClass;
 
+        /// <summary>
+        /// The results table the scan writes, one row per found file, in the column order the
+        /// readers below use by ordinal (0 id ... 9 Location).
+        /// </summary>
+        public const string ResultsTableSql = "CREATE TABLE IF NOT EXISTS PhotoRecovery (id INTEGER PRIMARY KEY AUTOINCREMENT, PhotoID INTEGER, FileName TEXT, ImageSize REAL, ImageExtension TEXT, ModifiedDate INTEGER, CreatedDate INTEGER, AccessedDate INTEGER, ImageData BLOB, Location TEXT, ImageWidth INTEGER, ImageHeight INTEGER)";
+
         String _sDefaultConnectionString;
         String _sDefaultDatabaseName;
         String _sDefaultDatabasePath;
@@ -33,7 +39,7 @@ namespace PhotoRecoveryWPF.DataClasses
         [MethodImpl(MethodImplOptions.NoInlining)]
         public void InitializeConnection()
         {
-            _sDefaultConnectionString = @"meltaVioRecovery.sqlite";
+            _sDefaultConnectionString = @";Version=3;";
             _sDefaultDatabaseName = "PhotoRecovery.db";
             _sDefaultDatabasePath = PhotoRecoveryWPF.DataClasses.Helper.cGlobal.getCommonAppDataApplicationPath();
         }
@@ -234,9 +240,8 @@ namespace PhotoRecoveryWPF.DataClasses
                 }
                 oSQLiteConnection.Open();
                 command.CommandText = "SELECT name FROM sqlite_master WHERE type='table' AND name=@tableName;";
-                // The table name is bound as a parameter, not concatenated, and it is lowercased
-                // before the comparison against sqlite_master.
-                command.Parameters.AddWithValue("@tableName", tableName.ToLower());
+                // The table name is bound as a parameter, not concatenated.
+                command.Parameters.AddWithValue("@tableName", tableName);
                 SQLiteDataReader reader = command.ExecuteReader();
                 if (reader.HasRows)
                     rs = true;
@@ -300,7 +305,7 @@ namespace PhotoRecoveryWPF.DataClasses
         [MethodImpl(MethodImplOptions.NoInlining)]
         private static string GetDisplayDate(DateTime dtDate)
         {
-            return (dtDate.ToString("") + "" + dtDate.ToShortTimeString() + "" + dtDate.ToString("")).ToUpper().Replace("", "").Replace("", "").ToUpper();
+            return (dtDate.ToString("") + "" + dtDate.ToShortTimeString() + "" + dtDate.ToString("")).ToUpper();
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void FillImageListItem(PhotoRecoveryImageList oItem, SQLiteDataReader oReader, byte[] bImageData, DateTime createdDt, bool bChkActive, bool bRecoverActive)
@@ -436,12 +441,11 @@ namespace PhotoRecoveryWPF.DataClasses
                     bChkActive = true;
                     bRecoverActive = false;
                 }
-                // The placeholder comes from an application resource. If the lookup returns null
-                // or a non-BitmapImage, the cast or BitmapFrame.Create throws, and the catch adds
-                // no item.
+                // The placeholder comes from an application resource; without it a blank 1x1 image
+                // stands in, so the row still gives an item.
                 object oResource = System.Windows.Application.Current.TryFindResource("");
                 PngBitmapEncoder oEncoder = new PngBitmapEncoder();
-                oEncoder.Frames.Add(BitmapFrame.Create((BitmapImage)oResource));
+                oEncoder.Frames.Add(BitmapFrame.Create((BitmapSource)oResource ?? BitmapSource.Create(1, 1, 96, 96, PixelFormats.Bgra32, null, new byte[4], 4)));
                 MemoryStream ms = new MemoryStream();
                 // The resource is re-encoded to PNG in memory so that a GDI+ Bitmap can be built
                 // from it for the size fields.
@@ -491,7 +495,7 @@ namespace PhotoRecoveryWPF.DataClasses
                 {
                     object oResource = System.Windows.Application.Current.TryFindResource("");
                     PngBitmapEncoder oEncoder = new PngBitmapEncoder();
-                    oEncoder.Frames.Add(BitmapFrame.Create((BitmapImage)oResource));
+                    oEncoder.Frames.Add(BitmapFrame.Create((BitmapSource)oResource ?? BitmapSource.Create(1, 1, 96, 96, PixelFormats.Bgra32, null, new byte[4], 4)));
                     MemoryStream ms = new MemoryStream();
                     oEncoder.Save(ms);
                     ms.Flush();
@@ -583,7 +587,7 @@ namespace PhotoRecoveryWPF.DataClasses
                 {
                     object oResource = System.Windows.Application.Current.TryFindResource("");
                     PngBitmapEncoder oEncoder = new PngBitmapEncoder();
-                    oEncoder.Frames.Add(BitmapFrame.Create((BitmapImage)oResource));
+                    oEncoder.Frames.Add(BitmapFrame.Create((BitmapSource)oResource ?? BitmapSource.Create(1, 1, 96, 96, PixelFormats.Bgra32, null, new byte[4], 4)));
                     MemoryStream ms = new MemoryStream();
                     oEncoder.Save(ms);
                     ms.Flush();
@@ -1370,6 +1374,48 @@ namespace PhotoRecoveryWPF.DataClasses
                 bImage = null;
             }
             return bImage;
+        }
+        /// <summary>
+        /// Whether the found file of the row (PhotoID, id) is a movie (asf, mov or mp4), by its
+        /// extension.
+        /// </summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public bool IsMovie(long PhotoID, long id)
+        {
+            bool bMovie = false;
+            if (IsExitsDBPath() && OpenDatabase())
+            {
+                using (SQLiteCommand command = new SQLiteCommand("SELECT ImageExtension FROM PhotoRecovery WHERE PhotoID = @PhotoID AND id = @id", oSQLiteConnection))
+                {
+                    command.Parameters.AddWithValue("@PhotoID", PhotoID);
+                    command.Parameters.AddWithValue("@id", id);
+                    string sExtension = Convert.ToString(command.ExecuteScalar()).ToLower();
+                    bMovie = sExtension == "asf" || sExtension == "mov" || sExtension == "mp4";
+                }
+                oSQLiteConnection.Close();
+            }
+            return bMovie;
+        }
+
+        /// <summary>
+        /// Remembers a photo the trial has recovered, with the scanned drive, in the table
+        /// RecoveredPhotos that MainViewModel.checkRecoverDB reads back.
+        /// </summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public void RecoverSelectedASFPhotoNew(PhotoRecoveryImageList oItem)
+        {
+            if (OpenDatabase())
+            {
+                string sPhotoID = "[" + taYW6vNxO9LATrviI0g.gNb2p1N9EBXoBPSNNou.QcESjueEjB(21910) + "]";
+                string sDrive = "[" + taYW6vNxO9LATrviI0g.gNb2p1N9EBXoBPSNNou.QcESjueEjB(38410) + "]";
+                using (SQLiteCommand command = new SQLiteCommand("CREATE TABLE IF NOT EXISTS RecoveredPhotos (" + sPhotoID + " INTEGER, " + sDrive + " TEXT); INSERT INTO RecoveredPhotos (" + sPhotoID + ", " + sDrive + ") VALUES (@PhotoID, @Drive)", oSQLiteConnection))
+                {
+                    command.Parameters.AddWithValue("@PhotoID", oItem.PhotoID);
+                    command.Parameters.AddWithValue("@Drive", Convert.ToString(cProgramVariableMethods.GetUserAppDataRegistryValue(taYW6vNxO9LATrviI0g.gNb2p1N9EBXoBPSNNou.QcESjueEjB(20562), "")));
+                    command.ExecuteNonQuery();
+                }
+                oSQLiteConnection.Close();
+            }
         }
         #endregion
         #region Dispose Block

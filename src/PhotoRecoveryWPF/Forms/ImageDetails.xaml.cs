@@ -12,7 +12,6 @@ using System.Windows.Media;
 using PhotoRecoveryWPF.DataClasses.Helper;
 using PhotoRecoveryWPF.DataClasses;
 using PhotoRecoveryWPF.DataClasses.lang;
-using PhotoRecoveryWPF.DataClasses.Security;
 using PhotoRecoveryWPF.CustomizedControl;
 
 

@@ -24,5 +24,33 @@ namespace PhotoRecoveryWPF.Forms
 
             return dateTime.Hour;
         }
+
+        /// <summary>
+        /// The size in bytes of the image encoded in its own format.
+        /// </summary>
+        public static long GetSizeOfImage(this System.Drawing.Image img)
+        {
+            using (System.IO.MemoryStream ms = new System.IO.MemoryStream())
+            {
+                img.Save(ms, img.RawFormat);
+                return ms.Length;
+            }
+        }
+
+        /// <summary>
+        /// The MIME type of the image's own format, for example "image/jpeg"; empty when no codec
+        /// knows the format.
+        /// </summary>
+        public static string GetMimeType(this System.Drawing.Image img)
+        {
+            foreach (System.Drawing.Imaging.ImageCodecInfo codec in System.Drawing.Imaging.ImageCodecInfo.GetImageDecoders())
+            {
+                if (codec.FormatID == img.RawFormat.Guid)
+                {
+                    return codec.MimeType;
+                }
+            }
+            return string.Empty;
+        }
     }
 }

@@ -209,7 +209,7 @@ namespace PhotoRecoveryWPF.Forms
 					BitmapSource bitmapSource = (BitmapSource)SelectedPhoto;
 					if (bitmapSource != null)
 					{
-						CachedBitmap source = new CachedBitmap(bitmapSource, BitmapCreateOptions.None, BitmapCacheOption.OnLoad);
+						System.Windows.Media.Imaging.CachedBitmap source = new System.Windows.Media.Imaging.CachedBitmap(bitmapSource, BitmapCreateOptions.None, BitmapCacheOption.OnLoad);
 						SelectedPhoto = BitmapFrame.Create(new TransformedBitmap(source, new RotateTransform(90.0)));
 						ViewedPhoto.Source = SelectedPhoto;
 						source = null;

@@ -12,7 +12,6 @@ using System.Windows.Controls;
 using System.Windows.Input;
 using System.Windows.Markup;
 using System.Windows.Media;
-using Resources;
 
 namespace PhotoRecoveryWPF.Forms;
 

@@ -1,6 +1,5 @@
 using Microsoft.Win32;
 using PhotoRecoveryWPF.DataClasses;
-using PhotoRecoveryWPF.DataClasses.Data;
 using PhotoRecoveryWPF.DataClasses.Helper;
 using PhotoRecoveryWPF.DataClasses.lang;
 using System;
@@ -13,8 +12,6 @@ using System.Windows.Controls;
 using System.Windows.Documents;
 using System.Windows.Input;
 using System.Windows.Markup;
-using LinkCatalog;
-using Resources;
 
 namespace PhotoRecoveryWPF.Forms;
 
@@ -193,7 +190,7 @@ public class Win_BeforeClosingPR : Window, IDisposable, IComponentConnector
 	{
 		try
 		{
-			Process.Start(SupportLinks.InfoPageUrl);
+			Process.Start(new ProcessStartInfo(cAppLinks.strLinkProductPage) { UseShellExecute = true });
 		}
 		catch (Exception ex)
 		{

@@ -90,10 +90,6 @@ namespace PhotoRecoveryWPF.Forms
                 chkGenAutoStart_Checked(null, null);
                 chkGenAutoStart_Unchecked(null, null);
                 LoadGeneralSettings();
-
-                // This forces the reminder box to checked after the stored value was loaded.
-                // chkAutoNags_Checked always sets IsChecked to true.
-                chkAutoNags_Checked(null, null);
                 setSettingHTML();
 
                 #endregion
@@ -269,16 +265,16 @@ namespace PhotoRecoveryWPF.Forms
                 // Several of the getters here (min WH, height, width) are called without using
                 // their results. Only the size, format and measurement values feed the controls
                 // below.
-                bool isMinsizeChecked = cScanAreaSettings.GetMinSizeChecked();
-                cScanAreaSettings.GetMinWHChecked();
-                bool isMaxsizeChecked = cScanAreaSettings.GetMaxSizeChecked();
-                bool bCommonSettings = cScanAreaSettings.GetScanCommon();
-                bool bRawSettings = cScanAreaSettings.GetScanRaw();
-                bool bModernSettings = cScanAreaSettings.GetScanModern();
-                bool bRareSettings = cScanAreaSettings.GetScanRare();
-                ulong iMinSize = cScanAreaSettings.GetMinSizeValue(); cScanAreaSettings.GetMinWHValue();
-                ulong iMaxSize = cScanAreaSettings.GetMaxSizeValue(); cScanAreaSettings.GetHeight();
-                cScanAreaSettings.GetWidth();
+                bool isMinsizeChecked = Settings.RegistrySettings.Flag1Enabled;
+                _ = Settings.RegistrySettings.Flag3Enabled;
+                bool isMaxsizeChecked = Settings.RegistrySettings.Flag5Enabled;
+                bool bCommonSettings = Settings.RegistrySettings.Flag7Enabled;
+                bool bRawSettings = Settings.RegistrySettings.Flag8Enabled;
+                bool bModernSettings = Settings.RegistrySettings.Flag9Enabled;
+                bool bRareSettings = Settings.RegistrySettings.Flag10Enabled;
+                ulong iMinSize = Settings.RegistrySettings.SizeSetting2; _ = Settings.RegistrySettings.SizeSetting4;
+                ulong iMaxSize = Settings.RegistrySettings.SizeSetting6; _ = Settings.RegistrySettings.Counter13;
+                _ = Settings.RegistrySettings.Counter14;
 
                 txtMinSize.Text = iMinSize.ToString();
                 tbMaxSize.Text = iMaxSize.ToString();
@@ -303,8 +299,8 @@ namespace PhotoRecoveryWPF.Forms
                 chkMaxSize.IsChecked = isMaxsizeChecked;
 
                 //Options Values
-                String SelectedMinSizeObj = Convert.ToInt32(cScanAreaSettings.GetMinMeasurement()).ToString();
-                String SelectedMaxSizeObj = Convert.ToInt32(cScanAreaSettings.GetMaxMeasurement()).ToString();
+                String SelectedMinSizeObj = Convert.ToInt32(Settings.RegistrySettings.Measurement11).ToString();
+                String SelectedMaxSizeObj = Convert.ToInt32(Settings.RegistrySettings.Measurement12).ToString();
 
                 // The stored measurement is used directly as the combo index. This relies on the
                 // XAML item order matching the Tag values 0, 1 and 2.
@@ -393,6 +389,9 @@ namespace PhotoRecoveryWPF.Forms
             try
             {
                 cSettings _settings = new cSettings();
+                // The unit is the selected item's tag, whatever the label reads in the chosen language.
+                cboMinSize.Tag = ((ComboBoxItem)cboMinSize.SelectedItem).Tag;
+                cboMaxSize.Tag = ((ComboBoxItem)cboMaxSize.SelectedItem).Tag;
 
                 // Unchecking the filter overwrites the box with the default text, so a disabled
                 // filter always stores the default value rather than what the user last typed.
@@ -401,7 +400,7 @@ namespace PhotoRecoveryWPF.Forms
                     txtMinSize.Text = StringTable.Get(7642);
                 }
                 // An empty box is treated as the default text. Any non-numeric text makes
-                // Convert.ToUInt64 throw, which is caught below, and the method still returns true
+                // Convert.ToUInt64 throw, which is caught below, and the method returns false
                 // without saving.
                 _settings.cMinSize.bCheckedVal = Convert.ToUInt64((txtMinSize.Text == string.Empty ? StringTable.Get(7642) : txtMinSize.Text));
                 // IsChecked.Value throws if the check box is in the indeterminate (null) state.
@@ -476,7 +475,7 @@ namespace PhotoRecoveryWPF.Forms
                     #region For Setting/Option Section
 
                     // The maximum-size box gets the same per-unit bounds as the minimum box above.
-                    // A value at or above the bound stops the save before any cScanAreaSettings
+                    // A value at or above the bound stops the save before any RegistrySettings
                     // setter runs.
                     if (cboMaxSize.Tag.ToString() == StringTable.Get(7258) && Convert.ToUInt64(tbMaxSize.Text) >= 104857600)
                     {
@@ -610,9 +609,7 @@ namespace PhotoRecoveryWPF.Forms
                     #endregion
                 }
                 // The unit is read from the selected ComboBoxItem's Tag, which is "0", "1" or "2"
-                // in the XAML. It is not read from cboMinSize.Tag, the value the bound checks
-                // above use. If no item is selected, the cast gives null and the exception is only
-                // logged.
+                // in the XAML, the same tag the bound checks above use.
                 _settings.cMinMeasurment.strMeasurment = ((cboMinSize.SelectedItem as ComboBoxItem).Tag).ToString();
                 _settings.cMaxMeasurment.strMeasurment = ((cboMaxSize.SelectedItem as ComboBoxItem).Tag).ToString();
                 _settings.bScanCommon = chkScanCommon.IsChecked.Value;
@@ -620,22 +617,22 @@ namespace PhotoRecoveryWPF.Forms
                 _settings.bScanModern = chkScanModern.IsChecked.Value;
                 _settings.bScanRare = chkScanRare.IsChecked.Value;
 
-                // Values are only written to cScanAreaSettings after every check has passed. An
+                // Values are only written to RegistrySettings after every check has passed. An
                 // early return leaves the stored scan settings unchanged.
-                cScanAreaSettings.SetMinSizeChecked(_settings.cMinSize.bChecked);
-                cScanAreaSettings.SetMinWHChecked(_settings.cMinWH.bChecked);
-                cScanAreaSettings.SetMaxSizeChecked(_settings.cMaxSize.bChecked);
-                cScanAreaSettings.SetScanCommon(_settings.bScanCommon);
-                cScanAreaSettings.SetScanRaw(_settings.bScanRaw);
-                cScanAreaSettings.SetScanModern(_settings.bScanModern);
-                cScanAreaSettings.SetScanRare(_settings.bScanRare);
-                cScanAreaSettings.SetMinSizeValue(_settings.cMinSize.bCheckedVal);
-                cScanAreaSettings.SetMinWHValue(_settings.cMinWH.bCheckedVal);
-                cScanAreaSettings.SetMaxSizeValue(_settings.cMaxSize.bCheckedVal);
-                cScanAreaSettings.SetMinMeasurement((cGlobal.ByteMeasurment)Convert.ToInt32(_settings.cMinMeasurment.strMeasurment));
-                cScanAreaSettings.SetMaxMeasurement((cGlobal.ByteMeasurment)Convert.ToInt32(_settings.cMaxMeasurment.strMeasurment));
-                cScanAreaSettings.SetHeight(_settings.Height);
-                cScanAreaSettings.SetWidth(_settings.Width);
+                Settings.RegistrySettings.Flag1Enabled = _settings.cMinSize.bChecked;
+                Settings.RegistrySettings.Flag3Enabled = _settings.cMinWH.bChecked;
+                Settings.RegistrySettings.Flag5Enabled = _settings.cMaxSize.bChecked;
+                Settings.RegistrySettings.Flag7Enabled = _settings.bScanCommon;
+                Settings.RegistrySettings.Flag8Enabled = _settings.bScanRaw;
+                Settings.RegistrySettings.Flag9Enabled = _settings.bScanModern;
+                Settings.RegistrySettings.Flag10Enabled = _settings.bScanRare;
+                Settings.RegistrySettings.SizeSetting2 = _settings.cMinSize.bCheckedVal;
+                Settings.RegistrySettings.SizeSetting4 = _settings.cMinWH.bCheckedVal;
+                Settings.RegistrySettings.SizeSetting6 = _settings.cMaxSize.bCheckedVal;
+                Settings.RegistrySettings.Measurement11 = (cGlobal.ByteMeasurment)Convert.ToInt32(_settings.cMinMeasurment.strMeasurment);
+                Settings.RegistrySettings.Measurement12 = (cGlobal.ByteMeasurment)Convert.ToInt32(_settings.cMaxMeasurment.strMeasurment);
+                Settings.RegistrySettings.Counter13 = _settings.Height;
+                Settings.RegistrySettings.Counter14 = _settings.Width;
                 if (tbMaxSize.Text == string.Empty)
                 {
                     tbMaxSize.Text = StringTable.Get(7642);
@@ -651,6 +648,7 @@ namespace PhotoRecoveryWPF.Forms
             catch (Exception Ex)
             {
                 cUtils.WriteToFile(string.Format(StringTable.Get(53174), this, Ex.Message));
+                blnSetValue = false;
             }
             return blnSetValue;
         }
@@ -890,14 +888,12 @@ namespace PhotoRecoveryWPF.Forms
                 else if (cGlobal.oScanSettings.AutoLaunch)
                 {
                     cGlobal.oScanSettings.RemoveTrayNagFromStartupList();
-                    cGlobal.oScanSettings.RemoveFromStartupList(cGlobal.StartupEntryName);
-                    cGlobal.oScanSettings.RemoveFromStartupList(cGlobal.StartupEntryNameAlt);
+                    cGlobal.oScanSettings.RemoveFromStartupList(cGlobal.ProductCode);
                     cGlobal.oScanSettings.AddInStartupList();
                 }
                 else if (cGlobal.oScanSettings.AutoTrayNags)
                 {
-                    cGlobal.oScanSettings.RemoveFromStartupList(cGlobal.StartupEntryName);
-                    cGlobal.oScanSettings.RemoveFromStartupList(cGlobal.StartupEntryNameAlt);
+                    cGlobal.oScanSettings.RemoveFromStartupList(cGlobal.ProductCode);
                     if (new TaskService().RootFolder.Tasks.Count(t => t.Name.ToLower() == cGlobal.TrayNagTaskName.ToLower()) == 0)
                     {
                         if (Convert.ToInt32(cGlobal.GetTrayNagCount()) < 3)
@@ -914,8 +910,7 @@ namespace PhotoRecoveryWPF.Forms
                 }
                 else
                 {
-                    cGlobal.oScanSettings.RemoveFromStartupList(cGlobal.StartupEntryName);
-                    cGlobal.oScanSettings.RemoveFromStartupList(cGlobal.StartupEntryNameAlt);
+                    cGlobal.oScanSettings.RemoveFromStartupList(cGlobal.ProductCode);
                     cGlobal.oScanSettings.RemoveTrayNagFromStartupList();
                 }
                 // Settings are saved in every branch, even if one of the schedule calls above
@@ -959,7 +954,7 @@ namespace PhotoRecoveryWPF.Forms
         private void SetDefaultGeneralCheckBoxes()
         {
             chkGenAutoStart.IsChecked = true;
-            chkGenAutoScan.IsChecked = true;
+            chkGenAutoScan.IsChecked = false;
             if (!cGlobal.cRegDetails.IsRegistered || cGlobal.cRegDetails.IsExpired)
             {
                 chkAutoNags.IsChecked = true;
@@ -996,6 +991,9 @@ namespace PhotoRecoveryWPF.Forms
                     cLanguageSettings.CurrentLangSettings = cLanguageSettings.CurrentLangSettings.LanguageDetails.Where(x => (int)x.LangIdentifier == cLanguageSettings.CurrentLangSettings.LanguagePref).First();
                     cLanguageSettings.CurrentLangSettings.LanguageCode = cLanguageSettings.CurrentLangSettings.NameAbbv.ToLower();
                     cLanguageSettings.CurrentLangSettings.LanguageID = (int)cLanguageSettings.CurrentLangSettings.LangIdentifier;
+                    // The settings keep the new language too, so every store holds the same code.
+                    cGlobal.oScanSettings.LanguageCode = cLanguageSettings.CurrentLangSettings.LanguageCode;
+                    cGlobal.oScanSettings.LanguageID = cGlobal.oScanSettings.LanguagePref = cLanguageSettings.CurrentLangSettings.LanguageID;
                     cGlobal.oScanSettings.SaveGeneralSettings();
                     cLanguageSettings.CurrentLangSettings.SetLanguageInRegistry();
                     // The cached strings are cleared and the flag is written to both registry

@@ -458,6 +458,26 @@ namespace PhotoRecoveryWPF.UserControls
             catch (Exception ex) { cUtils.WriteToFile("-->"+callingpath+ex.Message); }
         }
 
+        /// <summary>
+        /// A picked tile gives the device kind of the listed drives, as the pre-selection in
+        /// f_CheckDriveType does; StartScanPR refuses CD-ROMs by it.
+        /// </summary>
+        private void f_SetSelectedDeviceType()
+        {
+            if (UControlType == cEnums.AllDriveType.CDRom.ToString())
+            {
+                cProgramVariableMethods.SelectedDeviceType = cEnums.DeviceType.CDROM;
+            }
+            else if (UControlType == cEnums.AllDriveType.Removable.ToString())
+            {
+                cProgramVariableMethods.SelectedDeviceType = cEnums.DeviceType.REMOVABLE;
+            }
+            else
+            {
+                cProgramVariableMethods.SelectedDeviceType = cEnums.DeviceType.HardDisk;
+            }
+        }
+
         private void fDriveInfoControl_MouseLeftButtonDown(object sender, MouseButtonEventArgs e)
         {
             try
@@ -494,6 +514,7 @@ namespace PhotoRecoveryWPF.UserControls
                             c.picCheckBox.Source = new BitmapImage(new Uri("\\Media\\icon_checkbox_checked.png", UriKind.Relative));
                             cProgramVariableMethods.driveName = d.Tag.ToString();
                             cProgramVariableMethods.SelectedDriveName = c.VolumeLabel + "(" + d.Tag.ToString() + ")";
+                            f_SetSelectedDeviceType();
 
                             // Only partition tiles carry the string "Partition" as their Tag.
                             // Their index comes from tbDriveName.Tag, which holds
@@ -543,6 +564,7 @@ namespace PhotoRecoveryWPF.UserControls
                         c.picCheckBox.Source = new BitmapImage(new Uri("\\Media\\icon_checkbox_checked.png", UriKind.Relative));
                         cProgramVariableMethods.driveName = t.Tag.ToString();
                         cProgramVariableMethods.SelectedDriveName = c.VolumeLabel + "(" + t.Tag + ")";
+                        f_SetSelectedDeviceType();
                         // The index is always looked up from the drive name here, even for
                         // partition tiles, whose label Tag is a partition index.
                         cGlobal.IndexDrive = Convert.ToInt32(MainWindow.MainWindowReference.f_GetDriveIndex(cProgramVariableMethods.driveName));
@@ -607,6 +629,7 @@ namespace PhotoRecoveryWPF.UserControls
                         c.picCheckBox.Source = new BitmapImage(new Uri("\\Media\\icon_checkbox_checked.png", UriKind.Relative));
                         cProgramVariableMethods.driveName = ProgressBar.Tag.ToString();
                         cProgramVariableMethods.SelectedDriveName = c.VolumeLabel + "(" + ProgressBar.Tag + ")";
+                        f_SetSelectedDeviceType();
                         cGlobal.IndexDrive = Convert.ToInt32(MainWindow.MainWindowReference.f_GetDriveIndex(cProgramVariableMethods.driveName));
                     }
                     else
@@ -641,6 +664,7 @@ namespace PhotoRecoveryWPF.UserControls
                         c.picCheckBox.Source = new BitmapImage(new Uri("\\Media\\icon_checkbox_checked.png", UriKind.Relative));
                         cProgramVariableMethods.driveName = i.Tag.ToString();
                         cProgramVariableMethods.SelectedDriveName = c.VolumeLabel + "(" + i.Tag + ")";
+                        f_SetSelectedDeviceType();
                         cGlobal.IndexDrive = Convert.ToInt32(MainWindow.MainWindowReference.f_GetDriveIndex(cProgramVariableMethods.driveName));
                     }
                     else
@@ -674,6 +698,7 @@ namespace PhotoRecoveryWPF.UserControls
                         c.picCheckBox.Source = new BitmapImage(new Uri("\\Media\\icon_checkbox_checked.png", UriKind.Relative));
                         cProgramVariableMethods.driveName = rb.Tag.ToString();
                         cProgramVariableMethods.SelectedDriveName = c.VolumeLabel + "(" + rb.Tag + ")";
+                        f_SetSelectedDeviceType();
                         cGlobal.IndexDrive = Convert.ToInt32(MainWindow.MainWindowReference.f_GetDriveIndex(cProgramVariableMethods.driveName));
                     }
                     else
@@ -708,6 +733,7 @@ namespace PhotoRecoveryWPF.UserControls
                         c.picCheckBox.Source = new BitmapImage(new Uri("\\Media\\icon_checkbox_checked.png", UriKind.Relative));
                         cProgramVariableMethods.driveName = i.Tag.ToString();
                         cProgramVariableMethods.SelectedDriveName = c.VolumeLabel + "(" + i.Tag + ")";
+                        f_SetSelectedDeviceType();
                         cGlobal.IndexDrive = Convert.ToInt32(MainWindow.MainWindowReference.f_GetDriveIndex(cProgramVariableMethods.driveName));
                     }
                     else

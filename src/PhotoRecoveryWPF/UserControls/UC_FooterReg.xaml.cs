@@ -291,7 +291,7 @@ namespace PhotoRecoveryWPF.UserControls
             {
                 // Process.Start with a URL opens it in the default browser; a failure, such as no
                 // registered handler, is only logged.
-                Process.Start("http://www.photovendor.example");
+                Process.Start(new ProcessStartInfo("http://www.photovendor.example") { UseShellExecute = true });
             }
             catch (Exception ex)
             {

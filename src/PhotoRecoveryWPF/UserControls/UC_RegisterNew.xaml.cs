@@ -104,7 +104,7 @@ namespace PhotoRecoveryWPF.UserControls
             {
                 string sEmailAddress = string.Empty;   /// No longer asking the user to enter email address.
 
-                string sValidatedEmailAddress = cGlobal.globalFreeAppTrialProtection.GetFreeEmailAddress();
+                string sValidatedEmailAddress = cGlobal.m_oRegistrySetting.GetFreeEmailAddress();
 
                 // Trim throws on a null key. The catch below logs it, and the buttons are never
                 // disabled in that case.
@@ -129,20 +129,20 @@ namespace PhotoRecoveryWPF.UserControls
                     String sSoftJailResult = string.Empty;
                     if (!string.IsNullOrEmpty(sValidatedEmailAddress))
                     {
-                        if (cGlobal.globalFreeAppTrialProtection.IsFreeCleanDone == 0 && cGlobal.globalFreeAppTrialProtection.IsServerInformedForFreeRecover == 0)
+                        if (cGlobal.m_oRegistrySetting.IsFreeCleanDone == 0 && cGlobal.m_oRegistrySetting.IsServerInformedForFreeRecover == 0)
                         {
                             sSoftJailResult = string.Empty;
                             // On success, the message text comes back through sSoftJailResult, and
                             // the free app is then marked as registered. On failure, the same out
                             // text is shown instead of the standard invalid-key string.
-                            bool blnFreeKeyValidation = FreeAppTrialProtection.ValidateFreeKey(sEmailAddress, sUserSerialNo, out sSoftJailResult);
+                            bool blnFreeKeyValidation = FreeAppTrialProtection.ValidateFreeKey(sValidatedEmailAddress, sUserSerialNo, out sSoftJailResult);
                             if(blnFreeKeyValidation)
                             {
                                 WpfMessageBox.Show(MainWindow.MainWindowReference, sSoftJailResult, cGlobal.GetProductNameFromDesc(), MessageBoxButton.OK, WpfMessageBox.MessageBoxImage.Asterisk);
                                 
                                 // This is set only after the user dismisses the message, because
                                 // WpfMessageBox.Show is called first on the UI thread.
-                                cGlobal.globalFreeAppTrialProtection.SetFreeAppRegistered(1);
+                                cGlobal.m_oRegistrySetting.SetFreeAppRegistered(1);
                                 return;
                             }
                             WpfMessageBox.Show(MainWindow.MainWindowReference, sSoftJailResult, cGlobal.GetProductNameFromDesc(), MessageBoxButton.OK, WpfMessageBox.MessageBoxImage.Asterisk);
@@ -552,7 +552,7 @@ namespace PhotoRecoveryWPF.UserControls
         {
             try
             {
-                System.Diagnostics.Process.Start(cAppLinks.strLinkSupport);
+                System.Diagnostics.Process.Start(new System.Diagnostics.ProcessStartInfo(cAppLinks.strLinkSupport) { UseShellExecute = true });
             }
             catch (Exception ex)
             {

@@ -116,9 +116,9 @@ namespace PhotoRecoveryWPF.UserControls
         {
             try
             {
-                // On .NET Framework, Process.Start with a URL goes through the shell, which opens
-                // the default browser. Failures are only logged.
-                Process.Start(cAppSettings.RecoverFormatedWebUrl);
+                // The URL goes through the shell, which opens the default browser. Failures are
+                // only logged.
+                Process.Start(new ProcessStartInfo(cAppSettings.RecoverFormatedWebUrl) { UseShellExecute = true });
             }
             catch (Exception ex)
             {
@@ -130,7 +130,7 @@ namespace PhotoRecoveryWPF.UserControls
         {
             try
             {
-                Process.Start(cAppSettings.RecoverFormatedWebUrl);
+                Process.Start(new ProcessStartInfo(cAppSettings.RecoverFormatedWebUrl) { UseShellExecute = true });
             }
             catch (Exception ex)
             {

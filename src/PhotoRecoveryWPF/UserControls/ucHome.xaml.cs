@@ -152,11 +152,12 @@ namespace PhotoRecoveryWPF.UserControls
                                 tabHardDrive.Content = null;
                                 tabPartitions.Content = null;
                                 tabRemovable.Content = null;
+                                tabCDDrive.Content = null;
                                 uc_drive.UControlType = cEnums.AllDriveType.HardDrive.ToString();
                                 tabHardDrive.Content = uc_drive;
                             }
                             // Drive counts are only refreshed when this case runs. Cases "1" and
-                            // "2" use the counts stored from the last time this case ran.
+                            // "3" use the counts stored from the last time this case ran.
                             cProgramVariableMethods.TotalCDROMCount = this.f_CDROMCount();
                             if (cProgramVariableMethods.TotalCDROMCount > 0)
                             {
@@ -181,14 +182,16 @@ namespace PhotoRecoveryWPF.UserControls
 
                         }
                         break;
-                    case "1":
+                    case "3":
                         try
                         {
                             cGlobal.selectedDriveType = DriveType.CDRom;
                             uc_drive.f_CheckDriveType(DriveType.CDRom.ToString());
                             if (cProgramVariableMethods.TotalCDROMCount > 0)
                             {
-                                tabCDDrive.Content = null;
+                                tabHardDrive.Content = null;
+                                tabPartitions.Content = null;
+                                tabRemovable.Content = null;
                                 uc_drive.UControlType = cEnums.AllDriveType.CDRom.ToString();
                                 tabCDDrive.Content = uc_drive;
                             }
@@ -204,7 +207,7 @@ namespace PhotoRecoveryWPF.UserControls
 
                         }
                         break;
-                    case "2":
+                    case "1":
                         try
                         {
                             uc_drive.f_CheckDriveType(DriveType.Removable.ToString());
@@ -213,6 +216,7 @@ namespace PhotoRecoveryWPF.UserControls
                             {
                                 tabHardDrive.Content = null;
                                 tabPartitions.Content = null;
+                                tabCDDrive.Content = null;
                                 uc_drive.UControlType = cEnums.AllDriveType.Removable.ToString();
                                 tabRemovable.Content = uc_drive;
                             }
@@ -226,10 +230,12 @@ namespace PhotoRecoveryWPF.UserControls
 
                         }
                         break;
-                    case "3":
+                    case "2":
                         try
                         {
-                            uc_drive.f_CheckDriveType(DriveType.Unknown.ToString());
+                            // The engine lists the partitions (cGlobal.Partitionlist).
+                            MainWindow.MainWindowReference.f_OpenUndelete();
+                            uc_drive.f_CheckDriveType("Partition");
                             cGlobal.selectedDriveType = DriveType.Unknown;
                             // This case checks the shared partition list, not a count taken from
                             // DriveInfo.
@@ -237,6 +243,7 @@ namespace PhotoRecoveryWPF.UserControls
                             {
                                 tabHardDrive.Content = null;
                                 tabRemovable.Content = null;
+                                tabCDDrive.Content = null;
                                 uc_drive.UControlType = cEnums.AllDriveType.Partitions.ToString();
                                 tabPartitions.Content = uc_drive;
                                

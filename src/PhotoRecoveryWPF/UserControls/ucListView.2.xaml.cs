@@ -9,8 +9,6 @@ namespace PhotoRecoveryWPF.UserControls
     using PhotoRecoveryWPF.DataClasses;
     using PhotoRecoveryWPF.DataClasses.Helper;
     using PhotoRecoveryWPF.DataClasses.lang;
-    using PhotoRecoveryWPF.Logger;
-    using PhotoRecoveryWPF.UserControls.Registration;
 
     /// <summary>
     /// Interaction logic for ucListView.xaml
@@ -49,7 +47,7 @@ namespace PhotoRecoveryWPF.UserControls
         // are formatted the same way, so equal numbers match.
         string _totalImageCount = MainWindow.MainWindowReference.TotalImageCount().ToString();
         GmailFunctionalityAdded();
-        imageDetailsListView_SelectionChanged();
+        UpdateSelectedCountOnUi();
         // The select-all box is ticked only when every image is already in the list; on a partial
         // list it keeps its state.
         if (cGlobal.PRImageList.Count().ToString() == _totalImageCount)
@@ -96,7 +94,7 @@ namespace PhotoRecoveryWPF.UserControls
             // always comes from TotalImageCount.
             cGlobal.IsSelectAll = false;
             GmailFunctionalityAdded();
-            imageDetailsListView_SelectionChanged();
+            UpdateSelectedCountOnUi();
 
             if (cGlobal.IsSelectAll)
             {
@@ -110,43 +108,6 @@ namespace PhotoRecoveryWPF.UserControls
             {
                 MainWindow.IsSelectionChanged = false;
             }
-        }
-
-        private void chkSelectAll_Checked()
-        {
-            string _totalImageCount = MainWindow.MainWindowReference.TotalImageCount().ToString();
-            GmailFunctionalityAdded();
-            this.chkSelectAll.Visibility=Visibility.Visible;
-            imageDetailsListView_SelectionChanged();
-
-            // Unlike chkSelectAll1_Checked, this runs for any licence state.
-            if (cGlobal.PRImageList.Count().ToString() == _totalImageCount)
-            {
-                this.chkSelectAll1.IsChecked = true;
-            }
-           
-
-            if (cGlobal.IsSelectAll)
-            {
-                this.tbTotalSelectedImage.Text = cGlobal.TotalNoofRecoverImage.ToString();
-            }
-            else
-            {
-                this.tbTotalSelectedImage.Text = TotalImageCount();
-            }
-            if (Convert.ToInt32(_totalImageCount) == Convert.ToInt32(cGlobal.TotalNoofRecoverImage.ToString()))
-            {
-                MainWindow.IsSelectionChanged = false;
-                // Returning here leaves both recover-button captions as they were once every image
-                // is counted as recovered.
-                return;
-            }
-
-            // The header button and the footer button show the same caption and are set together.
-            this.btnRecoverallReg.Content = cResourceManager.LoadString("DeselectAll");
-
-            this.ucFooterreg.btnRecoverALL.Content = cResourceManager.LoadString("DeselectAll");
-
         }
 
         private void btnDeselectAll1_Click()
@@ -155,7 +116,7 @@ namespace PhotoRecoveryWPF.UserControls
             this.chkSelectAll1.IsChecked = false;
 
             // Runs once with the select-all flag still set and again below after it is cleared.
-            imageDetailsListView_SelectionChanged();
+            UpdateSelectedCountOnUi();
             cGlobal.IsSelectAll = false;
             if (cGlobal.PRImageList.Count().ToString() == _totalImageCount)
             {
@@ -167,7 +128,7 @@ namespace PhotoRecoveryWPF.UserControls
             }
 
              GmailFunctionalityAdded();
-            imageDetailsListView_SelectionChanged();
+            UpdateSelectedCountOnUi();
 
             if (cGlobal.IsSelectAll)
             {
@@ -192,8 +153,8 @@ namespace PhotoRecoveryWPF.UserControls
             // match.
             this.dpList1.Visibility = Visibility.Collapsed;
             this.dpList2.Visibility = Visibility.Visible;
-            this.imgTitleReg.Source = BitmapToBitmapSource(PhotoRecovery.Properties.Resources.pTab1Disable);
-            this.imgTitle1Reg.Source = BitmapToBitmapSource(PhotoRecovery.Properties.Resources.pTab2);
+            this.imgTitleReg.Source = BmptoImageSource(PhotoRecovery.Properties.Resources.pTab1Disable);
+            this.imgTitle1Reg.Source = BmptoImageSource(PhotoRecovery.Properties.Resources.pTab2);
             // Frees memory from the panel that was just hidden.
             MainWindow.CleanMemory();
         }
@@ -202,8 +163,8 @@ namespace PhotoRecoveryWPF.UserControls
         {
             this.dpList1.Visibility = Visibility.Visible;
             this.dpList2.Visibility = Visibility.Collapsed;
-            this.imgTitleReg.Source = BitmapToBitmapSource(PhotoRecovery.Properties.Resources.pTabEnable);
-            this.imgTitle1Reg.Source = BitmapToBitmapSource(PhotoRecovery.Properties.Resources.pTab2Disable);
+            this.imgTitleReg.Source = BmptoImageSource(PhotoRecovery.Properties.Resources.pTabEnable);
+            this.imgTitle1Reg.Source = BmptoImageSource(PhotoRecovery.Properties.Resources.pTab2Disable);
             // Forces a collection after the first panel's images come back into view.
             GC.Collect();
             GC.SuppressFinalize(MainWindow.MainWindowReference);

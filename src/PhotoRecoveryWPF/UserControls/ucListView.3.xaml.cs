@@ -141,7 +141,7 @@ namespace PhotoRecoveryWPF.UserControls
                 // The global flag is cleared before countItem() and updateMessage() run, so both
                 // see that select all is off.
                 MainWindow.bAllSelected = false;
-                countItem();
+                UpdateSelectedCountOnUi();
                 btnRecoverallReg.Content = cResourceManager.LoadString("strUnDelete");
                 // Switching from the selected grid back to the unselected grid undoes the
                 // visibility set while items were selected.

@@ -11,7 +11,7 @@ using PhotoRecoveryWPF.DataClasses;
 using PhotoRecoveryWPF.DataClasses.Helper;
 using PhotoRecoveryWPF.CustomizedControl;
 using System.Windows.Controls.Primitives;
-using PhotoRecoveryWPF.UserControls.XAML;
+using lang = PhotoRecoveryWPF.DataClasses.lang;
 
 namespace PhotoRecoveryWPF.UserControls
 {
@@ -30,22 +30,22 @@ namespace PhotoRecoveryWPF.UserControls
             {
                 // Count of selected items, held as a string and turned back into a number for the
                 // next comparison.
-                var TotalCount = Convert.ToString(cGlobal.PRImageList.Where(x => x.IsSelectedItem == true).ToList().Count());
+                var TotalCount = Convert.ToString(cGlobal.PRImageList.Where(x => x.IsChecked == true).ToList().Count());
                 // Every item already selected means the tick acts as a toggle: all are cleared and
                 // the footer refresh below runs against an empty selection.
                 if (Convert.ToInt32(TotalCount) == cGlobal.PRImageList.Count)
                 {
                     cGlobal.PRImageList.ToList().ForEach(c =>
                     {
-                        c.IsSelectedItem = false;
+                        c.IsChecked = false;
                     });
-                    TotalCount = Convert.ToString(cGlobal.PRImageList.Where(x => x.IsSelectedItem == true).ToList().Count());
+                    TotalCount = Convert.ToString(cGlobal.PRImageList.Where(x => x.IsChecked == true).ToList().Count());
                 }
                 else
                 {
                     // With at least one unselected item, only the footer message is refreshed and
                     // the selection is left as it is.
-                    TotalCount = Convert.ToString(cGlobal.PRImageList.Where(x => x.IsSelectedItem == false).ToList().Count());
+                    TotalCount = Convert.ToString(cGlobal.PRImageList.Where(x => x.IsChecked == false).ToList().Count());
                     updateMessage();
                     return;
                 }
@@ -71,7 +71,7 @@ namespace PhotoRecoveryWPF.UserControls
                             // Items are marked selected only when the recover count equals the
                             // list size; otherwise the loop leaves every item as it is.
                             if (cGlobal.TotalNoofRecoverImage == cGlobal.PRImageList.Count)
-                                c.IsSelectedItem = true;
+                                c.IsChecked = true;
                         }
                         tbTotalSelectedImage.Text = cGlobal.TotalNoofRecoverImage.ToString();
                     });
@@ -82,12 +82,12 @@ namespace PhotoRecoveryWPF.UserControls
                 // visible.
                 if (cGlobal.PRImageList.Count == cGlobal.TotalNoofRecoverImage && cGlobal.PRImageList.Count == cGlobal.TotalShowItemCount)
                 {
-                    TotalCount = Convert.ToString(cGlobal.PRImageList.Where(x => x.IsSelectedItem == true).ToList().Count());
+                    TotalCount = Convert.ToString(cGlobal.PRImageList.Where(x => x.IsChecked == true).ToList().Count());
                     updateMessage();
                 }
                 else if (cGlobal.PRImageList.Count == cGlobal.TotalNoofRecoverImage)
                 {
-                    TotalCount = Convert.ToString(cGlobal.PRImageList.Where(x => x.IsSelectedItem == true).ToList().Count());
+                    TotalCount = Convert.ToString(cGlobal.PRImageList.Where(x => x.IsChecked == true).ToList().Count());
                     updateMessage();
                 }
                 else if (cGlobal.PRImageList.Count >= cGlobal.TotalShowItemCount)

@@ -7,22 +7,14 @@ using System.Windows.Documents;
 using System.Windows.Input;
 using System.Windows.Media;
 using System.Windows.Threading;
-using PhotoRecoveryWPF.connection_layer;
 using PhotoRecoveryWPF.CustomizedControl;
 using PhotoRecovery.DataClasses;
 using PhotoRecoveryWPF.DataClasses.Helper;
 using PhotoRecoveryWPF.DataClasses.lang;
-using PhotoRecoveryWPF.DataClasses.Logs;
 using System.Web;
 using Microsoft.Win32;
-using PhotoRecovery.lang;
-using PhotoRecovery.window;
-using PhotoRecoveryWPF.DataClasses.enums;
-using PhotoRecoveryWPF.connection_layer_SU;
 using System.Management;
-using ControlExtenders;
 using System.Data;
-using PhotoRecovery.window.SaveWindows;
 using Microsoft.Win32.TaskScheduler;
 
 namespace PhotoRecoveryWPF.UserControls
@@ -67,7 +59,7 @@ namespace PhotoRecoveryWPF.UserControls
                         chkSelectAll.IsChecked = true;
                     }
                     MainWindow.boolAllunselected = false;
-                    RefreshSelectedCount();
+                    UpdateSelectedCountOnUi();
                     ucFooterreg.gdUnselectedCase.Visibility = Visibility.Collapsed;
                     ucFooterreg.gdSelectedCase.Visibility = Visibility.Visible;
                     btnRecoverallReg.Content = cResourceManager.LoadString("TextSelectAll");
@@ -199,7 +191,7 @@ namespace PhotoRecoveryWPF.UserControls
                         // switches the footer to its unselected layout.
                         chkSelectAll1.IsChecked = false;
                         MainWindow.boolAllunselected = false;
-                        RefreshSelectedCount();
+                        UpdateSelectedCountOnUi();
                         selectChkBox.Text = cResourceManager.LoadString("TextSelectAll");
                         btnRecoverallReg.Content = cResourceManager.LoadString("TextSelectAll");
                         ucFooterreg.gdUnselectedCase.Visibility = Visibility.Visible;
@@ -246,8 +238,8 @@ namespace PhotoRecoveryWPF.UserControls
         private void SelectAllItems()
         {
             // The busy state brackets the whole selection. If Select or a later call throws,
-            // SetSelectionBusy(false) is not reached.
-            SetSelectionBusy(true);
+            // UpdateCheckboxLoading(false) is not reached.
+            UpdateCheckboxLoading(true);
             isSelectedAll = true;
             // Checking the box may raise its Checked handlers, so isSelectedAll is set before this
             // so those handlers see it.
@@ -263,7 +255,7 @@ namespace PhotoRecoveryWPF.UserControls
             // The button message is refreshed after selection so that it reflects the new selected
             // count.
             this.UpdateButtonMessage();
-            SetSelectionBusy(false);
+            UpdateCheckboxLoading(false);
         }
     }
 }

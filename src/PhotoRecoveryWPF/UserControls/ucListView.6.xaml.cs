@@ -10,20 +10,14 @@ using PhotoRecoveryWPF.CustomizedControl;
 using PhotoRecoveryWPF.DataClasses;
 using PhotoRecoveryWPF.DataClasses.Helper;
 using PhotoRecovery;
-using PhotoRecovery.windows;
 using PhotoRecovery.DataClasses.Helper;
 using PhotoRecovery.DataClasses;
-using PhotoRecovery.PRP_Saving;
 using System.ServiceProcess;
 using Microsoft.Win32;
-using PhotoRecoveryWPF.windows;
 using System.Windows.Interop;
-using PhotoRecovery.UndoViewer;
-using PhotoRecoveryWPF.Logging;
 using System.Windows.Automation.Peers;
-using PhotoRecoveryWPF.windows.DialogueBox;
 using PhotoRecoveryWPF.UserControls;
-using WPFPopup;
+using lang = PhotoRecoveryWPF.DataClasses.lang;
 
 namespace PhotoRecoveryWPF.UserControls
 {
@@ -125,7 +119,7 @@ namespace PhotoRecoveryWPF.UserControls
             isSelectedAll = false;
             // DqdxlVs4eI is called with true before the reset and with false at the end, which
             // brackets the whole reset.
-            DqdxlVs4eI(true);
+            UpdateCheckboxLoading(true);
             Select(false);
             chkSelectAll.IsChecked = false;
             chkSelectAll1.IsChecked = false;
@@ -159,7 +153,7 @@ namespace PhotoRecoveryWPF.UserControls
             ucFooterreg.TextUndoPhotos.FontSize = 15;
             ucFooterreg.TextUndoPhotos.Cursor = Cursors.Arrow;
             ucFooterreg.TextRecoverPhotos.Cursor = Cursors.Arrow;
-            DqdxlVs4eI(false);
+            UpdateCheckboxLoading(false);
         }
 
         private void SelectAllPhotos()
@@ -181,7 +175,7 @@ namespace PhotoRecoveryWPF.UserControls
             {
                 tbTotalSelectedImage.Text = TotalImageCount();
             }
-            vMqK3P3jop();
+            UpdateSelectAllVisibility();
 
             // The counts are turned into strings and then parsed back. The comparison is still an
             // integer compare of all photos against checked photos.
@@ -233,13 +227,13 @@ namespace PhotoRecoveryWPF.UserControls
                 Select(false);
                 chkSelectAll1.IsChecked = false;
                 GmailFunctionalityAdded();
-                vMqK3P3jop();
+                UpdateSelectAllVisibility();
 
             }
             else
             {
                 GmailFunctionalityAdded();
-                vMqK3P3jop();
+                UpdateSelectAllVisibility();
             }
 
             EnableorDisableButton();
@@ -269,7 +263,7 @@ namespace PhotoRecoveryWPF.UserControls
 
         }
 
-        private void UpdateSelectAllVisibility()
+        internal void UpdateSelectAllVisibility()
         {
             var count1 = cGlobal.PRImageList
                        .Where(m => m.IsChecked == true).ToList()

@@ -1,3 +1,4 @@
+using PhotoRecovery.DataClasses;
 using PhotoRecoveryWPF.CustomizedControl;
 using PhotoRecoveryWPF.DataClasses.Helper;
 using System;
@@ -14,6 +15,10 @@ namespace PhotoRecoveryWPF.UserControls
 	{
 		private sealed partial class bn
 		{
+			internal static readonly bn np = new bn();
+
+			internal static Func<PhotoRecoveryImageList, bool> ns;
+
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			internal bool IsImageChecked(PhotoRecoveryImageList m)
 			{
@@ -76,7 +81,7 @@ namespace PhotoRecoveryWPF.UserControls
 				{
 					// The count is turned into a string for display. Example: 3 checked images out
 					// of 10 give "3".
-					TotalCount = Enumerable.Count(Enumerable.ToList(Enumerable.Where(cGlobal.PRImageList, bn.ns ?? (bn.ns = new Func<PhotoRecoveryImageList, bool>(bn.np.oh))))).ToString();
+					TotalCount = Enumerable.Count(Enumerable.ToList(Enumerable.Where(cGlobal.PRImageList, bn.ns ?? (bn.ns = new Func<PhotoRecoveryImageList, bool>(bn.np.IsImageCheckedForCount))))).ToString();
 				}
 				if (cGlobal.cRegDetails.IsRegistered)
 				{
@@ -249,12 +254,12 @@ namespace PhotoRecoveryWPF.UserControls
 						if (((PhotoRecoveryImageList)content).IsChecked)
 						{
 							((PhotoRecoveryImageList)content).IsChecked = false;
-							owner.xtAxALQRW6(null, null);
+							owner.ItemCheckBox_Changed(null, null);
 						}
 						else
 						{
 							((PhotoRecoveryImageList)content).IsChecked = true;
-							owner.B6yxpaQ2Vj(null, null);
+							owner.ItemCheckBox_Changed(null, null);
 						}
 						// This runs after either the check or the uncheck handler, so it always
 						// sees the new state.
@@ -272,12 +277,12 @@ namespace PhotoRecoveryWPF.UserControls
 						if (((PhotoRecoveryImageList)content2).IsChecked)
 						{
 							((PhotoRecoveryImageList)content2).IsChecked = false;
-							owner.xtAxALQRW6(null, null);
+							owner.ItemCheckBox_Changed(null, null);
 						}
 						else
 						{
 							((PhotoRecoveryImageList)content2).IsChecked = true;
-							owner.B6yxpaQ2Vj(null, null);
+							owner.ItemCheckBox_Changed(null, null);
 						}
 						owner.GmailFunctionalityAdded();
 					}
@@ -306,12 +311,12 @@ namespace PhotoRecoveryWPF.UserControls
 					if (((PhotoRecoveryImageList)content).IsChecked)
 					{
 						((PhotoRecoveryImageList)content).IsChecked = false;
-						owner.cc6xqxihiJ(null, null);
+						owner.ItemCheckBox_Changed(null, null);
 					}
 					else
 					{
 						((PhotoRecoveryImageList)content).IsChecked = true;
-						owner.T1YxiJt9xR(null, null);
+						owner.ItemCheckBox_Changed(null, null);
 					}
 					owner.GmailFunctionalityAdded();
 				}
@@ -321,12 +326,12 @@ namespace PhotoRecoveryWPF.UserControls
 					if (((PhotoRecoveryImageList)content2).IsChecked)
 					{
 						((PhotoRecoveryImageList)content2).IsChecked = false;
-						owner.cc6xqxihiJ(null, null);
+						owner.ItemCheckBox_Changed(null, null);
 					}
 					else
 					{
 						((PhotoRecoveryImageList)content2).IsChecked = true;
-						owner.T1YxiJt9xR(null, null);
+						owner.ItemCheckBox_Changed(null, null);
 					}
 					owner.GmailFunctionalityAdded();
 				}
@@ -362,6 +367,78 @@ namespace PhotoRecoveryWPF.UserControls
 					MainWindow.MainWindowReference.PhotoDetails((PhotoRecoveryImageList)dataContext);
 				}
 			}
+		}
+
+		/// <summary>
+		/// Shows how many photos of the list are checked.
+		/// </summary>
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		private void UpdateSelectedCountOnUi()
+		{
+			CheckedCountClosure count = new CheckedCountClosure { TotalCount = "0" };
+			count.CountCheckedImages();
+			new TotalCountClosure { owner = this, TotalCount = count.TotalCount }.ShowTotalCount();
+		}
+
+		/// <summary>
+		/// Checks or unchecks every photo of the list, then refreshes the count, the recover buttons
+		/// and the footer's select-all text.
+		/// </summary>
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		public void SelectAll(bool isSeleted, string sSource)
+		{
+			new SelectAllClosure { isSeleted = isSeleted }.ApplySelection();
+			GmailFunctionalityAdded();
+			chkSelectAll_Checked();
+		}
+
+		/// <summary>
+		/// Opens the preview of the photo selected in the visible list.
+		/// </summary>
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		private void cyvx0vpf6f()
+		{
+			PhotoRecoveryImageList item = (dpList2.Visibility == Visibility.Visible ? listBox2.SelectedItem : listBox1.SelectedItem) as PhotoRecoveryImageList;
+			if (item != null)
+			{
+				MainWindow.MainWindowReference.recoverPhoto_Click(item);
+			}
+		}
+
+		/// <summary>
+		/// Moves the list to its next page through the view model's Next command.
+		/// </summary>
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		private void ShowNextPage()
+		{
+			MainViewModel objmain = DataContext as MainViewModel;
+			if (objmain != null && objmain.NextCommand.CanExecute(null))
+			{
+				objmain.NextCommand.Execute(null);
+			}
+		}
+
+		/// <summary>
+		/// Starts the job that builds the listed photos' images, unless it is running.
+		/// </summary>
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		private void LoadThumbnails()
+		{
+			if (!cGlobal.bIsFileScanningForImages)
+			{
+				cGlobal.bIsFileScanningForImages = true;
+				MainWindow.MainWindowReference.NextItemList();
+			}
+		}
+
+		/// <summary>
+		/// Shows the images the image job has just built.
+		/// </summary>
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		public void setScannedImages()
+		{
+			listBox1.Items.Refresh();
+			listBox2.Items.Refresh();
 		}
 	}
 }

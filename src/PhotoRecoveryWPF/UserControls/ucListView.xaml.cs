@@ -1,12 +1,7 @@
-using ControlResources;
 using Microsoft.Win32;
-using Photo_Recovery.ViewModels;
 using PhotoRecoveryWPF.DataClasses;
 using PhotoRecoveryWPF.DataClasses.Helper;
 using PhotoRecoveryWPF.DataClasses.lang;
-using PresentationControls;
-using RecoveryAll.Classes;
-using RestrictingDrive.Classes;
 using System;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
@@ -25,7 +20,6 @@ using System.Windows.Documents;
 using System.Windows.Input;
 using System.Windows.Media;
 using System.Windows.Media.Imaging;
-using ViewFilters;
 
 namespace PhotoRecoveryWPF.UserControls
 {
@@ -92,8 +86,6 @@ namespace PhotoRecoveryWPF.UserControls
       [MethodImpl(MethodImplOptions.NoInlining)]
       public ucListView()
       {
-         AdOnsManager.RegisterLicense();
-
          try
          {
             InitializeComponent();
@@ -112,85 +104,17 @@ namespace PhotoRecoveryWPF.UserControls
       }
 
       /// <summary>
-      /// this function will populate filesystem recover reccord from Filesystem Database
+      /// this function marks the photos already recovered, through the list's view model
       /// </summary>
       [MethodImpl(MethodImplOptions.NoInlining)]
       public void checkRecoverDB()
       {
          try
          {
-            // Each call starts a fresh list, so IDs from an earlier load never survive into this
-            // one.
-            cGlobal.mul_lang_ScanningList = new List<string>(); //For ImageId Duplicates
-            // Runs only when the product is not registered, or when a registration has expired. A
-            // registered, unexpired copy skips the whole database load and leaves the list and the
-            // search button untouched.
-            if (!cGlobal.cRegDetails.IsRegistered && !cGlobal.cRegDetails.IsExpired || cGlobal.cRegDetails.IsExpired)
+            if (DataContext is PhotoRecovery.DataClasses.MainViewModel)
             {
-               int numberOfRecords = 0;
-               cDataBase _reader = new cDataBase();
-               DataTable DTRecords = _reader.GetRestorePointRecords();
-               string loggedInUserName = Convert.ToString(cProgramVariableMethods.GetUserAppDataRegistryValue(cProgramVariableMethods.USERNAME, ""));
-               // Every row is added to the view, but only rows whose Username matches the
-               // logged-in user count toward numberOfRecords. If the database holds only other
-               // users' rows, the list still fills but the "no files" warning is shown.
-               foreach (DataRow rsRecoverRecordSet in DTRecords.Rows)
-               {
-                  // PhotoId must parse as an Int32. A null or non-numeric value throws, which ends
-                  // the whole loop and is only logged, so the rows after it are never added.
-                  int PhotoId = Convert.ToInt32(rsRecoverRecordSet["PhotoId"].ToString());
-                  if (rsRecoverRecordSet["Username"].ToString() == loggedInUserName) numberOfRecords++;
-                  // Invoke blocks until the UI thread has added the row. Rows therefore reach the
-                  // view in table order, and this method is meant to run off the UI thread.
-                  Dispatcher.Invoke(new Action(() => AddDBrecords(PhotoId)));
-
-                  // Keeps the list free of duplicates. The Any scan makes this O(n) per row, so a
-                  // load of n rows costs O(n²) comparisons.
-                  if (!cGlobal.mul_lang_ScanningList.Any(item => item == PhotoId.ToString()))
-                  {
-                     cGlobal.mul_lang_ScanningList.Add(PhotoId.ToString());
-                  }
-               }
-               // Zero only means no rows belonged to the current user, not that the table was
-               // empty.
-               if (numberOfRecords == 0)
-               {
-                  Dispatcher.Invoke(new Action(() =>
-                  {
-                     cUtils.WriteToFile("changing to UI to Delttetted no records is returned");
-                     string strMessage = "No Files were found for recovery. Tip: Recover the files before cloning the device";
-
-                     MessageBoxImage boxImage = MessageBoxImage.Warning;
-
-                     // The app closes only when the dialog returns rbRestart. Any other result
-                     // falls through to the home screen.
-                     if (mbResult.rbRestart == ShowDialog(strMessage, MessageBoxButton.OK, boxImage))
-                     {
-                        cUtils.ReallyCloseApp();
-                     }
-
-                     // src is set before btnHome_Click is invoked with null arguments, so the
-                     // handler can tell this call from a user click.
-                     cGlobal.cbHome.src = true;
-                     cGlobal.cbHome.btnHome_Click(null, null);
-
-
-                  }));
-               }
-               else
-               {
-                  // The full record refresh runs only when the current user has at least one row.
-                  Dispatcher.Invoke(new Action(() => GetRestorePointRecords(null, false, null)));
-               }
-               // Photo search is re-enabled on both branches, including after the warning, but
-               // only inside the unregistered or expired path.
-               Dispatcher.Invoke(new Action(() =>{
-                  cGlobal.mw.btnPhotoSearch.IsEnabled = true;
-               }));
-
+               ((PhotoRecovery.DataClasses.MainViewModel)DataContext).checkRecoverDB();
             }
-            // Runs whether or not the registration check let the load happen.
-            MainWindow.CleanMemory();
          }
          catch (Exception ex)
          {
@@ -228,9 +152,9 @@ namespace PhotoRecoveryWPF.UserControls
          {
             if (!cGlobal.isRecoveryInprogress)
             {
-               // The view mode is stored in shared global state, so the change is seen by every
-               // consumer of IsDetailViewActive, not only this control.
-               MainWindow.UiInvoke(new Action(() => cGlobal.IsDetailViewActive = true));
+               // The view mode is stored in shared global state, and the detailed list is shown
+               // in place of the grid.
+               MainWindow.UiInvoke(new Action(() => { cGlobal.IsDetailViewActive = true; btnDeselectAll1_MouseLeftButtonDown(); }));
             }
             MainWindow.CleanMemory();
          }
@@ -245,25 +169,9 @@ namespace PhotoRecoveryWPF.UserControls
          {
             if (!cGlobal.isRecoveryInprogress)
             {
-               MainWindow.UiInvoke(new Action(() => cGlobal.IsDetailViewActive = false));
+               MainWindow.UiInvoke(new Action(() => { cGlobal.IsDetailViewActive = false; btnDeselectAll_MouseLeftButtonDown(); }));
             }
             MainWindow.CleanMemory();
-         }
-         catch (Exception ex)
-         {
-            cUtils.WriteToFile("Exception In btnView2Reg_Click : " + ex.Message);
-         }
-      }
-
-      private void btnUnregisterSearchReg_Click(object sender, RoutedEventArgs e)
-      {
-         try
-         {
-            if (!cGlobal.isRecoveryInprogress)
-            {
-               // StartPreviewSearch runs on the UI thread through UiInvoke.
-               MainWindow.UiInvoke(new Action(StartPreviewSearch));
-            }
          }
          catch (Exception ex)
          {
@@ -282,8 +190,7 @@ namespace PhotoRecoveryWPF.UserControls
                   // This reads the main window from Application.Current rather than cGlobal.mw. It
                   // assumes the application's main window is a MainWindow, and the cast throws
                   // otherwise.
-                  var mw = (MainWindow)Application.Current.MainWindow;
-                  mw.chkSelectAll.IsChecked = true;
+                  chkSelectAll.IsChecked = true;
                }));
             }
          }
@@ -359,13 +266,13 @@ namespace PhotoRecoveryWPF.UserControls
       }
 
       /// <summary>
-      /// The flag argument is never passed on. The UI update runs the same way for true and false.
+      /// flag true shows the loading spinner and disables select-all and recover; false restores them.
       /// </summary>
       private void UpdateCheckboxLoading(bool flag)
       {
          try
          {
-            MainWindow.UiInvoke(new Action(UpdateCheckboxLoadingOnUi));
+            new LoadingStateClosure { Isflag = flag, owner = this }.InvokeOnUi();
          }
          catch (Exception ex)
          {
@@ -377,7 +284,7 @@ namespace PhotoRecoveryWPF.UserControls
       {
          try
          {
-            MainWindow.UiInvoke(new Action(GmailFunctionalityAddedOnUi));
+            MainWindow.UiInvoke(new Action(UpdateSelectedCountOnUi));
             // Runs after the UI update has been dispatched. Whether it waits for that update
             // depends on how UiInvoke dispatches.
             EnableorDisableButton();
@@ -394,7 +301,7 @@ namespace PhotoRecoveryWPF.UserControls
          {
             // A new thread is created for each call. Calls are not serialized, so overlapping
             // selections may run at the same time.
-            Thread selectionThread = new Thread(() => ApplySelection(Isflag));
+            Thread selectionThread = new Thread(new SelectAllClosure { isSeleted = Isflag }.ApplySelection);
             selectionThread.Start();
          }
          catch (Exception ex)
@@ -449,7 +356,7 @@ namespace PhotoRecoveryWPF.UserControls
             {
                // The count is read inside the UI invoke. TotalCount only has the value when
                // returned if UiInvoke runs the delegate synchronously.
-               MainWindow.UiInvoke(new Action(() => TotalCount = cGlobal.BL_StartPageList.Count.ToString()));
+               MainWindow.UiInvoke(new Action(() => TotalCount = cGlobal.TotalNoofRecoverImage.ToString()));
             }
          }
          catch (Exception ex)
@@ -533,11 +440,11 @@ namespace PhotoRecoveryWPF.UserControls
                   // search is active. Either flag sends the click to the search recovery instead.
                   if (!cGlobal.isPhotoSearch && !cGlobal.isCurrentViewSearchActive)
                   {
-                     cGlobal.mw.BtnRecoverAll_click(null, null);
+                     cGlobal.mw.onClickRecover(null, null);
                   }
                   else
                   {
-                     cGlobal.mw.recoverPhotoSearch(null, null);
+                     cGlobal.mw.onClickRecover(null, null);
                   }
                }));
             }
@@ -597,7 +504,7 @@ namespace PhotoRecoveryWPF.UserControls
       {
          try
          {
-            MainWindow.UiInvoke(new Action(() => UpdateMessage(">> Recovering SELECTED Files ")));
+            MainWindow.UiInvoke(new Action(() => tbTotalCount1.Text = ">> Recovering SELECTED Files "));
          }
          catch (Exception ex)
          {
@@ -619,7 +526,7 @@ namespace PhotoRecoveryWPF.UserControls
                {
                   // The label is the localized scanning message followed by " : " and the count.
                   // For example, 42 items gives "<scanningMessage> : 42".
-                  cGlobal.mw.totalCountPanel1.Text = PhotoRecoveryWPF.DataClasses.lang.cResourceManager.LoadString("scanningMessage") + " : " + cGlobal.BL_StartPageList.Count.ToString();
+                  tbTotalCountReg.Text = PhotoRecoveryWPF.DataClasses.lang.cResourceManager.LoadString("scanningMessage") + " : " + cGlobal.TotalNoofRecoverImage.ToString();
                }));
             }
          }

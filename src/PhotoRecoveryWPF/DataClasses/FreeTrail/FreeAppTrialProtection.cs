@@ -32,6 +32,7 @@ namespace PhotoRecoveryWPF.DataClasses.FreeTrail
                         break;
                 }
 
+                oUtils.GetOSVersion();
                 string URL = string.Format
                             (sUrlFormat,
                             sProduct, 2654, email, cGlobal.GetApplicationVersion(), cGlobal.oScanSettings.LanguageCode, (int)cGlobal.oScanSettings.CurrentLangSettings.LangIdentifier, cUtils.MacAddress, (int)(oUtils.systemOS), key, cleanCount);
@@ -64,12 +65,12 @@ namespace PhotoRecoveryWPF.DataClasses.FreeTrail
                 switch (actionResult)
                 {
                     case FreeTrialKeyStatus.SUCCESS:
-                        cGlobal.oAppSettings.SetFreeEmailAddress(email);
+                        cGlobal.m_oRegistrySetting.SetFreeEmailAddress(email);
                         bResult = true;
                         break;
 
                     case FreeTrialKeyStatus.EMAIL_ALREADY_SEND:
-                        cGlobal.oAppSettings.SetFreeEmailAddress(email);
+                        cGlobal.m_oRegistrySetting.SetFreeEmailAddress(email);
                         message = cResourceManager.LoadString("MsgDuplicateEmailExtract");
                         bResult = false;
                         break;
@@ -144,7 +145,7 @@ namespace PhotoRecoveryWPF.DataClasses.FreeTrail
                 FreeTrialKeyStatus actionResult = PeformAction(FreeKeyAction.UpdateCleanStatus, email, key, cleanCount);
                 if (actionResult == FreeTrialKeyStatus.SUCCESS)
                 {
-                    cGlobal.oAppSettings.IsServerInformedForFreeRecover = 1;
+                    cGlobal.m_oRegistrySetting.IsServerInformedForFreeRecover = 1;
                     bResult = true;
                 }
             }
@@ -167,11 +168,11 @@ namespace PhotoRecoveryWPF.DataClasses.FreeTrail
             message = string.Empty;
             try
             {
-                if (cGlobal.oAppSettings.IsServerInformedForFreeRecover == 0 
-                    && string.Compare(cGlobal.oAppSettings.GetEmailAddress().Trim(), emailAddress, true) == 0
-                    && string.Compare(cGlobal.oAppSettings.FreeAppTrialKey.Trim(), FreeKey, true) == 0)
+                if (cGlobal.m_oRegistrySetting.IsServerInformedForFreeRecover == 0 
+                    && string.Compare(cGlobal.m_oRegistrySetting.GetEmailAddress().Trim(), emailAddress, true) == 0
+                    && string.Compare(cGlobal.m_oRegistrySetting.FreeAppTrialKey.Trim(), FreeKey, true) == 0)
                 {
-                    cGlobal.oAppSettings.IsFreeCleanDone = 1;
+                    cGlobal.m_oRegistrySetting.IsFreeCleanDone = 1;
                     message = cResourceManager.LoadString("MsgUsed");
                 }
                 else
@@ -179,17 +180,17 @@ namespace PhotoRecoveryWPF.DataClasses.FreeTrail
                     bResult = VerifyKey(emailAddress, FreeKey, ref message);
                     if (bResult)
                     {
-                        if (cGlobal.oAppSettings.IsServerInformedForFreeRecover == 0)
+                        if (cGlobal.m_oRegistrySetting.IsServerInformedForFreeRecover == 0)
                         {
-                            cGlobal.oAppSettings.IsServerInformedForFreeRecover = 1;
+                            cGlobal.m_oRegistrySetting.IsServerInformedForFreeRecover = 1;
                             message = cResourceManager.LoadString("MsgUsed");
                         }
                         else
                         {
-                            cGlobal.oAppSettings.SetEmailAddress(emailAddress);
-                            cGlobal.oAppSettings.FreeAppTrialKey = FreeKey;
-                            cGlobal.oAppSettings.IsFreeCleanDone = 0;
-                            cGlobal.oAppSettings.IsServerInformedForFreeRecover = 1;
+                            cGlobal.m_oRegistrySetting.SetEmailAddress(emailAddress);
+                            cGlobal.m_oRegistrySetting.FreeAppTrialKey = FreeKey;
+                            cGlobal.m_oRegistrySetting.IsFreeCleanDone = 0;
+                            cGlobal.m_oRegistrySetting.IsServerInformedForFreeRecover = 1;
                         }
                     }
                 }

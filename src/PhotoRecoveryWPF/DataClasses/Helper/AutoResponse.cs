@@ -33,6 +33,9 @@ namespace PhotoRecoveryWPF.DataClasses.Helper
         [DllImport("User32.dll")]
         static extern bool SetWindowText(nint hwnd, string lpString);
 
+        [DllImport("User32.dll", EntryPoint = "IsWindow")]
+        static extern bool IsWindowValid(nint hWnd);
+
         [DllImport("User32.dll", CharSet = CharSet.Auto, SetLastError = true)]
         static extern int GetWindowText(nint hwnd, StringBuilder lpString,
             int cch);
@@ -69,6 +72,14 @@ namespace PhotoRecoveryWPF.DataClasses.Helper
             public int top;
             public int right;
             public int bottom;
+        }
+
+        // Win32 shellscalingapi.h.
+        enum PROCESS_DPI_AWARENESS
+        {
+            PROCESS_DPI_UNAWARE = 0,
+            PROCESS_SYSTEM_DPI_AWARE = 1,
+            PROCESS_PER_MONITOR_DPI_AWARE = 2
         }
 
         [DllImport("shcore.dll")]

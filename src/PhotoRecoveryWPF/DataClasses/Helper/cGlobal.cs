@@ -37,6 +37,24 @@ namespace PhotoRecoveryWPF.DataClasses.Helper
             public static cEnums.ACTIVATION_STATUS App_Activation_Status { get; set; } = cEnums.ACTIVATION_STATUS.ONLINE_ACTIVATION_NEEDED;
         }
 
+        // An entry of the catalog information list (MainWindow.AddCatalogImages): a picture file, or one held in memory.
+        public class Catalog
+        {
+            public string BitmapPath { get; set; }
+            public CatalogPicture poi { get; set; }
+        }
+
+        public class CatalogPicture
+        {
+            public Image dt { get; set; }
+        }
+
+        // The promoted program the recovery view looks for under Program Files; its path is not in the code.
+        public static class FilesDownload
+        {
+            public static string SoftPath = string.Empty;
+        }
+
         #endregion
 
         #region Enums
@@ -101,6 +119,13 @@ namespace PhotoRecoveryWPF.DataClasses.Helper
         #endregion
 
         #region Fields
+
+        /// <summary>
+        /// The hidden-string accessor under the name the MainWindow pieces use (cGlobal.resFile.QcESjueEjB).
+        /// </summary>
+        public sealed class resFile : taYW6vNxO9LATrviI0g.gNb2p1N9EBXoBPSNNou
+        {
+        }
 
         public const string AppInstallUrlFireDate = @"AppInstallUrlFireDate";
         public static string DATA_DIR_APP_NAME = "CydaLix";
@@ -223,11 +248,123 @@ namespace PhotoRecoveryWPF.DataClasses.Helper
         private static string m_sIECrashRefferer = string.Empty;
 
         internal static int iConfigValue1 = 7;
-        internal static int iConfigValue2 = 3;
-        internal static int iConfigValue3 = 3;
-        internal static int iConfigValue4 = 3;
-        internal static int iConfigValue5 = 1;
-        internal static int iConfigValue6 = 2000;
+        internal static int m_g_CheckUpdateMaxRetryCounter = 3;
+        internal static int m_g_DownloadMaxRetries = 3;
+        internal static int g_CheckforNetworkConnectionMaxRetries = 3;
+        internal static int g_CachedIniTime = 1;
+        internal static int m_g_CheckUpdateEachRetryWaitingTimeInMs = 2000;
+        internal static List<string> g_DownloadFiles = new List<string>();
+        internal static string UPDATE_DIR_APP_NAME = DATA_DIR_APP_NAME;
+        internal static string TempFolderRoot { get { return Application.StartupPath; } }
+
+        // Names of the program's logon entries and reminder tasks (Task Scheduler and Run key).
+        public static string ProductCode { get { return GetProductNameFromDesc(); } }
+        public static string TrayNagScheduleName { get { return ProductCode + "_TrayNagSchedule"; } }
+        public static string PhotoRecovery_TrayNag { get { return ProductCode + "_TrayNag"; } }
+        public static string TrayNagTaskName { get { return GetScheduleTaskPrefix() + StringTable.Get(2100); } }
+        public static string GetScheduleTaskPrefix() { return ProductCode + "_"; }
+        // Registry root of the product without hive, ending in a separator (cLanguageSettings adds Common\Language).
+        internal static string lrFWMIunnm() { return VersionIndependentCommonRootRegKeyNoHive + @"\"; }
+        // The switch of the reminder entry made with auto-launch on (App_Startup parses it); that entry replaces the logon entry.
+        public const string ACHIEVER = "/auto";
+        // The other products' logon entry names are not in the code.
+        public static string SingleFileRecoveryProductUniqueProcessName = string.Empty;
+        public static string StartupProductName = string.Empty;
+        public static string SmartDriveRecoveryProductName = string.Empty;
+
+        // The language values sit in the product's own key: the code names no sub-key and no marker value.
+        public static string ProductRegistryKeyPath = string.Empty;
+        public static string PR_UNIQUE_ID = string.Empty;
+        public const string ENGLISH_LANGUAGE_CODE = "en";
+        public const string AutoShowTrayNag = "AutoshowTrayNags";
+        public const string SQLQueryCreateTable_Settings_General = "create table Settings_General(id INTEGER PRIMARY KEY AUTOINCREMENT, AutoScan INTEGER, AutoUpdate INTEGER, AutoLaunch INTEGER, ScanCompressedfile INTEGER, ExitOnClose INTEGER, language_pref INTEGER, AutoSendLogs INTEGER, AutoshowTrayNags INTEGER)";
+        public const string SQLQuerySelect_Settings_General = "select * from Settings_General";
+
+        public static Dictionary<string, string> dicLanguageStrings = new Dictionary<string, string>();
+        public static Dictionary<string, string> LanguageStringCache { get { return dicLanguageStrings; } }
+        internal static cIniFile oNewStringsIni = null;
+
+        internal static double NagFirstIntervalMinutes { get { return ShowRegisterPageNagHours * 60; } }
+        internal static double NagIntervalMinutes { get { return ShowRegisterPageNagFrequencyInHours * 60; } }
+        internal static double NagDelayMinutes { get { return NagFirstIntervalMinutes; } }
+        internal static int GetTrayNagCount() { return m_oRegistrySetting.Get_FirstInstallNAGCount(); }
+        // Each 25 % nag pass (one a day) counts one more; Show25PerTrayNag shows the nag above 5.
+        internal static int GetNagDayCount() { int nCount = m_oRegistrySetting.Get_25PerNAGCount() + 1; m_oRegistrySetting.Set_25PerNAGCount(nCount); return nCount; }
+        // The restart flag win_Settings writes after a language change.
+        internal static string strRegistryValueAutoRestartApp { get { return StringTable.Get(45654); } }
+        // The checkout link is not in the code.
+        internal static string strLinkGoToCheckOutFull = string.Empty;
+        internal static List<string> StartupArguments { get { return cProgramVariableMethods.oIFscyF34; } }
+        internal static MainWindow mw { get { return MainWindow.MainWindowReference; } }
+
+        // Values the tracking and update links report about this machine.
+        internal static string GetOSVersionName() { return Environment.OSVersion.VersionString; }
+        internal static string GetDotNetVersion() { return System.Runtime.InteropServices.RuntimeInformation.FrameworkDescription; }
+        internal static string GetMemoryInfo() { return (GC.GetGCMemoryInfo().TotalAvailableMemoryBytes / 1048576).ToString(); }
+        internal static string GetCountryCode() { return RegionInfo.CurrentRegion.TwoLetterISORegionName; }
+        internal static string GeneralBTG() { return m_oRegistrySetting.GetBuildTypeRegistry().ToString(); }
+
+        #region Shared view and process state
+        public const string gcStrNewLineEsc = "\n";
+        // Marks items the recovery database does not hold, as MainViewModel does; the alternate text is not in the code.
+        public static string RecoveredStatusText { get { return taYW6vNxO9LATrviI0g.gNb2p1N9EBXoBPSNNou.QcESjueEjB(104186); } }
+        public static string RecoveredStatusTextAlternate = string.Empty;
+        public static List<string> RecoveredPhotoIds = new List<string>();
+        public static List<string> nl7WSV63I3 { get { return RecoveredPhotoIds; } set { RecoveredPhotoIds = value; } }
+        public static List<string> mul_lang_ScanningList = new List<string>();
+        public static List<string> DeviceModelList = new List<string>();
+        public static List<DriveInfo> CurrentScanDrives = new List<DriveInfo>();
+        public static string VaultedLocationFullPath = string.Empty;
+        public static string vaultedDirPath = string.Empty;
+        public static int MySystemPID = Process.GetCurrentProcess().Id;
+        public static int PurchaseStatus = 0;
+        public static int TotalopenfolderCount = 0;
+        public static int page = 1;
+        public static int GWvWRxRrmk = 0;
+        public static int CurrentPageIndex { get { return GWvWRxRrmk; } }
+        public static bool isRecoveryInprogress = false;
+        public static bool IsRecoveryRunning { get { return isRecoveryInprogress; } set { isRecoveryInprogress = value; } }
+        public static bool IsRecoveryInProgress { get { return isRecoveryInprogress; } set { isRecoveryInprogress = value; } }
+        public static System.ComponentModel.BackgroundWorker oWorkerRecovery;
+        public static bool IsSelectAll = false;
+        public static bool IsAllSelected { get { return IsSelectAll; } }
+        public static bool ScanAbortedByUser { get { return AbortPRScan; } set { AbortPRScan = value; } }
+        public static bool IsProcessRunning = false;
+        public static bool bIsFileScanningForImages = false;
+        public static bool IsVaultMode = false;
+        public static bool AlreayGetsProducts = false;
+        public static bool bIsPreviewLoading = false;
+        public static bool bInSetPRImageList = false;
+        public static bool bIsListLoading = false;
+        public static bool trialCountLimit = false;
+        public static bool isTestWindow = false;
+        public static bool isSavedScan = false;
+        public static bool isRecoverImageView = false;
+        public static bool AllLoad = false;
+        public static bool IsFirstTimeLoad = true;
+        public static bool IsDetailViewActive = false;
+        public static bool CheckDataCheckbox = false;
+        public static bool IsRestoreCheckbox = false;
+        public static bool Recoverall = false;
+        public static bool isPRScanOver = false;
+        public static bool IsDemoMode = false;
+        public static bool mbAppClosing_NothingFoundInQuickScan = false;
+        public static bool CancelRecovery = false;
+        public static bool blnReCalculatedImageSize = false;
+        public static bool isPhotoSearch = false;
+        public static bool isCurrentViewSearchActive = false;
+        public static bool bStartSearchingClicked = false;
+        public static bool IsSelectionPending = false;
+        public static bool vnYW2QyrPo = false;
+        public static bool wB2WkK6FsL = false;
+        public static bool MiXWOhlCLB = false;
+        public static bool AlLW74mt22 = false;
+        public static bool UpdateProgressDeletePhotoList = false;
+        #endregion
+        // Each start-up reminder pass counts one more; ShowTrayStartupNag shows the reminder above 5 and sets the count back to 1.
+        internal static int GetTrayNagCounter() { int nCount = GetTrayNagCount() + 1; m_oRegistrySetting.Set_FirstInstallNAGCount(nCount); return nCount; }
+        // The number of recoverable photos the reminders announce: the list DataSource has just filled.
+        internal static long ycVdymN3Ii() { return PRImageAvailableList.Count; }
 
         #endregion
 
@@ -542,23 +679,23 @@ namespace PhotoRecoveryWPF.DataClasses.Helper
         /// </summary>
         private static void BuildFilterConditions(out string imageCondition, out string scanCondition)
         {
-            bool bSizeSmaller = cScanFilterSettings.IsSizeSmallerEnabled();
-            bool bBelowHW = cScanFilterSettings.IsBelowHWEnabled();
-            bool bMaxSize = cScanFilterSettings.IsMaxSizeEnabled();
-            bool bCommonPhoto = cScanFilterSettings.IsCommonPhotoEnabled();
-            bool bRawFile = cScanFilterSettings.IsRawFileEnabled();
-            bool bModernPhoto = cScanFilterSettings.IsModernPhotoEnabled();
-            bool bRareFile = cScanFilterSettings.IsRareFileEnabled();
+            bool bSizeSmaller = Settings.RegistrySettings.Flag1Enabled;
+            bool bBelowHW = Settings.RegistrySettings.Flag3Enabled;
+            bool bMaxSize = Settings.RegistrySettings.Flag5Enabled;
+            bool bCommonPhoto = Settings.RegistrySettings.Flag7Enabled;
+            bool bRawFile = Settings.RegistrySettings.Flag8Enabled;
+            bool bModernPhoto = Settings.RegistrySettings.Flag9Enabled;
+            bool bRareFile = Settings.RegistrySettings.Flag10Enabled;
             List<string> imageParts = new List<string>();
             List<string> scanParts = new List<string>();
             ulong sizeInBytes;
 
             if (bSizeSmaller)
             {
-                m_iMinFileSize = cScanFilterSettings.GetSizeSmallerValue();
+                m_iMinFileSize = Settings.RegistrySettings.SizeSetting2;
                 // A unit TryGetSizeInBytes does not know (GB) returns false, so that bound is left
                 // out.
-                if (TryGetSizeInBytes(m_iMinFileSize, cScanFilterSettings.GetSizeSmallerUnit(), out sizeInBytes))
+                if (TryGetSizeInBytes(m_iMinFileSize, Settings.RegistrySettings.Measurement11, out sizeInBytes))
                 {
                     imageParts.Add("Image_Tb.ImageSize >= " + sizeInBytes);
                     scanParts.Add("ScanImage_Tb.ImageSize >= " + sizeInBytes);
@@ -567,8 +704,8 @@ namespace PhotoRecoveryWPF.DataClasses.Helper
 
             if (bMaxSize)
             {
-                m_iMaxFileSize = cScanFilterSettings.GetMaxSizeValue();
-                if (TryGetSizeInBytes(m_iMaxFileSize, cScanFilterSettings.GetMaxSizeUnit(), out sizeInBytes))
+                m_iMaxFileSize = Settings.RegistrySettings.SizeSetting6;
+                if (TryGetSizeInBytes(m_iMaxFileSize, Settings.RegistrySettings.Measurement12, out sizeInBytes))
                 {
                     imageParts.Add("Image_Tb.ImageSize <= " + sizeInBytes);
                     scanParts.Add("ScanImage_Tb.ImageSize <= " + sizeInBytes);
@@ -577,8 +714,8 @@ namespace PhotoRecoveryWPF.DataClasses.Helper
 
             if (bBelowHW)
             {
-                ulong maxWidth = cScanFilterSettings.GetBelowWidthValue();
-                ulong maxHeight = cScanFilterSettings.GetBelowHeightValue();
+                ulong maxWidth = Settings.RegistrySettings.Counter14;
+                ulong maxHeight = Settings.RegistrySettings.Counter13;
                 // A zero width or height is treated as "no limit" and adds no clause.
                 if (maxWidth > 0ul)
                 {
@@ -852,14 +989,7 @@ namespace PhotoRecoveryWPF.DataClasses.Helper
             string query = string.Empty;
             try
             {
-                // Default total when no filter applies: sums only drives that were scanned from a
-                // "Manually" path or whose TrackSize is above MainWindow.GB.
-                query = "SELECT SUM(ImageSize) FROM Image_Tb WHERE DriveId IN (SELECT DriveId FROM Drive_Tb WHERE DriveId IN (SELECT DriveId FROM ScanRecord_tb WHERE ScanPath LIKE 'Manually%') OR TrackSize > " + (long)MainWindow.GB + ")";
-                // Any filter replaces the drive-restricted sum with a sum over all filtered rows.
-                if (!string.IsNullOrEmpty(BuildImageFilterQuery(FilterBasedType.Sum)))
-                {
-                    query = BuildImageFilterQuery(FilterBasedType.Sum);
-                }
+                query = GetResultsQuery("SUM(ImageSize)");
             }
             catch (Exception)
             {
@@ -875,6 +1005,55 @@ namespace PhotoRecoveryWPF.DataClasses.Helper
         internal static long GetTotalImageCount()
         {
             return GetCountFromQuery(() => "SELECT COUNT(*) FROM Image_Tb");
+        }
+
+        /// <summary>
+        /// Queries on the results table (cData.ResultsTableSql). The scan filter's image clause
+        /// applies to it through the Image_Tb alias.
+        /// </summary>
+        private static string GetResultsQuery(string sColumns)
+        {
+            string imageCondition;
+            string scanCondition;
+            BuildFilterConditions(out imageCondition, out scanCondition);
+            return "SELECT " + sColumns + " FROM PhotoRecovery AS Image_Tb" + (string.IsNullOrEmpty(imageCondition) ? "" : " WHERE " + imageCondition.ToLower());
+        }
+
+        /// <summary>
+        /// Rows StartIndex to Count of the filtered results, both counted from 1.
+        /// </summary>
+        internal static string SGetArchiveFiles(int StartIndex, int Count)
+        {
+            return GetResultsQuery("*") + " ORDER BY id LIMIT " + (Count - StartIndex + 1) + " OFFSET " + (StartIndex - 1);
+        }
+
+        /// <summary>
+        /// The rows a recovery of all found photos reads (RecoverFiles): Count rows from StartIndex
+        /// (counted from 0), and their number.
+        /// </summary>
+        internal static string GetRecoverImageQuery(int StartIndex, int Count)
+        {
+            return SGetArchiveFiles(StartIndex + 1, StartIndex + Count);
+        }
+
+        internal static long GetRecoverImageCount()
+        {
+            return GET_TOTAL_COUNT();
+        }
+
+        internal static string SGetArchiveFilesCount(int StartIndex, int Count)
+        {
+            return GetResultsQuery("COUNT(*)");
+        }
+
+        internal static string SGetArchiveFilesLast()
+        {
+            return GetResultsQuery("*") + " ORDER BY id DESC LIMIT " + TotalShowItemCount;
+        }
+
+        internal static long GET_TOTAL_COUNT()
+        {
+            return GetCountFromQuery(() => GetResultsQuery("COUNT(*)"));
         }
 
         /// <summary>
@@ -1822,6 +2001,37 @@ namespace PhotoRecoveryWPF.DataClasses.Helper
         public static void SetUserAppDataRegistryValue(string name, object value, RegistryValueKind kind)
         {
             Registry.SetValue(VersionIndependentRegKey, name, value, kind);
+        }
+
+        /// <summary>
+        /// The machine-wide copy of the UserData values: the same key under HKEY_LOCAL_MACHINE.
+        /// Writing there needs elevation; a failed write is only logged.
+        /// </summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public static void SetMachineWiseDataValue(string name, object value, RegistryValueKind kind)
+        {
+            try
+            {
+                Registry.SetValue(VersionIndependentRegKey.Replace("HKEY_CURRENT_USER", "HKEY_LOCAL_MACHINE"), name, value, kind);
+            }
+            catch (Exception ex)
+            {
+                cUtils.WriteToFile(string.Format("Failed to set machine-wide value {0}: {1}", name, ex.Message));
+            }
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public static object GetMachineWiseDataValue(string name, object defaultValue)
+        {
+            try
+            {
+                return Registry.GetValue(VersionIndependentRegKey.Replace("HKEY_CURRENT_USER", "HKEY_LOCAL_MACHINE"), name, defaultValue);
+            }
+            catch (Exception ex)
+            {
+                cUtils.WriteToFile(string.Format("Failed to get machine-wide value {0}: {1}", name, ex.Message));
+                return defaultValue;
+            }
         }
 
         public static string AppFont = @"Segoe UI";

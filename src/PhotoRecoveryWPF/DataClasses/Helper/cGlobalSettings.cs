@@ -1,11 +1,19 @@
 using System;
 using System.IO;
+using System.Security.Principal;
 
 namespace PhotoRecoveryWPF.DataClasses.Helper
 {
     public class cGlobalSettings
     {
-        public static cLogger oLogger = null;
+        public static cLogger oLogger = new cLogger();
+        // The switch App_Startup starts a scan for; the logon entry passes it when auto-scan is on.
+        public const string AUTOSCAN_COMMAND = "/customizedscan";
+
+        public static bool IsUserAdmin()
+        {
+            return new WindowsPrincipal(WindowsIdentity.GetCurrent()).IsInRole(WindowsBuiltInRole.Administrator);
+        }
         #region Properties
         private static bool _isPhotoLoDeved = true;
         internal static bool IsPhotoLoaded

@@ -1,9 +1,6 @@
 using System;
 using Microsoft.Win32;
 using System.Windows.Forms;
-using cGlobal;
-using cSTATUS;
-using cMessageTypes;
 
 namespace PhotoRecoveryWPF.DataClasses.Helper
 {
@@ -94,7 +91,7 @@ namespace PhotoRecoveryWPF.DataClasses.Helper
             {
                 // Convert.ToInt16 throws for non-numeric text or for values outside -32768..32767,
                 // for example 40000. The catch below logs that failure and returns 0.
-                outInt = Convert.ToInt16(cGlobal.GetUserAppDataValue(PublicFunctions.PublicFunctions.ReturnMessageString(72402)));
+                outInt = Convert.ToInt16(cGlobal.GetUserAppDataRegistryValue(PublicFunctions.PublicFunctions.ReturnMessageString(72402)));
             }
             catch (Exception exp)
             {
@@ -247,9 +244,8 @@ namespace PhotoRecoveryWPF.DataClasses.Helper
         {
             get
             {
-                // The getter reads through GetGlobalDataValue while the setter writes the per-user
-                // store. Missing or empty text reads as 0.
-                string val = Convert.ToString(cGlobal.GetGlobalDataValue(PublicFunctions.PublicFunctions.ReturnMessageString(72914)));
+                // Read from the per-user store the setter writes. Missing or empty text reads as 0.
+                string val = Convert.ToString(cGlobal.GetUserAppDataRegistryValue(PublicFunctions.PublicFunctions.ReturnMessageString(72914)));
                 if (string.IsNullOrEmpty(val))
                     return 0;
                 else
@@ -328,9 +324,9 @@ namespace PhotoRecoveryWPF.DataClasses.Helper
         {
             get
             {
-                // This getter reads through GetGlobalDataValue while the setter writes the
-                // per-user store. An empty value reads as 0, and anything outside 0..255 throws.
-                string val = Convert.ToString(cGlobal.GetGlobalDataValue(PublicFunctions.PublicFunctions.ReturnMessageString(73066)));
+                // Read from the per-user store the setter writes. An empty value reads as 0, and
+                // anything outside 0..255 throws.
+                string val = Convert.ToString(cGlobal.GetUserAppDataRegistryValue(PublicFunctions.PublicFunctions.ReturnMessageString(73066)));
                 if (string.IsNullOrEmpty(val))
                     return 0;
                 else
@@ -371,7 +367,7 @@ namespace PhotoRecoveryWPF.DataClasses.Helper
             {
                 // A null or empty stored value is normalised to string.Empty, so callers never
                 // receive null.
-                string val = Convert.ToString(cGlobal.GetGlobalDataValue(PublicFunctions.PublicFunctions.ReturnMessageString(73118)));
+                string val = Convert.ToString(cGlobal.GetUserAppDataRegistryValue(PublicFunctions.PublicFunctions.ReturnMessageString(73118)));
                 if (string.IsNullOrEmpty(val))
                     return string.Empty;
                 else

@@ -1,18 +1,6 @@
-using PhotoRecoveryWPF.PhotoRecoveryWPF.Properties;
 using PhotoRecoveryWPF.DataClasses;
-using PhotoRecoveryWPF.DataClasses.Compression;
 using PhotoRecoveryWPF.DataClasses.lang;
-using PhotoRecoveryWPF.DataClasses.Compression.ZipCom;
-using PhotoRecoveryWPF.DataClasses.MiscClasses;
-using PhotoRecoveryWPF.DataClasses.Popups;
-using PhotoRecoveryWPF.DataClasses.Recovery;
-using PhotoRecoveryWPF.DataClasses.Scans;
-using PhotoRecoveryWPF.DataClasses.Schedule;
-using PhotoRecoveryWPF.DataClasses.Settings;
-using PhotoRecoveryWPF.DataClasses.Updation;
-using PhotoRecoveryWPF.DataClasses.WPF;
 using PhotoRecoveryWPF.DataClasses.Helper;
-using PhotoRecoveryWPF.DataClasses.Helper.CommandLineHelper;
 using PhotoRecoveryWPF.DataClasses.Helper.Utility;
 using Microsoft.Win32;
 using Microsoft.Win32.TaskScheduler;
@@ -135,7 +123,7 @@ namespace PhotoRecoveryWPF.DataClasses.Helper
                 ODatabaseFunctions.DatabaseConnection.Open();
             }
 
-            if (ODatabaseFunctions.DatabaseConnection.GetSchema("Tables").Select("Table_Name='Proxy_Settings'").Length == 0)
+            if (ODatabaseFunctions.DatabaseConnection.GetSchema("Tables").Select("Table_Name='Internet_Settings'").Length == 0)
             {
                 ODatabaseFunctions.deleteData(@"create table Internet_Settings(id INTEGER PRIMARY KEY AUTOINCREMENT, Use_Proxy INTEGER
                 , server_address TEXT, port INTEGER, detect_settings INTEGER, authentication varchar(20), username varchar(20), password varchar(20), common_ispprogram varchar(20), time_stamp DATETIME default CURRENT_TIMESTAMP)");
@@ -727,9 +715,8 @@ namespace PhotoRecoveryWPF.DataClasses.Helper
         }
 
         /// <summary>
-        /// The task is removed by the name passed in, but Run key values are removed by
-        /// sProductCode and, for admins, by ProductCode. The Run key entries therefore depend on
-        /// what sProductCode currently holds.
+        /// The task and the Run key values are removed by the name passed in and, for admins, the
+        /// Run key values named ProductCode as well.
         /// </summary>
         public void RemoveFromStartupList(string ScheduleName)
         {
@@ -766,9 +753,9 @@ namespace PhotoRecoveryWPF.DataClasses.Helper
                     string[] aReg = localRegKey.GetValueNames();
                     List<string> oRegKeynames = new List<string>(aReg.Length);
                     oRegKeynames.AddRange(aReg);
-                    if (oRegKeynames.Contains(sProductCode))
+                    if (oRegKeynames.Contains(ScheduleName))
                     {
-                        localRegKey.DeleteValue(sProductCode);
+                        localRegKey.DeleteValue(ScheduleName);
                     }
 
                     if (cGlobalSettings.IsUserAdmin())
@@ -788,9 +775,9 @@ namespace PhotoRecoveryWPF.DataClasses.Helper
                     string[] aReg = currentUserReg.GetValueNames();
                     List<string> oRegKeynames = new List<string>(aReg.Length);
                     oRegKeynames.AddRange(aReg);
-                    if (oRegKeynames.Contains(sProductCode))
+                    if (oRegKeynames.Contains(ScheduleName))
                     {
-                        currentUserReg.DeleteValue(sProductCode);
+                        currentUserReg.DeleteValue(ScheduleName);
                     }
 
                     if (cGlobalSettings.IsUserAdmin())
@@ -1046,9 +1033,7 @@ namespace PhotoRecoveryWPF.DataClasses.Helper
                         this.ExitOnClose = Convert.ToBoolean(ds.Tables[0].Rows[0]["ExitOnClose"]);
                         this.LanguagePref = Convert.ToInt32(ds.Tables[0].Rows[0]["language_pref"]);
                         this.AutoSendLogs = Convert.ToBoolean(ds.Tables[0].Rows[0]["AutoSendLogs"]);
-                        // The column name comes from cGlobal.AutoShowTrayNag, while the update
-                        // statement writes AutoshowTrayNags. SQLite column names are
-                        // case-insensitive.
+                        // The column name comes from cGlobal.AutoShowTrayNag.
                         this.AutoTrayNags = Convert.ToBoolean(ds.Tables[0].Rows[0][cGlobal.AutoShowTrayNag]);
                     }
                 }
@@ -1090,7 +1075,7 @@ namespace PhotoRecoveryWPF.DataClasses.Helper
                     }
                     else
                     {
-                        ODatabaseFunctions.insertData("Settings_General", new string[] { "AutoScan", "AutoUpdate", "AutoLaunch", "ScanCompressedfile", "ExitOnClose", "language_pref", "AutoSendLogs", "AutoshowTrayNags" }, new byte[] { 2, 2, 2, 2, 2, 2, 2, 2 }, new string[] { oAutoScan.ToString(), oAutoUpdate.ToString(), oAutoLaunch.ToString(), oScanCompressed.ToString(), oExitOnClose.ToString(), olanguagePref.ToString(), AutoSendLogs.ToString(), oAutoTrayNags.ToString() });
+                        ODatabaseFunctions.insertData("Settings_General", new string[] { "AutoScan", "AutoUpdate", "AutoLaunch", "ScanCompressedfile", "ExitOnClose", "language_pref", "AutoSendLogs", "AutoshowTrayNags" }, new byte[] { 2, 2, 2, 2, 2, 2, 2, 2 }, new string[] { Convert.ToInt32(oAutoScan).ToString(), Convert.ToInt32(oAutoUpdate).ToString(), Convert.ToInt32(oAutoLaunch).ToString(), Convert.ToInt32(oScanCompressed).ToString(), Convert.ToInt32(oExitOnClose).ToString(), olanguagePref.ToString(), Convert.ToInt32(AutoSendLogs).ToString(), Convert.ToInt32(oAutoTrayNags).ToString() });
 
                     }
                     bSaveSettingStatus = true;

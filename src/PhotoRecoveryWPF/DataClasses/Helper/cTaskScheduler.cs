@@ -248,11 +248,11 @@ namespace PhotoRecoveryWPF.DataClasses.Helper
                 }
 
                 td.RegistrationInfo.Description="Data Recovery Reminder";
-                td.Actions.Add(new ExecAction(cGlobal.GetAppExePath(), Params, null));
+                td.Actions.Add(new ExecAction(System.Windows.Forms.Application.ExecutablePath, Params, null));
 
                 oCTaskScheduler.CreateSchedule(ref oTriggerSettings, ref td);
 
-                ts.RootFolder.RegisterTaskDefinition(cGlobal.GetProductName() + @"\Reminder", td);                
+                ts.RootFolder.RegisterTaskDefinition(cGlobal.GetProductNameFromDesc() + @"\Reminder", td);                
                 return true;
             }
             catch (Exception ex)

@@ -17,7 +17,6 @@ namespace PhotoRecoveryWPF.DataClasses.Helper
   using System.Text;
   using System.Text.RegularExpressions;
 
-  using cPhotoRecoveryLibraryWPF.DataClasses;
   #region Custom_Classes
 
   using Microsoft.Win32;
@@ -28,7 +27,6 @@ namespace PhotoRecoveryWPF.DataClasses.Helper
 
   #endregion Custom_Classes
 
-  using PhotoRecoveryWPF.DataClasses.ExceptionHandling;
   using System.Security.Cryptography;
 
 
@@ -186,9 +184,9 @@ namespace PhotoRecoveryWPF.DataClasses.Helper
             }
             catch(Exception ex)
             {
-                // Falls back to the Windows event log when file logging fails. Writing there can
-                // itself throw, and nothing catches it.
-                EventLog.WriteEntry(cGlobal.GetProductNameFromDesc(), Localization.Strings.ConstStrings.EventLogOfWriteTooFileFailedWithError+ex.ToString());
+                // Falls back to the Windows event log when file logging fails; a failure there is
+                // dropped, so logging never throws out of a caller's catch block.
+                try { EventLog.WriteEntry(cGlobal.GetProductNameFromDesc(), Localization.Strings.ConstStrings.EventLogOfWriteTooFileFailedWithError+ex.ToString()); } catch { }
             }
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -218,7 +216,7 @@ namespace PhotoRecoveryWPF.DataClasses.Helper
             }
             catch (Exception ex)
             {
-                EventLog.WriteEntry(cGlobal.GetProductNameFromDesc(), Localization.Strings.ConstStrings.EventLogOfWriteTooFileFailedWithError + ex.ToString());
+                try { EventLog.WriteEntry(cGlobal.GetProductNameFromDesc(), Localization.Strings.ConstStrings.EventLogOfWriteTooFileFailedWithError + ex.ToString()); } catch { }
             }
         }
 
@@ -249,6 +247,21 @@ namespace PhotoRecoveryWPF.DataClasses.Helper
             return sValue;
         }
         #endregion Logging_Functionality
+
+        // The image loader and the size text under the names the result list's loading code uses.
+        public static System.Drawing.Image ConvertByteArrayToImage(byte[] bytes) { return ImageLoader.GetImageOut(bytes); }
+        public static System.Windows.Media.Imaging.BitmapSource GetBitmapImageFromDrawingBitmap(System.Drawing.Image image, string fileName) { return ImageLoader.ConvertBitmapToBitmapSource_Orientation(image, fileName); }
+        public static System.Windows.Media.Imaging.BitmapImage ConvertByteArrayToBitmapImage(byte[] bytes) { return ImageLoader.GetBitmapImage(bytes); }
+        public static string FormatBytes(long size) { return cProgramVariableMethods.StrFormatByteSize(size); }
+
+        /// <summary>
+        /// Ends the program rather than sending it to the tray.
+        /// </summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public static void ReallyCloseApp()
+        {
+            MainWindow.MainWindowReference.CloseApplication();
+        }
 
         #region Versioning_Functionality
 
@@ -287,8 +300,8 @@ namespace PhotoRecoveryWPF.DataClasses.Helper
 
             // The configured template is filled positionally: {0} product name, {1} application
             // id, {2} update version, {3} setup type. The argument order differs from this
-            // method's parameter order.
-            return string.Format(sValue, m_ProductName, m_ApplicationId, m_CurrentUpdateVersion, SetupType);
+            // method's parameter order. Without a configured template the parameters are empty.
+            return string.Format(sValue ?? string.Empty, m_ProductName, m_ApplicationId, m_CurrentUpdateVersion, SetupType);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -370,7 +383,7 @@ namespace PhotoRecoveryWPF.DataClasses.Helper
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public List<string> GetUpdateUrlCollection(cEnums.eCheckForUpdateType oCheckForUpdateType)
+        public List<string> GetUpdateUrlCollection(cGlobal.eCheckForUpdateType oCheckForUpdateType)
         {
             // init list
             var lsReturnValue = new List<string>();
@@ -380,7 +393,7 @@ namespace PhotoRecoveryWPF.DataClasses.Helper
                 // Any other update type leaves the list empty.
                 switch (oCheckForUpdateType)
                 {
-                    case cEnums.eCheckForUpdateType.Check_All_Servers:
+                    case cGlobal.eCheckForUpdateType.Check_All_Servers:
                         // get server number from setting
                         int iServerNumber = Convert.ToInt32(ConfigurationManager.AppSettings[Localization.Strings.ConstStrings.UpdateCheckShort_Parameters_Server_Count]);
 
@@ -394,13 +407,13 @@ namespace PhotoRecoveryWPF.DataClasses.Helper
                         }
                         break;
 
-                    case cEnums.eCheckForUpdateType.Check_Primary_Server:
+                    case cGlobal.eCheckForUpdateType.Check_Primary_Server:
                         // Index 1 is the primary server and index 2 the first alternate, matching
                         // the numbering used for Check_All_Servers.
                         lsReturnValue.Add(Convert.ToString(ConfigurationManager.AppSettings[Localization.Strings.ConstStrings.UpdateCheckShort_Url + 1]));
                         break;
 
-                    case cEnums.eCheckForUpdateType.Check_Alternate_Server_1:
+                    case cGlobal.eCheckForUpdateType.Check_Alternate_Server_1:
                         lsReturnValue.Add(Convert.ToString(ConfigurationManager.AppSettings[Localization.Strings.ConstStrings.UpdateCheckShort_Url + 2]));
                         break;
                 }
@@ -415,21 +428,21 @@ namespace PhotoRecoveryWPF.DataClasses.Helper
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public cEnums.eCheckForUpdateType GetUrlServerType(string sUrl)
+        public cGlobal.eCheckForUpdateType GetUrlServerType(string sUrl)
         {
             // init return value: assume primary...
-            cEnums.eCheckForUpdateType oReturnValue = cEnums.eCheckForUpdateType.Check_Primary_Server;
+            cGlobal.eCheckForUpdateType oReturnValue = cGlobal.eCheckForUpdateType.Check_Primary_Server;
 
             try
             {
                 // check
-                if (GetUpdateUrlCollection(cEnums.eCheckForUpdateType.Check_All_Servers).FindIndex((x) => { return (x.ToLower() == sUrl); }) == 0)
+                if (GetUpdateUrlCollection(cGlobal.eCheckForUpdateType.Check_All_Servers).FindIndex((x) => { return (x.ToLower() == sUrl); }) == 0)
                 {
-                    oReturnValue = cEnums.eCheckForUpdateType.Check_Primary_Server;
+                    oReturnValue = cGlobal.eCheckForUpdateType.Check_Primary_Server;
                 }
                 else
                 {
-                    oReturnValue = cEnums.eCheckForUpdateType.Check_Alternate_Server_1;
+                    oReturnValue = cGlobal.eCheckForUpdateType.Check_Alternate_Server_1;
                 }
             }
             catch (Exception ex)

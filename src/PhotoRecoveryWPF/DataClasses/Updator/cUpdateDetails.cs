@@ -1,7 +1,5 @@
 namespace PhotoRecoveryWPF.DataClasses.Updator
 {
-    using PhotoRecoveryWPF.DataClasses.EventLog;
-    using PhotoRecoveryWPF.Helpers;
 
     using System.Security.Cryptography;
 

@@ -249,7 +249,7 @@ namespace PhotoRecoveryWPF.DataClasses.Updator
         /// <returns></returns>
         public cEnums.eUpdateStatus CheckForUpdate_New(Boolean _RaiseEvents, bool bCheckAppUpdate = true)
         {
-            return CheckForUpdate(_RaiseEvents, cEnums.eCheckForUpdateType.Check_All_Servers, bCheckAppUpdate);
+            return CheckForUpdate(_RaiseEvents, cGlobal.eCheckForUpdateType.Check_All_Servers, bCheckAppUpdate);
         }
 
         /// <summary>
@@ -310,7 +310,7 @@ namespace PhotoRecoveryWPF.DataClasses.Updator
             return response;
         }
 
-        public cEnums.eUpdateStatus CheckForUpdate(Boolean bRaiseEvents,cEnums.eCheckForUpdateType eCheckUpdateType, bool bCheckAppUpdate = true)
+        public cEnums.eUpdateStatus CheckForUpdate(Boolean bRaiseEvents,cGlobal.eCheckForUpdateType eCheckUpdateType, bool bCheckAppUpdate = true)
         {
             try
             {
@@ -373,7 +373,7 @@ namespace PhotoRecoveryWPF.DataClasses.Updator
                 string sTempPathForUpdate = Path.Combine(cUtils.getAppDataApplicationPath(), "update.ini");
                 FileStream iFs = new FileStream(sTempPathForUpdate, FileMode.Create, FileAccess.ReadWrite, FileShare.ReadWrite);
                 StreamWriter sw = new StreamWriter(iFs);
-                sw.Write(sIniContent.ToLower());
+                sw.Write(sIniContent);
                 sw.Close();
                 iFs.Close();
 
@@ -436,7 +436,7 @@ namespace PhotoRecoveryWPF.DataClasses.Updator
                 {
                     if (LsUpdates[0].UpdateType == (int)cEnums.eUpdateType.ApplicationUpgrade)
                     {
-                        return cEnums.eUpdateStatus.NewAppUpdateAvailable;
+                        return LsUpdates[0].IsMandatoryUpdate == (int)cEnums.eFlag.TRUE ? cEnums.eUpdateStatus.NewAppUpdateAvailableMandatory : cEnums.eUpdateStatus.NewAppUpdateAvailable;
                     }
                     else if (LsUpdates[0].UpdateType == (int)cEnums.eUpdateType.OutOfBand)
                     {
@@ -459,7 +459,7 @@ namespace PhotoRecoveryWPF.DataClasses.Updator
                 return cEnums.eUpdateStatus.ConnectionError;
             }
             //Everything done, no updates found
-            return cEnums.eUpdateStatus.ConnectionError;
+            return cEnums.eUpdateStatus.UptoDate;
         }
 
 
@@ -487,7 +487,7 @@ namespace PhotoRecoveryWPF.DataClasses.Updator
 
                 string PhoneNo = string.Empty;
                 //Get serialized phoneno from registry
-                string oldPhnNo = Convert.ToString(cGlobal.GetApplicationRegistryValue(cGlobal.g_Regkey_LicActivated_PhoneNo, string.Empty));
+                string oldPhnNo = Convert.ToString(cGlobal.GetCommonRegistryValue(cRegistrySettings.REGSTR_PHONENO, string.Empty));
                 if (string.IsNullOrEmpty(oldPhnNo))
                 {
                     PhoneNo = m_PhoneDetails.DefaultPhoneNo;
@@ -509,8 +509,8 @@ namespace PhotoRecoveryWPF.DataClasses.Updator
                     {
                         bIsChanged = true;
 
-                        cGlobal.SetApplicationRegistryValue(cGlobal.g_Regkey_LicActivated_PhoneNo, PhoneNo, Microsoft.Win32.RegistryValueKind.String);
-                        cGlobal.SetUserAppDataRegistryValue(cGlobal.g_Regkey_LicActivated_PhoneNo, PhoneNo, Microsoft.Win32.RegistryValueKind.String);
+                        cGlobal.SetCommonRegistryValue(cRegistrySettings.REGSTR_PHONENO, PhoneNo, Microsoft.Win32.RegistryValueKind.String);
+                        cGlobal.SetUserAppDataRegistryValue(cRegistrySettings.REGSTR_PHONENO, PhoneNo, Microsoft.Win32.RegistryValueKind.String);
 
                     }
                 }
@@ -584,13 +584,13 @@ namespace PhotoRecoveryWPF.DataClasses.Updator
                     oUpdateProgressClass = new cProgressArgs();
                 }
                 //Get the server type which is actually downloading first ini
-                cEnums.eCheckForUpdateType sServerType = (LsLastUpdateCheckedStatus.Count > 0 ? oUtils.GetUrlServerType(LsLastUpdateCheckedStatus[0].IniFoundFromURL) : cEnums.eCheckForUpdateType.Check_Primary_Server);
+                cGlobal.eCheckForUpdateType sServerType = (LsLastUpdateCheckedStatus.Count > 0 ? oUtils.GetUrlServerType(LsLastUpdateCheckedStatus[0].IniFoundFromURL) : cGlobal.eCheckForUpdateType.Check_Primary_Server);
 
                 if (LsUpdates.Count > 0)
                 {
                     if (LsUpdates[0].OpenInBrowser == (int)cEnums.eFlag.TRUE)
                     {
-                        System.Diagnostics.Process.Start(LsUpdates[0].UpdateUrl);
+                        System.Diagnostics.Process.Start(new System.Diagnostics.ProcessStartInfo(LsUpdates[0].UpdateUrl) { UseShellExecute = true });
                         bIsUpdateSucessfull = true;
                     }
                     else
@@ -713,27 +713,27 @@ namespace PhotoRecoveryWPF.DataClasses.Updator
         /// Function to get next download server
         /// </summary>        
         /// <returns></returns>
-        public cEnums.eCheckForUpdateType GetDownloadServer(cEnums.eCheckForUpdateType eCurrentServer)
+        public cGlobal.eCheckForUpdateType GetDownloadServer(cGlobal.eCheckForUpdateType eCurrentServer)
         {
-            cEnums.eCheckForUpdateType newServer = cEnums.eCheckForUpdateType.Check_Alternate_Server_2;
+            cGlobal.eCheckForUpdateType newServer = cGlobal.eCheckForUpdateType.Check_Alternate_Server_2;
             try
             {
                 switch (eCurrentServer)
                 {
-                    case cEnums.eCheckForUpdateType.Check_All_Servers:
-                        newServer = cEnums.eCheckForUpdateType.Check_Primary_Server;
+                    case cGlobal.eCheckForUpdateType.Check_All_Servers:
+                        newServer = cGlobal.eCheckForUpdateType.Check_Primary_Server;
                         break;
-                    case cEnums.eCheckForUpdateType.Check_Primary_Server:
-                        newServer = cEnums.eCheckForUpdateType.Check_Alternate_Server_1;
+                    case cGlobal.eCheckForUpdateType.Check_Primary_Server:
+                        newServer = cGlobal.eCheckForUpdateType.Check_Alternate_Server_1;
                         break;
-                    case cEnums.eCheckForUpdateType.Check_Alternate_Server_1:
-                        newServer = cEnums.eCheckForUpdateType.Check_Alternate_Server_2;
+                    case cGlobal.eCheckForUpdateType.Check_Alternate_Server_1:
+                        newServer = cGlobal.eCheckForUpdateType.Check_Alternate_Server_2;
                         break;
-                    case cEnums.eCheckForUpdateType.Check_Alternate_Server_2:
-                        newServer = cEnums.eCheckForUpdateType.Check_Primary_Server;
+                    case cGlobal.eCheckForUpdateType.Check_Alternate_Server_2:
+                        newServer = cGlobal.eCheckForUpdateType.Check_Primary_Server;
                         break;
                     default:
-                        newServer = cEnums.eCheckForUpdateType.Check_All_Servers;
+                        newServer = cGlobal.eCheckForUpdateType.Check_All_Servers;
                         break;
                 }
             }
@@ -1273,6 +1273,7 @@ namespace PhotoRecoveryWPF.DataClasses.Updator
                 System.Diagnostics.Process proc = new System.Diagnostics.Process();
                 proc.StartInfo.FileName = strFileName;
                 proc.StartInfo.Arguments = strArguments;
+                proc.StartInfo.UseShellExecute = true;
 
                 //Run as administrator
                 if (System.Environment.OSVersion.Version.Major > 5)
@@ -1313,6 +1314,7 @@ namespace PhotoRecoveryWPF.DataClasses.Updator
                 System.Diagnostics.Process proc = new System.Diagnostics.Process();
                 proc.StartInfo.FileName = strFileName;
                 proc.StartInfo.Arguments = strArguments;
+                proc.StartInfo.UseShellExecute = true;
 
                 //Run as administrator
                 if (System.Environment.OSVersion.Version.Major > 5)
@@ -1413,7 +1415,7 @@ namespace PhotoRecoveryWPF.DataClasses.Updator
                 oUpdateProgressClass.ScanItem = sScanItem;
                 oUpdateProgressClass.StartTime = DateTime.Now;
                 oUpdateProgressClass.DownloadPercentage = DownloadPercentage;
-                oShowUpdateTotalProgress(oUpdateProgressClass);
+                oShowUpdateTotalInitializedEvent(oUpdateProgressClass, PrintInNewLine);
             }
         }
 
@@ -1480,7 +1482,7 @@ namespace PhotoRecoveryWPF.DataClasses.Updator
                     {
                         System.Diagnostics.ProcessStartInfo startInfo = new System.Diagnostics.ProcessStartInfo();
                         startInfo.CreateNoWindow = false;
-                        startInfo.UseShellExecute = false;
+                        startInfo.UseShellExecute = true;
                         startInfo.FileName = LocalFile;
 
                         startInfo.Arguments = "/S /REBOOTOK";

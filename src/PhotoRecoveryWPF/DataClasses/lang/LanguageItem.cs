@@ -2,8 +2,6 @@ using System;
 using System.Collections.Generic;
 using PhotoRecoveryWPF.DataClasses.Helper;
 using System.Windows.Media.Imaging;
-using System.Web.Hosting;
-using PhotoRecoveryWPF.DataClasses.Backups;
 using System.Xml.Serialization;
 using System.Configuration.Assemblies;
 using System.Management;
@@ -110,6 +108,21 @@ namespace PhotoRecoveryWPF.DataClasses.lang
         #region Function(s)
 
         /// <summary>
+        /// A flag picture missing from the resources leaves its entry in the list without a flag.
+        /// </summary>
+        private static BitmapImage Flag(string path)
+        {
+            try
+            {
+                return new BitmapImage(new Uri(path, UriKind.Relative));
+            }
+            catch (Exception)
+            {
+                return null;
+            }
+        }
+
+        /// <summary>
         /// Each call appends another full set of thirteen entries to the existing list without
         /// clearing it, so calling it twice leaves every language listed twice.
         /// </summary>
@@ -123,24 +136,24 @@ namespace PhotoRecoveryWPF.DataClasses.lang
                 // The flag paths are relative URIs climbing two folders up, so the picture only
                 // resolves if that folder layout sits above the base the relative URI is resolved
                 // against.
-                LanguageDetails.Add(new LanguageItem(new BitmapImage(new Uri(@"../../Images/flags/English_32x32.png",UriKind.Relative)),"English","en-US",  cLanguageSettings.LanguageIdentifier.Lang_English));
-                LanguageDetails.Add(new LanguageItem(new BitmapImage(new Uri(@"../../Images/flags/Denmark_32x32.png",UriKind.Relative)),"Dansk","da-DK", cLanguageSettings.LanguageIdentifier.Lang_Danish));
+                LanguageDetails.Add(new LanguageItem(Flag(@"../../Images/flags/English_32x32.png"),"English","en-US",  cLanguageSettings.LanguageIdentifier.Lang_English));
+                LanguageDetails.Add(new LanguageItem(Flag(@"../../Images/flags/Denmark_32x32.png"),"Dansk","da-DK", cLanguageSettings.LanguageIdentifier.Lang_Danish));
                 // The culture code and the LanguageIdentifier are set separately on each line, so
                 // adding or changing a language means keeping the label, culture code and
                 // identifier of that line in step by hand.
-                LanguageDetails.Add(new LanguageItem(new BitmapImage(new Uri(@"../../Images/flags/Netherland_32x32.png",UriKind.Relative)),"Dutch","nl-NL", cLanguageSettings.LanguageIdentifier.Lang_Dutch__Standard_));
-                LanguageDetails.Add(new LanguageItem(new BitmapImage(new Uri(@"../../Images/flags/France_32x32.png",UriKind.Relative)),"French (Français)","fr-FR", cLanguageSettings.LanguageIdentifier.Lang_French__Standard_));
-                LanguageDetails.Add(new LanguageItem(new BitmapImage(new Uri(@"../../Images/flags/Germany_32x32.png",UriKind.Relative)),"German (Deutsch)","de-DE", cLanguageSettings.LanguageIdentifier.Lang_German__Standard_));
-                LanguageDetails.Add(new LanguageItem(new BitmapImage(new Uri(@"../../Images/flags/Italia-flag_32x32.png",UriKind.Relative)),"Italian (Italiano)","it-IT", cLanguageSettings.LanguageIdentifier.Lang_Italian__Standard_));
-                LanguageDetails.Add(new LanguageItem(new BitmapImage(new Uri(@"../../Images/flags/Japan_32x32.png",UriKind.Relative)),"Japanese","ja-JP", cLanguageSettings.LanguageIdentifier.Lang_Japanese));
+                LanguageDetails.Add(new LanguageItem(Flag(@"../../Images/flags/Netherland_32x32.png"),"Dutch","nl-NL", cLanguageSettings.LanguageIdentifier.Lang_Dutch__Standard_));
+                LanguageDetails.Add(new LanguageItem(Flag(@"../../Images/flags/France_32x32.png"),"French (Français)","fr-FR", cLanguageSettings.LanguageIdentifier.Lang_French__Standard_));
+                LanguageDetails.Add(new LanguageItem(Flag(@"../../Images/flags/Germany_32x32.png"),"German (Deutsch)","de-DE", cLanguageSettings.LanguageIdentifier.Lang_German__Standard_));
+                LanguageDetails.Add(new LanguageItem(Flag(@"../../Images/flags/Italia-flag_32x32.png"),"Italian (Italiano)","it-IT", cLanguageSettings.LanguageIdentifier.Lang_Italian__Standard_));
+                LanguageDetails.Add(new LanguageItem(Flag(@"../../Images/flags/Japan_32x32.png"),"Japanese","ja-JP", cLanguageSettings.LanguageIdentifier.Lang_Japanese));
                 // The culture code nb-NO is paired here with the identifier named
                 // Lang_Norwegian__Nynorsk_.
-                LanguageDetails.Add(new LanguageItem(new BitmapImage(new Uri(@"../../Images/flags/Norway_32x32.png",UriKind.Relative)),"Norwegian (Norsk)","nb-NO", cLanguageSettings.LanguageIdentifier.Lang_Norwegian__Nynorsk_));
-                LanguageDetails.Add(new LanguageItem(new BitmapImage(new Uri(@"../../Images/flags/Brazil_32x32.png",UriKind.Relative)),"Portuguese (Português)","pt-BR", cLanguageSettings.LanguageIdentifier.Lang_Portuguese__Brazil_));
-                LanguageDetails.Add(new LanguageItem(new BitmapImage(new Uri(@"../../Images/flags/Spain_32x32.png",UriKind.Relative)),"Spanish (Español)","es-ES", cLanguageSettings.LanguageIdentifier.Lang_Spanish__Spain_));
-                LanguageDetails.Add(new LanguageItem(new BitmapImage(new Uri(@"../../Images/flags/sweden_32x32.png",UriKind.Relative)),"Swedish (Svenska)","sv-SE", cLanguageSettings.LanguageIdentifier.Lang_Swedish));
-                LanguageDetails.Add(new LanguageItem(new BitmapImage(new Uri(@"../../Images/flags/Finland_32x32.png",UriKind.Relative)),"Finnish","fi-FI", cLanguageSettings.LanguageIdentifier.Lang_Finnish));
-                LanguageDetails.Add(new LanguageItem(new BitmapImage(new Uri(@"../../Images/flags/Russia_32x32.png",UriKind.Relative)),"Russian (по-русски)","ru-RU", cLanguageSettings.LanguageIdentifier.Lang_Russian));
+                LanguageDetails.Add(new LanguageItem(Flag(@"../../Images/flags/Norway_32x32.png"),"Norwegian (Norsk)","nb-NO", cLanguageSettings.LanguageIdentifier.Lang_Norwegian__Nynorsk_));
+                LanguageDetails.Add(new LanguageItem(Flag(@"../../Images/flags/Brazil_32x32.png"),"Portuguese (Português)","pt-BR", cLanguageSettings.LanguageIdentifier.Lang_Portuguese__Brazil_));
+                LanguageDetails.Add(new LanguageItem(Flag(@"../../Images/flags/Spain_32x32.png"),"Spanish (Español)","es-ES", cLanguageSettings.LanguageIdentifier.Lang_Spanish__Spain_));
+                LanguageDetails.Add(new LanguageItem(Flag(@"../../Images/flags/sweden_32x32.png"),"Swedish (Svenska)","sv-SE", cLanguageSettings.LanguageIdentifier.Lang_Swedish));
+                LanguageDetails.Add(new LanguageItem(Flag(@"../../Images/flags/Finland_32x32.png"),"Finnish","fi-FI", cLanguageSettings.LanguageIdentifier.Lang_Finnish));
+                LanguageDetails.Add(new LanguageItem(Flag(@"../../Images/flags/Russia_32x32.png"),"Russian (по-русски)","ru-RU", cLanguageSettings.LanguageIdentifier.Lang_Russian));
             }
             catch (Exception ex)
             {

@@ -53,12 +53,10 @@ namespace PhotoRecoveryWPF.DataClasses.lang
                 {
                     try
                     {
-                        // Union drops only pairs equal in both key and value. A key already loaded
-                        // with a different value, or two keys in one section that differ only in
-                        // case, makes ToDictionary throw. The catch then skips the whole section
-                        // and keeps the earlier dictionary.
-                        cGlobal.dicLanguageStrings = cGlobal.dicLanguageStrings.Union(oIniFile.GetSectionValuesAsList(sSection).GroupBy(x => x.Key).Select(y => y.First()))
-                        .ToDictionary(item => item.Key.ToUpper(), item => item.Value);
+                        // Keys are merged upper-cased; a key already loaded, from this section or an
+                        // earlier one, keeps its first value.
+                        cGlobal.dicLanguageStrings = cGlobal.dicLanguageStrings.Concat(oIniFile.GetSectionValuesAsList(sSection)).GroupBy(x => x.Key.ToUpper())
+                        .ToDictionary(item => item.Key, item => item.First().Value);
                     }
                     catch (Exception e)
                     {
@@ -85,8 +83,8 @@ namespace PhotoRecoveryWPF.DataClasses.lang
                     {
                         // Same merge as the static overload, but on whichever file the constructor
                         // chose.
-                        cGlobal.dicLanguageStrings = cGlobal.dicLanguageStrings.Union(oIniFile.GetSectionValuesAsList(sSection).GroupBy(x => x.Key).Select(y => y.First()))
-                        .ToDictionary(item => item.Key.ToUpper(), item => item.Value);
+                        cGlobal.dicLanguageStrings = cGlobal.dicLanguageStrings.Concat(oIniFile.GetSectionValuesAsList(sSection)).GroupBy(x => x.Key.ToUpper())
+                        .ToDictionary(item => item.Key, item => item.First().Value);
                     }
                     catch (Exception e)
                     {
@@ -137,7 +135,7 @@ namespace PhotoRecoveryWPF.DataClasses.lang
                 {
                     try
                     {
-                        cGlobal.oLanguageIni.IniWriteValue("[STRINGS]", sKey, s);
+                        cGlobal.oLangIniFile.IniWriteValue("[STRINGS]", sKey, s);
                     }
                     catch (Exception e)
                     {
@@ -153,9 +151,9 @@ namespace PhotoRecoveryWPF.DataClasses.lang
                 if (s.IndexOf("[General_1]") != -1)
                     s = s.Replace("[General_1]", "Word[s]");
                 if (s.IndexOf("[Music_Spam_3]") != -1)
-                    s = s.Replace("[Music_Spam_3]", cGlobal.dicLanguageStrings["[Music_Spam_3]"]);
+                    s = s.Replace("[Music_Spam_3]", cGlobal.dicLanguageStrings["[MUSIC_SPAM_3]"]);
                 if (s.IndexOf("[CPG_Subsidized_1]") != -1)
-                    s = s.Replace("[CPG_Subsidized_1]", cGlobal.dicLanguageStrings["[CPG_Subsidized_1]"]);
+                    s = s.Replace("[CPG_Subsidized_1]", cGlobal.dicLanguageStrings["[CPG_SUBSIDIZED_1]"]);
                 return s;
             }
             if (AddNewStrings)

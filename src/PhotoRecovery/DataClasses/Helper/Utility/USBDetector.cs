@@ -6,7 +6,6 @@ using System.Runtime.InteropServices;
 using System.Windows.Forms;
 using PhotoRecovery;
 using Microsoft.Win32;
-using PhotoRecovery.DataClasses.Generic;
 using System.Runtime.CompilerServices;
 
 

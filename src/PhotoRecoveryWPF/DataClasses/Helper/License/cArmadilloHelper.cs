@@ -567,6 +567,27 @@ namespace PhotoRecoveryWPF.DataClasses.Helper.License
 			}
 		}
 
+		/// <summary>
+		/// Reads the installed key from the value that ResetKey deletes; empty when none is stored.
+		/// </summary>
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		public string UserKey()
+		{
+			string result = string.Empty;
+			try
+			{
+				using (RegistryKey registryKey = Registry.LocalMachine.OpenSubKey(string.Format(EncodedStrings.Get(87730), EncodedStrings.Get(87710), cGlobal.GetCompanyName(), cGlobal.GetProductNameFromDesc())))
+				{
+					result = Convert.ToString(registryKey?.GetValue(EncodedStrings.Get(72748), string.Empty));
+				}
+			}
+			catch (Exception arg)
+			{
+				cUtils.WriteToFile(EncodedStrings.Get(87668) + arg);
+			}
+			return result;
+		}
+
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public bool SetExpireKey()
 		{
