@@ -7,7 +7,7 @@ namespace PhotosRecovery.Tests
 {
     public class RecoveryTests : IDisposable
     {
-        readonly string dir = Path.Combine(Path.GetTempPath(), "h8-recovery-" + Guid.NewGuid().ToString("N"));
+        readonly string dir = Path.Combine(Path.GetTempPath(), "recovery-" + Guid.NewGuid().ToString("N"));
 
         public RecoveryTests() { Directory.CreateDirectory(dir); }
 
