@@ -511,7 +511,7 @@ namespace PhotoRecoveryWPF
 				command.Parameters.AddWithValue("@ModifiedDate", FileTimeValue(info.Modified));
 				command.Parameters.AddWithValue("@CreatedDate", FileTimeValue(info.Created));
 				command.Parameters.AddWithValue("@AccessedDate", FileTimeValue(info.Accessed));
-				command.Parameters.AddWithValue("@ImageData", thumb == null || thumb.Length == 0 ? (object)DBNull.Value : thumb);
+				command.Parameters.AddWithValue("@ImageData", thumb ?? new byte[0]);
 				command.Parameters.AddWithValue("@Location", location);
 				command.ExecuteNonQuery();
 			}

@@ -153,7 +153,7 @@ namespace PhotoRecoveryWPF
                     this.m_bIsPhotoEnhanced = false;
                     // products is cleared and then set to null. Any later code that reads
                     // MainViewModel.products before it is rebuilt has to allow for null.
-                    PhotoRecovery.DataClasses.MainViewModel.products.Clear();
+                    PhotoRecovery.DataClasses.MainViewModel.products?.Clear();
                     PhotoRecovery.DataClasses.MainViewModel.products = null;
                     linq.cGlobal.PRImageList.Clear();
                     linq.cGlobal.PRImageFullyList.Clear();

@@ -185,7 +185,7 @@ namespace PhotoRecoveryWPF
                 f_RemoveMessageBoxRunningApplication();
                 // The scan type string tells the settings dialog which section to show. An empty
                 // string, as used from the settings tab, means no specific section was asked for.
-                UCInstallsettingsChooseFolder("ScheduleScan");
+                UCInstallsettingsChooseFolder(StringTable.Get(7642));
                 YUM9ijX80d = cEnums.SelectMenu.ScanMethod;
                 MenuSelectionChange(YUM9ijX80d);
                 if (cGlobal.IsSettingApplied)
@@ -221,7 +221,7 @@ namespace PhotoRecoveryWPF
                 f_hideLeftPanel();
                 f_RemoveCloseNagUSBRunningApplication();
                 f_RemoveMessageBoxRunningApplication();
-                UCInstallsettingsChooseFolder("OpenOption");
+                UCInstallsettingsChooseFolder(StringTable.Get(11752));
                 YUM9ijX80d = cEnums.SelectMenu.ScanOption;
                 MenuSelectionChange(YUM9ijX80d);
                 if (cGlobal.IsSettingApplied)

@@ -484,9 +484,9 @@ namespace PhotoRecoveryWPF
             {
                 if (cGlobal.oScanSettings.AutoTrayNags)
                 {
-                    // Both branches schedule the start-up nag ("/win100first", which App_Startup
-                    // parses) NagDelayMinutes from now, so with a delay of 30 the task runs half
-                    // an hour later. An unknown install date (DateNoOfDays empty) counts as older.
+                    // Installs younger than 3 days get the start-up nag ("/win100first"); older ones
+                    // the 25 % nag ("/win25secondrun"), both parsed by App_Startup. Both fire
+                    // NagDelayMinutes from now. An unknown install date (DateNoOfDays empty) counts as older.
                     if (int.TryParse(cGlobal.DateNoOfDays, out int nDaysInstalled) && nDaysInstalled < 3)
                     {
                         // This first assignment is overwritten by the next line straight away.
@@ -505,7 +505,7 @@ namespace PhotoRecoveryWPF
                     {
                         dtNagDateTime = System.DateTime.Now;
                         dtNagDateTime = System.DateTime.Now.AddMinutes(cGlobal.NagDelayMinutes);
-                        CreateScheduleTask("/win100first", NLScheduleName);
+                        CreateScheduleTask("/win25secondrun", NLScheduleName);
                         cGlobal.oScanSettings.RemoveFromStartupList(cGlobal.SingleFileRecoveryProductUniqueProcessName);
                         if (cGlobal.oScanSettings.AutoLaunch)
                         {

@@ -149,9 +149,9 @@ namespace PhotoRecovery.UserControls
                 {
                     if (cGlobal.PRImageList.Where(m => m.IsChecked).ToList().Count() > 0)
                     {
-                        // Only registered users start the recovery. Unregistered and expired users
+                        // Only registered, unexpired users start the recovery. Unregistered and expired users
                         // get the purchase dialog instead, with the count and size filled in.
-                        if (PhotoRecoveryWPF.cProgramVariableMethods.isRegister)
+                        if (PhotoRecoveryWPF.cProgramVariableMethods.isRegister && !cGlobal.cRegDetails.IsExpired)
                         {
                             // The destination is handed over through the static MainWindow.nDir
                             // before the recovery worker is started (f_DoRecover, as the Recover

@@ -314,7 +314,7 @@ namespace PhotoRecoveryWPF.DataClasses
             // extension, 5 modified time, 6 used for both created and accessed, and 9 location.
             // Queries must return columns in this order, which is why callers select "*".
             string sFileName = oReader.GetString(2);
-            string sExtension = "" + oReader.GetString(4);
+            string sExtension = "." + oReader.GetString(4);
             oItem.IsChecked = false;
             oItem.IsRecovered = "";
             oItem.IsRegister = cGlobal.cRegDetails.IsRegistered;
@@ -515,7 +515,7 @@ namespace PhotoRecoveryWPF.DataClasses
                     Bitmap oBitmap = new Bitmap(ms);
                     if (oBitmap != null)
                     {
-                        string sExtension = "" + oReader.GetValue(4).ToString();
+                        string sExtension = "." + oReader.GetValue(4).ToString();
                         PhotoRecoveryImageList oItem = new PhotoRecoveryImageList();
                         oItem.IsChecked = false;
                         oItem.IsRecovered = "";

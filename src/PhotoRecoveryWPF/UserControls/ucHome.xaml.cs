@@ -409,7 +409,7 @@ namespace PhotoRecoveryWPF.UserControls
         {
             // Opens the help video through the shell, which normally means the default browser.
             // Process.Start can throw if no handler is registered, and nothing here catches that.
-            Process.Start("http://www.youtube.com/watch?v=U31OKS4VgCM");
+            Process.Start(new ProcessStartInfo("http://www.youtube.com/watch?v=U31OKS4VgCM") { UseShellExecute = true });
         }
     }
 }

@@ -156,7 +156,7 @@ namespace PhotoRecoveryWPF.UserControls {
         
         private void PurchaseLink_Click(object sender, RoutedEventArgs e) {
             try {
-                System.Diagnostics.Process.Start(cAppLinks.strLinkBuyNow);
+                System.Diagnostics.Process.Start(new System.Diagnostics.ProcessStartInfo(cAppLinks.strLinkBuyNow) { UseShellExecute = true });
             } catch (Exception ex) {
                 cUtils.WriteToFile("ucListView - PurchaseLink_Click : " + ex.Message);
             }

@@ -733,24 +733,22 @@ namespace PhotoRecoveryWPF.DataClasses.Helper
             // concatenated lists are kept in the local instead.
             m_sFilterExtensions = string.Empty;
             string extensions = string.Empty;
-            // The lists are joined with no separator between them, so the last entry of one list
-            // and the first of the next run together into one token that matches neither
-            // extension.
+            // Each list goes in after a comma, so two lists never run together into one token.
             if (bCommonPhoto)
             {
-                extensions += FilterResults(eFilterType.CommonFiles);
+                extensions += "," + FilterResults(eFilterType.CommonFiles);
             }
             if (bRawFile)
             {
-                extensions += FilterResults(eFilterType.RawFiles);
+                extensions += "," + FilterResults(eFilterType.RawFiles);
             }
             if (bModernPhoto)
             {
-                extensions += FilterResults(eFilterType.DigitalCam);
+                extensions += "," + FilterResults(eFilterType.DigitalCam);
             }
             if (bRareFile)
             {
-                extensions += FilterResults(eFilterType.PhotoFiles);
+                extensions += "," + FilterResults(eFilterType.PhotoFiles);
             }
             // With no type box ticked the list becomes the "All Photos & Files" label, and no
             // extension clause is added below, so every extension passes.
@@ -763,8 +761,8 @@ namespace PhotoRecoveryWPF.DataClasses.Helper
                 // Each extension list is wrapped in commas on both sides and each row's extension
                 // is wrapped the same way, so instr only matches a whole entry: with a list of
                 // "jpg,png", "jpg" matches but "jp" does not.
-                imageParts.Add("instr('," + extensions.ToLower() + ",', ',' || lower(Image_Tb.ImageExtension) || ',') > 0");
-                scanParts.Add("instr('," + extensions.ToLower() + ",', ',' || lower(ScanImage_Tb.ImageExtension) || ',') > 0");
+                imageParts.Add("instr('" + extensions.ToLower() + ",', ',' || lower(Image_Tb.ImageExtension) || ',') > 0");
+                scanParts.Add("instr('" + extensions.ToLower() + ",', ',' || lower(ScanImage_Tb.ImageExtension) || ',') > 0");
             }
 
             // The parentheses keep each AND group together when callers join the two groups with
