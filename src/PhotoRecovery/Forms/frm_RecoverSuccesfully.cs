@@ -193,7 +193,7 @@ namespace PhotoRecovery.Forms
         {
             try
             {
-                Process.Start(cAppLinks.strLinkSmx);
+                Process.Start(new ProcessStartInfo(cAppLinks.strLinkSmx) { UseShellExecute = true });
             }
             catch (Exception ex)
             {

@@ -585,7 +585,7 @@ namespace PhotoRecovery.Forms
         {
             try
             {
-                System.Diagnostics.Process.Start(cAppLinks.strLinkProductPage);
+                System.Diagnostics.Process.Start(new System.Diagnostics.ProcessStartInfo(cAppLinks.strLinkProductPage) { UseShellExecute = true });
             }
             catch (Exception ex)
             {

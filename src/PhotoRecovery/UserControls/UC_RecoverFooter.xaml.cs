@@ -87,7 +87,7 @@ namespace PhotoRecovery.UserControls
             {
                 // On .NET Framework, Process.Start with a URL hands it to the shell, which opens
                 // the default browser; any failure is only logged, so the click then does nothing.
-                Process.Start(cProgramVariableMethods.combineUrlADR(cProgramVariableMethods.sUrlADR, null, null, null, false, false, "DownloadPhotoRecoveryApp"));
+                Process.Start(new ProcessStartInfo(cProgramVariableMethods.combineUrlADR(cProgramVariableMethods.sUrlADR, null, null, null, false, false, "DownloadPhotoRecoveryApp")) { UseShellExecute = true });
 
             }
             catch (Exception ex)
