@@ -383,7 +383,7 @@ namespace PhotoRecoveryWPF
                     {
                         cProgramVariableMethods.bCustomizedScan = true;
                     }
-                    if (commandline.StartsWith("/"))
+                    if (commandline.StartsWith("/") && commandline.TrimEnd(':', '\\').Length == 2) // a drive ("/e", "/e:"), not a mode switch
                     {
                         cProgramVariableMethods.SeldriveName = commandline.Replace("/", "");
                     }
@@ -401,6 +401,7 @@ namespace PhotoRecoveryWPF
                     cProgramVariableMethods.oIFscyF34.Add(commandline.ToLower());
                 }
                 cProgramVariableMethods.bIsPhotoRecoveryCompleted = false;
+                cGlobal.oScanSettings.ShowGeneralSettings(); // the nag, tray and autostart choices below read the saved options
                 window = new MainWindow();
                 //To Bring Forward if already Running and try to Run again while Normal Scan as well as customised Mode
                 Open_MainWindow();
@@ -604,7 +605,7 @@ namespace PhotoRecoveryWPF
                     {
                         cProgramVariableMethods.bCustomizedScan = true;
                     }
-                    if (args[i].ToLower().StartsWith("/"))
+                    if (args[i].ToLower().StartsWith("/") && args[i].TrimEnd(':', '\\').Length == 2)
                     {
                         cProgramVariableMethods.SeldriveName = args[i].ToLower().Replace("/", "");
                     }

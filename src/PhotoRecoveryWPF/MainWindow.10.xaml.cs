@@ -158,7 +158,7 @@ namespace PhotoRecoveryWPF
             double value = 0;
             if (value <= 100)
             {
-                VD09a5208t.downloadAnimation.tbCount.Text = string.Format("PERCENT2", value.ToString()) + " %";
+                VD09a5208t.downloadAnimation.tbCount.Text = string.Format(NumberFormat(), value.ToString()) + " %";
             }
             VD09a5208t.downloadAnimation.ucFooterreg.IsEnabled = false;
             // TotalItem is called twice; if the count changes between the calls, the label and

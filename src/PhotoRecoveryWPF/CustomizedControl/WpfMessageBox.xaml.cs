@@ -533,7 +533,7 @@ namespace PhotoRecoveryWPF.CustomizedControl
         /// <param name="e"></param>
         private void btnClose_Click(System.Object sender, System.Windows.RoutedEventArgs e)
         {
-            // Sets no result, so the box returns the value left from an earlier call.
+            objMessageBoxResult = MessageBoxResult.None;
             this.Close();
         }
 

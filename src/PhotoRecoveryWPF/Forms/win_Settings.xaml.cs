@@ -339,16 +339,16 @@ namespace PhotoRecoveryWPF.Forms
                 {
 
                     this.chkAutoNags.Visibility = System.Windows.Visibility.Collapsed;
-                    this.chkAutoNags.IsChecked = cGlobal.oScanSettings.AutoTrayNags;
+                    this.chkAutoNags.IsChecked = false;
                     cGlobal.oScanSettings.RemoveTrayNagFromStartupList();
                 }
 
-                // The stored preference is cast to the language enum, and items are matched by the
-                // text of their culture against the enum's name.
+                // The stored preference is cast to the language enum, and items are matched by their
+                // identifier.
                 cLanguageSettings.LanguageIdentifier _pref = (cLanguageSettings.LanguageIdentifier)cGlobal.oScanSettings.LanguagePref;
                 foreach (LanguageItem item in lstwithimg.Items)
                 {
-                    if (item.Culture.ToString() == _pref.ToString())
+                    if (item.LangIdentifier == _pref)
                     {
                         this.lstwithimg.SelectedValue = item;
                         break;
@@ -888,12 +888,15 @@ namespace PhotoRecoveryWPF.Forms
                 else if (cGlobal.oScanSettings.AutoLaunch)
                 {
                     cGlobal.oScanSettings.RemoveTrayNagFromStartupList();
+                    DeleteScheduleTask(StringTable.Get(2100));
                     cGlobal.oScanSettings.RemoveFromStartupList(cGlobal.ProductCode);
+                    cGlobal.oScanSettings.RemoveFromStartupList(cGlobal.TrayNagScheduleName);
                     cGlobal.oScanSettings.AddInStartupList();
                 }
                 else if (cGlobal.oScanSettings.AutoTrayNags)
                 {
                     cGlobal.oScanSettings.RemoveFromStartupList(cGlobal.ProductCode);
+                    cGlobal.oScanSettings.RemoveFromStartupList(cGlobal.TrayNagScheduleName);
                     if (new TaskService().RootFolder.Tasks.Count(t => t.Name.ToLower() == cGlobal.TrayNagTaskName.ToLower()) == 0)
                     {
                         if (Convert.ToInt32(cGlobal.GetTrayNagCount()) < 3)
@@ -911,7 +914,9 @@ namespace PhotoRecoveryWPF.Forms
                 else
                 {
                     cGlobal.oScanSettings.RemoveFromStartupList(cGlobal.ProductCode);
+                    cGlobal.oScanSettings.RemoveFromStartupList(cGlobal.TrayNagScheduleName);
                     cGlobal.oScanSettings.RemoveTrayNagFromStartupList();
+                    DeleteScheduleTask(StringTable.Get(2100));
                 }
                 // Settings are saved in every branch, even if one of the schedule calls above
                 // failed and only logged its error.

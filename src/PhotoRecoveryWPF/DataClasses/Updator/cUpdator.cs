@@ -296,7 +296,7 @@ namespace PhotoRecoveryWPF.DataClasses.Updator
         public WebResponse GetResponseNoCache(Uri uri, int nTimeOutInMilliSecond)
         {
             WebRequest req = WebRequest.Create(uri);
-            req.Proxy = cGlobal.oScanSettings.LoadProxySettings();
+            req.Proxy = (IWebProxy)cGlobal.oScanSettings.LoadProxySettings() ?? WebRequest.DefaultWebProxy;
             if (nTimeOutInMilliSecond > 0)
             {
                 req.Timeout = nTimeOutInMilliSecond;
