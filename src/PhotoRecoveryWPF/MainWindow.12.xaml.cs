@@ -314,7 +314,10 @@ namespace PhotoRecoveryWPF
 				try
 				{
 					TimeSpan a = counterState.owner.scanStopwatch.Elapsed;
-					string[] Split = ScanMath.ElapsedParts(a);
+					// TimeSpan.ToString() yields "hh:mm:ss" plus ".fffffff" when there are
+					// fractional seconds. Splitting on '.' gives the whole-second part at index 0,
+					// and any fraction at index 1, as arguments for ElapsedTimeFormat.
+					string[] Split = a.ToString().Split(new char[1] { '.' });
 					counterState.owner.scanProgressControl.tbTotalTimElipseCount.Text = string.Format(ElapsedTimeFormat(), Split);
 				}
 				catch (Exception exp)
@@ -327,9 +330,19 @@ namespace PhotoRecoveryWPF
 
 					try
 					{
-						// If Max is 0 the division throws, the catch below swallows it, and Percent
-						// stays 0.
-						Percent = ScanMath.PercentTenths(ref Progress, Max);
+						// Percent is held in tenths of a percent, rounded to nearest: adding Max /
+						// 2 before dividing rounds instead of truncating. For example, Progress =
+						// 3 and Max = 8 gives (3000 + 4) / 8 = 375, which is 37.5%. If Max is 0
+						// the division throws, the catch below swallows it, and Percent stays 0.
+						Percent = (Progress * 1000 + (Max >> 1)) / Max;
+
+						// This runs after Percent is computed, so it affects only the later
+						// Progress > 0 check, not this tick's displayed percentage. It pulls
+						// Progress back to 80% of Max when a tick overshoots.
+						if (Progress > Max)
+						{
+							Progress = Convert.ToUInt32(0.8d * Max);
+						}
 					}
 					catch (Exception exp)
 					{
@@ -371,7 +384,7 @@ namespace PhotoRecoveryWPF
 						{
 							counterState.owner.scanProgressControl.tbCount.Text = string.Format(NumberFormat(), CirPerct) + CountSuffix();
 							TimeSpan b = counterState.owner.scanStopwatch.Elapsed;
-							string[] Split = ScanMath.ElapsedParts(b);
+							string[] Split = b.ToString().Split(new char[1] { '.' });
 							counterState.owner.scanProgressControl.tbTotalTimElipseCount.Text = string.Format(ElapsedTimeFormat(), Split);
 						}
 
@@ -466,24 +479,6 @@ namespace PhotoRecoveryWPF
 							cGlobal.UpdateVersion);
 					}
 				}
-			}
-		}
-
-		private sealed class FormattedLogState
-		{
-			// Fields
-			public string format;
-
-			public object[] args;
-
-			public MainWindow owner;
-
-			// Methods
-			[MethodImpl(MethodImplOptions.NoInlining)]
-			internal void WriteLog(object a)
-			{
-				// The argument is ignored; only the captured format and args are used.
-				cUtils.WriteToFile(string.Format(format, args));
 			}
 		}
 

@@ -51,6 +51,28 @@ namespace PhotoRecoveryWPF
         public static MainWindow MainWindowReference;
         public List<System.Windows.Controls.MenuItem> atlMenuItems = null;
 
+        public bool FolderDialogBoxs(ref string sSelectedFolderName)
+        {
+            try
+            {
+                FolderBrowserDialog openFolderDialog = new FolderBrowserDialog();
+                openFolderDialog.Description = "Please select folder";
+                if (openFolderDialog.ShowDialog() == System.Windows.Forms.DialogResult.OK)
+                {
+                    sSelectedFolderName = openFolderDialog.SelectedPath;
+                }
+                else
+                {
+                    return false;
+                }
+            }
+            catch (Exception e)
+            {
+                return false;
+            }
+            return true;
+        }
+
         // Elements that InitializeComponent (MainWindow.9) builds in code.
         internal System.Windows.Media.ImageBrush F3D9GyQ4n7;
         internal System.Windows.Controls.Canvas MyCanvas;
@@ -93,6 +115,7 @@ namespace PhotoRecoveryWPF
         // The photos LoadData builds from the results table.
         internal static System.Collections.ObjectModel.ObservableCollection<PhotoRecoveryImageList> PRImageList = new System.Collections.ObjectModel.ObservableCollection<PhotoRecoveryImageList>();
         internal static PhotoRecoveryWPF.UserControls.ucListView appMainWnd { get { return VD09a5208t; } }
+        internal PhotoRecoveryWPF.UserControls.ucListView ctrlmain { get { return VD09a5208t; } }
         internal PhotoRecoveryWPF.UserControls.ucListView ScanView { get { return VD09a5208t; } }
         internal System.Windows.Controls.CheckBox chkSelectAll { get { return VD09a5208t.chkSelectAll; } }
         internal System.Windows.Controls.TextBlock tbTotalSelectedImage { get { return VD09a5208t.tbTotalSelectedImage; } }
@@ -348,9 +371,12 @@ namespace PhotoRecoveryWPF
                     {
                         path = path + taYW6vNxO9LATrviI0g.gNb2p1N9EBXoBPSNNou.QcESjueEjB(3710) + imageItem.FileName;
                         // The native undelete is tried first and succeeds only when it returns 1.
-                        // If it fails or can't be called, the item's in-memory bytes are written to
-                        // the same path (cRecoverFile.Recover).
-                        if (cRecoverFile.Recover(p => Undelete_RecoverFile(mUndelete, (uint)imageItem.PhotoID, p.ToCharArray()), path, imageItem.imageBytes))
+                        // If it fails, the item's in-memory bytes are written to the same path.
+                        if (Undelete_RecoverFile(mUndelete, (uint)imageItem.PhotoID, path.ToCharArray()) == 1)
+                        {
+                            WpfMessageBox.Show((Window)this, successMessage, cGlobal.GetProductNameFromDesc(), MessageBoxButton.OK, WpfMessageBox.MessageBoxImage.Asterisk, false, "");
+                        }
+                        else if (asSI76SFWFACVCGIVq.IeUisFoksVFdd3NSDS.mumQJJyWjt(path, imageItem.imageBytes))
                         {
                             WpfMessageBox.Show((Window)this, successMessage, cGlobal.GetProductNameFromDesc(), MessageBoxButton.OK, WpfMessageBox.MessageBoxImage.Asterisk, false, "");
                         }

@@ -352,12 +352,13 @@ namespace PhotoRecoveryWPF
 
 		/// <summary>
 		/// Recovers the file the engine found under Idx to PathNameStr. The engine reads the path
-		/// up to a NUL, which ToCharArray does not add.
+		/// up to a NUL, which ToCharArray does not add. Without the engine it recovers nothing (0),
+		/// so the callers write the stored bytes instead.
 		/// </summary>
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public int Undelete_RecoverFile(IntPtr Undelete, uint Idx, char[] PathNameStr)
 		{
-			return fRecoverFile(Undelete, Idx, (new string(PathNameStr) + "\0").ToCharArray());
+			return fRecoverFile == null ? 0 : fRecoverFile(Undelete, Idx, (new string(PathNameStr) + "\0").ToCharArray());
 		}
 
 		/// <summary>

@@ -368,8 +368,10 @@ namespace PhotoRecoveryWPF
         {
             try
             {
-                // (A call to cGlobal.ClearExtrasArray stood here; no "extras" array exists anywhere
-                // in the program, so there is nothing to clear.)
+                this.Dispatcher.Invoke(new Action(delegate
+                {
+                    cGlobal.ClearExtrasArray();
+                }));
                 m_oWorkerRecovery = new BackgroundWorker();
                 cGlobal.oWorkerRecovery = m_oWorkerRecovery;
                 m_oWorkerRecovery.DoWork += new DoWorkEventHandler(bgWorkRecovery_DoWork);
@@ -412,7 +414,7 @@ namespace PhotoRecoveryWPF
                 dtRecoveredPhotos.Rows.Clear();
                 if (cData.IsExitsDBPath() && cData.OpenDatabase())
                 {
-                    sSql = "select * from PhotoRecovery order by id";
+                    sSql = "select id,photoid,recoverimage,selectPhoto from PhotoRecovery order by sort";
                     DataTable dt = new DataTable();
                     cData.SelectData(sSql, ref dt);
 
@@ -469,7 +471,7 @@ namespace PhotoRecoveryWPF
                 dtRecoveredPhotos.Rows.Clear();
                 if (cData.IsExitsDBPath() && cData.OpenDatabase())
                 {
-                    sSql = "select * from PhotoRecovery order by id Limit " + StartIndex + "," + Count;
+                    sSql = "select id,photoid,recoverimage,selectPhoto from PhotoRecovery order by sort Limit " + StartIndex + "," + Count;
                     DataTable dt = new DataTable();
                     cData.SelectData(sSql, ref dt);
                     dtRecoveredPhotos = dt;
@@ -521,7 +523,7 @@ namespace PhotoRecoveryWPF
                         Directory.CreateDirectory(nDir);
                     }
 
-                    TotalRecovered = 0;
+                    int TotalRecovered = 0;
 
                     int previousCount = 0;
                     foreach (var oItem in cGlobal.PRImageList.Where(a => a.IsChecked == true).ToList())
@@ -541,6 +543,10 @@ namespace PhotoRecoveryWPF
                             percentage = Math.Round(previousCount * (100d / Recover_Photo), 1);
                             int pro = 0;
                             pro = Convert.ToInt32(percentage);
+                            this.Dispatcher.Invoke(new Action(delegate
+                            {
+                            }));
+                            // The progress view shows the photo's target and the percent.
                             AsynUpdateFromLoggedInfoAsync(Recover_Photo, sNewPath, pro);
                             try
                             {
@@ -549,12 +555,40 @@ namespace PhotoRecoveryWPF
                                 GC.Collect();
                                 try
                                 {
-                                    // A name already taken gets a time stamp (cRecoverFile.GetTargetName). The
-                                    // engine recovers the photo; the stored bytes are the fallback.
-                                    fileName = cRecoverFile.GetTargetName(nDir, fileName, sExtension);
-                                    if (cRecoverFile.Recover(sPath => Undelete_RecoverFile(mUndelete, (uint)oItem.PhotoID, sPath.ToCharArray()), Path.Combine(nDir, fileName), oItem.imageBytes))
+                                    if (File.Exists(Path.Combine(nDir, fileName)))
                                     {
-                                        TotalRecovered++;
+                                        try
+                                        {
+                                            fileName = Path.GetFileNameWithoutExtension(oItem.FileName) + "_" + DateTime.Now.ToString("MM_dd_yyyy_h_hh_mm_ss") + sExtension;
+                                            if (Undelete_RecoverFile(mUndelete, (uint)oItem.PhotoID, Path.Combine(nDir, fileName).ToCharArray()) == 1)
+                                            {
+                                                TotalRecovered++;
+                                            }
+                                            else if (helper_IO.WriteBytesToFile(Path.Combine(nDir, fileName), oItem.imageBytes))
+                                            {
+                                                TotalRecovered++;
+                                            }
+                                        }
+                                        catch (Exception exc)
+                                        {
+                                            cUtils.WriteToFile(String.Format("{0}:SaveCheckedFilesUsingSharpZip, Error: {1}", this, exc.Message));
+                                            continue;
+                                        }
+                                    }
+                                    else
+                                    {
+                                        try
+                                        {
+                                            if (helper_IO.WriteBytesToFile(Path.Combine(nDir, fileName), oItem.imageBytes))
+                                            {
+                                                TotalRecovered++;
+                                            }
+                                        }
+                                        catch (Exception exc)
+                                        {
+                                            cUtils.WriteToFile(String.Format("{0}:SaveCheckedFilesUsingSharpZip, Error: {1}", this, exc.Message));
+                                            continue;
+                                        }
                                     }
                                 }
                                 catch (Exception exc)
@@ -582,6 +616,9 @@ namespace PhotoRecoveryWPF
                     Thread.Sleep(100);
                     GC.Collect();
                     CleanMemory();
+                    this.Dispatcher.Invoke(new Action(delegate
+                    {
+                    }));
                     this.Dispatcher.Invoke(new Action(() => ShowRecoveryResult(TotalRecovered)));
                 }
             }

@@ -153,7 +153,7 @@ namespace PhotoRecoveryWPF
                     this.m_bIsPhotoEnhanced = false;
                     // products is cleared and then set to null. Any later code that reads
                     // MainViewModel.products before it is rebuilt has to allow for null.
-                    PhotoRecovery.DataClasses.MainViewModel.products?.Clear();
+                    PhotoRecovery.DataClasses.MainViewModel.products.Clear();
                     PhotoRecovery.DataClasses.MainViewModel.products = null;
                     linq.cGlobal.PRImageList.Clear();
                     linq.cGlobal.PRImageFullyList.Clear();
@@ -329,6 +329,13 @@ namespace PhotoRecoveryWPF
                 if (!linq.cGlobal.IsSettingApplied && linq.cGlobal.TotalNoofRecoverImage > 0)
                 {
                     this.ResultBtn.IsEnabled = true;
+                }
+                // The footer is enabled only when the stored validation code matches the text on
+                // the register button. An empty stored value never enables it.
+                string sLabelText = Convert.ToString(cProgramVariableMethods.GetUserAppDataRegistryValue("InstValidationCode", ""));
+                if (!string.IsNullOrEmpty(sLabelText) && sLabelText == ctrlmain.ucUnRegistered.btnRegister.Content.ToString())
+                {
+                    this.ctrlmain.ucFooterreg.IsEnabled = true;
                 }
             }
             catch(Exception ex)
@@ -549,12 +556,26 @@ namespace PhotoRecoveryWPF
 				{
 					strTemp = cProgramVariableMethods.SelectedDriveName;
 				}
-				// Only the drive letter of strPath is compared with the scanned drive (see
-				// cRecoverFile.IsSameDrive). Paths shorter than three characters skip the check
+				// Only the first character of strPath is compared, so a path of at least three
+				// characters such as "E:\" yields drive letter "E". Shorter paths skip the check
 				// and return Cancel.
 				if (strPath.Length >= 3 && strTemp != "")
 				{
-					if (cRecoverFile.IsSameDrive(strPath, strTemp))
+					string text = strPath.Substring(0, 1);
+					string text2 = string.Empty;
+					try
+					{
+						// A stored value of up to three characters that contains a backslash after
+						// its first character, such as "E:\", is cut down to its drive letter
+						// through GetSubstringByString. Any other value is compared as it stands,
+						// so a longer stored path only matches when it is itself a single letter.
+						text2 = ((strTemp.Length <= 3) ? ((strTemp.IndexOf("\\") > 0) ? cGlobal.GetSubstringByString("\\", @":\", strTemp).Substring(0, 1) : strTemp) : strTemp);
+					}
+					catch (Exception)
+					{
+						text2 = strTemp;
+					}
+					if (text == text2)
 					{
 						this.f_RemoveMessageBoxRunningApplication();
 						if (PhotoRecoveryWPF.CustomizedControl.WpfMessageBox.Show(this, lang.cResourceManager.LoadString("lbl_messagebox_mainwindow_help_saverecoveredphotostosamedrive"), cGlobal.GetProductNameFromDesc(), MessageBoxButton.YesNo, PhotoRecoveryWPF.CustomizedControl.WpfMessageBox.MessageBoxImage.Exclamation, false, "") == MessageBoxResult.Yes)

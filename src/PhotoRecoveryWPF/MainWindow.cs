@@ -97,6 +97,7 @@ namespace PhotoRecoveryWPF
             try
             {
                 MainWindow objMainWindow = this;
+                int TotalRecovered = 0;
 
                 // The save folder is resolved again before each run and created if it is missing,
                 // so the writes below always have a target folder.
@@ -159,8 +160,13 @@ namespace PhotoRecoveryWPF
 
                                 Count = 0;
                                 Count = Convert.ToInt32(_progress);
-                                // The progress view shows the row's target and the percent; the
-                                // worker waits here once per row.
+                                // This is a synchronous round trip to the UI thread with an empty
+                                // body. The worker waits here once per row.
+                                objMainWindow.Dispatcher.Invoke(
+                                            new Action(delegate ()
+                                            {
+                                            }), new object[0]);
+                                // The progress view shows the row's target and the percent.
                                 SetRecoveryLocationAsync(sNewPath, Count);
                                 sNewPath.ToCharArray();
                                 sOldpath = string.Empty;
@@ -208,12 +214,15 @@ namespace PhotoRecoveryWPF
                                                 finalPath1 = System.IO.Path.GetFileNameWithoutExtension(finalPath1) + EncodedStrings.Get(2060) + DateTime.UtcNow.ToString(EncodedStrings.Get(14206)) + EncodedStrings.Get(4056) + reader.GetValue(4).ToString();
 
                                                 // The undelete engine is tried first, using the
-                                                // start index from column 1. The raw image bytes
-                                                // are written only when the engine does not return
-                                                // 1 or can't be called (cRecoverFile.Recover). Each
-                                                // row counts as recovered at most once.
-                                                uint photoId = (uint)Convert.ToInt32(reader.GetInt64(1));
-                                                if (cRecoverFile.Recover(p => Undelete_RecoverFile(mUndelete, photoId, p.ToCharArray()), System.IO.Path.Combine(nDir, finalPath1), bytImg))
+                                                // start index from column 1. The signature-based
+                                                // writer of the raw image bytes is used only when
+                                                // the engine does not return 1. Each row counts as
+                                                // recovered at most once.
+                                                if (Undelete_RecoverFile(mUndelete, (uint)Convert.ToInt32(reader.GetInt64(1)), System.IO.Path.Combine(nDir, finalPath1).ToCharArray()) == 1)
+                                                {
+                                                    TotalRecovered += 1;
+                                                }
+                                                else if (sw_.saveDataBasedTOFileSignature_JPEGInc(System.IO.Path.Combine(nDir, finalPath1), bytImg))
                                                 {
                                                     TotalRecovered += 1;
                                                 }
@@ -238,8 +247,11 @@ namespace PhotoRecoveryWPF
 
                                             try
                                             {
-                                                uint photoId = (uint)Convert.ToInt32(reader.GetInt64(1));
-                                                if (cRecoverFile.Recover(p => Undelete_RecoverFile(mUndelete, photoId, p.ToCharArray()), System.IO.Path.Combine(nDir, finalPath), bytImg))
+                                                if (Undelete_RecoverFile(mUndelete, (uint)Convert.ToInt32(reader.GetInt64(1)), System.IO.Path.Combine(nDir, finalPath).ToCharArray()) == 1)
+                                                {
+                                                    TotalRecovered += 1;
+                                                }
+                                                else if (sw_.saveDataBasedTOFileSignature_JPEGInc(System.IO.Path.Combine(nDir, finalPath), bytImg))
                                                 {
                                                     TotalRecovered += 1;
                                                 }
@@ -529,7 +541,20 @@ namespace PhotoRecoveryWPF
                 // to a single letter.
                 string[] arr = { EncodedStrings.Get(20242), EncodedStrings.Get(3710) };
                 // A null argument throws here. The catch logs it, and the method returns 0.
-                index = PhotoRecoveryWPF.DataClasses.ScanMath.DriveIndex(chr, arr);
+                foreach (string Str in arr) { chr = chr.Replace(Str, string.Empty); }
+                // This holds "A" to "Z" with indexes 0 to 25. "C" gives 2. Input that is unknown,
+                // lowercase, or empty gives 0, the same as "A".
+                List<string> letters = (Enumerable.Range(65, 26).Select(x => (char)x).ToList()).Select(x => x.ToString()).ToList();
+
+                int indx = 0;
+                var objList = letters.Select(x => new { DisplayMember = x, Index = indx++ }).ToList();
+                foreach (var item in objList)
+                {
+                    if (chr == item.DisplayMember)
+                    {
+                        index = item.Index;
+                    }
+                }
             }
             catch (Exception exc)
             {

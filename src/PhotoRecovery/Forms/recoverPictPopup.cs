@@ -250,12 +250,35 @@ namespace PhotoRecovery.Forms
                             // still No.
                             if (sfd.FileName.Length > 3 && sDisplayTesterDialog != "")
                             {
+                                // Only the first character of the chosen path is used, which is
+                                // its drive letter, for example "D" from "D:\Photos\a.jpg".
+                                string sfname = sfd.FileName.Substring(0, 1);
+                                string sDisplayTesterDialogfname = string.Empty;
+                                try
+                                {
+                                    // A scanned path longer than three characters is kept whole. A
+                                    // short one such as "D:" becomes its letter "D" through
+                                    // GetSubstringByString. If that throws, the raw value is used.
+                                    sDisplayTesterDialogfname = (sDisplayTesterDialog.Length > 3)
+                                                                     ? sDisplayTesterDialog
+                                                                     : (sDisplayTesterDialog.IndexOf(":") > 0
+                                                                            ? cGlobal.GetSubstringByString(":", "", sDisplayTesterDialog).Substring(
+                                                                                0, 1)
+                                                                            : sDisplayTesterDialog);
+
+                                }
+                                catch (Exception oEx)
+                                {
+                                    sDisplayTesterDialogfname = sDisplayTesterDialog;
+                                }
+
                                 MessageBoxResult dt = System.Windows.MessageBoxResult.No;
                                 // Saving to the drive being scanned can overwrite the deleted data
                                 // still being recovered, so the user must confirm first. Any other
-                                // drive is taken as Yes. The drive letters are compared as the
-                                // main window's recovery does (cRecoverFile.IsSameDrive).
-                                if (cRecoverFile.IsSameDrive(sfd.FileName, sDisplayTesterDialog))
+                                // drive is taken as Yes. Windows drive letters are not case
+                                // sensitive, but this comparison is, so "d" and "D" count as
+                                // different drives.
+                                if (sfname == sDisplayTesterDialogfname)
                                 {
                                     // Clears any running-application message box on the main
                                     // window so it does not cover this confirmation.

@@ -19,6 +19,8 @@ namespace PhotoRecoveryWPF.UserControls
     public partial class UC_FooterReg : UserControl
     {
         string base64String1 = string.Empty;
+        // The footer's register button (ResizeWindow compares its text with the stored validation code).
+        internal Button btnRegister { get { return BtnActiveNow; } }
         /// <summary>
         /// UC_FooterReg
         /// </summary>

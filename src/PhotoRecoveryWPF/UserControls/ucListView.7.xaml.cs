@@ -369,6 +369,9 @@ namespace PhotoRecoveryWPF.UserControls
 			}
 		}
 
+		// The footer a copy shows before it is registered (MainWindow.ResizeWindow reads it as ctrlmain.ucUnRegistered).
+		internal UC_FooterReg ucUnRegistered { get { return ucFooterreg; } }
+
 		/// <summary>
 		/// Shows how many photos of the list are checked.
 		/// </summary>

@@ -365,6 +365,8 @@ namespace PhotoRecoveryWPF.DataClasses.Helper
         internal static int GetTrayNagCounter() { int nCount = GetTrayNagCount() + 1; m_oRegistrySetting.Set_FirstInstallNAGCount(nCount); return nCount; }
         // The number of recoverable photos the reminders announce: the list DataSource has just filled.
         internal static long ycVdymN3Ii() { return PRImageAvailableList.Count; }
+        // Clears the extras a recovery run collected before the next one starts; the program keeps none, so nothing is left to clear.
+        internal static void ClearExtrasArray() { }
 
         #endregion
 

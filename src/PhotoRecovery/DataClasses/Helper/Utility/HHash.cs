@@ -77,7 +77,9 @@ namespace PhotoRecovery.DataClasses.Helper.Utility
                 string concat_Hashable = string.Join("", ManagementValues.ToArray());
 
                 hashValueString = WmiHelper.ComputeSha1Hex(concat_Hashable);
-                MachineUniqueId = MachineId(hashValueString);
+                // CRC64 is computed over the UTF-16 bytes of the 40-character lowercase SHA-1 hex
+                // string. The cast to long can yield a negative id.
+                MachineUniqueId = (long)CRC64CPP.Compute(0, Encoding.Unicode.GetBytes(hashValueString.ToLower()));
 
                 // Saved so that later calls skip the hardware queries.
                 PhotoRecoveryWPF.DataClasses.Helper.cRegistrySettings.nHardwareHash = MachineUniqueId;
@@ -116,16 +118,6 @@ namespace PhotoRecovery.DataClasses.Helper.Utility
                 ManagementValues = null;
             }
             return MachineUniqueId;
-        }
-
-        /// <summary>
-        /// CRC64 is computed over the UTF-16 bytes of the 40-character lowercase SHA-1 hex
-        /// string. The cast to long can yield a negative id.
-        /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
-        public static long MachineId(string hashValueString)
-        {
-            return (long)CRC64CPP.Compute(0, Encoding.Unicode.GetBytes(hashValueString.ToLower()));
         }
     }
 }
