@@ -134,18 +134,6 @@ namespace PhotoRecoveryWPF
 			}
 
 			[MethodImpl(MethodImplOptions.NoInlining)]
-			internal void CheckRecoverDb1()
-			{
-				CurrentInstance.checkRecoverDB();
-			}
-
-			[MethodImpl(MethodImplOptions.NoInlining)]
-			internal void CheckRecoverDb2()
-			{
-				CurrentInstance.checkRecoverDB();
-			}
-
-			[MethodImpl(MethodImplOptions.NoInlining)]
 			internal bool IsChecked1(PhotoRecoveryWPF.CustomizedControl.PhotoRecoveryImageList m)
 			{
 				return m.IsChecked;

@@ -606,6 +606,15 @@ namespace PhotoRecoveryWPF
 			return result;
 		}
 
+		/// <summary>
+		/// Recovers the photos a photo search lists: they are the list's photos, so as the Recover button does.
+		/// </summary>
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		internal void recoverPhotoSearch(object sender, RoutedEventArgs e)
+		{
+			onClickRecover(sender, e);
+		}
+
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		internal void onClickRecover(object sender, RoutedEventArgs e)
 		{

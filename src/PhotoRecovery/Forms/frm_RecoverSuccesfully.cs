@@ -20,7 +20,7 @@ namespace PhotoRecovery.Forms
     /// <summary>
     /// Interaction logic for frm_RecoverSuccesfully.xaml
     /// </summary>
-    public partial class frm_RecoverSuccesfully : Window, IDisposable, IComponentConnector
+    public class frm_RecoverSuccesfully : Window, IDisposable, IComponentConnector
     {
         public MessageBoxResult oDialogResult;
 
@@ -28,8 +28,31 @@ namespace PhotoRecovery.Forms
 
         public PhotoRecoveryImageList ImgList;
 
-        // The named elements, InitializeComponent and Connect come from frm_RecoverSuccesfully.xaml
-        // through the markup compiler.
+        internal TextBlock SuccessFileName;
+
+        internal TextBlock txtsucess;
+
+        internal TextBlock txtfreetrial;
+
+        internal TextBlock lblSuccessUpgrade;
+
+        internal TextBlock txtClickRecover;
+
+        internal TextBlock txtAutosche;
+
+        internal TextBlock txtLatestUpdate;
+
+        internal TextBlock txtAvoidFrustrtion;
+
+        internal Button btnUpgradeNow;
+
+        internal TextBlock Txt_NoQuestionsAsked;
+
+        internal TextBlock Txt_FullRefund;
+
+        internal TextBlock lblTimer;
+
+        private bool _contentLoaded;
 
         public System.Drawing.Image SelectedPhoto
         {
@@ -212,6 +235,98 @@ namespace PhotoRecovery.Forms
             Dispose(true);
             GC.Collect();
             GC.SuppressFinalize(this);
+        }
+
+        [DebuggerNonUserCode]
+        [GeneratedCode("PresentationBuildTasks", "4.0.0.0")]
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public void InitializeComponent()
+        {
+            if (_contentLoaded)
+            {
+                return;
+            }
+            _contentLoaded = true;
+            Uri resourceLocator = new Uri("/photosrecovery;component/forms/frm_recoversuccesfully.xaml", UriKind.Relative);
+            Application.LoadComponent(this, resourceLocator);
+        }
+
+        [DebuggerNonUserCode]
+        [EditorBrowsable(EditorBrowsableState.Never)]
+        [GeneratedCode("PresentationBuildTasks", "4.0.0.0")]
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        void IComponentConnector.Connect(int connectionId, object target)
+        {
+            switch (connectionId)
+            {
+                case 1:
+                    Loaded += Window_Loaded;
+                    MouseDown += Window_MouseDown;
+                    break;
+                case 2:
+                    ((Image)target).MouseLeftButtonDown += imgClose_MouseLeftButton;
+                    ((Image)target).MouseLeftButtonUp += imgClose_MouseLeftButton;
+                    break;
+                case 3:
+                    SuccessFileName = (TextBlock)target;
+                    break;
+                case 4:
+                    txtsucess = (TextBlock)target;
+                    break;
+                case 5:
+                    txtfreetrial = (TextBlock)target;
+                    break;
+                case 6:
+                    lblSuccessUpgrade = (TextBlock)target;
+                    break;
+                case 7:
+                    ((Image)target).MouseLeftButtonDown += imgClose_MouseLeftButton;
+                    ((Image)target).MouseLeftButtonUp += imgClose_MouseLeftButton;
+                    break;
+                case 8:
+                    txtClickRecover = (TextBlock)target;
+                    break;
+                case 9:
+                    ((Image)target).MouseLeftButtonDown += imgClose_MouseLeftButton;
+                    ((Image)target).MouseLeftButtonUp += imgClose_MouseLeftButton;
+                    break;
+                case 10:
+                    txtAutosche = (TextBlock)target;
+                    break;
+                case 11:
+                    ((Image)target).MouseLeftButtonDown += imgClose_MouseLeftButton;
+                    ((Image)target).MouseLeftButtonUp += imgClose_MouseLeftButton;
+                    break;
+                case 12:
+                    txtLatestUpdate = (TextBlock)target;
+                    break;
+                case 13:
+                    ((Image)target).MouseLeftButtonDown += imgClose_MouseLeftButton;
+                    ((Image)target).MouseLeftButtonUp += imgClose_MouseLeftButton;
+                    break;
+                case 14:
+                    txtAvoidFrustrtion = (TextBlock)target;
+                    break;
+                case 15:
+                    btnUpgradeNow = (Button)target;
+                    btnUpgradeNow.Click += btnUpgradeNow_Click;
+                    break;
+                case 16:
+                    ((Image)target).MouseDown += imgSmx_MouseDown;
+                    break;
+                case 17:
+                    Txt_NoQuestionsAsked = (TextBlock)target;
+                    break;
+                case 18:
+                    Txt_FullRefund = (TextBlock)target;
+                    break;
+                case 19:
+                    lblTimer = (TextBlock)target;
+                    break;
+                default:
+                    _contentLoaded = true;
+                    break;
+            }
         }
     }
 }

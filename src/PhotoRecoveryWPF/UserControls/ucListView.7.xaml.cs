@@ -372,6 +372,20 @@ namespace PhotoRecoveryWPF.UserControls
 		// The footer a copy shows before it is registered (MainWindow.ResizeWindow reads it as ctrlmain.ucUnRegistered).
 		internal UC_FooterReg ucUnRegistered { get { return ucFooterreg; } }
 
+		// The preview panel MainWindow.14 puts behind the list after a recovery; the markup has none.
+		internal Grid gListPreview = new Grid();
+
+		// The view buttons of the markup: btnView1Reg and btnView2Reg.
+		private void btnViewSwitch_Click1(object sender, RoutedEventArgs e) { btnView1Reg_Click(sender, e); }
+
+		private void btnViewSwitch_Click(object sender, RoutedEventArgs e) { btnView2Reg_Click(sender, e); }
+
+		/// <summary>
+		/// A press on a row of the list view, as on a tile of the grid view (GridItem_MouseDown); the
+		/// list's own handlers take a double-click (preview) and a right-click (menu).
+		/// </summary>
+		private void Grid_MouseDown(object sender, MouseButtonEventArgs e) { GridItem_MouseDown(sender, e); }
+
 		/// <summary>
 		/// Shows how many photos of the list are checked.
 		/// </summary>

@@ -86,9 +86,14 @@ namespace PhotoRecoveryWPF.UserControls
       [MethodImpl(MethodImplOptions.NoInlining)]
       public ucListView()
       {
+         AdOnsManager.RegisterLicense();
+
          try
          {
             InitializeComponent();
+            // A row's own check box (the list's template) refreshes the count and the buttons.
+            listBox1.AddHandler(System.Windows.Controls.Primitives.ToggleButton.CheckedEvent, new RoutedEventHandler(ItemCheckBox_Changed));
+            listBox1.AddHandler(System.Windows.Controls.Primitives.ToggleButton.UncheckedEvent, new RoutedEventHandler(ItemCheckBox_Changed));
 
             LoadStringsFromIni();
          }
@@ -101,25 +106,6 @@ namespace PhotoRecoveryWPF.UserControls
       private void Unloaded_Container(object sender, CleanUpVirtualizedItemEventArgs e)
       {
 
-      }
-
-      /// <summary>
-      /// this function marks the photos already recovered, through the list's view model
-      /// </summary>
-      [MethodImpl(MethodImplOptions.NoInlining)]
-      public void checkRecoverDB()
-      {
-         try
-         {
-            if (DataContext is PhotoRecovery.DataClasses.MainViewModel)
-            {
-               ((PhotoRecovery.DataClasses.MainViewModel)DataContext).checkRecoverDB();
-            }
-         }
-         catch (Exception ex)
-         {
-            cUtils.WriteToFile("Exception in checkRecoverDB in ucListview : " + ex.Message);
-         }
       }
 
       /// <summary>
@@ -152,9 +138,11 @@ namespace PhotoRecoveryWPF.UserControls
          {
             if (!cGlobal.isRecoveryInprogress)
             {
-               // The view mode is stored in shared global state, and the detailed list is shown
-               // in place of the grid.
-               MainWindow.UiInvoke(new Action(() => { cGlobal.IsDetailViewActive = true; btnDeselectAll1_MouseLeftButtonDown(); }));
+               // The view mode is stored in shared global state, so the change is seen by every
+               // consumer of IsDetailViewActive, not only this control.
+               MainWindow.UiInvoke(new Action(() => cGlobal.IsDetailViewActive = true));
+               // The detailed list is shown in place of the grid.
+               MainWindow.UiInvoke(new Action(btnDeselectAll1_MouseLeftButtonDown));
             }
             MainWindow.CleanMemory();
          }
@@ -169,7 +157,8 @@ namespace PhotoRecoveryWPF.UserControls
          {
             if (!cGlobal.isRecoveryInprogress)
             {
-               MainWindow.UiInvoke(new Action(() => { cGlobal.IsDetailViewActive = false; btnDeselectAll_MouseLeftButtonDown(); }));
+               MainWindow.UiInvoke(new Action(() => cGlobal.IsDetailViewActive = false));
+               MainWindow.UiInvoke(new Action(btnDeselectAll_MouseLeftButtonDown));
             }
             MainWindow.CleanMemory();
          }
@@ -190,7 +179,8 @@ namespace PhotoRecoveryWPF.UserControls
                   // This reads the main window from Application.Current rather than cGlobal.mw. It
                   // assumes the application's main window is a MainWindow, and the cast throws
                   // otherwise.
-                  chkSelectAll.IsChecked = true;
+                  var mw = (MainWindow)Application.Current.MainWindow;
+                  mw.chkSelectAll.IsChecked = true;
                }));
             }
          }
@@ -444,7 +434,7 @@ namespace PhotoRecoveryWPF.UserControls
                   }
                   else
                   {
-                     cGlobal.mw.onClickRecover(null, null);
+                     cGlobal.mw.recoverPhotoSearch(null, null);
                   }
                }));
             }
@@ -500,11 +490,17 @@ namespace PhotoRecoveryWPF.UserControls
             cUtils.WriteToFile(string.Format("Exception In OnMouseLeftButtonDown_ClearSelection : {0}", ex.Message));
          }
       }
+      // Shows a message under the loading animation while photos are recovered.
+      private void UpdateMessage(string sMessage)
+      {
+         tbTotalCount1.Text = sMessage;
+      }
+
       public void updateMessage()
       {
          try
          {
-            MainWindow.UiInvoke(new Action(() => tbTotalCount1.Text = ">> Recovering SELECTED Files "));
+            MainWindow.UiInvoke(new Action(() => UpdateMessage(">> Recovering SELECTED Files ")));
          }
          catch (Exception ex)
          {
@@ -512,30 +508,6 @@ namespace PhotoRecoveryWPF.UserControls
          }
       }
 
-
-      /// <summary>
-      /// this function is used to count the all record coount in scan result
-      /// </summary>
-      public void TotalCountList()
-      {
-         try
-         {
-            if (!cGlobal.isRecoveryInprogress)
-            {
-               MainWindow.UiInvoke(new Action(() =>
-               {
-                  // The label is the localized scanning message followed by " : " and the count.
-                  // For example, 42 items gives "<scanningMessage> : 42".
-                  tbTotalCountReg.Text = PhotoRecoveryWPF.DataClasses.lang.cResourceManager.LoadString("scanningMessage") + " : " + cGlobal.TotalNoofRecoverImage.ToString();
-               }));
-            }
-         }
-         catch (Exception ex)
-         {
-            cUtils.WriteToFile(string.Format("Exception In TotalCountList : {0}", ex.Message));
-         }
-      }
-     
 
       /// <summary>
       /// this function will reset the text value of Recover all button
