@@ -68,13 +68,10 @@ namespace PhotoRecoveryWPF
         internal System.Windows.Controls.Grid myPopupGrid, propertiesPanel;
 
         // Elements the pieces use that the code-built window does not create.
-        internal System.Windows.Controls.Border bdrPreviewRound, PreviewPage, MouseBorder;
-        internal System.Windows.Controls.Button btnScanPluginPage;
-        internal System.Windows.Controls.TextBlock icoPreview;
-        internal System.Windows.FrameworkElement RecoveryPage, StartRecoveryPage, mask, show_upgrade, lbl1, lbl2, lbl3, lbl4, lbl5;
+        internal System.Windows.Controls.Border MouseBorder;
+        internal System.Windows.FrameworkElement show_upgrade;
         internal System.Windows.Controls.Label lblFileCount;
-        internal System.Windows.Controls.ProgressBar pbStatus, progButton2;
-        internal System.Windows.Controls.ListBox lstInfo;
+        internal System.Windows.Controls.ProgressBar pbStatus;
         internal System.Windows.Controls.Image imgBorder;
 
         // Child views. A view known under several names is one field; the other names read it.

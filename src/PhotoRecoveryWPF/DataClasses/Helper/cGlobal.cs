@@ -37,18 +37,6 @@ namespace PhotoRecoveryWPF.DataClasses.Helper
             public static cEnums.ACTIVATION_STATUS App_Activation_Status { get; set; } = cEnums.ACTIVATION_STATUS.ONLINE_ACTIVATION_NEEDED;
         }
 
-        // An entry of the catalog information list (MainWindow.AddCatalogImages): a picture file, or one held in memory.
-        public class Catalog
-        {
-            public string BitmapPath { get; set; }
-            public CatalogPicture poi { get; set; }
-        }
-
-        public class CatalogPicture
-        {
-            public Image dt { get; set; }
-        }
-
         // The promoted program the recovery view looks for under Program Files; its path is not in the code.
         public static class FilesDownload
         {
@@ -313,9 +301,6 @@ namespace PhotoRecoveryWPF.DataClasses.Helper
         public static List<string> nl7WSV63I3 { get { return RecoveredPhotoIds; } set { RecoveredPhotoIds = value; } }
         public static List<string> mul_lang_ScanningList = new List<string>();
         public static List<string> DeviceModelList = new List<string>();
-        public static List<DriveInfo> CurrentScanDrives = new List<DriveInfo>();
-        public static string VaultedLocationFullPath = string.Empty;
-        public static string vaultedDirPath = string.Empty;
         public static int MySystemPID = Process.GetCurrentProcess().Id;
         public static int PurchaseStatus = 0;
         public static int TotalopenfolderCount = 0;
