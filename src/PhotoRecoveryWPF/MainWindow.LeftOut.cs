@@ -447,6 +447,22 @@ namespace PhotoRecoveryWPF
 
         public List<PopupSettingControl.BottomMessageData> m_OldMessagesList = new List<PopupSettingControl.BottomMessageData>();
 
+        // PhotoDetails clashes with the one of MainWindow.6.xaml.cs (same signature, other body).
+        public void PhotoDetails(PhotoRecoveryImageList photoRecoveryImageList)
+        {
+            // The properties dialog opens only while CountDown equals exactly 59. Any other value
+            // shows the recover-success nag instead.
+            if (cGlobal.CountDown == 59)
+            {
+                PhotoPropertyControl popupPhotoProperty = new PhotoPropertyControl(this, photoRecoveryImageList);
+                popupPhotoProperty.ShowDialog();
+            }
+            else
+            {
+                RecoverSuccessfullyNagWithEffect(cGlobal.RecoverImageName);
+            }
+        }
+
         public static void AddDocumentsItems()
         {
             ConfigureDocuments.AddDBItems();
