@@ -67,6 +67,59 @@ namespace PhotoRecovery.Properties {
         internal static System.Drawing.Bitmap pTab2Disable {
             get { return ((System.Drawing.Bitmap)(ResourceManager.GetObject("pTab2Disable", _resourceCulture))); }
         }
+
+        // The language flags (cLanguageSettings).
+        internal static System.Drawing.Bitmap GB {
+            get { return ((System.Drawing.Bitmap)(ResourceManager.GetObject("GB", _resourceCulture))); }
+        }
+
+        internal static System.Drawing.Bitmap DK {
+            get { return ((System.Drawing.Bitmap)(ResourceManager.GetObject("DK", _resourceCulture))); }
+        }
+
+        internal static System.Drawing.Bitmap NL {
+            get { return ((System.Drawing.Bitmap)(ResourceManager.GetObject("NL", _resourceCulture))); }
+        }
+
+        internal static System.Drawing.Bitmap FR {
+            get { return ((System.Drawing.Bitmap)(ResourceManager.GetObject("FR", _resourceCulture))); }
+        }
+
+        internal static System.Drawing.Bitmap DE {
+            get { return ((System.Drawing.Bitmap)(ResourceManager.GetObject("DE", _resourceCulture))); }
+        }
+
+        internal static System.Drawing.Bitmap IT {
+            get { return ((System.Drawing.Bitmap)(ResourceManager.GetObject("IT", _resourceCulture))); }
+        }
+
+        internal static System.Drawing.Bitmap JP {
+            get { return ((System.Drawing.Bitmap)(ResourceManager.GetObject("JP", _resourceCulture))); }
+        }
+
+        internal static System.Drawing.Bitmap NO {
+            get { return ((System.Drawing.Bitmap)(ResourceManager.GetObject("NO", _resourceCulture))); }
+        }
+
+        internal static System.Drawing.Bitmap PT {
+            get { return ((System.Drawing.Bitmap)(ResourceManager.GetObject("PT", _resourceCulture))); }
+        }
+
+        internal static System.Drawing.Bitmap ES {
+            get { return ((System.Drawing.Bitmap)(ResourceManager.GetObject("ES", _resourceCulture))); }
+        }
+
+        internal static System.Drawing.Bitmap SE {
+            get { return ((System.Drawing.Bitmap)(ResourceManager.GetObject("SE", _resourceCulture))); }
+        }
+
+        internal static System.Drawing.Bitmap FI {
+            get { return ((System.Drawing.Bitmap)(ResourceManager.GetObject("FI", _resourceCulture))); }
+        }
+
+        internal static System.Drawing.Bitmap RU {
+            get { return ((System.Drawing.Bitmap)(ResourceManager.GetObject("RU", _resourceCulture))); }
+        }
         
         internal static System.Drawing.Bitmap GetImage01() {
             object obj = ResourceManager.GetObject(taYW6vNxO9LATrviI0g.gNb2p1N9EBXoBPSNNou.QcESjueEjB(92526), _resourceCulture);

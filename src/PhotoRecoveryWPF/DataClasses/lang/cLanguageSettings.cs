@@ -250,8 +250,8 @@ namespace PhotoRecoveryWPF.DataClasses.lang
                 }
 
                 // Falls back to English when nothing matched or when the matched entry's INI file
-                // is missing from the startup folder. Each entry names its own file, so a language
-                // whose file is not shipped reads the English one.
+                // is missing from the startup folder. Every entry uses "Language.ini", so a
+                // missing file sends every language to English.
                 if (cGlobal.oScanSettings.CurrentLangSettings == null)
                 {
                     cGlobal.oScanSettings.CurrentLangSettings = cGlobal.oScanSettings.LanguageDetails.Where(x => x.NameAbbv.ToLower() == "en").FirstOrDefault();
@@ -275,10 +275,6 @@ namespace PhotoRecoveryWPF.DataClasses.lang
                     // CurrentLangSettings then keeps the value chosen above.
                     CurrentLangSettings = LanguageDetails.Where(a => a.NameAbbv.ToLower() == LanguageCode.ToLower()).First();
                 }
-                if (!File.Exists(PathEx.Combine(Application.StartupPath, CurrentLangSettings.IniName)))
-                {
-                    CurrentLangSettings = LanguageDetails.Where(x => x.NameAbbv.ToLower() == "en").FirstOrDefault();
-                }
             }
             catch (System.Exception Exc)
             {
@@ -297,23 +293,23 @@ namespace PhotoRecoveryWPF.DataClasses.lang
             {
                 // English comes first and must stay in the list, because every fallback searches
                 // for NameAbbv "en". ReduceFontSize ranges from 10 to 12 across entries.
-                this.LanguageDetails.Add(new cLanguageSettings("en", "English", "Language.ini", "Language_English", "Verdana", 12, cLanguageSettings.LanguageIdentifier.Lang_English, null, "flag/GB.png"));
-                this.LanguageDetails.Add(new cLanguageSettings("da", "Danish", "Language_Danish.ini", "Language_Danish", "Verdana", 11, cLanguageSettings.LanguageIdentifier.Lang_Danish, null, "flag/DK.png"));
-                this.LanguageDetails.Add(new cLanguageSettings("nl", "Dutch", "Language_Dutch__Standard_.ini", "Language_Dutch__Standard_", "Verdana", 11, cLanguageSettings.LanguageIdentifier.Lang_Dutch__Standard_, null, "flag/NL.png"));
-                this.LanguageDetails.Add(new cLanguageSettings("fr", "French", "Language_French__Standard_.ini", "Language_French__Standard_", "Verdana", 10, cLanguageSettings.LanguageIdentifier.Lang_French__Standard_, null, "flag/FR.png"));
-                this.LanguageDetails.Add(new cLanguageSettings("de", "German", "Language_German__Standard_.ini", "Language_German__Standard_", "Verdana", 10, cLanguageSettings.LanguageIdentifier.Lang_German__Standard_, null, "flag/DE.png"));
-                this.LanguageDetails.Add(new cLanguageSettings("it", "Italian", "Language_Italian__Standard_.ini", "Language_Italian__Standard_", "Verdana", 10, cLanguageSettings.LanguageIdentifier.Lang_Italian__Standard_, null, "flag/IT.png"));
-                this.LanguageDetails.Add(new cLanguageSettings("ja", "Japanese", "Language_Japanese.ini", "Language_Japanese", "Verdana", 12, cLanguageSettings.LanguageIdentifier.Lang_Japanese, null, "flag/JP.png"));
+                this.LanguageDetails.Add(new cLanguageSettings("en", "English", "Language.ini", "Language_English", "Verdana", 12, cLanguageSettings.LanguageIdentifier.Lang_English, Resources.GB, "flag/GB.png"));
+                this.LanguageDetails.Add(new cLanguageSettings("da", "Danish", "Language.ini", "Language_Danish", "Verdana", 11, cLanguageSettings.LanguageIdentifier.Lang_Danish, Resources.DK, "flag/DK.png"));
+                this.LanguageDetails.Add(new cLanguageSettings("nl", "Dutch", "Language.ini", "Language_Dutch__Standard_", "Verdana", 11, cLanguageSettings.LanguageIdentifier.Lang_Dutch__Standard_, Resources.NL, "flag/NL.png"));
+                this.LanguageDetails.Add(new cLanguageSettings("fr", "French", "Language.ini", "Language_French__Standard_", "Verdana", 10, cLanguageSettings.LanguageIdentifier.Lang_French__Standard_, Resources.FR, "flag/FR.png"));
+                this.LanguageDetails.Add(new cLanguageSettings("de", "German", "Language.ini", "Language_German__Standard_", "Verdana", 10, cLanguageSettings.LanguageIdentifier.Lang_German__Standard_, Resources.DE, "flag/DE.png"));
+                this.LanguageDetails.Add(new cLanguageSettings("it", "Italian", "Language.ini", "Language_Italian__Standard_", "Verdana", 10, cLanguageSettings.LanguageIdentifier.Lang_Italian__Standard_, Resources.IT, "flag/IT.png"));
+                this.LanguageDetails.Add(new cLanguageSettings("ja", "Japanese", "Language.ini", "Language_Japanese", "Verdana", 12, cLanguageSettings.LanguageIdentifier.Lang_Japanese, Resources.JP, "flag/JP.png"));
                 // NameAbbv "nb" differs from the "no" Description of Lang_Norwegian__Nynorsk_.
                 // Registry lookups go by NameAbbv, so "nb" is the code stored.
-                this.LanguageDetails.Add(new cLanguageSettings("nb", "Norwegian", "Language_Norwegian__Nynorsk_.ini", "Language_Norwegian__Nynorsk_", "Verdana", 10, cLanguageSettings.LanguageIdentifier.Lang_Norwegian__Nynorsk_, null, "flag/NO.png"));
+                this.LanguageDetails.Add(new cLanguageSettings("nb", "Norwegian", "Language.ini", "Language_Norwegian__Nynorsk_", "Verdana", 10, cLanguageSettings.LanguageIdentifier.Lang_Norwegian__Nynorsk_, Resources.NO, "flag/NO.png"));
                 // Short code "pt" is paired with the Brazil identifier, whose Description is
                 // "pt-br".
-                this.LanguageDetails.Add(new cLanguageSettings("pt", "Portuguese", "Language_Portuguese__Brazil_.ini", "Language_Portuguese__Brazil_", "Verdana", 11, cLanguageSettings.LanguageIdentifier.Lang_Portuguese__Brazil_, null, "flag/PT.png"));
-                this.LanguageDetails.Add(new cLanguageSettings("es", "Spanish", "Language_Spanish__Spain_.ini", "Language_Spanish__Spain_", "Verdana", 11, cLanguageSettings.LanguageIdentifier.Lang_Spanish__Spain_, null, "flag/ES.png"));
-                this.LanguageDetails.Add(new cLanguageSettings("sv", "Swedish", "Language_Swedish.ini", "Language_Swedish", "Verdana", 11, cLanguageSettings.LanguageIdentifier.Lang_Swedish, null, "flag/SE.png"));
-                this.LanguageDetails.Add(new cLanguageSettings("fi", "Finnish", "Language_Finnish.ini", "Language_Finnish", "Verdana", 11, cLanguageSettings.LanguageIdentifier.Lang_Finnish, null, "flag/FI.png"));
-                this.LanguageDetails.Add(new cLanguageSettings("ru", "Russian", "Language_Russian.ini", "Language_Russian", "Verdana", 11, cLanguageSettings.LanguageIdentifier.Lang_Russian, null, "flag/RU.png"));
+                this.LanguageDetails.Add(new cLanguageSettings("pt", "Portuguese", "Language.ini", "Language_Portuguese__Brazil_", "Verdana", 11, cLanguageSettings.LanguageIdentifier.Lang_Portuguese__Brazil_, Resources.PT, "flag/PT.png"));
+                this.LanguageDetails.Add(new cLanguageSettings("es", "Spanish", "Language.ini", "Language_Spanish__Spain_", "Verdana", 11, cLanguageSettings.LanguageIdentifier.Lang_Spanish__Spain_, Resources.ES, "flag/ES.png"));
+                this.LanguageDetails.Add(new cLanguageSettings("sv", "Swedish", "Language.ini", "Language_Swedish", "Verdana", 11, cLanguageSettings.LanguageIdentifier.Lang_Swedish, Resources.SE, "flag/SE.png"));
+                this.LanguageDetails.Add(new cLanguageSettings("fi", "Finnish", "Language.ini", "Language_Finnish", "Verdana", 11, cLanguageSettings.LanguageIdentifier.Lang_Finnish, Resources.FI, "flag/FI.png"));
+                this.LanguageDetails.Add(new cLanguageSettings("ru", "Russian", "Language.ini", "Language_Russian", "Verdana", 11, cLanguageSettings.LanguageIdentifier.Lang_Russian, Resources.RU, "flag/RU.png"));
 
             }
             catch (System.Exception Exc)

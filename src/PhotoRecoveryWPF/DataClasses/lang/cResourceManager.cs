@@ -53,10 +53,12 @@ namespace PhotoRecoveryWPF.DataClasses.lang
                 {
                     try
                     {
-                        // Keys are merged upper-cased; a key already loaded, from this section or an
-                        // earlier one, keeps its first value.
-                        cGlobal.dicLanguageStrings = cGlobal.dicLanguageStrings.Concat(oIniFile.GetSectionValuesAsList(sSection)).GroupBy(x => x.Key.ToUpper())
-                        .ToDictionary(item => item.Key, item => item.First().Value);
+                        // Union drops only pairs equal in both key and value. A key already loaded
+                        // with a different value, or two keys in one section that differ only in
+                        // case, makes ToDictionary throw. The catch then skips the whole section
+                        // and keeps the earlier dictionary.
+                        cGlobal.dicLanguageStrings = cGlobal.dicLanguageStrings.Union(oIniFile.GetSectionValuesAsList(sSection).GroupBy(x => x.Key).Select(y => y.First()))
+                        .ToDictionary(item => item.Key.ToUpper(), item => item.Value);
                     }
                     catch (Exception e)
                     {
@@ -83,8 +85,8 @@ namespace PhotoRecoveryWPF.DataClasses.lang
                     {
                         // Same merge as the static overload, but on whichever file the constructor
                         // chose.
-                        cGlobal.dicLanguageStrings = cGlobal.dicLanguageStrings.Concat(oIniFile.GetSectionValuesAsList(sSection)).GroupBy(x => x.Key.ToUpper())
-                        .ToDictionary(item => item.Key, item => item.First().Value);
+                        cGlobal.dicLanguageStrings = cGlobal.dicLanguageStrings.Union(oIniFile.GetSectionValuesAsList(sSection).GroupBy(x => x.Key).Select(y => y.First()))
+                        .ToDictionary(item => item.Key.ToUpper(), item => item.Value);
                     }
                     catch (Exception e)
                     {
