@@ -146,10 +146,10 @@ namespace PhotoRecoveryWPF
                     {
                         var downloadFilePath = new ProcessStartInfo();
                         downloadFilePath.CreateNoWindow = false;
-                        // Through the shell, so an installer that asks for elevation gets it.
-                        downloadFilePath.UseShellExecute = true;
+                        downloadFilePath.UseShellExecute = false;
+                        // The installer is the file the download saved (its name comes from the update's address).
                         downloadFilePath.FileName = oUpdator.LsUpdates[0].LocalDownloadPath;
-                        downloadFilePath.Arguments = @"/S /REBOOTOK";
+                        downloadFilePath.Arguments = @"/SILENT";
 
                         try
                         {

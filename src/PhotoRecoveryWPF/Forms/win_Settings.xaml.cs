@@ -90,6 +90,10 @@ namespace PhotoRecoveryWPF.Forms
                 chkGenAutoStart_Checked(null, null);
                 chkGenAutoStart_Unchecked(null, null);
                 LoadGeneralSettings();
+
+                // This forces the reminder box to checked after the stored value was loaded.
+                // chkAutoNags_Checked always sets IsChecked to true.
+                chkAutoNags_Checked(null, null);
                 setSettingHTML();
 
                 #endregion
@@ -339,7 +343,7 @@ namespace PhotoRecoveryWPF.Forms
                 {
 
                     this.chkAutoNags.Visibility = System.Windows.Visibility.Collapsed;
-                    this.chkAutoNags.IsChecked = false;
+                    this.chkAutoNags.IsChecked = cGlobal.oScanSettings.AutoTrayNags;
                     cGlobal.oScanSettings.RemoveTrayNagFromStartupList();
                 }
 
@@ -959,7 +963,7 @@ namespace PhotoRecoveryWPF.Forms
         private void SetDefaultGeneralCheckBoxes()
         {
             chkGenAutoStart.IsChecked = true;
-            chkGenAutoScan.IsChecked = false;
+            chkGenAutoScan.IsChecked = true;
             if (!cGlobal.cRegDetails.IsRegistered || cGlobal.cRegDetails.IsExpired)
             {
                 chkAutoNags.IsChecked = true;

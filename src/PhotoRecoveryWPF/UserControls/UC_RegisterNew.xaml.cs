@@ -135,7 +135,7 @@ namespace PhotoRecoveryWPF.UserControls
                             // On success, the message text comes back through sSoftJailResult, and
                             // the free app is then marked as registered. On failure, the same out
                             // text is shown instead of the standard invalid-key string.
-                            bool blnFreeKeyValidation = FreeAppTrialProtection.ValidateFreeKey(sValidatedEmailAddress, sUserSerialNo, out sSoftJailResult);
+                            bool blnFreeKeyValidation = FreeAppTrialProtection.ValidateFreeKey(sEmailAddress, sUserSerialNo, out sSoftJailResult);
                             if(blnFreeKeyValidation)
                             {
                                 WpfMessageBox.Show(MainWindow.MainWindowReference, sSoftJailResult, cGlobal.GetProductNameFromDesc(), MessageBoxButton.OK, WpfMessageBox.MessageBoxImage.Asterisk);

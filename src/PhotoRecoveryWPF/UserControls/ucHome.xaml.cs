@@ -189,6 +189,7 @@ namespace PhotoRecoveryWPF.UserControls
                             uc_drive.f_CheckDriveType(DriveType.CDRom.ToString());
                             if (cProgramVariableMethods.TotalCDROMCount > 0)
                             {
+                                tabCDDrive.Content = null;
                                 tabHardDrive.Content = null;
                                 tabPartitions.Content = null;
                                 tabRemovable.Content = null;

@@ -78,7 +78,7 @@ namespace WPFApp.Virtuallization
                     string strSQLi = string.Empty;
                     if (objData.IsExitsDBPath() && objData.OpenDatabase())
                     {
-                        strSQLi = "select count(*)  from PhotoRecovery";
+                        strSQLi = "select count(*)  from DriveEvaluations";
 
                         DataTable Datas = new DataTable();
                         objData.SelectData(strSQLi, ref Datas);
@@ -139,10 +139,10 @@ namespace WPFApp.Virtuallization
                 string strSQLi = string.Empty;
                 if (objData.IsExitsDBPath() && objData.OpenDatabase())
                 {
-                    // Rows StartIndex up to Count (exclusive), newest id first: LIMIT a,b skips a
-                    // rows and returns at most b. SelectData fills cGlobal.PRImageList with them.
-                    strSQLi = "select * from PhotoRecovery ORDER by id DESC LIMIT " + StartIndex + "," + (Count - StartIndex) + "";
-                    objData.SelectData(strSQLi, strSQLi);
+                    // In SQLite, LIMIT a,b skips a rows and returns at most b, newest id first.
+                    strSQLi = "select * from DriveEvaluations ORDER by id DESC LIMIT " + StartIndex + "," + Count + "";
+
+                    DataTable Datas = new DataTable();
                     GC.Collect(GC.MaxGeneration);
                 }
             }

@@ -373,7 +373,7 @@ namespace PhotoRecoveryWPF.DataClasses.Updator
                 string sTempPathForUpdate = Path.Combine(cUtils.getAppDataApplicationPath(), "update.ini");
                 FileStream iFs = new FileStream(sTempPathForUpdate, FileMode.Create, FileAccess.ReadWrite, FileShare.ReadWrite);
                 StreamWriter sw = new StreamWriter(iFs);
-                sw.Write(sIniContent);
+                sw.Write(sIniContent.ToLower());
                 sw.Close();
                 iFs.Close();
 
@@ -436,7 +436,7 @@ namespace PhotoRecoveryWPF.DataClasses.Updator
                 {
                     if (LsUpdates[0].UpdateType == (int)cEnums.eUpdateType.ApplicationUpgrade)
                     {
-                        return LsUpdates[0].IsMandatoryUpdate == (int)cEnums.eFlag.TRUE ? cEnums.eUpdateStatus.NewAppUpdateAvailableMandatory : cEnums.eUpdateStatus.NewAppUpdateAvailable;
+                        return cEnums.eUpdateStatus.NewAppUpdateAvailable;
                     }
                     else if (LsUpdates[0].UpdateType == (int)cEnums.eUpdateType.OutOfBand)
                     {
@@ -459,7 +459,7 @@ namespace PhotoRecoveryWPF.DataClasses.Updator
                 return cEnums.eUpdateStatus.ConnectionError;
             }
             //Everything done, no updates found
-            return cEnums.eUpdateStatus.UptoDate;
+            return cEnums.eUpdateStatus.ConnectionError;
         }
 
 
@@ -1482,7 +1482,7 @@ namespace PhotoRecoveryWPF.DataClasses.Updator
                     {
                         System.Diagnostics.ProcessStartInfo startInfo = new System.Diagnostics.ProcessStartInfo();
                         startInfo.CreateNoWindow = false;
-                        startInfo.UseShellExecute = true;
+                        startInfo.UseShellExecute = false;
                         startInfo.FileName = LocalFile;
 
                         startInfo.Arguments = "/S /REBOOTOK";
