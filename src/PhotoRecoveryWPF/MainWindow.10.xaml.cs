@@ -61,6 +61,13 @@ namespace PhotoRecoveryWPF
             VD09a5208t.listBox1.MouseDoubleClick += listView1_MouseDoubleClick;
             VD09a5208t.listBox2.MouseDoubleClick -= listView_MouseDoubleClick;
             VD09a5208t.listBox2.MouseDoubleClick += listView_MouseDoubleClick;
+            // These SelectionChanged and StatusChanged handlers are added without being removed
+            // first, so every call adds one more subscription and they fire once per completed
+            // scan.
+            VD09a5208t.listBox2.SelectionChanged += lstInfo_SelectionChanged;
+            VD09a5208t.listBox1.SelectionChanged += lstInfo_SelectionChanged;
+            VD09a5208t.listBox1.ItemContainerGenerator.StatusChanged += listBox1_ContainerStatusChanged;
+            VD09a5208t.listBox2.ItemContainerGenerator.StatusChanged += listBox2_ContainerStatusChanged;
 
             long totalcount;
 
@@ -124,6 +131,24 @@ namespace PhotoRecoveryWPF
             EnabledDisabledTab(true);
             ClearEffect(this);
         }
+        // The steps LoadProductResults takes the window back to its idle, not-scanning state by
+        // when a scan found nothing; together they end where cancelRecovery does.
+        private void UICleanProgress() { SetScanCountText(); }
+        private void UIUpdateStopScan() { uU594cbYTN.btnStop.IsEnabled = false; }
+        private void UISettingTab() { SettingTabBtn.IsEnabled = settingTabButton.IsEnabled = true; }
+        private void UIRightMenu() { f_hideLeftPanel(); }
+        private void UIChangeLanguage() { ReloadLocalizedStrings(); }
+        private void UIProDetectEtc() { i3Y9576ekU.CheckPromotionSoftwareInstallPC(); }
+        private void DriveTypeList() { y6w9FdGfOv.TabSelectionChange(y6w9FdGfOv.tbMain.SelectedIndex.ToString()); }
+        private void UIRefreshTabs() { EnabledDisabledTab(true); }
+        private void UIRefreshWindow() { cancelRecovery(); }
+
+        // A gigabyte: drives above it count in the results' total size (cGlobal.GetFilterSizeQuery).
+        internal static double GB = 1024d * 1024 * 1024;
+
+        // Shows or hides the results' loading animation (the progress behind the list) from any thread.
+        private void ProgressBarBackground(bool bShow) { UiInvoke(() => VD09a5208t.animationGrid.Visibility = bShow ? Visibility.Visible : Visibility.Collapsed); }
+
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void RemoveRunningApplicationMessage()
         {

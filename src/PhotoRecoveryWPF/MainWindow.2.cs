@@ -460,10 +460,18 @@ namespace PhotoRecoveryWPF
                     }
                     else
                     {
-                        // With no products, the window goes back to its idle, not-scanning
-                        // state on the Home tab.
+                        // With no products, every part of the UI is reset to its idle,
+                        // not-scanning state, one step after another.
+                        UiInvoke(new Action(this.UICleanProgress));
                         MainWindow.isScanning = false;
-                        UiInvoke(new Action(this.cancelRecovery));
+                        UiInvoke(new Action(this.UIUpdateStopScan));
+                        UiInvoke(new Action(this.UISettingTab));
+                        UiInvoke(new Action(this.UIRightMenu));
+                        UiInvoke(new Action(this.UIChangeLanguage));
+                        UiInvoke(new Action(this.UIProDetectEtc));
+                        UiInvoke(new Action(this.DriveTypeList));
+                        UiInvoke(new Action(this.UIRefreshTabs));
+                        UiInvoke(new Action(this.UIRefreshWindow));
                         cGlobal.AlreayGetsProducts = false;
                     }
                 }

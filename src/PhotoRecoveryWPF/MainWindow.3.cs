@@ -32,6 +32,7 @@ namespace PhotoRecoveryWPF
                 CleanMemory();
 
                 QwX9mkdYuw = 0;
+                ProgressBarBackground(false);
 
                 QwX9mkdYuw = 0;
                 try
@@ -48,6 +49,7 @@ namespace PhotoRecoveryWPF
                 {
                     // CancelRecovery is set at the start of every item, before any decoding.
                     cGlobal.CancelRecovery = true;
+                    ProgressBarBackground(false);
                     GC.Collect();
                     try
                     {
@@ -376,9 +378,36 @@ namespace PhotoRecoveryWPF
 
                                             });
 
-                                            // (A trim of the PhotoIDTrace table of log.db stood here, gated on a
-                                            // counter, cGlobal.CTItunes, that the code does not hold; nothing
-                                            // writes that table.)
+                                            try
+                                            {
+                                                // The log database is touched only while CTItunes()
+                                                // returns less than 15. At 15 or more, this step is
+                                                // skipped and the entry stays in PhotoIDTrace.
+                                                if (cGlobal.CTItunes() < 15)
+                                                {
+                                                    DataClasses.Helper.Utility.cSQliteFunction MyCon = new DataClasses.Helper.Utility.cSQliteFunction();
+                                                    MyCon.CreateConnection(cGlobal.getCommonAppDataApplicationPath(), "log.db", false, true);
+                                                    if (MyCon.DatabaseConnection.State == System.Data.ConnectionState.Closed)
+                                                    {
+                                                        MyCon.DatabaseConnection.Open();
+                                                    }
+                                                    if (MyCon.doesTableExist("PhotoIDTrace"))
+                                                    {
+                                                        // The statement passed to deleteData is built by
+                                                        // joining the PhotoID into the text. At most one row
+                                                        // per photo ID is targeted because of "limit 1".
+                                                        MyCon.deleteData("select * from PhotoIDTrace where photoID = " + lst.PhotoID + " limit 1");
+                                                    }
+                                                    MyCon = null;
+                                                    GC.Collect();
+                                                }
+                                            }
+                                            catch (Exception ex444)
+                                            {
+
+                                                cUtils.WriteToFile("" + this + " : Inside  bgWorker_RegisterMainWindow_DoWork : Error Given From : " + ex444.Message);
+
+                                            }
                                         }
                                     }
                                     else

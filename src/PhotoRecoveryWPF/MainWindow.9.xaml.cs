@@ -171,6 +171,10 @@ namespace PhotoRecoveryWPF {
 
             myPopupGrid = new Grid { HorizontalAlignment = HorizontalAlignment.Right, VerticalAlignment = VerticalAlignment.Top };
 
+            Style popupButtonStyle = new Style(typeof(Button));
+            popupButtonStyle.Setters.Add(new EventSetter(Button.ClickEvent, new RoutedEventHandler(settingBtn_Click)));
+            myPopupGrid.Resources.Add(typeof(Button), popupButtonStyle);
+
             // Every menu item's handler closes the menu itself (f_hideLeftPanel).
 
             StackPanel popupStack = new StackPanel();
@@ -492,6 +496,8 @@ namespace PhotoRecoveryWPF {
             VD09a5208t.listBox2.MouseRightButtonUp -= new MouseButtonEventHandler(Window_MouseRightButtonUp);
             VD09a5208t.listBox2.MouseRightButtonUp += new MouseButtonEventHandler(Window_MouseRightButtonUp);
             CleanMemory();
+            VD09a5208t.listBox1.SelectionChanged += new SelectionChangedEventHandler(lstInfo_SelectionChanged);
+            VD09a5208t.listBox2.SelectionChanged += new SelectionChangedEventHandler(lstInfo_SelectionChanged_1);
             CleanMemory();
             VD09a5208t.animationGrid.Visibility = Visibility.Collapsed;
             VD09a5208t.gdListView.Visibility = Visibility.Visible;

@@ -28,9 +28,15 @@ namespace PhotoRecoveryWPF.DataClasses
 
         /// <summary>
         /// The results table the scan writes, one row per found file, in the column order the
-        /// readers below use by ordinal (0 id ... 9 Location).
+        /// readers below use by ordinal (0 id ... 9 Location). cGlobal's filter and size queries
+        /// read it as Image_Tb; a scan is of one drive the user picked (DriveId 0, ScanPath
+        /// "Manually") and keeps no rows of its own in ScanImage_Tb.
         /// </summary>
-        public const string ResultsTableSql = "CREATE TABLE IF NOT EXISTS PhotoRecovery (id INTEGER PRIMARY KEY AUTOINCREMENT, PhotoID INTEGER, FileName TEXT, ImageSize REAL, ImageExtension TEXT, ModifiedDate INTEGER, CreatedDate INTEGER, AccessedDate INTEGER, ImageData BLOB, Location TEXT, ImageWidth INTEGER, ImageHeight INTEGER)";
+        public const string ResultsTableSql = "CREATE TABLE IF NOT EXISTS PhotoRecovery (id INTEGER PRIMARY KEY AUTOINCREMENT, PhotoID INTEGER, FileName TEXT, ImageSize REAL, ImageExtension TEXT, ModifiedDate INTEGER, CreatedDate INTEGER, AccessedDate INTEGER, ImageData BLOB, Location TEXT, ImageWidth INTEGER, ImageHeight INTEGER);"
+            + "CREATE VIEW IF NOT EXISTS Image_Tb AS SELECT *, id AS ImageId, 0 AS DriveId FROM PhotoRecovery;"
+            + "CREATE VIEW IF NOT EXISTS ScanImage_Tb AS SELECT * FROM Image_Tb WHERE 0;"
+            + "CREATE VIEW IF NOT EXISTS Drive_Tb AS SELECT 0 AS DriveId, 0 AS TrackSize;"
+            + "CREATE VIEW IF NOT EXISTS ScanRecord_tb AS SELECT 0 AS DriveId, 'Manually' AS ScanPath;";
 
         String _sDefaultConnectionString;
         String _sDefaultDatabaseName;

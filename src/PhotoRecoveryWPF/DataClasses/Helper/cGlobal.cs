@@ -352,6 +352,8 @@ namespace PhotoRecoveryWPF.DataClasses.Helper
         internal static long ycVdymN3Ii() { return PRImageAvailableList.Count; }
         // Clears the extras a recovery run collected before the next one starts; the program keeps none, so nothing is left to clear.
         internal static void ClearExtrasArray() { }
+        // The count the trim of log.db's PhotoIDTrace is held back by from 15 on; the program keeps no such count, so it is 0.
+        internal static int CTItunes() { return 0; }
 
         #endregion
 
@@ -974,7 +976,14 @@ namespace PhotoRecoveryWPF.DataClasses.Helper
             string query = string.Empty;
             try
             {
-                query = GetResultsQuery("SUM(ImageSize)");
+                // Default total when no filter applies: sums only drives that were scanned from a
+                // "Manually" path or whose TrackSize is above MainWindow.GB.
+                query = "SELECT SUM(ImageSize) FROM Image_Tb WHERE DriveId IN (SELECT DriveId FROM Drive_Tb WHERE DriveId IN (SELECT DriveId FROM ScanRecord_tb WHERE ScanPath LIKE 'Manually%') OR TrackSize > " + (long)MainWindow.GB + ")";
+                // Any filter replaces the drive-restricted sum with a sum over all filtered rows.
+                if (!string.IsNullOrEmpty(BuildImageFilterQuery(FilterBasedType.Sum)))
+                {
+                    query = BuildImageFilterQuery(FilterBasedType.Sum);
+                }
             }
             catch (Exception)
             {
