@@ -173,7 +173,7 @@ namespace PhotoRecoveryWPF
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public void f_ScanComplete(ref DataTable m_photosFromDB)
+        public void f_ScanComplete(DataTable m_photosFromDB)
         {
             try
             {
