@@ -522,6 +522,13 @@ namespace PhotoRecoveryWPF
                         window.Topmost = false;
                     }
                 }
+                if (cProgramVariableMethods.bCustomizedScan && !window.IsLoaded)
+                {
+                    // A fresh start has no scan view and no drive yet: they exist once the window's
+                    // Loaded work (f_InitComponent) and the layout after it, which picks the drive, have run.
+                    window.Loaded += delegate { window.Dispatcher.BeginInvoke(DispatcherPriority.ApplicationIdle, new Action(window.StartScanPR)); };
+                    return;
+                }
                 if (cProgramVariableMethods.bCustomizedScan)
                 {
                     window.StartScanPR();
