@@ -320,7 +320,7 @@ namespace PhotoRecoveryWPF
 
 		/// <summary>
 		/// The engine's partition index for the chosen drive: partition tiles hand it in through
-		/// cGlobal.IndexDrive, drive tiles through the drive letter's index (Indx, A = 0).
+		/// cGlobal.IndexDrive, drive tiles through the drive letter StartScanPR stores (cGlobal.drive).
 		/// </summary>
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private uint f_GetUndeletePartitionIndex()
@@ -333,12 +333,12 @@ namespace PhotoRecoveryWPF
 			{
 				UndeletePartitionStruct partition = new UndeletePartitionStruct();
 				Undelete_GetPartition(mUndelete, i, ref partition);
-				if (partition.LogicalDriveName == (byte)('A' + Indx))
+				if (partition.LogicalDriveName == (byte)char.ToUpper(cGlobal.drive[0]))
 				{
 					return i;
 				}
 			}
-			throw new DriveNotFoundException(((char)('A' + Indx)).ToString());
+			throw new DriveNotFoundException(cGlobal.drive);
 		}
 
 		/// <summary>
@@ -481,8 +481,9 @@ namespace PhotoRecoveryWPF
 						string thumbPath = Path.Combine(Path.GetTempPath(), idx + ".thumb");
 						ThumbDetails thumb = new ThumbDetails();
 						Undelete_RecoverFileThumb(mUndelete, idx, ref thumb, (thumbPath + "\0").ToCharArray());
+						System.Drawing.Size size = RecoveredImageSize(thumbPath);
 						File.Delete(thumbPath);
-						WriteFoundFile(connection, idx, EngineText(details.FileName), details.FileSize, info, thumb.ImageData, EngineText(details.PathName));
+						WriteFoundFile(connection, idx, EngineText(details.FileName), details.FileSize, info, thumb.ImageData, EngineText(details.PathName), size.Width, size.Height);
 						ReportScanProgress();
 					}
 					transaction.Commit();
@@ -496,14 +497,14 @@ namespace PhotoRecoveryWPF
 		/// RecoverFile takes back.
 		/// </summary>
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		internal static void WriteFoundFile(SQLiteConnection connection, uint photoId, string fileName, ulong size, FileInfoStruct info, byte[] thumb, string location)
+		internal static void WriteFoundFile(SQLiteConnection connection, uint photoId, string fileName, ulong size, FileInfoStruct info, byte[] thumb, string location, int width, int height)
 		{
 			if (thumb != null)
 			{
 				// The thumbnail buffer has a fixed size; what follows the image is zeros.
 				Array.Resize(ref thumb, Array.FindLastIndex(thumb, b => b != 0) + 1);
 			}
-			using (SQLiteCommand command = new SQLiteCommand("INSERT INTO PhotoRecovery (PhotoID, FileName, ImageSize, ImageExtension, ModifiedDate, CreatedDate, AccessedDate, ImageData, Location) VALUES (@PhotoID, @FileName, @ImageSize, @ImageExtension, @ModifiedDate, @CreatedDate, @AccessedDate, @ImageData, @Location)", connection))
+			using (SQLiteCommand command = new SQLiteCommand("INSERT INTO PhotoRecovery (PhotoID, FileName, ImageSize, ImageExtension, ModifiedDate, CreatedDate, AccessedDate, ImageData, Location, ImageWidth, ImageHeight) VALUES (@PhotoID, @FileName, @ImageSize, @ImageExtension, @ModifiedDate, @CreatedDate, @AccessedDate, @ImageData, @Location, @ImageWidth, @ImageHeight)", connection))
 			{
 				command.Parameters.AddWithValue("@PhotoID", (long)photoId);
 				command.Parameters.AddWithValue("@FileName", fileName);
@@ -514,7 +515,30 @@ namespace PhotoRecoveryWPF
 				command.Parameters.AddWithValue("@AccessedDate", FileTimeValue(info.Accessed));
 				command.Parameters.AddWithValue("@ImageData", thumb ?? new byte[0]);
 				command.Parameters.AddWithValue("@Location", location);
+				command.Parameters.AddWithValue("@ImageWidth", width);
+				command.Parameters.AddWithValue("@ImageHeight", height);
 				command.ExecuteNonQuery();
+			}
+		}
+
+		/// <summary>
+		/// The picture's width and height from the header of the file the engine recovered for
+		/// the row; empty (0, 0) for a file that is not a picture.
+		/// </summary>
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		private static System.Drawing.Size RecoveredImageSize(string path)
+		{
+			try
+			{
+				using (FileStream stream = File.OpenRead(path))
+				using (System.Drawing.Image image = System.Drawing.Image.FromStream(stream, false, false))
+				{
+					return image.Size;
+				}
+			}
+			catch (Exception)
+			{
+				return System.Drawing.Size.Empty;
 			}
 		}
 

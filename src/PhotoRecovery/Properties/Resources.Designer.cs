@@ -42,13 +42,13 @@ namespace PhotoRecovery.Properties {
             return ((System.Drawing.Icon)(obj));
         }
         
-        // The program's icon; the tray code names it by what it shows.
+        // The tray icons of the balloons (the program's and the USB notice's).
         internal static System.Drawing.Icon RecoverLogoSquareIcon_32 {
-            get { return GetIcon(); }
+            get { return ((System.Drawing.Icon)(ResourceManager.GetObject("RecoverLogoSquareIcon_32", _resourceCulture))); }
         }
 
         internal static System.Drawing.Icon USBNotify {
-            get { return GetIcon(); }
+            get { return ((System.Drawing.Icon)(ResourceManager.GetObject("USBNotify", _resourceCulture))); }
         }
 
         // The result list's view-switch tab images.

@@ -1,5 +1,6 @@
 using System.Windows;
 using System.Windows.Controls;
+using System.Windows.Input;
 
 namespace PhotoRecoveryWPF.UserControls
 {
@@ -11,6 +12,16 @@ namespace PhotoRecoveryWPF.UserControls
         public UC_DriveInfo()
         {
             InitializeComponent();
+            // rdbSelect lies over the whole tile and, being a button, marks the left button's press
+            // and release handled: they are handed on, so the handlers UC_Drive attaches to the
+            // tile pick this drive or partition.
+            rdbSelect.AddHandler(MouseLeftButtonDownEvent, new MouseButtonEventHandler(HandOnMouseButton), true);
+            rdbSelect.AddHandler(MouseLeftButtonUpEvent, new MouseButtonEventHandler(HandOnMouseButton), true);
+        }
+
+        private static void HandOnMouseButton(object sender, MouseButtonEventArgs e)
+        {
+            e.Handled = false;
         }
 
         private string _volumeLabel;
