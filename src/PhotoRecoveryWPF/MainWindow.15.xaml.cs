@@ -311,6 +311,12 @@ namespace PhotoRecoveryWPF
             if (dataContext == null)
                 return;
 
+            // A trial user's cool-down holds this route back too, as it does the other recover routes.
+            if (cGlobal.CountDown != 59)
+            {
+                RecoverSuccessfullyNagWithEffect(cGlobal.RecoverImageName);
+                return;
+            }
             // An expired licence blocks recovery before the item's own state is checked.
             if (cGlobal.cRegDetails.IsExpired)
             {
@@ -322,6 +328,13 @@ namespace PhotoRecoveryWPF
             if (((PhotoRecoveryImageList)dataContext).IsSucess)
             {
                 ShowRecoveredImage((PhotoRecoveryImageList)dataContext);
+                return;
+            }
+            // A registered copy recovers the photo to a folder it picks, as the menu's Save does; the
+            // recover popup acts only for trial and expired copies.
+            if (cGlobal.cRegDetails.IsRegistered)
+            {
+                SaveImageToSelectedFolder(e);
                 return;
             }
             RecoverSingleImage((PhotoRecoveryImageList)dataContext);

@@ -456,6 +456,9 @@ namespace PhotoRecoveryWPF
                     {
                         UiInvoke(new Action(context.CountProducts));
                         UiInvoke(new Action(this.EventRaiser_ScanningCompleted));
+                        // The results are listed: recovery, view switching and select-all, which the
+                        // loading state disabled, are given back.
+                        UiInvoke(new Action(this.ResultTab_LostFocus));
                         cGlobal.AlreayGetsProducts = false;
                     }
                     else

@@ -337,6 +337,8 @@ namespace PhotoRecoveryWPF
                                     // Entries are updated only when both the System.Drawing image
                                     // and the WPF source exist. Otherwise the else branch still
                                     // assigns whatever Images_Data holds, which may be null.
+                                    // A decoded picture marks the entry previewable (IsSucess),
+                                    // as the nags' loader does, so a double-click opens the viewer.
                                     if (imgByte != null && Images_Data_ChecKTask_.Images_Data != null)
                                     {
                                         var imageHeight = ((BitmapSource)Images_Data_ChecKTask_.Images_Data).PixelHeight;
@@ -355,11 +357,13 @@ namespace PhotoRecoveryWPF
                                             cGlobal.PRImageList.ToList().Where(item => item.FileName == lst.FileName).OrderBy(item => item.isSelected).ToList().ForEach(item =>
                                             {
                                                 item.Images = Images_Data_ChecKTask_.Images_Data;
+                                                item.IsSucess = true;
                                                 item.isSelected = false;
                                             });
                                             MainViewModel.products.ToList().Where(item => item.FileName == lst.FileName).OrderBy(item => item.isSelected).ToList().ForEach(item =>
                                             {
                                                 item.Images = Images_Data_ChecKTask_.Images_Data;
+                                                item.IsSucess = true;
                                                 item.isSelected = false;
                                             });
                                         }
@@ -368,12 +372,14 @@ namespace PhotoRecoveryWPF
                                             cGlobal.PRImageList.ToList().Where(item => item.FileName == lst.FileName).OrderBy(item => item.isSelected).ToList().ForEach(item =>
                                             {
                                                 item.Images = Images_Data_ChecKTask_.Images_Data;
+                                                item.IsSucess = true;
                                                 item.isSelected = false;
 
                                             });
                                             MainViewModel.products.ToList().Where(item => item.FileName == lst.FileName).OrderBy(item => item.isSelected).ToList().ForEach(item =>
                                             {
                                                 item.Images = Images_Data_ChecKTask_.Images_Data;
+                                                item.IsSucess = true;
                                                 item.isSelected = false;
 
                                             });

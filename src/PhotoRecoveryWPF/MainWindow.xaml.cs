@@ -715,7 +715,7 @@ namespace PhotoRecoveryWPF
                 if (!Uri.IsWellFormedUriString(sSource, UriKind.Absolute))
                 {
                     sContent = sSource;
-                    sLink = cProgramVariableMethods.GetCommanRegistry(cGlobal.cRegDetails.IsExpired ? cRegistrySettings.REGSTR_APP_RENEWNOW_URL : cRegistrySettings.REGSTR_APP_BUYNOW_URL);
+                    sLink = cGlobal.GetCommanRegistry(cGlobal.cRegDetails.IsExpired ? cRegistrySettings.REGSTR_APP_RENEWNOW_URL : cRegistrySettings.REGSTR_APP_BUYNOW_URL);
                     if (string.IsNullOrEmpty(sLink))
                     {
                         sLink = cGlobal.cRegDetails.IsExpired ? cAppLinks.strLinkRenewNow : cAppLinks.strLinkBuyNow;

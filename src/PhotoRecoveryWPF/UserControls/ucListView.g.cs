@@ -499,6 +499,8 @@ namespace PhotoRecoveryWPF.UserControls {
         private void chkSelectAll1_Unchecked(object sender, RoutedEventArgs e) {
             try {
                 MainWindow.UiInvoke(new Action(() => SelectAll(false, "user")));
+                // chkSelectAll1_Checked ticks chkSelectAll; unticked here too, its next tick selects again.
+                chkSelectAll.IsChecked = false;
             } catch (Exception ex) {
                 cUtils.WriteToFile("ucListView - chkSelectAll1_Unchecked : " + ex.Message);
             }
