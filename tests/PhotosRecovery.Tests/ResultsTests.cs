@@ -80,6 +80,20 @@ namespace PhotosRecovery.Tests
         }
 
         [Fact]
+        public void TotalSizeQueryOfTheFirstCommitSumsTheScansRows()
+        {
+            // cGlobal.GetFilterSizeQuery's query without a filter (MainWindow.GB is a gigabyte).
+            string file = WriteRows("a.jpg", "b.png", "c.mov");
+            using (SQLiteConnection connection = new SQLiteConnection("Data Source=" + file + ";Version=3;"))
+            {
+                connection.Open();
+                object total = new SQLiteCommand("SELECT SUM(ImageSize) FROM Image_Tb WHERE DriveId IN (SELECT DriveId FROM Drive_Tb WHERE DriveId IN (SELECT DriveId FROM ScanRecord_tb WHERE ScanPath LIKE 'Manually%') OR TrackSize > 1073741824)", connection).ExecuteScalar();
+                Assert.Equal(6000.0, total);
+                Assert.Equal(0L, new SQLiteCommand("SELECT COUNT(*) FROM Image_Tb LEFT JOIN ScanImage_Tb ON Image_Tb.ImageId = ScanImage_Tb.ImageId WHERE ScanImage_Tb.ImageId IS NOT NULL", connection).ExecuteScalar());
+            }
+        }
+
+        [Fact]
         public void NoRowsWhileTheResultsTableIsMissing()
         {
             string file = Path.Combine(dir, "photorecovery.db");
