@@ -6,7 +6,7 @@ namespace PhotoRecoveryWPF.DataClasses.Helper
 {
     public class cGlobalSettings
     {
-        public static cLogger oLogger = null;
+        public static cLogger oLogger = new cLogger();
         // The switch App_Startup starts a scan for; the logon entry passes it when auto-scan is on.
         public const string AUTOSCAN_COMMAND = "/customizedscan";
 
