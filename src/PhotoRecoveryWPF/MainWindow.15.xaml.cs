@@ -158,7 +158,7 @@ namespace PhotoRecoveryWPF
         internal cGlobal.eBackWorkerType UpI9onbnkI;
         internal cGlobal.eBackWorkerType CurrentBackWorkerType { get { return UpI9onbnkI; } set { UpI9onbnkI = value; } }
 
-        // The engine handle from Undelete_Create (MainWindow.18); every engine call takes it.
+        // The engine handle from Undelete_Create (MainWindow.17); every engine call takes it.
         public IntPtr mUndelete = IntPtr.Zero;
 
 
