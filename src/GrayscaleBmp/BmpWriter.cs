@@ -117,7 +117,7 @@ namespace GrayscaleBmp
             try
             {
                 BuildHeaders(image);
-                FileStream fs = new FileStream(dest, FileMode.OpenOrCreate);
+                FileStream fs = new FileStream(dest, FileMode.Create);
                 fs.Write(fileHeader, 0, fileHeader.Length);
                 fs.Write(infoHeader, 0, infoHeader.Length);
                 fs.Write(palette, 0, palette.Length);
