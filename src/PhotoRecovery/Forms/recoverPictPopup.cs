@@ -256,11 +256,13 @@ namespace PhotoRecovery.Forms
                                 string sDisplayTesterDialogfname = string.Empty;
                                 try
                                 {
-                                    // A scanned path longer than three characters is kept whole. A
+                                    // A scanned path longer than three characters is cut to the
+                                    // drive letter before its colon ("D" of "D:\Photos" or of
+                                    // the selected drive's "Data(D:\)"). A
                                     // short one such as "D:" becomes its letter "D" through
                                     // GetSubstringByString. If that throws, the raw value is used.
                                     sDisplayTesterDialogfname = (sDisplayTesterDialog.Length > 3)
-                                                                     ? sDisplayTesterDialog
+                                                                     ? sDisplayTesterDialog.Substring(sDisplayTesterDialog.IndexOf(":") - 1, 1)
                                                                      : (sDisplayTesterDialog.IndexOf(":") > 0
                                                                             ? cGlobal.GetSubstringByString(":", "", sDisplayTesterDialog).Substring(
                                                                                 0, 1)
