@@ -219,9 +219,9 @@ namespace PhotoRecovery.Forms
                 this.Top = workingArea.Height - this.Height + workingArea.Top -1;
                 this.Left = workingArea.Width - this.Width + workingArea.Left - 1;
                 this.Topmost = true;
-                // The slider runs from 0 to the last list index. With an empty list the maximum
-                // becomes -1.
-                Slider.Maximum = cGlobal.PRImageAvailableList.Count - 1;
+                // The slider runs from 0 to the list count, one step past the last index. With an
+                // empty list the maximum becomes 0.
+                Slider.Maximum = cGlobal.PRImageAvailableList.Count;
             }
             catch (Exception ex)
             {
@@ -250,6 +250,15 @@ namespace PhotoRecovery.Forms
         { 
         }//eof method
 
+
+        // stops the slideshow timer when the window closes
+        protected override void OnClosed(EventArgs e)
+        {
+            Songtimer1.Stop();
+            Songtimer1.Elapsed -= myNewTimer_Elapsed;
+            Songtimer1.Dispose();
+            base.OnClosed(e);
+        }//eof method
 
         //method is handling the close button click event
         private void btnClose_Click(object sender, RoutedEventArgs e)
@@ -355,8 +364,7 @@ namespace PhotoRecovery.Forms
         {
             // Slider.Value is clamped to Maximum. LoadFirstImage sets Maximum to Count, so one
             // step past the last index is reachable, and that triggers the wrap below.
-            // Window_Loaded sets Maximum to Count - 1, and then the slider stops at the last index
-            // and never wraps.
+            // Window_Loaded sets the same Maximum, so the wrap still happens.
             Slider.Value = Slider.Value + 1;
             selected = Convert.ToInt32(Slider.Value);
             isclick = true;
