@@ -385,24 +385,23 @@ namespace PhotoRecovery.Nags
 
                                 try
                                 {
-                                    // lst.FileName is resolved against the current directory, not
-                                    // TempJpg. A file with the same name in the working directory
-                                    // is deleted here.
-                                    if (File.Exists(lst.FileName))
+                                    // lst.FileName is resolved against TempJpg under the current
+                                    // directory, where the recovered copy is written.
+                                    string tempFileName = System.IO.Directory.GetCurrentDirectory() + "\\TempJpg\\" + lst.FileName;
+                                    if (File.Exists(tempFileName))
                                     {
-                                        File.Delete(lst.FileName);
+                                        File.Delete(tempFileName);
                                     }
                                 }
                                 catch (Exception e) { }
 
-                                // bmap may alias imgByte, because of the earlier cast. imgByte is
-                                // disposed again further down, so the same object can be disposed
-                                // twice.
-                                if (bmap != null)
+                                // bmap may alias imgByte, because of the earlier cast. An alias is
+                                // left alone here, because imgByte is stored as ImageData below.
+                                if (bmap != null && !ReferenceEquals(bmap, imgByte))
                                 {
                                     bmap.Dispose();
-                                    bmap = null;
                                 }
+                                bmap = null;
                                 try
                                 {
                                     // The casts to BitmapSource assume every fallback returned a
@@ -507,9 +506,9 @@ namespace PhotoRecovery.Nags
                                 {
                                     Images_Data = null;
                                 }
+                                // imgByte is the entries' ImageData now, so it is only let go.
                                 if (imgByte != null)
                                 {
-                                    imgByte.Dispose();
                                     imgByte = null;
                                 }
                                 break;
