@@ -1082,11 +1082,13 @@ namespace PhotoRecoveryWPF
                                     try
                                     {
                                         Images_Data = new BitmapImage(new Uri("/PhotosRecovery;component/Images/No_Preview.png", UriKind.Relative));
+                                        Images_Data.Freeze();
                                         cGlobal.isRecoveredPhotos = false;
                                     }
                                     catch (Exception ex)
                                     {
                                         Images_Data = new BitmapImage(new Uri("/PhotosRecovery;component/Images/No_Preview.png", UriKind.Relative));
+                                        Images_Data.Freeze();
                                     }
                                 }
                                 //Delete Tmp Files
@@ -1100,7 +1102,7 @@ namespace PhotoRecoveryWPF
                                 #region 
                                 if (bmap != null)
                                 {
-                                    bmap.Dispose();
+                                    if (!ReferenceEquals(bmap, imgByte)) { bmap.Dispose(); }
                                     bmap = null;
                                 }
                                 #endregion
@@ -1187,6 +1189,7 @@ namespace PhotoRecoveryWPF
                                 catch (Exception ex)
                                 {
                                     Images_Data = new BitmapImage(new Uri("/PhotosRecovery;component/Images/No_Preview.png", UriKind.Relative));
+                                    Images_Data.Freeze();
                                     cGlobal.PRImageAvailableList.ToList().ToList().Where(s => s.PhotoID.ToString() == lst.PhotoID.ToString()).ToList().ForEach(s =>
                                     {
                                         //Thumbnail 1
@@ -1205,7 +1208,7 @@ namespace PhotoRecoveryWPF
                                 }                                
                                 #endregion
                                 if (Images_Data != null) { Images_Data = null; }
-                                if (imgByte != null) { imgByte.Dispose(); imgByte = null; }
+                                if (imgByte != null) { imgByte = null; }
                                 break;
                             #endregion
 
