@@ -40,9 +40,9 @@ namespace PhotoRecoveryWPF.CustomizedControl
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public object Convert(object value, Type targetType, object parameter, CultureInfo culture)
 		{
-			// Reference comparison on objects: true only when value and parameter are the same
-			// instance.
-			return value == parameter;
+			// Value comparison on objects: true when value and parameter are equal in content
+			// or the same instance.
+			return Equals(value, parameter);
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
