@@ -177,7 +177,7 @@ namespace PhotoRecoveryWPF.CustomizedControl
             {
                 return true;
             }
-            if (this.FileName.ToLower().Contains(find.ToLower()) || ((!string.IsNullOrEmpty(this.FileName) && this.FileName.ToLower().Contains(find.ToLower()))))
+            if (!string.IsNullOrEmpty(this.FileName) && this.FileName.ToLower().Contains(find.ToLower()))
             {
                 this.IsParentMatch = this.TemplateType;
                 return true;
@@ -673,10 +673,10 @@ namespace PhotoRecoveryWPF.CustomizedControl
         public string IsBackgroundProcess
         {
             get => 
-                this._isRecovered;
+                this._isBackgroundProcess;
             set
             {
-                this._isRecovered = value;
+                this._isBackgroundProcess = value;
                 this.OnPropertyChanged("");
             }
         }
