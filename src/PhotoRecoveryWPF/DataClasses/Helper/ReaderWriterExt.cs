@@ -87,7 +87,7 @@ namespace PhotoRecoveryWPF.DataClasses.Helper
             for (int i = 0; i < properties.Count; i++)
             {
                 System.ComponentModel.PropertyDescriptor prop = properties[i];
-                table.Columns.Add(prop.Name, prop.PropertyType);
+                table.Columns.Add(prop.Name, Nullable.GetUnderlyingType(prop.PropertyType) ?? prop.PropertyType);
             }
             // One buffer is reused for every row; Rows.Add copies the values out before the next
             // item overwrites them.
