@@ -371,8 +371,13 @@ namespace PhotoRecoveryWPF.DataClasses
                 try
                 {
                     MemoryStream ms = new MemoryStream(bImageData);
-                    oBitmap = new Bitmap(ms);
-                    oImageSource = cImageHelper.BitmapToImageSource(oBitmap, oReader.GetString(2));
+                    // The preview is made from the decoded bitmap, which still carries the EXIF
+                    // orientation; its copy outlives the stream and serves the thumbnail below.
+                    using (Bitmap oDecoded = new Bitmap(ms))
+                    {
+                        oBitmap = new Bitmap(oDecoded);
+                        oImageSource = cImageHelper.BitmapToImageSource(oDecoded, oReader.GetString(2));
+                    }
                     ms.Close();
                     ms.Dispose();
                     MainWindow.CleanMemory();
@@ -412,6 +417,7 @@ namespace PhotoRecoveryWPF.DataClasses
                         }
                         catch
                         {
+                            SQlOption_Select_2(oReader, bImageData, createdDt);
                         }
                         // The GDI+ bitmap is released once the item holds its own image
                         // references.
@@ -463,7 +469,7 @@ namespace PhotoRecoveryWPF.DataClasses
                     PhotoRecoveryImageList oItem = new PhotoRecoveryImageList();
                     FillImageListItem(oItem, oReader, bImageData, createdDt, bChkActive, bRecoverActive);
                     oItem.FileSize = Convert.ToInt64(oReader.GetDouble(3));
-                    oItem.ImageData = oBitmap;
+                    oItem.ImageData = new Bitmap(oBitmap);
                     oItem.Images = (BitmapImage)oResource;
                     oItem.HeigntWidth = string.Concat(oBitmap.Width, "", oBitmap.Height);
                     oItem.Width = oBitmap.Width.ToString();
