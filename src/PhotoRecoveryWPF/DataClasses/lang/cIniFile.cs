@@ -102,7 +102,7 @@ namespace PhotoRecoveryWPF.DataClasses.lang
                     //The return value specifies the number of characters copied to the buffer, not counting the terminating null character. If lpAppName is NULL and lpReturnedString is not large enough to hold all of the section names associated with the specified initialization file, the return value is equal to nSize minus two.
                     //If the function cannot find the section name or key name, the return value is equal to the size of the default string, in characters, not counting the terminating null character.
                     //If lpAppName is not NULL and lpKeyName is NULL, the return value is zero if the function cannot find the specified section in the initialization file, or if the section has no keys.
-                    chars = GetPrivateProfileString(sectionName, null, null, pBuf, Convert.ToUInt32(MaxSectionSize - 1), this.path);
+                    chars = GetPrivateProfileString(sectionName, null, null, pBuf, Convert.ToUInt32(MaxSectionSize / sizeof(char) - 1), this.path);
                     values = PtrToKeysValues(pBuf, chars);
                 }
                 finally
@@ -136,7 +136,7 @@ namespace PhotoRecoveryWPF.DataClasses.lang
             try
             {
                 var chars = GetPrivateProfileSectionNames(pBuf, 
-                                               MaxSectionSize,
+                                               MaxSectionSize / sizeof(char),
                                                this.path);
                 values = PtrToKeysValues(pBuf, chars);
             }
@@ -165,7 +165,7 @@ namespace PhotoRecoveryWPF.DataClasses.lang
                 try
                 {
                     int bytes_read = GetPrivateProfileSection(sectionName, pBuf,
-                                               MaxSectionSize,
+                                               MaxSectionSize / sizeof(char),
                                                this.path);
                     buffer = PtrToKeysValues(pBuf, bytes_read);
                     // The buffer is freed on both the success and failure paths, because there is
