@@ -397,9 +397,9 @@ namespace PhotoRecoveryWPF
                     }
                     catch (Exception)
                     {
-                        // After an exception, the bytes are written to the bare FileName. Being a
-                        // relative path, this resolves against the process's current directory.
-                        if (asSI76SFWFACVCGIVq.IeUisFoksVFdd3NSDS.mumQJJyWjt(imageItem.FileName, imageItem.imageBytes))
+                        // After an exception, the bytes are written to the same path in the
+                        // chosen folder.
+                        if (asSI76SFWFACVCGIVq.IeUisFoksVFdd3NSDS.mumQJJyWjt(path, imageItem.imageBytes))
                         {
                             WpfMessageBox.Show((Window)this, successMessage, cGlobal.GetProductNameFromDesc(), MessageBoxButton.OK, WpfMessageBox.MessageBoxImage.Asterisk, false, "");
                         }
