@@ -262,14 +262,14 @@ namespace PhotoRecoveryWPF
                                 {
                                     // Paths starting with the volume label or inside the vault
                                     // folder are skipped for this drive.
-                                    if (((PhotoRecoveryImageList)(lstItem).Content).FilePath.StartsWith(lstDrive.VolumeLabel))
+                                    if (!string.IsNullOrEmpty(lstDrive.VolumeLabel) && ((PhotoRecoveryImageList)(lstItem).Content).FilePath.StartsWith(lstDrive.VolumeLabel))
                                     {
                                         continue;
                                     }
                                     if (((PhotoRecoveryImageList)(lstItem).Content).FilePath.StartsWith(cGlobal.VaultedLocationFullPath, StringComparison.InvariantCultureIgnoreCase)) continue;
                                     lbValidPath = true;
-                                    // The cut length is the DeviceName length when the drive has
-                                    // no label, and the label length otherwise. Example: a
+                                    // The cut length is the DeviceName length, whether or not the
+                                    // drive has a label. Example: a
                                     // 3-character prefix turns "E:\Docs\b.doc" into "Docs\b.doc".
                                     if (lstDrive.VolumeLabel == null || lstDrive.VolumeLabel == "")
                                         ((PhotoRecoveryImageList)(lstItem).Content).FilePath =
@@ -278,7 +278,7 @@ namespace PhotoRecoveryWPF
                                     else
                                         ((PhotoRecoveryImageList)(lstItem).Content).FilePath =
                                         ((PhotoRecoveryImageList)(lstItem).Content).FilePath.Remove(0,
-                                        lstDrive.VolumeLabel.Length);
+                                        lstDrive.DeviceName.Length);
                                     // In vault mode, a marker in ExtendedDatas reduces the path to
                                     // its parent directory.
                                     if (cGlobal.IsVaultMode)
@@ -659,9 +659,8 @@ namespace PhotoRecoveryWPF
                     }
                     catch (Exception)
                     {
-                        // After an exception, the bytes go to the bare FileName. As a relative
-                        // path, this lands in the current working directory.
-                        if (asSI76SFWFACVCGIVq.IeUisFoksVFdd3NSDS.mumQJJyWjt(imageItem.FileName, imageItem.imageBytes))
+                        // After an exception, the bytes go to the same path in the chosen folder.
+                        if (asSI76SFWFACVCGIVq.IeUisFoksVFdd3NSDS.mumQJJyWjt(path, imageItem.imageBytes))
                         {
                             PhotoRecoveryWPF.CustomizedControl.WpfMessageBox.Show(this, successMessage, cGlobal.GetProductNameFromDesc(), MessageBoxButton.OK, PhotoRecoveryWPF.CustomizedControl.WpfMessageBox.MessageBoxImage.Asterisk, false, "");
                         }
