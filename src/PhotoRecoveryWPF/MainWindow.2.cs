@@ -264,7 +264,11 @@ namespace PhotoRecoveryWPF
                         dataTable = dataTable.DefaultView.ToTable();
                     }
                 }
-                m_photosFromDB = dataTable;
+                if (dataTable != null && !ReferenceEquals(dataTable, m_photosFromDB))
+                {
+                    m_photosFromDB.Clear();
+                    m_photosFromDB.Merge(dataTable);
+                }
                 if (dataTable != null)
                 {
                     dataTable.Dispose();
