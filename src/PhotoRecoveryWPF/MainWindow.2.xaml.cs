@@ -368,6 +368,8 @@ namespace PhotoRecoveryWPF
         {
             try
             {
+                if (m_oWorkerRecovery != null && m_oWorkerRecovery.IsBusy)
+                    return;
                 this.Dispatcher.Invoke(new Action(delegate
                 {
                     cGlobal.ClearExtrasArray();
@@ -647,6 +649,7 @@ namespace PhotoRecoveryWPF
                 MemoryStream stream = new MemoryStream();
                 encoder.Save(stream);
                 stream.Flush();
+                stream.Position = 0;
                 System.Drawing.Bitmap image = new System.Drawing.Bitmap(stream);
                 if (image != null)
                 {
