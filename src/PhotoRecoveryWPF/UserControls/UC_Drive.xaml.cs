@@ -431,9 +431,9 @@ namespace PhotoRecoveryWPF.UserControls
         {
             try
             {
-                // UControlType values are mapped to DriveType enum names, because f_CheckDriveType
-                // compares them with DriveType.ToString(). Any other value, including an empty
-                // one, lists fixed drives.
+                // Drive UControlType values are mapped to DriveType enum names, because f_CheckDriveType
+                // compares them with DriveType.ToString(), and partition mode passes "Partition". Any
+                // other value, including an empty one, lists fixed drives.
                 if (UControlType == "HardDisk")
                 {
                     f_CheckDriveType("Fixed");
@@ -448,7 +448,7 @@ namespace PhotoRecoveryWPF.UserControls
                 }
                 else if (UControlType == "Partition")
                 {
-                    f_CheckDriveType(DriveType.Unknown.ToString());
+                    f_CheckDriveType("Partition");
                 }
                 else
                 {
