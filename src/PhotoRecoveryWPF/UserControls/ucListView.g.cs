@@ -582,7 +582,7 @@ namespace PhotoRecoveryWPF.UserControls {
         }
         
         private void ListImage_MouseDown(object sender, MouseButtonEventArgs e) {
-            if (!cGlobal.IsProcessRunning) {
+            if (!cGlobal.IsProcessRunning && e.ChangedButton != MouseButton.Left) {
                 Item_Click(null, null);
             }
         }
