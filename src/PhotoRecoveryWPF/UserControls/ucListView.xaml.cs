@@ -371,9 +371,10 @@ namespace PhotoRecoveryWPF.UserControls
             if (bitmap != null)
             {
                // The bitmap is re-encoded as PNG so WPF can decode it from the stream. The stream
-               // is not rewound before BitmapFrame.Create reads it.
+               // is rewound before BitmapFrame.Create reads it.
                MemoryStream ms = new MemoryStream();
                bitmap.Save(ms, System.Drawing.Imaging.ImageFormat.Png);
+               ms.Position = 0;
                bmpSource = System.Windows.Media.Imaging.BitmapFrame.Create(ms);
                // Setting the locals to null only drops these references. The stream and the
                // caller's bitmap are not disposed here.
