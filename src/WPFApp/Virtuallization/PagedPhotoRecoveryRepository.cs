@@ -102,6 +102,19 @@ namespace WPFApp.Virtuallization
                     }
                     cUtils.WriteToFile(string.Format("{0} : {1}", "GetPhotosFromDatabase", ex.Message));
                 }
+                finally
+                {
+                    if (objData != null)
+                    {
+                        if (objData.oSQLiteConnection != null && objData.oSQLiteConnection.State == ConnectionState.Open)
+                        {
+                            objData.oSQLiteConnection.Close();
+                            objData.oSQLiteConnection.Dispose();
+                            objData.Dispose();
+                            objData = null;
+                        }
+                    }
+                }
             }
             catch (Exception)
             {
