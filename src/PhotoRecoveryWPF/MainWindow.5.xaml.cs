@@ -567,9 +567,9 @@ namespace PhotoRecoveryWPF
 					{
 						// A stored value of up to three characters that contains a backslash after
 						// its first character, such as "E:\", is cut down to its drive letter
-						// through GetSubstringByString. Any other value is compared as it stands,
-						// so a longer stored path only matches when it is itself a single letter.
-						text2 = ((strTemp.Length <= 3) ? ((strTemp.IndexOf("\\") > 0) ? cGlobal.GetSubstringByString("\\", @":\", strTemp).Substring(0, 1) : strTemp) : strTemp);
+						// through GetSubstringByString. A longer value is cut to the drive letter
+						// before its colon ("D" of "D:\Photos" or of the selected drive's "Data(D:\)").
+						text2 = ((strTemp.Length <= 3) ? ((strTemp.IndexOf("\\") > 0) ? cGlobal.GetSubstringByString("\\", @":\", strTemp).Substring(0, 1) : strTemp) : strTemp.Substring(strTemp.IndexOf(":") - 1, 1));
 					}
 					catch (Exception)
 					{
