@@ -1219,6 +1219,7 @@ namespace PhotoRecoveryWPF
                                 MemoryStream stream = new MemoryStream();
                                 encoder.Save(stream);
                                 stream.Flush();
+                                stream.Position = 0;
                                 bmap = new System.Drawing.Bitmap(stream);
                                 if (bmap != null)
                                 {
@@ -1378,6 +1379,7 @@ namespace PhotoRecoveryWPF
                         MemoryStream stream = new MemoryStream();
                         encoder.Save(stream);
                         stream.Flush();
+                        stream.Position = 0;
                         System.Drawing.Bitmap bmap = new System.Drawing.Bitmap(stream);
                         //COPY ACTUAL IMAGE DATA
                         if (bmap != null)

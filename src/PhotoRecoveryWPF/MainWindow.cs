@@ -32,12 +32,12 @@ namespace PhotoRecoveryWPF
                 // catch then logs it, and nothing is saved.
                 _encoder1.Frames.Add(System.Windows.Media.Imaging.BitmapFrame.Create((System.Windows.Media.Imaging.BitmapImage)imageSR));
 
-                // The stream is not rewound after Save. The Bitmap constructor still reads it
-                // through the GDI+ stream wrapper, and the stream stays open until the bitmap is
-                // disposed below.
+                // The stream is rewound after Save, so the Bitmap reads it from the start. It
+                // stays open until the bitmap is disposed below.
                 System.IO.MemoryStream ms = new System.IO.MemoryStream();
                 _encoder1.Save(ms);
                 ms.Flush();
+                ms.Position = 0;
 
                 // convert into bitmap
                 System.Drawing.Bitmap bitmap = new System.Drawing.Bitmap(ms);

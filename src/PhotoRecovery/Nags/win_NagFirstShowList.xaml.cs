@@ -523,6 +523,7 @@ namespace PhotoRecovery.Nags
                                 MemoryStream ms22 = new MemoryStream();
                                 encoder9.Save(ms22);
                                 ms22.Flush();
+                                ms22.Position = 0;
                                 // This Bitmap is created from the encoded PNG and is shared by all
                                 // matching entries as ImageData, so it is deliberately not
                                 // disposed here. ms22 is disposed afterwards even though the

@@ -463,6 +463,7 @@ namespace PhotoRecoveryWPF.DataClasses
                 // from it for the size fields.
                 oEncoder.Save(ms);
                 ms.Flush();
+                ms.Position = 0;
                 Bitmap oBitmap = new Bitmap(ms);
                 if (oBitmap != null)
                 {
@@ -511,6 +512,7 @@ namespace PhotoRecoveryWPF.DataClasses
                     MemoryStream ms = new MemoryStream();
                     oEncoder.Save(ms);
                     ms.Flush();
+                    ms.Position = 0;
                     // Backslashes are stripped from the stored name before escaping. FileLength
                     // below, however, is computed from the raw value with backslashes kept.
                     string sFileName = cGlobal.unicodeEscape(oReader.GetValue(2).ToString().Replace("\\", ""));
@@ -603,6 +605,7 @@ namespace PhotoRecoveryWPF.DataClasses
                     MemoryStream ms = new MemoryStream();
                     oEncoder.Save(ms);
                     ms.Flush();
+                    ms.Position = 0;
                     Bitmap oBitmap = new Bitmap(ms);
                     if (oBitmap != null)
                     {
