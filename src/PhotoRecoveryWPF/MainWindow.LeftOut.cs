@@ -77,7 +77,7 @@ namespace PhotoRecoveryWPF
 {
     public partial class MainWindow
     {
-        // From MainWindow.5.cs
+        // From MainWindow.InfoList.cs
         /// <summary>
         /// Rebinds lstInfo to the information list of the last selected catalog item. For each
         /// listed item it finds the matching entries in cGlobal.PRImageFullyList by file name and
@@ -402,7 +402,7 @@ namespace PhotoRecoveryWPF
             }
         }
 
-        // From MainWindow.15.xaml.cs
+        // From MainWindow.WindowAndImageMenu.cs
         public bool FolderDialogBox(ref string sSelectedFolderName)
         {
             try
@@ -447,7 +447,7 @@ namespace PhotoRecoveryWPF
 
         public List<PopupSettingControl.BottomMessageData> m_OldMessagesList = new List<PopupSettingControl.BottomMessageData>();
 
-        // PhotoDetails clashes with the one of MainWindow.6.xaml.cs (same signature, other body).
+        // PhotoDetails clashes with the one of MainWindow.MenuAndHelpLinks.cs (same signature, other body).
         public void PhotoDetails(PhotoRecoveryImageList photoRecoveryImageList)
         {
             // The properties dialog opens only while CountDown equals exactly 59. Any other value
@@ -747,7 +747,7 @@ namespace PhotoRecoveryWPF
             }
         }
 
-        // From MainWindow.3.xaml.cs
+        // From MainWindow.RecoveredFileOptions.cs
         /// <summary>
         /// Loads the scanned photos from the local database into PRImageList, one preview item per
         /// row, then either hands over to the list view or switches the screen to its "nothing
@@ -1210,7 +1210,7 @@ namespace PhotoRecoveryWPF
             }
         }
 
-        // From MainWindow.4.cs
+        // From MainWindow.MenusAndRecoverNags.cs
         [MethodImpl(MethodImplOptions.NoInlining)]
         void UiInvoke()
         {
@@ -1278,7 +1278,7 @@ namespace PhotoRecoveryWPF
             }
         }
 
-        // From MainWindow.2.cs
+        // From MainWindow.ScanAndFilter.cs
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void RefreshRenderTier()
         {
@@ -1294,7 +1294,7 @@ namespace PhotoRecoveryWPF
             }
         }
 
-        // From MainWindow.9.xaml.cs
+        // From MainWindow.BuildAndScanView.cs
         private void TouchSharedState()
         {
             _ = D7C96PShKB;
@@ -1304,7 +1304,7 @@ namespace PhotoRecoveryWPF
             _ = D7C96PShKB;
         }
 
-        // From MainWindow.12.xaml.cs
+        // From MainWindow.ClosureStates.cs
 		private sealed class NagTrackingState
 		{
 			// Fields
@@ -1350,7 +1350,7 @@ namespace PhotoRecoveryWPF
 			}
 		}
 
-		// SetBackgroundProcess1/2/3 and CheckRecoverDb1/2 are members of the nested class CachedLambdas of MainWindow.12.xaml.cs.
+		// SetBackgroundProcess1/2/3 and CheckRecoverDb1/2 are members of the nested class CachedLambdas of MainWindow.ClosureStates.cs.
 		private sealed partial class CachedLambdas
 		{
 			[MethodImpl(MethodImplOptions.NoInlining)]
@@ -1385,7 +1385,7 @@ namespace PhotoRecoveryWPF
 			}
 		}
 
-		// FormattedLogState is a nested class of MainWindow.12.xaml.cs; nothing creates it, and
+		// FormattedLogState is a nested class of MainWindow.ClosureStates.cs; nothing creates it, and
 		// WriteFormattedLog stands nowhere.
 		private sealed class FormattedLogState
 		{
@@ -1405,7 +1405,7 @@ namespace PhotoRecoveryWPF
 			}
 		}
 
-		// RecoverPhotoState.context is a field of the nested class RecoverPhotoState of MainWindow.12.xaml.cs.
+		// RecoverPhotoState.context is a field of the nested class RecoverPhotoState of MainWindow.ClosureStates.cs.
 		private sealed partial class RecoverPhotoState
 		{
 			public RecoverPhotoContext context;

@@ -25,7 +25,7 @@ namespace PhotosRecovery.Tests
 
             Assert.False(cGlobal.cRegDetails.IsRegistered);
             Assert.False(cProgramVariableMethods.isRegister);
-            // The recover and save gates (MainWindow.5/.15) open only for this.
+            // The recover and save gates (MainWindow.TrayButtonsAndRecover, MainWindow.WindowAndImageMenu) open only for this.
             Assert.False(cGlobal.cRegDetails.IsRegistered && !cGlobal.cRegDetails.IsExpired);
         }
 

@@ -165,7 +165,7 @@ namespace PhotoRecoveryWPF.UserControls
      
 
 
-      // From ucListView.2.xaml.cs.
+      // From ucListView.DeselectAll.cs.
         private void chkSelectAll_Checked()
         {
             string _totalImageCount = MainWindow.MainWindowReference.TotalImageCount().ToString();

@@ -73,7 +73,7 @@ namespace PhotoRecoveryWPF
             return true;
         }
 
-        // Elements that InitializeComponent (MainWindow.9) builds in code.
+        // Elements that InitializeComponent (MainWindow.BuildAndScanView) builds in code.
         internal System.Windows.Media.ImageBrush F3D9GyQ4n7;
         internal System.Windows.Controls.Canvas MyCanvas;
         internal System.Windows.Controls.Image ImgmenuIcon, ImgHomeIcon, imgScan, imgResult, imgRecover, imgHelpMenu, imgSettingMenu, imgArrow,
@@ -158,7 +158,7 @@ namespace PhotoRecoveryWPF
         internal cGlobal.eBackWorkerType UpI9onbnkI;
         internal cGlobal.eBackWorkerType CurrentBackWorkerType { get { return UpI9onbnkI; } set { UpI9onbnkI = value; } }
 
-        // The engine handle from Undelete_Create (MainWindow.17); every engine call takes it.
+        // The engine handle from Undelete_Create (MainWindow.UndeleteEngine); every engine call takes it.
         public IntPtr mUndelete = IntPtr.Zero;
 
 

@@ -372,7 +372,7 @@ namespace PhotoRecoveryWPF.UserControls
 		// The footer a copy shows before it is registered (MainWindow.ResizeWindow reads it as ctrlmain.ucUnRegistered).
 		internal UC_FooterReg ucUnRegistered { get { return ucFooterreg; } }
 
-		// The preview panel MainWindow.14 puts behind the list after a recovery; the markup has none.
+		// The preview panel MainWindow.RecoveryResult puts behind the list after a recovery; the markup has none.
 		internal Grid gListPreview = new Grid();
 
 		// The view buttons of the markup: btnView1Reg and btnView2Reg.
