@@ -734,7 +734,7 @@ namespace PhotoRecoveryWPF
             {                
                 // The results database the scan writes (cData.ResultsTableSql).
                 string pathToDatabase = @"Data Source=" + System.IO.Path.Combine(cGlobal.getCommonAppDataApplicationPath(), "PhotoRecovery.db") + cConstantValuesDeclaration.cVersion3 + ";FailIfMissing=True;";
-                cGlobal.TotalNoofRecoverImage = cGlobal.ycVdymN3Ii();
+                cGlobal.TotalNoofRecoverImage = cGlobal.AvailableImageCount();
                 int DsAvailData = 0;
                 using (System.Data.SQLite.SQLiteConnection cnn = new System.Data.SQLite.SQLiteConnection(pathToDatabase))
                 {
@@ -848,7 +848,7 @@ namespace PhotoRecoveryWPF
                     {
                         Dispatcher.Invoke(DispatcherPriority.Background, new Action(() =>
                         {
-                            cGlobal.TotalNoofRecoverImage = cGlobal.ycVdymN3Ii();
+                            cGlobal.TotalNoofRecoverImage = cGlobal.AvailableImageCount();
                             cUtils.WriteToFile(string.Format("Background client work Progressbar while Scan Over"));
                             if (cGlobal.PRImageAvailableList.Count > 0)
                             {

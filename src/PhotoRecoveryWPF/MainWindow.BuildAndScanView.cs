@@ -27,8 +27,8 @@ namespace PhotoRecoveryWPF {
             Loaded += new RoutedEventHandler(ReduseApplicationStartupTime);
             KeyDown += new KeyEventHandler(Window_KeyDown);
 
-            F3D9GyQ4n7 = new ImageBrush();
-            Background = F3D9GyQ4n7;
+            backgroundBrush = new ImageBrush();
+            Background = backgroundBrush;
 
             Grid rootGrid = new Grid();
             DockPanel mainLayout = new DockPanel();
@@ -62,7 +62,7 @@ namespace PhotoRecoveryWPF {
 
             imgResult = new Image();
             ResultBtn = CreateImageButton(imgResult);
-            ResultBtn.Click += new RoutedEventHandler(SMUNwSMnxn);
+            ResultBtn.Click += new RoutedEventHandler(ResultBtn_Click);
             ResultBtn.ToolTipOpening += new ToolTipEventHandler(Button_ToolTipOpening);
             tabButtonsPanel.Children.Add(ResultBtn);
 
@@ -276,7 +276,7 @@ namespace PhotoRecoveryWPF {
 
         private void SetScanCountText()
         {
-            uU594cbYTN.tbCount.Text = taYW6vNxO9LATrviI0g.gNb2p1N9EBXoBPSNNou.QcESjueEjB(33854);
+            ucScanProgress.tbCount.Text = taYW6vNxO9LATrviI0g.gNb2p1N9EBXoBPSNNou.QcESjueEjB(33854);
         }
         private void DisableTabButtons()
         {
@@ -290,7 +290,7 @@ namespace PhotoRecoveryWPF {
         {
             if (ResultBtn.Tag != null)
             {
-                SMUNwSMnxn(null, null);
+                ResultBtn_Click(null, null);
                 setTabBtnBgColor(MainWindowReference.ResultBtn, false);
             }
             else
@@ -309,38 +309,38 @@ namespace PhotoRecoveryWPF {
         }
         private void ReloadLocalizedStrings()
         {
-            if (y6w9FdGfOv != null)
+            if (homeView != null)
             {
-                y6w9FdGfOv.ucFooterreg.s_Init();
+                homeView.ucFooterreg.s_Init();
             }
 
-            if (uU594cbYTN != null)
+            if (ucScanProgress != null)
             {
-                uU594cbYTN.ucFooterreg.s_Init();
+                ucScanProgress.ucFooterreg.s_Init();
             }
 
-            if (VD09a5208t != null)
+            if (resultView != null)
             {
-                bool? iS = VD09a5208t.chkSelectAll.IsChecked;
+                bool? iS = resultView.chkSelectAll.IsChecked;
                 bool Check = false;
                 // This is true only when IsChecked is exactly false; a null (indeterminate) or
                 // true state skips reloading the results view's strings.
                 if (iS.GetValueOrDefault() == Check & iS.HasValue)
                 {
-                    VD09a5208t.LoadStringsFromIni();
-                    VD09a5208t.ucFooterreg.s_Init();
+                    resultView.LoadStringsFromIni();
+                    resultView.ucFooterreg.s_Init();
                 }
             }
 
-            if (U1K9TQe5fF != null)
+            if (aboutView != null)
             {
-                U1K9TQe5fF.LoadStringsFromIni();
-                U1K9TQe5fF.AbtucFooterreg.s_Init();
+                aboutView.LoadStringsFromIni();
+                aboutView.AbtucFooterreg.s_Init();
             }
 
-            if (i3Y9576ekU != null)
+            if (recoveryView != null)
             {
-                i3Y9576ekU.ucFooterreg.s_Init();
+                recoveryView.ucFooterreg.s_Init();
             }
 
             try
@@ -362,27 +362,27 @@ namespace PhotoRecoveryWPF {
             HelpTabBtn.IsEnabled = false;
             SettingTabBtn.IsEnabled = false;
             settingTabButton.IsEnabled = false;
-            i3Y9576ekU.Focus();
+            recoveryView.Focus();
             // The animation grid is made visible while the tab buttons are disabled.
-            i3Y9576ekU.animationGrid.Visibility = Visibility.Visible;
-            i3Y9576ekU.downloadAnimation.imgLoading.Source = (ImageSource)new BitmapImage(new Uri(taYW6vNxO9LATrviI0g.gNb2p1N9EBXoBPSNNou.QcESjueEjB(33984), UriKind.Relative));
-            i3Y9576ekU.downloadAnimation.tbCount.Text = taYW6vNxO9LATrviI0g.gNb2p1N9EBXoBPSNNou.QcESjueEjB(7258);
-            i3Y9576ekU.downloadAnimation.tbScan.Inlines.Clear();
+            recoveryView.animationGrid.Visibility = Visibility.Visible;
+            recoveryView.downloadAnimation.imgLoading.Source = (ImageSource)new BitmapImage(new Uri(taYW6vNxO9LATrviI0g.gNb2p1N9EBXoBPSNNou.QcESjueEjB(33984), UriKind.Relative));
+            recoveryView.downloadAnimation.tbCount.Text = taYW6vNxO9LATrviI0g.gNb2p1N9EBXoBPSNNou.QcESjueEjB(7258);
+            recoveryView.downloadAnimation.tbScan.Inlines.Clear();
         }
         private void SetDownloadLoadingText()
         {
-            i3Y9576ekU.downloadAnimation.tbLoading.Text = cResourceManager.LoadString(taYW6vNxO9LATrviI0g.gNb2p1N9EBXoBPSNNou.QcESjueEjB(34036));
+            recoveryView.downloadAnimation.tbLoading.Text = cResourceManager.LoadString(taYW6vNxO9LATrviI0g.gNb2p1N9EBXoBPSNNou.QcESjueEjB(34036));
         }
         private void ResetDownloadLoadingText()
         {
-            i3Y9576ekU.downloadAnimation.tbLoading.Text = cResourceManager.LoadString(taYW6vNxO9LATrviI0g.gNb2p1N9EBXoBPSNNou.QcESjueEjB(34036));
+            recoveryView.downloadAnimation.tbLoading.Text = cResourceManager.LoadString(taYW6vNxO9LATrviI0g.gNb2p1N9EBXoBPSNNou.QcESjueEjB(34036));
         }
         private void CancelScan()
         {
             // The scanning flag is cleared before cancellation is requested.
             cGlobal.isPRScanning = false;
-            uU594cbYTN.tbLoadingMsg.Visibility = Visibility.Collapsed;
-            uU594cbYTN.tbLoadingMsg.Text = cResourceManager.LoadString(taYW6vNxO9LATrviI0g.gNb2p1N9EBXoBPSNNou.QcESjueEjB(10200));
+            ucScanProgress.tbLoadingMsg.Visibility = Visibility.Collapsed;
+            ucScanProgress.tbLoadingMsg.Text = cResourceManager.LoadString(taYW6vNxO9LATrviI0g.gNb2p1N9EBXoBPSNNou.QcESjueEjB(10200));
             cUtils.WriteToFile(string.Format(taYW6vNxO9LATrviI0g.gNb2p1N9EBXoBPSNNou.QcESjueEjB(34104), this, mUndelete));
             // CancelAsync only requests cancellation, and the worker must notice it. The sleep
             // blocks the calling thread for one second after the request.
@@ -391,41 +391,41 @@ namespace PhotoRecoveryWPF {
         }
         private void PrepareScanView()
         {
-            if (uU594cbYTN == null)
+            if (ucScanProgress == null)
             {
-                uU594cbYTN = new UserControls.UC_Scan();
+                ucScanProgress = new UserControls.UC_Scan();
             }
-            uU594cbYTN.tbTotoalPhotoScannedFound.Text = taYW6vNxO9LATrviI0g.gNb2p1N9EBXoBPSNNou.QcESjueEjB(7258);
-            uU594cbYTN.tbDeletedPhotoFound.Text = taYW6vNxO9LATrviI0g.gNb2p1N9EBXoBPSNNou.QcESjueEjB(7258);
+            ucScanProgress.tbTotoalPhotoScannedFound.Text = taYW6vNxO9LATrviI0g.gNb2p1N9EBXoBPSNNou.QcESjueEjB(7258);
+            ucScanProgress.tbDeletedPhotoFound.Text = taYW6vNxO9LATrviI0g.gNb2p1N9EBXoBPSNNou.QcESjueEjB(7258);
             if (!string.IsNullOrEmpty(cProgramVariableMethods.SeldriveName))
             {
-                uU594cbYTN.tbDriveName.Text = taYW6vNxO9LATrviI0g.gNb2p1N9EBXoBPSNNou.QcESjueEjB(34194) + cProgramVariableMethods.SeldriveName.ToUpper() + taYW6vNxO9LATrviI0g.gNb2p1N9EBXoBPSNNou.QcESjueEjB(34232);
+                ucScanProgress.tbDriveName.Text = taYW6vNxO9LATrviI0g.gNb2p1N9EBXoBPSNNou.QcESjueEjB(34194) + cProgramVariableMethods.SeldriveName.ToUpper() + taYW6vNxO9LATrviI0g.gNb2p1N9EBXoBPSNNou.QcESjueEjB(34232);
             }
             else
             {
-                uU594cbYTN.tbDriveName.Text = cProgramVariableMethods.SelectedDriveName;
+                ucScanProgress.tbDriveName.Text = cProgramVariableMethods.SelectedDriveName;
             }
             // The font size follows SelectedDriveName even when the label text was built from
             // SeldriveName. A 19-character name gets 13, while 18 or fewer gets 15.
             if (cProgramVariableMethods.SelectedDriveName.Length > 18)
             {
-                uU594cbYTN.tbDriveName.FontSize = 13;
+                ucScanProgress.tbDriveName.FontSize = 13;
             }
             else
             {
-                uU594cbYTN.tbDriveName.FontSize = 15;
+                ucScanProgress.tbDriveName.FontSize = 15;
             }
-            uU594cbYTN.tbCount.Text = taYW6vNxO9LATrviI0g.gNb2p1N9EBXoBPSNNou.QcESjueEjB(34240);
-            uU594cbYTN.tbLoadingMsg.Visibility = Visibility.Collapsed;
-            uU594cbYTN.btnStop.IsEnabled = true;
+            ucScanProgress.tbCount.Text = taYW6vNxO9LATrviI0g.gNb2p1N9EBXoBPSNNou.QcESjueEjB(34240);
+            ucScanProgress.tbLoadingMsg.Visibility = Visibility.Collapsed;
+            ucScanProgress.btnStop.IsEnabled = true;
             // The view is created once and reused across scans, so each handler is removed before
             // it is added again; without the removal every new scan would stack another Stop
             // handler.
-            uU594cbYTN.btnStop.Click -= new RoutedEventHandler(btnStopScan_Click);
-            uU594cbYTN.btnStop.Click += new RoutedEventHandler(btnStopScan_Click);
-            uU594cbYTN.hyperlink1.IsEnabled = true;
-            uU594cbYTN.hyperlink1.Click -= new RoutedEventHandler(btnStopScan_Click);
-            uU594cbYTN.hyperlink1.Click += new RoutedEventHandler(btnStopScan_Click);
+            ucScanProgress.btnStop.Click -= new RoutedEventHandler(btnStopScan_Click);
+            ucScanProgress.btnStop.Click += new RoutedEventHandler(btnStopScan_Click);
+            ucScanProgress.hyperlink1.IsEnabled = true;
+            ucScanProgress.hyperlink1.Click -= new RoutedEventHandler(btnStopScan_Click);
+            ucScanProgress.hyperlink1.Click += new RoutedEventHandler(btnStopScan_Click);
         }
 
         private void ShowScanTab()
@@ -446,8 +446,8 @@ namespace PhotoRecoveryWPF {
                 // Elapsed.ToString() gives "hh:mm:ss.fffffff" under a day, so splitting on '.'
                 // separates whole seconds from the fraction, e.g. "00:01:05.1234567" becomes
                 // {"00:01:05", "1234567"}. The array is passed as the format arguments.
-                string[] StrArr = yWV9qJ5oPY.Elapsed.ToString().Split('.');
-                uU594cbYTN.tbTotalTimElipseCount.Text = string.Format(taYW6vNxO9LATrviI0g.gNb2p1N9EBXoBPSNNou.QcESjueEjB(34254), StrArr);
+                string[] StrArr = scanStopwatch.Elapsed.ToString().Split('.');
+                ucScanProgress.tbTotalTimElipseCount.Text = string.Format(taYW6vNxO9LATrviI0g.gNb2p1N9EBXoBPSNNou.QcESjueEjB(34254), StrArr);
             }
             catch (Exception)
             {
@@ -461,7 +461,7 @@ namespace PhotoRecoveryWPF {
             CleanMemory();
 
             LoaderVisible();
-            SMUNwSMnxn(null, null);
+            ResultBtn_Click(null, null);
             // The found rows are read into the new list off the UI thread.
             System.Threading.Tasks.Task.Run(new Action(LoadProductResults));
         }
@@ -487,40 +487,40 @@ namespace PhotoRecoveryWPF {
             f_RemoveMessageBoxRunningApplication();
             // Removing before adding keeps exactly one handler per event even when the results
             // list is shown more than once.
-            VD09a5208t.listBox1.MouseDoubleClick -= new MouseButtonEventHandler(listView1_MouseDoubleClick);
-            VD09a5208t.listBox1.MouseDoubleClick += new MouseButtonEventHandler(listView1_MouseDoubleClick);
-            VD09a5208t.listBox2.MouseDoubleClick -= new MouseButtonEventHandler(listView_MouseDoubleClick);
-            VD09a5208t.listBox2.MouseDoubleClick += new MouseButtonEventHandler(listView_MouseDoubleClick);
-            VD09a5208t.listBox1.MouseRightButtonUp -= new MouseButtonEventHandler(Window_MouseRightButtonUp);
-            VD09a5208t.listBox1.MouseRightButtonUp += new MouseButtonEventHandler(Window_MouseRightButtonUp);
-            VD09a5208t.listBox2.MouseRightButtonUp -= new MouseButtonEventHandler(Window_MouseRightButtonUp);
-            VD09a5208t.listBox2.MouseRightButtonUp += new MouseButtonEventHandler(Window_MouseRightButtonUp);
+            resultView.listBox1.MouseDoubleClick -= new MouseButtonEventHandler(listView1_MouseDoubleClick);
+            resultView.listBox1.MouseDoubleClick += new MouseButtonEventHandler(listView1_MouseDoubleClick);
+            resultView.listBox2.MouseDoubleClick -= new MouseButtonEventHandler(listView_MouseDoubleClick);
+            resultView.listBox2.MouseDoubleClick += new MouseButtonEventHandler(listView_MouseDoubleClick);
+            resultView.listBox1.MouseRightButtonUp -= new MouseButtonEventHandler(Window_MouseRightButtonUp);
+            resultView.listBox1.MouseRightButtonUp += new MouseButtonEventHandler(Window_MouseRightButtonUp);
+            resultView.listBox2.MouseRightButtonUp -= new MouseButtonEventHandler(Window_MouseRightButtonUp);
+            resultView.listBox2.MouseRightButtonUp += new MouseButtonEventHandler(Window_MouseRightButtonUp);
             CleanMemory();
-            VD09a5208t.listBox1.SelectionChanged += new SelectionChangedEventHandler(lstInfo_SelectionChanged);
-            VD09a5208t.listBox2.SelectionChanged += new SelectionChangedEventHandler(lstInfo_SelectionChanged_1);
+            resultView.listBox1.SelectionChanged += new SelectionChangedEventHandler(lstInfo_SelectionChanged);
+            resultView.listBox2.SelectionChanged += new SelectionChangedEventHandler(lstInfo_SelectionChanged_1);
             CleanMemory();
-            VD09a5208t.animationGrid.Visibility = Visibility.Collapsed;
-            VD09a5208t.gdListView.Visibility = Visibility.Visible;
-            VD09a5208t.tbTotalSelectedImage.Text = TotalImageCount().ToString();
-            if (cGlobal.vnYW2QyrPo)
+            resultView.animationGrid.Visibility = Visibility.Collapsed;
+            resultView.gdListView.Visibility = Visibility.Visible;
+            resultView.tbTotalSelectedImage.Text = TotalImageCount().ToString();
+            if (cGlobal.AllPhotosRecovered)
             {
-                VD09a5208t.tbTotalSelectedImage.Text = cGlobal.TotalNoofRecoverImage.ToString();
+                resultView.tbTotalSelectedImage.Text = cGlobal.TotalNoofRecoverImage.ToString();
             }
             else
             {
-                VD09a5208t.tbTotalSelectedImage.Text = TotalImageCount().ToString();
+                resultView.tbTotalSelectedImage.Text = TotalImageCount().ToString();
             }
 
             isScanning = false;
-            Uoa979WlL5 = cGlobal.eSelectMenu.Results;
+            CurrentSelectMenu = cGlobal.eSelectMenu.Results;
             // Recover-all is enabled only when CountDown is exactly 59.
             if (cGlobal.CountDown != 59)
             {
-                VD09a5208t.btnRecoverallReg.IsEnabled = false;
+                resultView.btnRecoverallReg.IsEnabled = false;
             }
             else
             {
-                VD09a5208t.btnRecoverallReg.IsEnabled = true;
+                resultView.btnRecoverallReg.IsEnabled = true;
             }
         }
     }

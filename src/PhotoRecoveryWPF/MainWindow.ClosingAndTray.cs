@@ -70,8 +70,8 @@ namespace PhotoRecoveryWPF
                 }
 
                 f_hideLeftPanel();
-                Uoa979WlL5 = PhotoRecoveryWPF.DataClasses.Helper.cGlobal.eSelectMenu.Register;
-                YUM9ijX80d = DataClasses.Helper.cEnums.SelectMenu.RegMethod;
+                CurrentSelectMenu = PhotoRecoveryWPF.DataClasses.Helper.cGlobal.eSelectMenu.Register;
+                SelectedMenu = DataClasses.Helper.cEnums.SelectMenu.RegMethod;
 
                 // This only clears the local reference. RegistrTab.Content still holds the
                 // control.
@@ -147,14 +147,14 @@ namespace PhotoRecoveryWPF
         }
 
         /// <summary>
-        /// Passes mUndelete to PXx3Lgv3wS. Every exception type is logged with the same resource
+        /// Passes mUndelete to f_CloseUndelete. Every exception type is logged with the same resource
         /// code and not rethrown, so shutdown carries on after a failure here.
         /// </summary>
         private void f_UndeleteDone()
         {
             try
             {
-                PXx3Lgv3wS(mUndelete);
+                f_CloseUndelete(mUndelete);
             }
             catch (AccessViolationException exp)
             {
@@ -210,9 +210,9 @@ namespace PhotoRecoveryWPF
         {
             try
             {
-                // Kxt9QACXyl is set first, before any check, so it stays true even when the close
+                // bCloseRequested is set first, before any check, so it stays true even when the close
                 // is refused below.
-                Kxt9QACXyl = true;
+                bCloseRequested = true;
 
                 string isMsgBoxFirstTimeDontShow = Convert.ToString(cProgramVariableMethods.GetUserAppDataRegistryValue("IsMsgBoxFirstTimeDontShow", ""));
 
@@ -390,7 +390,7 @@ namespace PhotoRecoveryWPF
                 {
                     // The context menu is rebuilt on every right click, so its items reflect the
                     // state at that moment.
-                    gxw9V2FxNK.ContextMenuStrip = CreateNotifiedContextMenu(); // Associate the NotifyIcon with the ContextMenu
+                    IcoMain.ContextMenuStrip = CreateNotifiedContextMenu(); // Associate the NotifyIcon with the ContextMenu
                 }
             }
             catch (Exception ex)
@@ -435,7 +435,7 @@ namespace PhotoRecoveryWPF
             try
             {
                 this.WindowState = WindowState.Minimized;
-                gxw9V2FxNK.Visible = true;
+                IcoMain.Visible = true;
                 this.Hide();
 
                 if (bShowNotifyIcon)
@@ -457,7 +457,7 @@ namespace PhotoRecoveryWPF
         {
             try
             {
-                gxw9V2FxNK.Visible = true;
+                IcoMain.Visible = true;
 
                 if (bShowNotifyIcon)
                 {
@@ -482,7 +482,7 @@ namespace PhotoRecoveryWPF
 
                 // This method swaps the tray icon to the USB image, and the icon stays that way
                 // after the balloon closes.
-                gxw9V2FxNK.Icon = PhotoRecovery.Properties.Resources.USBNotify;
+                IcoMain.Icon = PhotoRecovery.Properties.Resources.USBNotify;
 
                 string volumeName = System.String.Empty;
 
@@ -499,19 +499,19 @@ namespace PhotoRecoveryWPF
                     }
                 }
 
-                gxw9V2FxNK.BalloonTipText = volumeName + System.Environment.NewLine + sText;
-                gxw9V2FxNK.BalloonTipTitle = sTitle;
+                IcoMain.BalloonTipText = volumeName + System.Environment.NewLine + sText;
+                IcoMain.BalloonTipTitle = sTitle;
                 // NotifyIcon.ShowBalloonTip takes its timeout in milliseconds. Callers here pass
                 // 3.
-                gxw9V2FxNK.ShowBalloonTip(timeout);
-                gxw9V2FxNK.Tag = Tag;
+                IcoMain.ShowBalloonTip(timeout);
+                IcoMain.Tag = Tag;
                 // Each handler is removed before it is added, so calling this method repeatedly
                 // leaves exactly one subscription instead of stacking duplicates.
-                gxw9V2FxNK.BalloonTipClicked -= new EventHandler(OnClick);
-                gxw9V2FxNK.BalloonTipClicked += new EventHandler(OnClick);
+                IcoMain.BalloonTipClicked -= new EventHandler(OnClick);
+                IcoMain.BalloonTipClicked += new EventHandler(OnClick);
 
-                gxw9V2FxNK.DoubleClick -= new EventHandler(m_oWindow_BalloonClicked);
-                gxw9V2FxNK.DoubleClick += new EventHandler(m_oWindow_BalloonClicked);
+                IcoMain.DoubleClick -= new EventHandler(m_oWindow_BalloonClicked);
+                IcoMain.DoubleClick += new EventHandler(m_oWindow_BalloonClicked);
             }
             catch (Exception exp)
             {
@@ -810,7 +810,7 @@ namespace PhotoRecoveryWPF
         {
             try
             {
-                if (WpfMessageBox.Show(this, string.Format(cResourceManager.LoadString("STR_UPDATE_NEW_APP_AVAILABLE"), cGlobal.UpdateVersion), cGlobal.GetProductNameFromDesc(), MessageBoxButton.YesNo, WpfMessageBox.MessageBoxImage.Question, false, "") != MessageBoxResult.Yes || r3O9UkVtpX.IsBusy)
+                if (WpfMessageBox.Show(this, string.Format(cResourceManager.LoadString("STR_UPDATE_NEW_APP_AVAILABLE"), cGlobal.UpdateVersion), cGlobal.GetProductNameFromDesc(), MessageBoxButton.YesNo, WpfMessageBox.MessageBoxImage.Question, false, "") != MessageBoxResult.Yes || appUpdateWorker.IsBusy)
                 {
                     return;
                 }
@@ -824,11 +824,11 @@ namespace PhotoRecoveryWPF
                 }
                 checkForUpdateTab.Content = updateProgressWindow;
                 checkForUpdateTab.IsSelected = true;
-                r3O9UkVtpX.DoWork -= BackgroundWorkerScan_DoWork;
-                r3O9UkVtpX.DoWork += BackgroundWorkerScan_DoWork;
-                r3O9UkVtpX.RunWorkerCompleted -= BackgroundWorkerScan_RunWorkerCompleted;
-                r3O9UkVtpX.RunWorkerCompleted += BackgroundWorkerScan_RunWorkerCompleted;
-                r3O9UkVtpX.RunWorkerAsync();
+                appUpdateWorker.DoWork -= BackgroundWorkerScan_DoWork;
+                appUpdateWorker.DoWork += BackgroundWorkerScan_DoWork;
+                appUpdateWorker.RunWorkerCompleted -= BackgroundWorkerScan_RunWorkerCompleted;
+                appUpdateWorker.RunWorkerCompleted += BackgroundWorkerScan_RunWorkerCompleted;
+                appUpdateWorker.RunWorkerAsync();
             }
             catch (Exception ex)
             {

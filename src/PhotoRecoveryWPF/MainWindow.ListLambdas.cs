@@ -30,7 +30,7 @@ namespace PhotoRecoveryWPF
 				// Unregistered users get no footer changes from this method.
 				if (cGlobal.cRegDetails.IsRegistered)
 				{
-					bool? isChecked = MainWindow.VD09a5208t.chkSelectAll.IsChecked;
+					bool? isChecked = MainWindow.resultView.chkSelectAll.IsChecked;
 					bool flag = true;
 					// IsChecked is a nullable bool, so only an explicit true counts as "select
 					// all". Both false and the indeterminate null state fall through to the else
@@ -44,124 +44,124 @@ namespace PhotoRecoveryWPF
 						{
 							// The selected and unselected footer grids are shown one at a time.
 							// Each branch sets both so that exactly one stays visible.
-							MainWindow.VD09a5208t.ucFooterreg.gdUnselectedCase.Visibility = Visibility.Collapsed;
-							MainWindow.VD09a5208t.ucFooterreg.gdSelectedCase.Visibility = Visibility.Visible;
-							// Only a positive GWvWRxRrmk selects items and rewrites the footer.
+							MainWindow.resultView.ucFooterreg.gdUnselectedCase.Visibility = Visibility.Collapsed;
+							MainWindow.resultView.ucFooterreg.gdSelectedCase.Visibility = Visibility.Visible;
+							// Only a positive CurrentPageIndex selects items and rewrites the footer.
 							// Zero or a negative value uses the fallback below, which still
-							// depends on vnYW2QyrPo being false.
-							if (cGlobal.GWvWRxRrmk > 0)
+							// depends on AllPhotosRecovered being false.
+							if (cGlobal.CurrentPageIndex > 0)
 							{
-								MainWindow.VD09a5208t.Select(true);
-								if (!cGlobal.vnYW2QyrPo)
+								MainWindow.resultView.Select(true);
+								if (!cGlobal.AllPhotosRecovered)
 								{
-									MainWindow.VD09a5208t.ucFooterreg.TextUndoPhotos1.MouseLeftButtonDown += MainWindow.VD09a5208t.OnMouseLeftButtonDown;
+									MainWindow.resultView.ucFooterreg.TextUndoPhotos1.MouseLeftButtonDown += MainWindow.resultView.OnMouseLeftButtonDown;
 									// Inlines are cleared first so that the three runs added below
 									// replace the old text instead of being appended to it.
-									MainWindow.VD09a5208t.ucFooterreg.TextRecoverPhotos1.Inlines.Clear();
-									MainWindow.VD09a5208t.ucFooterreg.TextRecoverPhotos1.Inlines.Add(new Run(Convert.ToString(lang.cResourceManager.LoadString(taYW6vNxO9LATrviI0g.gNb2p1N9EBXoBPSNNou.QcESjueEjB(41962))) + taYW6vNxO9LATrviI0g.gNb2p1N9EBXoBPSNNou.QcESjueEjB(4104))
+									MainWindow.resultView.ucFooterreg.TextRecoverPhotos1.Inlines.Clear();
+									MainWindow.resultView.ucFooterreg.TextRecoverPhotos1.Inlines.Add(new Run(Convert.ToString(lang.cResourceManager.LoadString(taYW6vNxO9LATrviI0g.gNb2p1N9EBXoBPSNNou.QcESjueEjB(41962))) + taYW6vNxO9LATrviI0g.gNb2p1N9EBXoBPSNNou.QcESjueEjB(4104))
 									{
 										Foreground = (SolidColorBrush)new BrushConverter().ConvertFrom(taYW6vNxO9LATrviI0g.gNb2p1N9EBXoBPSNNou.QcESjueEjB(41988))
 									});
 									// The selected count is followed by a localized label and a
 									// trailing separator, in a colour separate from the
 									// surrounding text.
-									MainWindow.VD09a5208t.ucFooterreg.TextRecoverPhotos1.Inlines.Add(new Run(Convert.ToString(cGlobal.PRImageList.Count().ToString()) + taYW6vNxO9LATrviI0g.gNb2p1N9EBXoBPSNNou.QcESjueEjB(4104) + lang.cResourceManager.LoadString(taYW6vNxO9LATrviI0g.gNb2p1N9EBXoBPSNNou.QcESjueEjB(42006)) + taYW6vNxO9LATrviI0g.gNb2p1N9EBXoBPSNNou.QcESjueEjB(4104))
+									MainWindow.resultView.ucFooterreg.TextRecoverPhotos1.Inlines.Add(new Run(Convert.ToString(cGlobal.PRImageList.Count().ToString()) + taYW6vNxO9LATrviI0g.gNb2p1N9EBXoBPSNNou.QcESjueEjB(4104) + lang.cResourceManager.LoadString(taYW6vNxO9LATrviI0g.gNb2p1N9EBXoBPSNNou.QcESjueEjB(42006)) + taYW6vNxO9LATrviI0g.gNb2p1N9EBXoBPSNNou.QcESjueEjB(4104))
 									{
 										Foreground = (SolidColorBrush)new BrushConverter().ConvertFrom(taYW6vNxO9LATrviI0g.gNb2p1N9EBXoBPSNNou.QcESjueEjB(42038))
 									});
 									// The page total is joined to a prefix string before it is
 									// passed into the localized format string.
-									MainWindow.VD09a5208t.ucFooterreg.TextRecoverPhotos1.Inlines.Add(new Run(Convert.ToString(string.Format(((object)lang.cResourceManager.LoadString(taYW6vNxO9LATrviI0g.gNb2p1N9EBXoBPSNNou.QcESjueEjB(42056))).ToString(), taYW6vNxO9LATrviI0g.gNb2p1N9EBXoBPSNNou.QcESjueEjB(42098) + cGlobal.TotalOpenPages)) + taYW6vNxO9LATrviI0g.gNb2p1N9EBXoBPSNNou.QcESjueEjB(4104))
+									MainWindow.resultView.ucFooterreg.TextRecoverPhotos1.Inlines.Add(new Run(Convert.ToString(string.Format(((object)lang.cResourceManager.LoadString(taYW6vNxO9LATrviI0g.gNb2p1N9EBXoBPSNNou.QcESjueEjB(42056))).ToString(), taYW6vNxO9LATrviI0g.gNb2p1N9EBXoBPSNNou.QcESjueEjB(42098) + cGlobal.TotalOpenPages)) + taYW6vNxO9LATrviI0g.gNb2p1N9EBXoBPSNNou.QcESjueEjB(4104))
 									{
 										Foreground = (SolidColorBrush)new BrushConverter().ConvertFrom(taYW6vNxO9LATrviI0g.gNb2p1N9EBXoBPSNNou.QcESjueEjB(41988))
 									});
 									// The arrow cursor and null decorations make the recover text
 									// look like plain text, not a link.
-									MainWindow.VD09a5208t.ucFooterreg.TextRecoverPhotos1.Cursor = Cursors.Arrow;
-									MainWindow.VD09a5208t.ucFooterreg.TextRecoverPhotos1.TextDecorations = null;
-									MainWindow.VD09a5208t.ucFooterreg.TextRecoverPhotos1.PreviewMouseLeftButtonDown += MainWindow.VD09a5208t.OnMouseLeftButtonDown_ClearEvents;
+									MainWindow.resultView.ucFooterreg.TextRecoverPhotos1.Cursor = Cursors.Arrow;
+									MainWindow.resultView.ucFooterreg.TextRecoverPhotos1.TextDecorations = null;
+									MainWindow.resultView.ucFooterreg.TextRecoverPhotos1.PreviewMouseLeftButtonDown += MainWindow.resultView.OnMouseLeftButtonDown_ClearEvents;
 									// Both recover buttons get the same label so the header and
 									// footer always match.
-									MainWindow.VD09a5208t.btnRecoverallReg.Content = lang.cResourceManager.LoadString(taYW6vNxO9LATrviI0g.gNb2p1N9EBXoBPSNNou.QcESjueEjB(23986));
-									MainWindow.VD09a5208t.ucFooterreg.btnRecoverALL.Content = lang.cResourceManager.LoadString(taYW6vNxO9LATrviI0g.gNb2p1N9EBXoBPSNNou.QcESjueEjB(23986));
+									MainWindow.resultView.btnRecoverallReg.Content = lang.cResourceManager.LoadString(taYW6vNxO9LATrviI0g.gNb2p1N9EBXoBPSNNou.QcESjueEjB(23986));
+									MainWindow.resultView.ucFooterreg.btnRecoverALL.Content = lang.cResourceManager.LoadString(taYW6vNxO9LATrviI0g.gNb2p1N9EBXoBPSNNou.QcESjueEjB(23986));
 								}
 							}
-							else if (!cGlobal.vnYW2QyrPo)
+							else if (!cGlobal.AllPhotosRecovered)
 							{
 								// When the full list fits within TotalShowItemCount, the count
 								// shown comes from MainViewModel.products rather than PRImageList,
 								// and a different trailing message is used.
 								if (cGlobal.PRImageFullyList.Count <= cGlobal.TotalShowItemCount)
 								{
-									MainWindow.VD09a5208t.ucFooterreg.TextUndoPhotos1.MouseLeftButtonDown += MainWindow.VD09a5208t.OnMouseLeftButtonDown;
-									MainWindow.VD09a5208t.ucFooterreg.TextRecoverPhotos1.Inlines.Clear();
-									MainWindow.VD09a5208t.ucFooterreg.TextRecoverPhotos1.Inlines.Add(new Run(Convert.ToString(lang.cResourceManager.LoadString(taYW6vNxO9LATrviI0g.gNb2p1N9EBXoBPSNNou.QcESjueEjB(41962))) + taYW6vNxO9LATrviI0g.gNb2p1N9EBXoBPSNNou.QcESjueEjB(4104))
+									MainWindow.resultView.ucFooterreg.TextUndoPhotos1.MouseLeftButtonDown += MainWindow.resultView.OnMouseLeftButtonDown;
+									MainWindow.resultView.ucFooterreg.TextRecoverPhotos1.Inlines.Clear();
+									MainWindow.resultView.ucFooterreg.TextRecoverPhotos1.Inlines.Add(new Run(Convert.ToString(lang.cResourceManager.LoadString(taYW6vNxO9LATrviI0g.gNb2p1N9EBXoBPSNNou.QcESjueEjB(41962))) + taYW6vNxO9LATrviI0g.gNb2p1N9EBXoBPSNNou.QcESjueEjB(4104))
 									{
 										Foreground = (SolidColorBrush)new BrushConverter().ConvertFrom(taYW6vNxO9LATrviI0g.gNb2p1N9EBXoBPSNNou.QcESjueEjB(41988))
 									});
-									MainWindow.VD09a5208t.ucFooterreg.TextRecoverPhotos1.Inlines.Add(new Run(Convert.ToString(MainViewModel.products.Count().ToString()) + taYW6vNxO9LATrviI0g.gNb2p1N9EBXoBPSNNou.QcESjueEjB(4104) + lang.cResourceManager.LoadString(taYW6vNxO9LATrviI0g.gNb2p1N9EBXoBPSNNou.QcESjueEjB(42006)) + taYW6vNxO9LATrviI0g.gNb2p1N9EBXoBPSNNou.QcESjueEjB(4104))
+									MainWindow.resultView.ucFooterreg.TextRecoverPhotos1.Inlines.Add(new Run(Convert.ToString(MainViewModel.products.Count().ToString()) + taYW6vNxO9LATrviI0g.gNb2p1N9EBXoBPSNNou.QcESjueEjB(4104) + lang.cResourceManager.LoadString(taYW6vNxO9LATrviI0g.gNb2p1N9EBXoBPSNNou.QcESjueEjB(42006)) + taYW6vNxO9LATrviI0g.gNb2p1N9EBXoBPSNNou.QcESjueEjB(4104))
 									{
 										Foreground = (SolidColorBrush)new BrushConverter().ConvertFrom(taYW6vNxO9LATrviI0g.gNb2p1N9EBXoBPSNNou.QcESjueEjB(42038))
 									});
-									MainWindow.VD09a5208t.ucFooterreg.TextRecoverPhotos1.Inlines.Add(new Run(Convert.ToString(((object)lang.cResourceManager.LoadString(taYW6vNxO9LATrviI0g.gNb2p1N9EBXoBPSNNou.QcESjueEjB(42240))).ToString()) + taYW6vNxO9LATrviI0g.gNb2p1N9EBXoBPSNNou.QcESjueEjB(4104))
+									MainWindow.resultView.ucFooterreg.TextRecoverPhotos1.Inlines.Add(new Run(Convert.ToString(((object)lang.cResourceManager.LoadString(taYW6vNxO9LATrviI0g.gNb2p1N9EBXoBPSNNou.QcESjueEjB(42240))).ToString()) + taYW6vNxO9LATrviI0g.gNb2p1N9EBXoBPSNNou.QcESjueEjB(4104))
 									{
 										Foreground = (SolidColorBrush)new BrushConverter().ConvertFrom(taYW6vNxO9LATrviI0g.gNb2p1N9EBXoBPSNNou.QcESjueEjB(41988))
 									});
-									MainWindow.VD09a5208t.ucFooterreg.TextRecoverPhotos1.Cursor = Cursors.Arrow;
-									MainWindow.VD09a5208t.ucFooterreg.TextRecoverPhotos1.TextDecorations = null;
+									MainWindow.resultView.ucFooterreg.TextRecoverPhotos1.Cursor = Cursors.Arrow;
+									MainWindow.resultView.ucFooterreg.TextRecoverPhotos1.TextDecorations = null;
 									// Removing the handler before adding it keeps exactly one
 									// subscription, even when this path runs on every selection
 									// change.
-									MainWindow.VD09a5208t.ucFooterreg.TextRecoverPhotos1.PreviewMouseLeftButtonDown -= MainWindow.VD09a5208t.OnMouseLeftButtonDown_ClearEvents;
-									MainWindow.VD09a5208t.ucFooterreg.TextRecoverPhotos1.PreviewMouseLeftButtonDown += MainWindow.VD09a5208t.OnMouseLeftButtonDown_ClearEvents;
-									MainWindow.VD09a5208t.btnRecoverallReg.Content = lang.cResourceManager.LoadString(taYW6vNxO9LATrviI0g.gNb2p1N9EBXoBPSNNou.QcESjueEjB(23986));
-									MainWindow.VD09a5208t.ucFooterreg.btnRecoverALL.Content = lang.cResourceManager.LoadString(taYW6vNxO9LATrviI0g.gNb2p1N9EBXoBPSNNou.QcESjueEjB(23986));
+									MainWindow.resultView.ucFooterreg.TextRecoverPhotos1.PreviewMouseLeftButtonDown -= MainWindow.resultView.OnMouseLeftButtonDown_ClearEvents;
+									MainWindow.resultView.ucFooterreg.TextRecoverPhotos1.PreviewMouseLeftButtonDown += MainWindow.resultView.OnMouseLeftButtonDown_ClearEvents;
+									MainWindow.resultView.btnRecoverallReg.Content = lang.cResourceManager.LoadString(taYW6vNxO9LATrviI0g.gNb2p1N9EBXoBPSNNou.QcESjueEjB(23986));
+									MainWindow.resultView.ucFooterreg.btnRecoverALL.Content = lang.cResourceManager.LoadString(taYW6vNxO9LATrviI0g.gNb2p1N9EBXoBPSNNou.QcESjueEjB(23986));
 								}
 								else
 								{
-									MainWindow.VD09a5208t.ucFooterreg.TextUndoPhotos1.MouseLeftButtonDown += MainWindow.VD09a5208t.OnMouseLeftButtonDown;
-									MainWindow.VD09a5208t.ucFooterreg.TextRecoverPhotos1.Inlines.Clear();
-									MainWindow.VD09a5208t.ucFooterreg.TextRecoverPhotos1.Inlines.Add(new Run(Convert.ToString(lang.cResourceManager.LoadString(taYW6vNxO9LATrviI0g.gNb2p1N9EBXoBPSNNou.QcESjueEjB(41962))) + taYW6vNxO9LATrviI0g.gNb2p1N9EBXoBPSNNou.QcESjueEjB(4104))
+									MainWindow.resultView.ucFooterreg.TextUndoPhotos1.MouseLeftButtonDown += MainWindow.resultView.OnMouseLeftButtonDown;
+									MainWindow.resultView.ucFooterreg.TextRecoverPhotos1.Inlines.Clear();
+									MainWindow.resultView.ucFooterreg.TextRecoverPhotos1.Inlines.Add(new Run(Convert.ToString(lang.cResourceManager.LoadString(taYW6vNxO9LATrviI0g.gNb2p1N9EBXoBPSNNou.QcESjueEjB(41962))) + taYW6vNxO9LATrviI0g.gNb2p1N9EBXoBPSNNou.QcESjueEjB(4104))
 									{
 										Foreground = (SolidColorBrush)new BrushConverter().ConvertFrom(taYW6vNxO9LATrviI0g.gNb2p1N9EBXoBPSNNou.QcESjueEjB(41988))
 									});
-									MainWindow.VD09a5208t.ucFooterreg.TextRecoverPhotos1.Inlines.Add(new Run(Convert.ToString(cGlobal.PRImageList.Count().ToString()) + taYW6vNxO9LATrviI0g.gNb2p1N9EBXoBPSNNou.QcESjueEjB(4104) + lang.cResourceManager.LoadString(taYW6vNxO9LATrviI0g.gNb2p1N9EBXoBPSNNou.QcESjueEjB(42006)) + taYW6vNxO9LATrviI0g.gNb2p1N9EBXoBPSNNou.QcESjueEjB(4104))
+									MainWindow.resultView.ucFooterreg.TextRecoverPhotos1.Inlines.Add(new Run(Convert.ToString(cGlobal.PRImageList.Count().ToString()) + taYW6vNxO9LATrviI0g.gNb2p1N9EBXoBPSNNou.QcESjueEjB(4104) + lang.cResourceManager.LoadString(taYW6vNxO9LATrviI0g.gNb2p1N9EBXoBPSNNou.QcESjueEjB(42006)) + taYW6vNxO9LATrviI0g.gNb2p1N9EBXoBPSNNou.QcESjueEjB(4104))
 									{
 										Foreground = (SolidColorBrush)new BrushConverter().ConvertFrom(taYW6vNxO9LATrviI0g.gNb2p1N9EBXoBPSNNou.QcESjueEjB(42038))
 									});
-									MainWindow.VD09a5208t.ucFooterreg.TextRecoverPhotos1.Inlines.Add(new Run(Convert.ToString(string.Format(((object)lang.cResourceManager.LoadString(taYW6vNxO9LATrviI0g.gNb2p1N9EBXoBPSNNou.QcESjueEjB(42056))).ToString(), taYW6vNxO9LATrviI0g.gNb2p1N9EBXoBPSNNou.QcESjueEjB(42098) + cGlobal.TotalOpenPages)) + taYW6vNxO9LATrviI0g.gNb2p1N9EBXoBPSNNou.QcESjueEjB(4104))
+									MainWindow.resultView.ucFooterreg.TextRecoverPhotos1.Inlines.Add(new Run(Convert.ToString(string.Format(((object)lang.cResourceManager.LoadString(taYW6vNxO9LATrviI0g.gNb2p1N9EBXoBPSNNou.QcESjueEjB(42056))).ToString(), taYW6vNxO9LATrviI0g.gNb2p1N9EBXoBPSNNou.QcESjueEjB(42098) + cGlobal.TotalOpenPages)) + taYW6vNxO9LATrviI0g.gNb2p1N9EBXoBPSNNou.QcESjueEjB(4104))
 									{
 										Foreground = (SolidColorBrush)new BrushConverter().ConvertFrom(taYW6vNxO9LATrviI0g.gNb2p1N9EBXoBPSNNou.QcESjueEjB(41988))
 									});
-									MainWindow.VD09a5208t.ucFooterreg.TextRecoverPhotos1.Cursor = Cursors.Arrow;
-									MainWindow.VD09a5208t.ucFooterreg.TextRecoverPhotos1.TextDecorations = null;
-									MainWindow.VD09a5208t.ucFooterreg.TextRecoverPhotos1.PreviewMouseLeftButtonDown -= MainWindow.VD09a5208t.OnMouseLeftButtonDown_ClearEvents;
-									MainWindow.VD09a5208t.ucFooterreg.TextRecoverPhotos1.PreviewMouseLeftButtonDown += MainWindow.VD09a5208t.OnMouseLeftButtonDown_ClearEvents;
+									MainWindow.resultView.ucFooterreg.TextRecoverPhotos1.Cursor = Cursors.Arrow;
+									MainWindow.resultView.ucFooterreg.TextRecoverPhotos1.TextDecorations = null;
+									MainWindow.resultView.ucFooterreg.TextRecoverPhotos1.PreviewMouseLeftButtonDown -= MainWindow.resultView.OnMouseLeftButtonDown_ClearEvents;
+									MainWindow.resultView.ucFooterreg.TextRecoverPhotos1.PreviewMouseLeftButtonDown += MainWindow.resultView.OnMouseLeftButtonDown_ClearEvents;
 								}
 							}
 						}
 					}
 					else if (cGlobal.PRImageList.Count >= cGlobal.TotalShowItemCount)
 					{
-						MainWindow.VD09a5208t.ucFooterreg.gdUnselectedCase.Visibility = Visibility.Visible;
-						MainWindow.VD09a5208t.ucFooterreg.gdSelectedCase.Visibility = Visibility.Collapsed;
-						MainWindow.VD09a5208t.selectChkBox.Text = lang.cResourceManager.LoadString(taYW6vNxO9LATrviI0g.gNb2p1N9EBXoBPSNNou.QcESjueEjB(38820));
-						MainWindow.VD09a5208t.btnRecoverallReg.Content = lang.cResourceManager.LoadString(taYW6vNxO9LATrviI0g.gNb2p1N9EBXoBPSNNou.QcESjueEjB(23986));
-						MainWindow.VD09a5208t.ucFooterreg.btnRecoverALL.Content = lang.cResourceManager.LoadString(taYW6vNxO9LATrviI0g.gNb2p1N9EBXoBPSNNou.QcESjueEjB(23986));
-						MainWindow.VD09a5208t.updateMessage();
-						MainWindow.VD09a5208t.ucFooterreg.TextUndoPhotos.Cursor = Cursors.Arrow;
-						MainWindow.VD09a5208t.ucFooterreg.TextRecoverPhotos.TextDecorations = null;
-						MainWindow.VD09a5208t.ucFooterreg.TextUndoPhotos.Foreground = (SolidColorBrush)new BrushConverter().ConvertFrom(taYW6vNxO9LATrviI0g.gNb2p1N9EBXoBPSNNou.QcESjueEjB(42038));
+						MainWindow.resultView.ucFooterreg.gdUnselectedCase.Visibility = Visibility.Visible;
+						MainWindow.resultView.ucFooterreg.gdSelectedCase.Visibility = Visibility.Collapsed;
+						MainWindow.resultView.selectChkBox.Text = lang.cResourceManager.LoadString(taYW6vNxO9LATrviI0g.gNb2p1N9EBXoBPSNNou.QcESjueEjB(38820));
+						MainWindow.resultView.btnRecoverallReg.Content = lang.cResourceManager.LoadString(taYW6vNxO9LATrviI0g.gNb2p1N9EBXoBPSNNou.QcESjueEjB(23986));
+						MainWindow.resultView.ucFooterreg.btnRecoverALL.Content = lang.cResourceManager.LoadString(taYW6vNxO9LATrviI0g.gNb2p1N9EBXoBPSNNou.QcESjueEjB(23986));
+						MainWindow.resultView.updateMessage();
+						MainWindow.resultView.ucFooterreg.TextUndoPhotos.Cursor = Cursors.Arrow;
+						MainWindow.resultView.ucFooterreg.TextRecoverPhotos.TextDecorations = null;
+						MainWindow.resultView.ucFooterreg.TextUndoPhotos.Foreground = (SolidColorBrush)new BrushConverter().ConvertFrom(taYW6vNxO9LATrviI0g.gNb2p1N9EBXoBPSNNou.QcESjueEjB(42038));
 						// The undo text gets a fixed 15-point size, which is set only on this
 						// path.
-						MainWindow.VD09a5208t.ucFooterreg.TextUndoPhotos.FontSize = 15.0;
-						MainWindow.VD09a5208t.ucFooterreg.TextRecoverPhotos.Cursor = Cursors.Arrow;
-						MainWindow.VD09a5208t.ucFooterreg.TextRecoverPhotos.TextDecorations = null;
+						MainWindow.resultView.ucFooterreg.TextUndoPhotos.FontSize = 15.0;
+						MainWindow.resultView.ucFooterreg.TextRecoverPhotos.Cursor = Cursors.Arrow;
+						MainWindow.resultView.ucFooterreg.TextRecoverPhotos.TextDecorations = null;
 					}
 					// TotalImageCount runs whichever footer branch was taken, as long as the user
 					// is registered.
-					MainWindow.VD09a5208t.TotalImageCount();
-					isChecked = MainWindow.VD09a5208t.chkSelectAll.IsChecked;
+					MainWindow.resultView.TotalImageCount();
+					isChecked = MainWindow.resultView.chkSelectAll.IsChecked;
 					flag = true;
 					if ((isChecked.GetValueOrDefault() == flag) & isChecked.HasValue)
 					{
@@ -182,7 +182,7 @@ namespace PhotoRecoveryWPF
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			internal void ResetRecoverCountText()
 			{
-				MainWindow.VD09a5208t.txtRecoverCouny.Text = lang.cResourceManager.LoadString(taYW6vNxO9LATrviI0g.gNb2p1N9EBXoBPSNNou.QcESjueEjB(25922));
+				MainWindow.resultView.txtRecoverCouny.Text = lang.cResourceManager.LoadString(taYW6vNxO9LATrviI0g.gNb2p1N9EBXoBPSNNou.QcESjueEjB(25922));
 			}
 
 			/// <summary>
@@ -201,7 +201,7 @@ namespace PhotoRecoveryWPF
 				// OrderBy on a bool key puts false before true, so successful items move to the
 				// end. OrderBy is stable, so items keep their existing order inside each group.
 				// The delegate is cached in r.fk, so it is built only on the first call.
-				MainWindow.VD09a5208t.DataContext = MainWindow.PRImageList.OrderBy(new Func<PhotoRecoveryImageList, bool>(r.fk ?? (r.fk = new Func<PhotoRecoveryImageList, bool>(r.er.SuccessSortKey)))).ToList<PhotoRecoveryImageList>();
+				MainWindow.resultView.DataContext = MainWindow.PRImageList.OrderBy(new Func<PhotoRecoveryImageList, bool>(r.fk ?? (r.fk = new Func<PhotoRecoveryImageList, bool>(r.er.SuccessSortKey)))).ToList<PhotoRecoveryImageList>();
 			}
 
 			[MethodImpl(MethodImplOptions.NoInlining)]
@@ -239,14 +239,14 @@ namespace PhotoRecoveryWPF
 			{
 				// On an empty list, MoveCurrentToLast leaves CurrentItem null, so the selection is
 				// cleared and ScrollIntoView receives null.
-				MainWindow.VD09a5208t.listBox1.Items.MoveCurrentToLast();
-				MainWindow.VD09a5208t.listBox1.SelectedItem = MainWindow.VD09a5208t.listBox1.Items.CurrentItem;
-				MainWindow.VD09a5208t.listBox1.ScrollIntoView(MainWindow.VD09a5208t.listBox1.Items.CurrentItem);
-				MainWindow.VD09a5208t.listBox2.Items.MoveCurrentToLast();
+				MainWindow.resultView.listBox1.Items.MoveCurrentToLast();
+				MainWindow.resultView.listBox1.SelectedItem = MainWindow.resultView.listBox1.Items.CurrentItem;
+				MainWindow.resultView.listBox1.ScrollIntoView(MainWindow.resultView.listBox1.Items.CurrentItem);
+				MainWindow.resultView.listBox2.Items.MoveCurrentToLast();
 				// The selected item and scroll target for the second list are taken from the first
 				// list's current item.
-				MainWindow.VD09a5208t.listBox2.SelectedItem = MainWindow.VD09a5208t.listBox1.Items.CurrentItem;
-				MainWindow.VD09a5208t.listBox2.ScrollIntoView(MainWindow.VD09a5208t.listBox1.Items.CurrentItem);
+				MainWindow.resultView.listBox2.SelectedItem = MainWindow.resultView.listBox1.Items.CurrentItem;
+				MainWindow.resultView.listBox2.ScrollIntoView(MainWindow.resultView.listBox1.Items.CurrentItem);
 			}
 
 			[MethodImpl(MethodImplOptions.NoInlining)]
@@ -262,29 +262,29 @@ namespace PhotoRecoveryWPF
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			internal void SelectFirstItem()
 			{
-				MainWindow.VD09a5208t.listBox1.Items.MoveCurrentToFirst();
-				MainWindow.VD09a5208t.listBox1.SelectedItem = MainWindow.VD09a5208t.listBox1.Items.CurrentItem;
-				MainWindow.VD09a5208t.listBox1.ScrollIntoView(MainWindow.VD09a5208t.listBox1.Items.CurrentItem);
+				MainWindow.resultView.listBox1.Items.MoveCurrentToFirst();
+				MainWindow.resultView.listBox1.SelectedItem = MainWindow.resultView.listBox1.Items.CurrentItem;
+				MainWindow.resultView.listBox1.ScrollIntoView(MainWindow.resultView.listBox1.Items.CurrentItem);
 			}
 
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			internal void SelectLastItem()
 			{
-				MainWindow.VD09a5208t.listBox1.Items.MoveCurrentToLast();
-				MainWindow.VD09a5208t.listBox1.SelectedItem = MainWindow.VD09a5208t.listBox1.Items.CurrentItem;
-				MainWindow.VD09a5208t.listBox1.ScrollIntoView(MainWindow.VD09a5208t.listBox1.Items.CurrentItem);
+				MainWindow.resultView.listBox1.Items.MoveCurrentToLast();
+				MainWindow.resultView.listBox1.SelectedItem = MainWindow.resultView.listBox1.Items.CurrentItem;
+				MainWindow.resultView.listBox1.ScrollIntoView(MainWindow.resultView.listBox1.Items.CurrentItem);
 			}
 
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			internal void SelectLastInSecondList()
 			{
-				// The second list is moved only when QwX9mkdYuw is exactly 10, 20 or 25. For any
+				// The second list is moved only when processedPreviewCount is exactly 10, 20 or 25. For any
 				// other value this method does nothing.
-				if (MainWindow.QwX9mkdYuw == 10 || MainWindow.QwX9mkdYuw == 20 || MainWindow.QwX9mkdYuw == 25)
+				if (MainWindow.processedPreviewCount == 10 || MainWindow.processedPreviewCount == 20 || MainWindow.processedPreviewCount == 25)
 				{
-					MainWindow.VD09a5208t.listBox2.Items.MoveCurrentToLast();
-					MainWindow.VD09a5208t.listBox2.SelectedItem = MainWindow.VD09a5208t.listBox1.Items.CurrentItem;
-					MainWindow.VD09a5208t.listBox2.ScrollIntoView(MainWindow.VD09a5208t.listBox1.Items.CurrentItem);
+					MainWindow.resultView.listBox2.Items.MoveCurrentToLast();
+					MainWindow.resultView.listBox2.SelectedItem = MainWindow.resultView.listBox1.Items.CurrentItem;
+					MainWindow.resultView.listBox2.ScrollIntoView(MainWindow.resultView.listBox1.Items.CurrentItem);
 				}
 			}
 

@@ -46,13 +46,13 @@ namespace PhotoRecoveryWPF
             // This count is refreshed whether or not a viewer opened, because the user may have
             // changed the selection elsewhere. In recover-all mode it shows the stored total;
             // otherwise it counts the current selection.
-            if (cGlobal.vnYW2QyrPo)
+            if (cGlobal.AllPhotosRecovered)
                 {
-                    VD09a5208t.tbTotalSelectedImage.Text = cGlobal.TotalNoofRecoverImage.ToString();
+                    resultView.tbTotalSelectedImage.Text = cGlobal.TotalNoofRecoverImage.ToString();
                 }
                 else
                 {
-                    VD09a5208t.tbTotalSelectedImage.Text = TotalImageCount().ToString();
+                    resultView.tbTotalSelectedImage.Text = TotalImageCount().ToString();
                 }
             }
             catch (Exception ex)
@@ -106,13 +106,13 @@ namespace PhotoRecoveryWPF
                 vp.Close();
                 // The selected count is refreshed after the details dialog closes, because the
                 // user may have changed the selection inside it.
-                if (cGlobal.vnYW2QyrPo)
+                if (cGlobal.AllPhotosRecovered)
                 {
-                    VD09a5208t.tbTotalSelectedImage.Text = cGlobal.TotalNoofRecoverImage.ToString();
+                    resultView.tbTotalSelectedImage.Text = cGlobal.TotalNoofRecoverImage.ToString();
                 }
                 else
                 {
-                    VD09a5208t.tbTotalSelectedImage.Text = TotalImageCount().ToString();
+                    resultView.tbTotalSelectedImage.Text = TotalImageCount().ToString();
                 }
             }
             catch (Exception ex)
@@ -186,12 +186,12 @@ namespace PhotoRecoveryWPF
                 // The scan type string tells the settings dialog which section to show. An empty
                 // string, as used from the settings tab, means no specific section was asked for.
                 UCInstallsettingsChooseFolder(StringTable.Get(7642));
-                YUM9ijX80d = cEnums.SelectMenu.ScanMethod;
-                MenuSelectionChange(YUM9ijX80d);
+                SelectedMenu = cEnums.SelectMenu.ScanMethod;
+                MenuSelectionChange(SelectedMenu);
                 if (cGlobal.IsSettingApplied)
                 {
-                    b6H3nmogg6 = false;
-                    cye3v1AkPw = false;
+                    m_bSelctAll = false;
+                    m_bIsPhotoEnhanced = false;
                     if (PhotoRecovery.DataClasses.MainViewModel.products != null)
                     {
                         PhotoRecovery.DataClasses.MainViewModel.products.Clear();
@@ -222,12 +222,12 @@ namespace PhotoRecoveryWPF
                 f_RemoveCloseNagUSBRunningApplication();
                 f_RemoveMessageBoxRunningApplication();
                 UCInstallsettingsChooseFolder(StringTable.Get(11752));
-                YUM9ijX80d = cEnums.SelectMenu.ScanOption;
-                MenuSelectionChange(YUM9ijX80d);
+                SelectedMenu = cEnums.SelectMenu.ScanOption;
+                MenuSelectionChange(SelectedMenu);
                 if (cGlobal.IsSettingApplied)
                 {
-                    b6H3nmogg6 = false;
-                    cye3v1AkPw = false;
+                    m_bSelctAll = false;
+                    m_bIsPhotoEnhanced = false;
                     if (PhotoRecovery.DataClasses.MainViewModel.products != null)
                     {
                         PhotoRecovery.DataClasses.MainViewModel.products.Clear();
@@ -263,8 +263,8 @@ namespace PhotoRecoveryWPF
 
                     HomeBtn.IsEnabled = true;
                     aboutBtn.IsEnabled = true;
-                    YUM9ijX80d = cEnums.SelectMenu.RegMethod;
-                    MenuSelectionChange(YUM9ijX80d);
+                    SelectedMenu = cEnums.SelectMenu.RegMethod;
+                    MenuSelectionChange(SelectedMenu);
                     UC_RegisterShow();
                 }
             }
@@ -281,14 +281,14 @@ namespace PhotoRecoveryWPF
                 f_hideLeftPanel();
                 f_RemoveCloseNagUSBRunningApplication();
                 f_RemoveMessageBoxRunningApplication();
-                YUM9ijX80d = cEnums.SelectMenu.ChkForUpdateMethod;
-                MenuSelectionChange(YUM9ijX80d);
+                SelectedMenu = cEnums.SelectMenu.ChkForUpdateMethod;
+                MenuSelectionChange(SelectedMenu);
                 // A second click while the update check is still running is ignored, because a
                 // BackgroundWorker throws if RunWorkerAsync is called while it is busy. The true
                 // argument is passed on to its DoWork handler.
-                if (!iLe9hJIMn3.IsBusy)
+                if (!updateCheckWorker.IsBusy)
                 {
-                    iLe9hJIMn3.RunWorkerAsync(true);
+                    updateCheckWorker.RunWorkerAsync(true);
 
                 }
             }
@@ -319,11 +319,11 @@ namespace PhotoRecoveryWPF
                 f_hideLeftPanel();
                 f_RemoveCloseNagUSBRunningApplication();
                 f_RemoveMessageBoxRunningApplication();
-                YUM9ijX80d = cEnums.SelectMenu.TechSupportMethod;
+                SelectedMenu = cEnums.SelectMenu.TechSupportMethod;
                 // The menu state is set before the external target opens. If Process.Start throws,
                 // the catch block skips MenuSelectionChange, so the menu highlight is not updated.
                 Process.Start(new ProcessStartInfo(cAppLinks.strLinkSupport) { UseShellExecute = true });
-                MenuSelectionChange(YUM9ijX80d);
+                MenuSelectionChange(SelectedMenu);
             }
             catch (Exception ex)
             {
@@ -338,9 +338,9 @@ namespace PhotoRecoveryWPF
                 f_hideLeftPanel();
                 f_RemoveCloseNagUSBRunningApplication();
                 f_RemoveMessageBoxRunningApplication();
-                YUM9ijX80d = cEnums.SelectMenu.FAQMethod;
+                SelectedMenu = cEnums.SelectMenu.FAQMethod;
                 Process.Start(new ProcessStartInfo(cAppLinks.strLinkFaq) { UseShellExecute = true });
-                MenuSelectionChange(YUM9ijX80d);
+                MenuSelectionChange(SelectedMenu);
             }
             catch (Exception ex)
             {
@@ -355,9 +355,9 @@ namespace PhotoRecoveryWPF
                 f_hideLeftPanel();
                 f_RemoveCloseNagUSBRunningApplication();
                 f_RemoveMessageBoxRunningApplication();
-                YUM9ijX80d = cEnums.SelectMenu.webMethod;
+                SelectedMenu = cEnums.SelectMenu.webMethod;
                 Process.Start(new ProcessStartInfo(cAppLinks.strLinkWebsite) { UseShellExecute = true });
-                MenuSelectionChange(YUM9ijX80d);
+                MenuSelectionChange(SelectedMenu);
             }
             catch (Exception ex)
             {
@@ -376,8 +376,8 @@ namespace PhotoRecoveryWPF
                     f_hideLeftPanel();
                     f_RemoveCloseNagUSBRunningApplication();
                     f_RemoveMessageBoxRunningApplication();
-                    YUM9ijX80d = cEnums.SelectMenu.aboutMethod;
-                    MenuSelectionChange(YUM9ijX80d);
+                    SelectedMenu = cEnums.SelectMenu.aboutMethod;
+                    MenuSelectionChange(SelectedMenu);
                     btnAbout_Click(null, null);
                 }
             }
@@ -394,9 +394,9 @@ namespace PhotoRecoveryWPF
                 f_hideLeftPanel();
                 f_RemoveCloseNagUSBRunningApplication();
                 f_RemoveMessageBoxRunningApplication();
-                YUM9ijX80d = cEnums.SelectMenu.TutorialMethod;
+                SelectedMenu = cEnums.SelectMenu.TutorialMethod;
                 Process.Start(new ProcessStartInfo(cAppLinks.strLinkTutorial) { UseShellExecute = true });
-                MenuSelectionChange(YUM9ijX80d);
+                MenuSelectionChange(SelectedMenu);
             }
             catch (Exception ex)
             {
@@ -475,21 +475,21 @@ namespace PhotoRecoveryWPF
         {
             try
             {
-                U1K9TQe5fF = new ucAboutus();
+                aboutView = new ucAboutus();
                 // Each handler is removed before it is added, which keeps the subscription count
                 // at one if this block ever runs again on the same control. With a freshly created
                 // control the removal finds nothing to remove.
-                U1K9TQe5fF.ABOUT_EULALink.Click -= Lnk_EULA_Click;
-                U1K9TQe5fF.ABOUT_EULALink.Click += Lnk_EULA_Click;
-                U1K9TQe5fF.ABOUT_PPLink.Click -= Lnk_PP_Click;
-                U1K9TQe5fF.ABOUT_PPLink.Click += Lnk_PP_Click;
-                U1K9TQe5fF.ABOUT_CancelLink.Click -= ABOUT_CancelLink_Click;
-                U1K9TQe5fF.ABOUT_CancelLink.Click += ABOUT_CancelLink_Click;
+                aboutView.ABOUT_EULALink.Click -= Lnk_EULA_Click;
+                aboutView.ABOUT_EULALink.Click += Lnk_EULA_Click;
+                aboutView.ABOUT_PPLink.Click -= Lnk_PP_Click;
+                aboutView.ABOUT_PPLink.Click += Lnk_PP_Click;
+                aboutView.ABOUT_CancelLink.Click -= ABOUT_CancelLink_Click;
+                aboutView.ABOUT_CancelLink.Click += ABOUT_CancelLink_Click;
 
-                U1K9TQe5fF.ABOUT_InstallInsLink.Click -= Lnk_USA_intallation_Click;
-                U1K9TQe5fF.ABOUT_InstallInsLink.Click += Lnk_USA_intallation_Click;
-                RegistrTab.Content = U1K9TQe5fF;
-                RegistrTab.Content = U1K9TQe5fF;
+                aboutView.ABOUT_InstallInsLink.Click -= Lnk_USA_intallation_Click;
+                aboutView.ABOUT_InstallInsLink.Click += Lnk_USA_intallation_Click;
+                RegistrTab.Content = aboutView;
+                RegistrTab.Content = aboutView;
                 // This z-index keeps the About content in front of the other tabs that share the
                 // same panel.
                 Panel.SetZIndex(RegistrTab, 4);
@@ -510,8 +510,8 @@ namespace PhotoRecoveryWPF
                     setTabBtnBgColor(HelpTabBtn, true);
                     imgArrow.Visibility = Visibility.Collapsed;
                 }
-                Uoa979WlL5 = cGlobal.eSelectMenu.About;
-                YUM9ijX80d = cEnums.SelectMenu.aboutMethod;
+                CurrentSelectMenu = cGlobal.eSelectMenu.About;
+                SelectedMenu = cEnums.SelectMenu.aboutMethod;
             }
             catch (Exception ex)
             {
@@ -525,7 +525,7 @@ namespace PhotoRecoveryWPF
             try
             {
                 var wnd_InstallSettings = new win_Settings();
-                YUM9ijX80d = cEnums.SelectMenu.Setting;
+                SelectedMenu = cEnums.SelectMenu.Setting;
                 wnd_InstallSettings.Activate();
                 wnd_InstallSettings.Owner = this;
 
@@ -541,8 +541,8 @@ namespace PhotoRecoveryWPF
                 // lists changes nothing.
                 if (cGlobal.IsSettingApplied)
                 {
-                    b6H3nmogg6 = false;
-                    cye3v1AkPw = false;
+                    m_bSelctAll = false;
+                    m_bIsPhotoEnhanced = false;
                     // Settings were changed, so results from the earlier scan no longer match. The
                     // products collection is emptied before the reference is dropped, so anything
                     // bound to the same instance also sees it empty.
@@ -581,15 +581,15 @@ namespace PhotoRecoveryWPF
                 f_RemoveCloseNagUSBRunningApplication();
                 f_RemoveMessageBoxRunningApplication();
                 UCInstallsettingsChooseFolder();
-                YUM9ijX80d = cEnums.SelectMenu.Setting;
-                MenuSelectionChange(YUM9ijX80d);
+                SelectedMenu = cEnums.SelectMenu.Setting;
+                MenuSelectionChange(SelectedMenu);
                 // If the result tab was reloaded above, the flag is already false here and this
                 // block is skipped. If the tab was hidden, the same cleanup runs a second time
                 // with no effect.
                 if (cGlobal.IsSettingApplied)
                 {
-                    b6H3nmogg6 = false;
-                    cye3v1AkPw = false;
+                    m_bSelctAll = false;
+                    m_bIsPhotoEnhanced = false;
                     if (PhotoRecovery.DataClasses.MainViewModel.products != null)
                     {
                         PhotoRecovery.DataClasses.MainViewModel.products.Clear();

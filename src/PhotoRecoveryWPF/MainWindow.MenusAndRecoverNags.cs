@@ -46,41 +46,41 @@ namespace PhotoRecoveryWPF
                 
                 // A new list view is built on every call, so all counts, visibility and enabled
                 // states are set here rather than inherited from the previous results view.
-                VD09a5208t = new ucListView();
+                resultView = new ucListView();
                 // Loading state: the animation grid is shown and the list grid hidden until
                 // results arrive.
-                VD09a5208t.animationGrid.Visibility = Visibility.Visible;
-                VD09a5208t.gdListView.Visibility = Visibility.Collapsed;
+                resultView.animationGrid.Visibility = Visibility.Visible;
+                resultView.gdListView.Visibility = Visibility.Collapsed;
                 // The counters start at "0" so no totals from an earlier scan show while loading.
-                VD09a5208t.tbTotalSelectedImage.Text = "0";
-                VD09a5208t.tbTotalCountReg.Text = "0";
-                VD09a5208t.downloadAnimation.tbCount.Text = "0";
+                resultView.tbTotalSelectedImage.Text = "0";
+                resultView.tbTotalCountReg.Text = "0";
+                resultView.downloadAnimation.tbCount.Text = "0";
 
                 //Disable Footer
-                VD09a5208t.ucFooterreg.IsEnabled = false;
-                VD09a5208t.ucFooterreg.btnRecoverALL.IsEnabled = false;
-                VD09a5208t.btnRecoverallReg.IsEnabled = false;
-                VD09a5208t.btnView1Reg.IsEnabled = false;
-                VD09a5208t.btnView2Reg.IsEnabled = false;
-                VD09a5208t.chkSelectAll.IsEnabled = false;
+                resultView.ucFooterreg.IsEnabled = false;
+                resultView.ucFooterreg.btnRecoverALL.IsEnabled = false;
+                resultView.btnRecoverallReg.IsEnabled = false;
+                resultView.btnView1Reg.IsEnabled = false;
+                resultView.btnView2Reg.IsEnabled = false;
+                resultView.chkSelectAll.IsEnabled = false;
                 // Removing the handler before adding it keeps exactly one subscription. Without
                 // the -= the recover handler would run once more per extra call, because the same
                 // footer button may already carry it.
-                VD09a5208t.ucFooterreg.btnRecoverALL.Click -= onClickRecover;
-                VD09a5208t.ucFooterreg.btnRecoverALL.Click += onClickRecover;
-                VD09a5208t.btnRecoverallReg.Click -= onClickRecover;
-                VD09a5208t.btnRecoverallReg.Click += onClickRecover;
-                // These two flags are read later by BgWork_DoWork. With b6H3nmogg6 false it runs
-                // RefershDetails, and with cye3v1AkPw true it skips ReScanView.
-                b6H3nmogg6 = false;
-                cye3v1AkPw = true;
+                resultView.ucFooterreg.btnRecoverALL.Click -= onClickRecover;
+                resultView.ucFooterreg.btnRecoverALL.Click += onClickRecover;
+                resultView.btnRecoverallReg.Click -= onClickRecover;
+                resultView.btnRecoverallReg.Click += onClickRecover;
+                // These two flags are read later by BgWork_DoWork. With m_bSelctAll false it runs
+                // RefershDetails, and with m_bIsPhotoEnhanced true it skips ReScanView.
+                m_bSelctAll = false;
+                m_bIsPhotoEnhanced = true;
                 // The view is attached to the tab only after it is fully set up, so it never
                 // appears with the footer enabled.
-                ResultTab.Content = VD09a5208t;
+                ResultTab.Content = resultView;
                 
                 // Focus goes to the list view first and then to the tab, so the tab holds focus at
                 // the end.
-                VD09a5208t.Focus();
+                resultView.Focus();
                 ResultTab.Focus();
             }
             catch (Exception ex)
@@ -93,7 +93,7 @@ namespace PhotoRecoveryWPF
 
         /// <summary>
         /// On completion CompletedTask runs twice: once at the end of BgWork_DoWork and once
-        /// directly after it. Each run sets kC59DUjyCk and calls MainTabControl_SelectionChanged().
+        /// directly after it. Each run sets bTaskCompleted and calls MainTabControl_SelectionChanged().
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
         public void runwork1_Completed(object s, RunWorkerCompletedEventArgs e)
@@ -115,7 +115,7 @@ namespace PhotoRecoveryWPF
 
         /// <summary>
         /// Post-scan refresh. The branch taken depends on the flags set by LoaderVisible or
-        /// elsewhere: b6H3nmogg6 chooses between RefershDetails and a preview with the tabs
+        /// elsewhere: m_bSelctAll chooses between RefershDetails and a preview with the tabs
         /// enabled.
         /// </summary>
         // The registry value and its "in process" state that MainViewModel's page loads write
@@ -133,12 +133,12 @@ namespace PhotoRecoveryWPF
 
                 // ReScanView touches UI elements, so it is sent through the dispatcher. Only this
                 // call is marshalled here; the others are made on the calling thread.
-                if (!cye3v1AkPw)
+                if (!m_bIsPhotoEnhanced)
                 {
                     Dispatcher.Invoke(new Action(ResultTab_GotFocus));
                 }
 
-                if (!b6H3nmogg6)
+                if (!m_bSelctAll)
                 {
                     RefershDetails();
                 }
@@ -163,7 +163,7 @@ namespace PhotoRecoveryWPF
             {
                 // The flag is set before the UI update, so MainTabControl_SelectionChanged already sees the true
                 // value when it runs.
-                kC59DUjyCk = true;
+                bTaskCompleted = true;
                 Dispatcher.Invoke(new Action(MainTabControl_SelectionChanged));
             }
             catch (Exception ex)
@@ -209,9 +209,9 @@ namespace PhotoRecoveryWPF
         {
             try
             {
-                // dZU9I7XJcn tracks whether the settings panel is open. The blur goes on the main
+                // bSettingsPanelOpen tracks whether the settings panel is open. The blur goes on the main
                 // tab control when the panel opens and comes off when it closes.
-                if (!dZU9I7XJcn)
+                if (!bSettingsPanelOpen)
                 {
                     MainTabControl.Effect = new BlurEffect();
                     // The settings button itself is kept unblurred so it stays readable over the
@@ -226,7 +226,7 @@ namespace PhotoRecoveryWPF
                 }
                 // The flag is flipped only after the panel change succeeds. If MenuShowHide
                 // throws, the state is left unchanged.
-                dZU9I7XJcn = !dZU9I7XJcn;
+                bSettingsPanelOpen = !bSettingsPanelOpen;
             }
             catch (Exception ex)
             {
@@ -500,16 +500,16 @@ namespace PhotoRecoveryWPF
             {
                 // The dialog is held in a field while it is open and set to null after it closes.
                 // The field is non-null only while the modal dialog is showing.
-                this.Tut9t1wuIi = new frm_RecoverSuccesfully();
-                this.Tut9t1wuIi.SelectedPhoto = item.ImageData;
-                this.Tut9t1wuIi.ImgList = item;
-               this.Tut9t1wuIi.Owner = this;
+                this.recoverSuccessPage = new frm_RecoverSuccesfully();
+                this.recoverSuccessPage.SelectedPhoto = item.ImageData;
+                this.recoverSuccessPage.ImgList = item;
+               this.recoverSuccessPage.Owner = this;
                     // ShowDialog blocks until the user closes the dialog. Close and Dispose then
                     // release the form.
-                    this.Tut9t1wuIi.ShowDialog();
-                this.Tut9t1wuIi.Close();
-                this.Tut9t1wuIi.Dispose();
-                this.Tut9t1wuIi = null;
+                    this.recoverSuccessPage.ShowDialog();
+                this.recoverSuccessPage.Close();
+                this.recoverSuccessPage.Dispose();
+                this.recoverSuccessPage = null;
             }
             catch (Exception ex)
             {
@@ -522,18 +522,18 @@ namespace PhotoRecoveryWPF
         {
             try
             {
-                this.Tut9t1wuIi = new frm_RecoverSuccesfully();
-                this.Tut9t1wuIi.SelectedPhoto = item.ImageData;
-                this.Tut9t1wuIi.ImgList = item;
-                this.Tut9t1wuIi.Owner = this;
+                this.recoverSuccessPage = new frm_RecoverSuccesfully();
+                this.recoverSuccessPage.SelectedPhoto = item.ImageData;
+                this.recoverSuccessPage.ImgList = item;
+                this.recoverSuccessPage.Owner = this;
                 // The effect is applied only for the duration of the modal dialog. If ShowDialog
                 // throws, ClearEffect is skipped and the effect stays on the window.
                 ApplyEffect(this);
-                this.Tut9t1wuIi.ShowDialog();
+                this.recoverSuccessPage.ShowDialog();
                 ClearEffect(this);
-                this.Tut9t1wuIi.Close();
-                this.Tut9t1wuIi.Dispose();
-                this.Tut9t1wuIi = null;
+                this.recoverSuccessPage.Close();
+                this.recoverSuccessPage.Dispose();
+                this.recoverSuccessPage = null;
 
             }
             catch (Exception ex)

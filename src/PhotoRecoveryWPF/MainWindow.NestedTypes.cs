@@ -571,20 +571,20 @@ namespace PhotoRecoveryWPF
 				// Each tick lowers the shared counter by one. The counter runs from 59 down to 0,
 				// and at 0 it is put back to 59 and the timer is stopped.
 				cGlobal.CountDown--;
-				MainWindow.VD09a5208t.ucFooterreg.TextUndoPhotos.Text = cResourceManager.LoadString(taYW6vNxO9LATrviI0g.gNb2p1N9EBXoBPSNNou.QcESjueEjB(36960));
+				MainWindow.resultView.ucFooterreg.TextUndoPhotos.Text = cResourceManager.LoadString(taYW6vNxO9LATrviI0g.gNb2p1N9EBXoBPSNNou.QcESjueEjB(36960));
 				// The secondary windows may not have been created, so each one is updated only
 				// when it exists.
-				if (this.mu.uU594cbYTN != null)
+				if (this.mu.ucScanProgress != null)
 				{
-					this.mu.uU594cbYTN.ucFooterreg.TextUndoPhotos.Text = cResourceManager.LoadString(taYW6vNxO9LATrviI0g.gNb2p1N9EBXoBPSNNou.QcESjueEjB(36960));
+					this.mu.ucScanProgress.ucFooterreg.TextUndoPhotos.Text = cResourceManager.LoadString(taYW6vNxO9LATrviI0g.gNb2p1N9EBXoBPSNNou.QcESjueEjB(36960));
 				}
-				if (this.mu.y6w9FdGfOv != null)
+				if (this.mu.homeView != null)
 				{
-					this.mu.y6w9FdGfOv.ucFooterreg.TextUndoPhotos.Text = cResourceManager.LoadString(taYW6vNxO9LATrviI0g.gNb2p1N9EBXoBPSNNou.QcESjueEjB(36960));
+					this.mu.homeView.ucFooterreg.TextUndoPhotos.Text = cResourceManager.LoadString(taYW6vNxO9LATrviI0g.gNb2p1N9EBXoBPSNNou.QcESjueEjB(36960));
 				}
-				if (this.mu.U1K9TQe5fF != null)
+				if (this.mu.aboutView != null)
 				{
-					this.mu.U1K9TQe5fF.AbtucFooterreg.TextUndoPhotos.Text = cResourceManager.LoadString(taYW6vNxO9LATrviI0g.gNb2p1N9EBXoBPSNNou.QcESjueEjB(36960));
+					this.mu.aboutView.AbtucFooterreg.TextUndoPhotos.Text = cResourceManager.LoadString(taYW6vNxO9LATrviI0g.gNb2p1N9EBXoBPSNNou.QcESjueEjB(36960));
 				}
 				// CountDown1 mirrors the counter after every tick, so readers see the value that
 				// was current after the decrement.
@@ -592,22 +592,22 @@ namespace PhotoRecoveryWPF
 				if (cGlobal.CountDown == 0)
 				{
 					cGlobal.CountDown = 59;
-					MainWindow.VD09a5208t.ucFooterreg.TextUndoPhotos.Text = cResourceManager.LoadString(taYW6vNxO9LATrviI0g.gNb2p1N9EBXoBPSNNou.QcESjueEjB(36960));
-					if (this.mu.uU594cbYTN != null)
+					MainWindow.resultView.ucFooterreg.TextUndoPhotos.Text = cResourceManager.LoadString(taYW6vNxO9LATrviI0g.gNb2p1N9EBXoBPSNNou.QcESjueEjB(36960));
+					if (this.mu.ucScanProgress != null)
 					{
-						this.mu.uU594cbYTN.ucFooterreg.TextUndoPhotos.Text = cResourceManager.LoadString(taYW6vNxO9LATrviI0g.gNb2p1N9EBXoBPSNNou.QcESjueEjB(36960));
+						this.mu.ucScanProgress.ucFooterreg.TextUndoPhotos.Text = cResourceManager.LoadString(taYW6vNxO9LATrviI0g.gNb2p1N9EBXoBPSNNou.QcESjueEjB(36960));
 					}
-					if (this.mu.y6w9FdGfOv != null)
+					if (this.mu.homeView != null)
 					{
-						this.mu.y6w9FdGfOv.ucFooterreg.TextUndoPhotos.Text = cResourceManager.LoadString(taYW6vNxO9LATrviI0g.gNb2p1N9EBXoBPSNNou.QcESjueEjB(36960));
+						this.mu.homeView.ucFooterreg.TextUndoPhotos.Text = cResourceManager.LoadString(taYW6vNxO9LATrviI0g.gNb2p1N9EBXoBPSNNou.QcESjueEjB(36960));
 					}
-					if (this.mu.U1K9TQe5fF != null)
+					if (this.mu.aboutView != null)
 					{
-						this.mu.U1K9TQe5fF.AbtucFooterreg.TextUndoPhotos.Text = cResourceManager.LoadString(taYW6vNxO9LATrviI0g.gNb2p1N9EBXoBPSNNou.QcESjueEjB(36960));
+						this.mu.aboutView.AbtucFooterreg.TextUndoPhotos.Text = cResourceManager.LoadString(taYW6vNxO9LATrviI0g.gNb2p1N9EBXoBPSNNou.QcESjueEjB(36960));
 					}
 					List<PhotoRecoveryImageList> list2 = cGlobal.PRImageList.ToList<PhotoRecoveryImageList>();
 					list2.Where<PhotoRecoveryImageList>(new Func<PhotoRecoveryImageList, bool>(MainWindow.r.er.jp)).ToList<PhotoRecoveryImageList>().ForEach(new Action<PhotoRecoveryImageList>(MainWindow.r.er.jq));
-					MainWindow.VD09a5208t.ucFooterreg.IsEnabled = true;
+					MainWindow.resultView.ucFooterreg.IsEnabled = true;
 					(this.sender as System.Timers.Timer).Enabled = false;
 				}
 			}
@@ -632,8 +632,8 @@ namespace PhotoRecoveryWPF
 				{
 					List<PhotoRecoveryImageList> list = cGlobal.PRImageList.ToList<PhotoRecoveryImageList>();
 					list.Where<PhotoRecoveryImageList>(new Func<PhotoRecoveryImageList, bool>(MainWindow.r.er.jh)).ToList<PhotoRecoveryImageList>().ForEach(new Action<PhotoRecoveryImageList>(MainWindow.r.er.ji));
-					MainWindow.VD09a5208t.listBox1.IsEnabled = true;
-					MainWindow.VD09a5208t.listBox2.IsEnabled = true;
+					MainWindow.resultView.listBox1.IsEnabled = true;
+					MainWindow.resultView.listBox2.IsEnabled = true;
 					return;
 				}
 				MainWindow.CleanMemory();
@@ -641,8 +641,8 @@ namespace PhotoRecoveryWPF
 				(Application.Current as App).IsTimerText = taYW6vNxO9LATrviI0g.gNb2p1N9EBXoBPSNNou.QcESjueEjB(104146) + string.Format(taYW6vNxO9LATrviI0g.gNb2p1N9EBXoBPSNNou.QcESjueEjB(104716), cGlobal.CountDown);
 				List<PhotoRecoveryImageList> list2 = cGlobal.PRImageList.ToList<PhotoRecoveryImageList>();
 				list2.Where<PhotoRecoveryImageList>(new Func<PhotoRecoveryImageList, bool>(MainWindow.r.er.jj)).ToList<PhotoRecoveryImageList>().ForEach(new Action<PhotoRecoveryImageList>(MainWindow.r.er.jk));
-				MainWindow.VD09a5208t.ucFooterreg.TextUndoPhotos.Text = "";
-				TextBlock textUndoPhotos = MainWindow.VD09a5208t.ucFooterreg.TextUndoPhotos;
+				MainWindow.resultView.ucFooterreg.TextUndoPhotos.Text = "";
+				TextBlock textUndoPhotos = MainWindow.resultView.ucFooterreg.TextUndoPhotos;
 				textUndoPhotos.Text = cResourceManager.LoadString(taYW6vNxO9LATrviI0g.gNb2p1N9EBXoBPSNNou.QcESjueEjB(36960)) + taYW6vNxO9LATrviI0g.gNb2p1N9EBXoBPSNNou.QcESjueEjB(4104) + cGlobal.RecoverImageName.ShowFileNameView + taYW6vNxO9LATrviI0g.gNb2p1N9EBXoBPSNNou.QcESjueEjB(50438) + cResourceManager.LoadString(taYW6vNxO9LATrviI0g.gNb2p1N9EBXoBPSNNou.QcESjueEjB(96670));
 
 				// Controls stay locked while the counter is anywhere below 59. For example, the
@@ -652,37 +652,37 @@ namespace PhotoRecoveryWPF
 				{
 					this.ms.SettingTabBtn.IsEnabled = false;
 					this.ms.HelpTabBtn.IsEnabled = false;
-					MainWindow.VD09a5208t.btnRecoverallReg.IsEnabled = false;
-					MainWindow.VD09a5208t.btnNext.IsEnabled = false;
-					MainWindow.VD09a5208t.btnPrevious.IsEnabled = false;
+					MainWindow.resultView.btnRecoverallReg.IsEnabled = false;
+					MainWindow.resultView.btnNext.IsEnabled = false;
+					MainWindow.resultView.btnPrevious.IsEnabled = false;
 				}
 				else
 				{
 					this.ms.SettingTabBtn.IsEnabled = true;
 					this.ms.HelpTabBtn.IsEnabled = true;
-					MainWindow.VD09a5208t.btnRecoverallReg.IsEnabled = true;
-					MainWindow.VD09a5208t.btnNext.IsEnabled = true;
-					MainWindow.VD09a5208t.btnPrevious.IsEnabled = true;
+					MainWindow.resultView.btnRecoverallReg.IsEnabled = true;
+					MainWindow.resultView.btnNext.IsEnabled = true;
+					MainWindow.resultView.btnPrevious.IsEnabled = true;
 				}
-				if (this.ms.uU594cbYTN != null)
+				if (this.ms.ucScanProgress != null)
 				{
-					this.ms.uU594cbYTN.ucFooterreg.TextUndoPhotos.Text = cResourceManager.LoadString(taYW6vNxO9LATrviI0g.gNb2p1N9EBXoBPSNNou.QcESjueEjB(36960)) + taYW6vNxO9LATrviI0g.gNb2p1N9EBXoBPSNNou.QcESjueEjB(4104) + cGlobal.RecoverImageName.ShowFileNameView + taYW6vNxO9LATrviI0g.gNb2p1N9EBXoBPSNNou.QcESjueEjB(50438) + cResourceManager.LoadString(taYW6vNxO9LATrviI0g.gNb2p1N9EBXoBPSNNou.QcESjueEjB(96670));
-					this.ms.uU594cbYTN.ucFooterreg.IsEnabled = false;
+					this.ms.ucScanProgress.ucFooterreg.TextUndoPhotos.Text = cResourceManager.LoadString(taYW6vNxO9LATrviI0g.gNb2p1N9EBXoBPSNNou.QcESjueEjB(36960)) + taYW6vNxO9LATrviI0g.gNb2p1N9EBXoBPSNNou.QcESjueEjB(4104) + cGlobal.RecoverImageName.ShowFileNameView + taYW6vNxO9LATrviI0g.gNb2p1N9EBXoBPSNNou.QcESjueEjB(50438) + cResourceManager.LoadString(taYW6vNxO9LATrviI0g.gNb2p1N9EBXoBPSNNou.QcESjueEjB(96670));
+					this.ms.ucScanProgress.ucFooterreg.IsEnabled = false;
 				}
-				if (this.ms.y6w9FdGfOv != null)
+				if (this.ms.homeView != null)
 				{
-					this.ms.y6w9FdGfOv.ucFooterreg.TextUndoPhotos.Text = cResourceManager.LoadString(taYW6vNxO9LATrviI0g.gNb2p1N9EBXoBPSNNou.QcESjueEjB(36960)) + taYW6vNxO9LATrviI0g.gNb2p1N9EBXoBPSNNou.QcESjueEjB(4104) + cGlobal.RecoverImageName.ShowFileNameView + taYW6vNxO9LATrviI0g.gNb2p1N9EBXoBPSNNou.QcESjueEjB(50438) + cResourceManager.LoadString(taYW6vNxO9LATrviI0g.gNb2p1N9EBXoBPSNNou.QcESjueEjB(96670));
-					this.ms.y6w9FdGfOv.ucFooterreg.IsEnabled = false;
+					this.ms.homeView.ucFooterreg.TextUndoPhotos.Text = cResourceManager.LoadString(taYW6vNxO9LATrviI0g.gNb2p1N9EBXoBPSNNou.QcESjueEjB(36960)) + taYW6vNxO9LATrviI0g.gNb2p1N9EBXoBPSNNou.QcESjueEjB(4104) + cGlobal.RecoverImageName.ShowFileNameView + taYW6vNxO9LATrviI0g.gNb2p1N9EBXoBPSNNou.QcESjueEjB(50438) + cResourceManager.LoadString(taYW6vNxO9LATrviI0g.gNb2p1N9EBXoBPSNNou.QcESjueEjB(96670));
+					this.ms.homeView.ucFooterreg.IsEnabled = false;
 				}
-				if (this.ms.U1K9TQe5fF != null)
+				if (this.ms.aboutView != null)
 				{
-					this.ms.U1K9TQe5fF.AbtucFooterreg.TextUndoPhotos.Text = cResourceManager.LoadString(taYW6vNxO9LATrviI0g.gNb2p1N9EBXoBPSNNou.QcESjueEjB(36960)) + taYW6vNxO9LATrviI0g.gNb2p1N9EBXoBPSNNou.QcESjueEjB(4104) + cGlobal.RecoverImageName.ShowFileNameView + taYW6vNxO9LATrviI0g.gNb2p1N9EBXoBPSNNou.QcESjueEjB(50438) + cResourceManager.LoadString(taYW6vNxO9LATrviI0g.gNb2p1N9EBXoBPSNNou.QcESjueEjB(96670));
-					this.ms.U1K9TQe5fF.AbtucFooterreg.IsEnabled = false;
+					this.ms.aboutView.AbtucFooterreg.TextUndoPhotos.Text = cResourceManager.LoadString(taYW6vNxO9LATrviI0g.gNb2p1N9EBXoBPSNNou.QcESjueEjB(36960)) + taYW6vNxO9LATrviI0g.gNb2p1N9EBXoBPSNNou.QcESjueEjB(4104) + cGlobal.RecoverImageName.ShowFileNameView + taYW6vNxO9LATrviI0g.gNb2p1N9EBXoBPSNNou.QcESjueEjB(50438) + cResourceManager.LoadString(taYW6vNxO9LATrviI0g.gNb2p1N9EBXoBPSNNou.QcESjueEjB(96670));
+					this.ms.aboutView.AbtucFooterreg.IsEnabled = false;
 				}
-				if (this.ms.Tut9t1wuIi != null)
+				if (this.ms.recoverSuccessPage != null)
 				{
-					this.ms.Tut9t1wuIi.lblTimer.Visibility = Visibility.Visible;
-					this.ms.Tut9t1wuIi.lblTimer.Text = taYW6vNxO9LATrviI0g.gNb2p1N9EBXoBPSNNou.QcESjueEjB(104146) + string.Format(taYW6vNxO9LATrviI0g.gNb2p1N9EBXoBPSNNou.QcESjueEjB(104716), cGlobal.CountDown);
+					this.ms.recoverSuccessPage.lblTimer.Visibility = Visibility.Visible;
+					this.ms.recoverSuccessPage.lblTimer.Text = taYW6vNxO9LATrviI0g.gNb2p1N9EBXoBPSNNou.QcESjueEjB(104146) + string.Format(taYW6vNxO9LATrviI0g.gNb2p1N9EBXoBPSNNou.QcESjueEjB(104716), cGlobal.CountDown);
 				}
 				cGlobal.CountDown1 = cGlobal.CountDown;
 				// At zero the timer label is hidden, the counter is reset to 59 for the next
@@ -691,39 +691,39 @@ namespace PhotoRecoveryWPF
 				// branch above.
 				if (cGlobal.CountDown == 0)
 				{
-					if (this.ms.Tut9t1wuIi != null)
+					if (this.ms.recoverSuccessPage != null)
 					{
-						this.ms.Tut9t1wuIi.lblTimer.Text = "";
-						this.ms.Tut9t1wuIi.lblTimer.Visibility = Visibility.Hidden;
+						this.ms.recoverSuccessPage.lblTimer.Text = "";
+						this.ms.recoverSuccessPage.lblTimer.Visibility = Visibility.Hidden;
 					}
 					cGlobal.CountDown = 59;
-					MainWindow.VD09a5208t.ucFooterreg.TextUndoPhotos.Text = cResourceManager.LoadString(taYW6vNxO9LATrviI0g.gNb2p1N9EBXoBPSNNou.QcESjueEjB(36960));
-					MainWindow.VD09a5208t.btnRecoverallReg.IsEnabled = true;
-					MainWindow.VD09a5208t.btnNext.IsEnabled = true;
-					MainWindow.VD09a5208t.btnPrevious.IsEnabled = true;
+					MainWindow.resultView.ucFooterreg.TextUndoPhotos.Text = cResourceManager.LoadString(taYW6vNxO9LATrviI0g.gNb2p1N9EBXoBPSNNou.QcESjueEjB(36960));
+					MainWindow.resultView.btnRecoverallReg.IsEnabled = true;
+					MainWindow.resultView.btnNext.IsEnabled = true;
+					MainWindow.resultView.btnPrevious.IsEnabled = true;
 					this.ms.SettingTabBtn.IsEnabled = true;
 					this.ms.HelpTabBtn.IsEnabled = true;
-					if (this.ms.uU594cbYTN != null)
+					if (this.ms.ucScanProgress != null)
 					{
-						this.ms.uU594cbYTN.ucFooterreg.TextUndoPhotos.Text = cResourceManager.LoadString(taYW6vNxO9LATrviI0g.gNb2p1N9EBXoBPSNNou.QcESjueEjB(36960));
-						this.ms.uU594cbYTN.ucFooterreg.IsEnabled = true;
+						this.ms.ucScanProgress.ucFooterreg.TextUndoPhotos.Text = cResourceManager.LoadString(taYW6vNxO9LATrviI0g.gNb2p1N9EBXoBPSNNou.QcESjueEjB(36960));
+						this.ms.ucScanProgress.ucFooterreg.IsEnabled = true;
 					}
-					if (this.ms.y6w9FdGfOv != null)
+					if (this.ms.homeView != null)
 					{
-						this.ms.y6w9FdGfOv.ucFooterreg.TextUndoPhotos.Text = cResourceManager.LoadString(taYW6vNxO9LATrviI0g.gNb2p1N9EBXoBPSNNou.QcESjueEjB(36960));
-						this.ms.y6w9FdGfOv.ucFooterreg.IsEnabled = true;
-						this.ms.y6w9FdGfOv.IsEnabled = true;
+						this.ms.homeView.ucFooterreg.TextUndoPhotos.Text = cResourceManager.LoadString(taYW6vNxO9LATrviI0g.gNb2p1N9EBXoBPSNNou.QcESjueEjB(36960));
+						this.ms.homeView.ucFooterreg.IsEnabled = true;
+						this.ms.homeView.IsEnabled = true;
 					}
-					if (this.ms.U1K9TQe5fF != null)
+					if (this.ms.aboutView != null)
 					{
-						this.ms.U1K9TQe5fF.AbtucFooterreg.TextUndoPhotos.Text = cResourceManager.LoadString(taYW6vNxO9LATrviI0g.gNb2p1N9EBXoBPSNNou.QcESjueEjB(36960));
-						this.ms.U1K9TQe5fF.AbtucFooterreg.IsEnabled = true;
-						this.ms.U1K9TQe5fF.IsEnabled = true;
+						this.ms.aboutView.AbtucFooterreg.TextUndoPhotos.Text = cResourceManager.LoadString(taYW6vNxO9LATrviI0g.gNb2p1N9EBXoBPSNNou.QcESjueEjB(36960));
+						this.ms.aboutView.AbtucFooterreg.IsEnabled = true;
+						this.ms.aboutView.IsEnabled = true;
 					}
 					(Application.Current as App).IsTimerText = taYW6vNxO9LATrviI0g.gNb2p1N9EBXoBPSNNou.QcESjueEjB(7342);
 					List<PhotoRecoveryImageList> list3 = cGlobal.PRImageList.ToList<PhotoRecoveryImageList>();
 					list3.Where<PhotoRecoveryImageList>(new Func<PhotoRecoveryImageList, bool>(MainWindow.r.er.jl)).ToList<PhotoRecoveryImageList>().ForEach(new Action<PhotoRecoveryImageList>(MainWindow.r.er.jm));
-					MainWindow.VD09a5208t.ucFooterreg.IsEnabled = true;
+					MainWindow.resultView.ucFooterreg.IsEnabled = true;
 					(this.sender as DispatcherTimer).IsEnabled = false;
 				}
 			}

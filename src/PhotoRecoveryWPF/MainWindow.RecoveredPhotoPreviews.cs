@@ -31,10 +31,10 @@ namespace PhotoRecoveryWPF
 
                 CleanMemory();
 
-                QwX9mkdYuw = 0;
+                processedPreviewCount = 0;
                 ProgressBarBackground(false);
 
-                QwX9mkdYuw = 0;
+                processedPreviewCount = 0;
                 try
                 {
                     UiInvoke(() =>
@@ -55,7 +55,7 @@ namespace PhotoRecoveryWPF
                     {
                         // The counter counts processed items and is raised at the end of each
                         // pass. The extra UI call runs only after the 15th, 20th and 25th item.
-                        if (QwX9mkdYuw == 15 || QwX9mkdYuw == 20 || QwX9mkdYuw == 25 )
+                        if (processedPreviewCount == 15 || processedPreviewCount == 20 || processedPreviewCount == 25 )
                         {
                             UiInvoke(() =>
                             {
@@ -511,7 +511,7 @@ namespace PhotoRecoveryWPF
                     }
                     // The counter is raised even when the item threw, so it tracks items
                     // attempted, not items decoded.
-                    QwX9mkdYuw++;
+                    processedPreviewCount++;
                 }
 
                 // The recovery view is refreshed once, on the UI thread, after all items are

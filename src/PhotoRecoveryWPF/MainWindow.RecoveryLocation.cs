@@ -47,57 +47,57 @@ namespace PhotoRecoveryWPF
             {
                 // The result panel is hidden and the animation shown on every call, so the first
                 // progress update switches the view even if the results were visible before.
-                i3Y9576ekU.RecoveryResult.Visibility = System.Windows.Visibility.Hidden;
-                i3Y9576ekU.downloadAnimation.Visibility = System.Windows.Visibility.Visible;
+                recoveryView.RecoveryResult.Visibility = System.Windows.Visibility.Hidden;
+                recoveryView.downloadAnimation.Visibility = System.Windows.Visibility.Visible;
                 HomeBtn.IsEnabled = false;
                 ResultBtn.IsEnabled = false;
                 HelpTabBtn.IsEnabled = false;
                 settingTabButton.IsEnabled = false;
 
-                i3Y9576ekU.gdmain.Visibility = Visibility.Visible;
-                i3Y9576ekU.gdmainNoPromotion.Visibility = Visibility.Hidden;
+                recoveryView.gdmain.Visibility = Visibility.Visible;
+                recoveryView.gdmainNoPromotion.Visibility = Visibility.Hidden;
 
                 // The count picks one of three strings: 0 uses the no-image key, 1 uses the
                 // singular format and anything else uses the plural format. For example, 3 goes
                 // through "_txm_noofimagefoundPlural" with "3" substituted.
-                i3Y9576ekU.Number_Photo.Text = Convert.ToString(Recover_Photo == 0 ? lang.cResourceManager.LoadString("_txm_noimagefound") : Recover_Photo == 1 ? string.Format(lang.cResourceManager.LoadString("_txm_noofimagefound"), Convert.ToString(Recover_Photo)) : string.Format(lang.cResourceManager.LoadString("_txm_noofimagefoundPlural"), Convert.ToString(Recover_Photo)));
-                i3Y9576ekU.tbNumber_Photo.Text = Convert.ToString(Recover_Photo == 0 ? lang.cResourceManager.LoadString("_txm_noimagefound") : Recover_Photo == 1 ? string.Format(lang.cResourceManager.LoadString("_txm_noofimagefound"), Convert.ToString(Recover_Photo)) : string.Format(lang.cResourceManager.LoadString("_txm_noofimagefoundPlural"), Convert.ToString(Recover_Photo)));
+                recoveryView.Number_Photo.Text = Convert.ToString(Recover_Photo == 0 ? lang.cResourceManager.LoadString("_txm_noimagefound") : Recover_Photo == 1 ? string.Format(lang.cResourceManager.LoadString("_txm_noofimagefound"), Convert.ToString(Recover_Photo)) : string.Format(lang.cResourceManager.LoadString("_txm_noofimagefoundPlural"), Convert.ToString(Recover_Photo)));
+                recoveryView.tbNumber_Photo.Text = Convert.ToString(Recover_Photo == 0 ? lang.cResourceManager.LoadString("_txm_noimagefound") : Recover_Photo == 1 ? string.Format(lang.cResourceManager.LoadString("_txm_noofimagefound"), Convert.ToString(Recover_Photo)) : string.Format(lang.cResourceManager.LoadString("_txm_noofimagefoundPlural"), Convert.ToString(Recover_Photo)));
                 // In the verbatim literal @"\\" there are two backslashes, while "\\" is one, so
                 // doubled separators in the incoming path collapse to single ones before display.
                 // For example, C:\\Photos\\a.jpg becomes C:\Photos\a.jpg.
-                i3Y9576ekU.downloadAnimation.tbLoading.Text = Convert.ToString(sNewPath.Replace(@"\\", "\\").Replace(@"\", "\\"));
-                i3Y9576ekU.downloadAnimation.tbLoading.FontSize = 17;
+                recoveryView.downloadAnimation.tbLoading.Text = Convert.ToString(sNewPath.Replace(@"\\", "\\").Replace(@"\", "\\"));
+                recoveryView.downloadAnimation.tbLoading.FontSize = 17;
 
                 // Values above 100 are ignored, so the last percentage shown stays on screen
                 // instead of showing a figure over 100%.
                 if (Count <= 100)
                 {
-                    i3Y9576ekU.downloadAnimation.tbCount.Text = Convert.ToString(Count.ToString()) + @"%";
+                    recoveryView.downloadAnimation.tbCount.Text = Convert.ToString(Count.ToString()) + @"%";
                 }
 
 
                 //Total
-                i3Y9576ekU.tbNumber_Photo_Recover.Text = Convert.ToString(TotalRecovered == 0 ? lang.cResourceManager.LoadString("_txm_noimagefound") : TotalRecovered == 1 ? string.Format(lang.cResourceManager.LoadString("_txm_snippetOneImageFoundSingular"), Convert.ToString(TotalRecovered)) : string.Format(lang.cResourceManager.LoadString("_txm_snippetOneImageFoundPlural"), Convert.ToString(TotalRecovered)));
-                i3Y9576ekU.Nmber_Photo_Recover.Text = Convert.ToString(TotalRecovered == 0 ? lang.cResourceManager.LoadString("_txm_noimagefound") : TotalRecovered == 1 ? string.Format(lang.cResourceManager.LoadString("_txm_snippetOneImageFoundSingular"), Convert.ToString(TotalRecovered)) : string.Format(lang.cResourceManager.LoadString("_txm_snippetOneImageFoundPlural"), Convert.ToString(TotalRecovered)));
+                recoveryView.tbNumber_Photo_Recover.Text = Convert.ToString(TotalRecovered == 0 ? lang.cResourceManager.LoadString("_txm_noimagefound") : TotalRecovered == 1 ? string.Format(lang.cResourceManager.LoadString("_txm_snippetOneImageFoundSingular"), Convert.ToString(TotalRecovered)) : string.Format(lang.cResourceManager.LoadString("_txm_snippetOneImageFoundPlural"), Convert.ToString(TotalRecovered)));
+                recoveryView.Nmber_Photo_Recover.Text = Convert.ToString(TotalRecovered == 0 ? lang.cResourceManager.LoadString("_txm_noimagefound") : TotalRecovered == 1 ? string.Format(lang.cResourceManager.LoadString("_txm_snippetOneImageFoundSingular"), Convert.ToString(TotalRecovered)) : string.Format(lang.cResourceManager.LoadString("_txm_snippetOneImageFoundPlural"), Convert.ToString(TotalRecovered)));
 
 
                 // The runs are rebuilt on every update. Without clearing first, each progress tick
                 // would append another label and count to the same text block.
-                i3Y9576ekU.downloadAnimation.tbScan.Inlines.Clear();
-                i3Y9576ekU.downloadAnimation.tbScan.Inlines.Add(new Run(lang.cResourceManager.LoadString("_txm_RecoveredImage")));
+                recoveryView.downloadAnimation.tbScan.Inlines.Clear();
+                recoveryView.downloadAnimation.tbScan.Inlines.Add(new Run(lang.cResourceManager.LoadString("_txm_RecoveredImage")));
 
                 if (TotalRecovered == 1 || TotalRecovered == 0)
                 {
-                    i3Y9576ekU.downloadAnimation.tbScan.Inlines.Add(new Run(" " + Convert.ToString(string.Format(lang.cResourceManager.LoadString("_txm_noofimagefound"), TotalRecovered))) { Foreground = ((SolidColorBrush)new BrushConverter().ConvertFrom("#43a361")) });
+                    recoveryView.downloadAnimation.tbScan.Inlines.Add(new Run(" " + Convert.ToString(string.Format(lang.cResourceManager.LoadString("_txm_noofimagefound"), TotalRecovered))) { Foreground = ((SolidColorBrush)new BrushConverter().ConvertFrom("#43a361")) });
                 }
                 else
                 {
-                    i3Y9576ekU.downloadAnimation.tbScan.Inlines.Add(new Run(" " + Convert.ToString(string.Format(lang.cResourceManager.LoadString("_txm_noofimagefound"), TotalRecovered))) { Foreground = ((SolidColorBrush)new BrushConverter().ConvertFrom("#43a361")) });
+                    recoveryView.downloadAnimation.tbScan.Inlines.Add(new Run(" " + Convert.ToString(string.Format(lang.cResourceManager.LoadString("_txm_noofimagefound"), TotalRecovered))) { Foreground = ((SolidColorBrush)new BrushConverter().ConvertFrom("#43a361")) });
                 }
 
                 // Forces a layout pass so the new text is measured before the dispatcher returns
                 // control to the worker thread.
-                i3Y9576ekU.UpdateLayout();
+                recoveryView.UpdateLayout();
             }));
         }
 
@@ -111,39 +111,39 @@ namespace PhotoRecoveryWPF
 
             this.Dispatcher.Invoke((System.Action)(() =>
             {
-                i3Y9576ekU.RecoveryResult.Visibility = System.Windows.Visibility.Hidden;
-                i3Y9576ekU.downloadAnimation.Visibility = System.Windows.Visibility.Visible;
+                recoveryView.RecoveryResult.Visibility = System.Windows.Visibility.Hidden;
+                recoveryView.downloadAnimation.Visibility = System.Windows.Visibility.Visible;
                 HomeBtn.IsEnabled = false;
                 ResultBtn.IsEnabled = false;
                 HelpTabBtn.IsEnabled = false;
                 settingTabButton.IsEnabled = false;
 
-                i3Y9576ekU.gdmain.Visibility = Visibility.Visible;
-                i3Y9576ekU.gdmainNoPromotion.Visibility = Visibility.Hidden;
+                recoveryView.gdmain.Visibility = Visibility.Visible;
+                recoveryView.gdmainNoPromotion.Visibility = Visibility.Hidden;
 
-                i3Y9576ekU.Number_Photo.Text = Convert.ToString(cGlobal.TotalNoofRecoverImage == 0 ? lang.cResourceManager.LoadString("_txm_noimagefound") : cGlobal.TotalNoofRecoverImage == 1 ? string.Format(lang.cResourceManager.LoadString("_txm_noofimagefound"), Convert.ToString(cGlobal.TotalNoofRecoverImage)) : string.Format(lang.cResourceManager.LoadString("_txm_noofimagefoundPlural"), Convert.ToString(cGlobal.TotalNoofRecoverImage)));
-                i3Y9576ekU.tbNumber_Photo.Text = Convert.ToString(cGlobal.TotalNoofRecoverImage == 0 ? lang.cResourceManager.LoadString("_txm_noimagefound") : cGlobal.TotalNoofRecoverImage == 1 ? string.Format(lang.cResourceManager.LoadString("_txm_snippetOneImageFoundSingular"), Convert.ToString(cGlobal.TotalNoofRecoverImage)) : string.Format(lang.cResourceManager.LoadString("_txm_snippetOneImageFoundPlural"), Convert.ToString(cGlobal.TotalNoofRecoverImage)));
-                i3Y9576ekU.downloadAnimation.tbLoading.Text = Convert.ToString(sNewPath.Replace(@"\\", "\\").Replace(@"\", "\\"));
-                i3Y9576ekU.downloadAnimation.tbLoading.FontSize = 17;
+                recoveryView.Number_Photo.Text = Convert.ToString(cGlobal.TotalNoofRecoverImage == 0 ? lang.cResourceManager.LoadString("_txm_noimagefound") : cGlobal.TotalNoofRecoverImage == 1 ? string.Format(lang.cResourceManager.LoadString("_txm_noofimagefound"), Convert.ToString(cGlobal.TotalNoofRecoverImage)) : string.Format(lang.cResourceManager.LoadString("_txm_noofimagefoundPlural"), Convert.ToString(cGlobal.TotalNoofRecoverImage)));
+                recoveryView.tbNumber_Photo.Text = Convert.ToString(cGlobal.TotalNoofRecoverImage == 0 ? lang.cResourceManager.LoadString("_txm_noimagefound") : cGlobal.TotalNoofRecoverImage == 1 ? string.Format(lang.cResourceManager.LoadString("_txm_snippetOneImageFoundSingular"), Convert.ToString(cGlobal.TotalNoofRecoverImage)) : string.Format(lang.cResourceManager.LoadString("_txm_snippetOneImageFoundPlural"), Convert.ToString(cGlobal.TotalNoofRecoverImage)));
+                recoveryView.downloadAnimation.tbLoading.Text = Convert.ToString(sNewPath.Replace(@"\\", "\\").Replace(@"\", "\\"));
+                recoveryView.downloadAnimation.tbLoading.FontSize = 17;
 
                 if (Count <= 100)
                 {
-                    i3Y9576ekU.downloadAnimation.tbCount.Text = Convert.ToString(Count.ToString()) + @"%";
+                    recoveryView.downloadAnimation.tbCount.Text = Convert.ToString(Count.ToString()) + @"%";
                 }
 
-                i3Y9576ekU.downloadAnimation.tbScan.Inlines.Clear();
-                i3Y9576ekU.downloadAnimation.tbScan.Inlines.Add(new Run(lang.cResourceManager.LoadString("_txm_RecoveredImage")));
+                recoveryView.downloadAnimation.tbScan.Inlines.Clear();
+                recoveryView.downloadAnimation.tbScan.Inlines.Add(new Run(lang.cResourceManager.LoadString("_txm_RecoveredImage")));
 
                 if (TotalRecovered == 1 || TotalRecovered == 0)
                 {
-                    i3Y9576ekU.downloadAnimation.tbScan.Inlines.Add(new Run(" " + Convert.ToString(string.Format(lang.cResourceManager.LoadString("_txm_noofimagefound"), TotalRecovered))) { Foreground = ((SolidColorBrush)new BrushConverter().ConvertFrom("#43a361")) });
+                    recoveryView.downloadAnimation.tbScan.Inlines.Add(new Run(" " + Convert.ToString(string.Format(lang.cResourceManager.LoadString("_txm_noofimagefound"), TotalRecovered))) { Foreground = ((SolidColorBrush)new BrushConverter().ConvertFrom("#43a361")) });
                 }
                 else
                 {
-                    i3Y9576ekU.downloadAnimation.tbScan.Inlines.Add(new Run(" " + Convert.ToString(string.Format(lang.cResourceManager.LoadString("_txm_snippetOneImageFoundPlural"), TotalRecovered))) { Foreground = ((SolidColorBrush)new BrushConverter().ConvertFrom("#43a361")) });
+                    recoveryView.downloadAnimation.tbScan.Inlines.Add(new Run(" " + Convert.ToString(string.Format(lang.cResourceManager.LoadString("_txm_snippetOneImageFoundPlural"), TotalRecovered))) { Foreground = ((SolidColorBrush)new BrushConverter().ConvertFrom("#43a361")) });
                 }
 
-                i3Y9576ekU.UpdateLayout();
+                recoveryView.UpdateLayout();
             }));
         }
 
@@ -159,46 +159,46 @@ namespace PhotoRecoveryWPF
             if (cGlobal.PRImageList.Where(o => o.IsChecked == true).ToList().Count() > 0) //Check if user has greater than 0 recoveryimage file
                 this.Dispatcher.Invoke((System.Action)(() =>
                 {
-                    i3Y9576ekU.downloadAnimation.Visibility = Visibility.Collapsed;
-                    i3Y9576ekU.RecoveryResult.Visibility = Visibility.Visible;
-                    i3Y9576ekU.CheckPromotionSoftwareInstallPC();
+                    recoveryView.downloadAnimation.Visibility = Visibility.Collapsed;
+                    recoveryView.RecoveryResult.Visibility = Visibility.Visible;
+                    recoveryView.CheckPromotionSoftwareInstallPC();
 
                     //Update recovery location           
-                    i3Y9576ekU.hlRecoveredLocation.Inlines.Clear();
+                    recoveryView.hlRecoveredLocation.Inlines.Clear();
                     // The link text is shortened through AutoEllipsisStringValue with a limit of
                     // 35. The full path is kept in the tooltip so it stays readable.
-                    i3Y9576ekU.hlRecoveredLocation.Inlines.Add(cGlobal.AutoEllipsisStringValue(nDir.Replace(@"\\", "\\").Replace(@"\", "\\"), 35));
-                    (i3Y9576ekU.hlRecoveredLocation).ToolTip = nDir.Replace(@"\\", "\\").Replace(@"\", "\\");
+                    recoveryView.hlRecoveredLocation.Inlines.Add(cGlobal.AutoEllipsisStringValue(nDir.Replace(@"\\", "\\").Replace(@"\", "\\"), 35));
+                    (recoveryView.hlRecoveredLocation).ToolTip = nDir.Replace(@"\\", "\\").Replace(@"\", "\\");
 
                     // Removing the handler before adding it keeps one subscription per control
                     // when this view is refreshed after several runs. Without the removal, each
                     // call would add another handler and one click would open the folder that many
                     // times.
-                    i3Y9576ekU.hlRecoveredLocation.Click -= mnuOpenFolder_Click;
-                    i3Y9576ekU.hlRecoveredLocation.Click += mnuOpenFolder_Click;
+                    recoveryView.hlRecoveredLocation.Click -= mnuOpenFolder_Click;
+                    recoveryView.hlRecoveredLocation.Click += mnuOpenFolder_Click;
 
-                    i3Y9576ekU.btnOpenFolderpath.Click -= mnuOpenFolder_Click;
-                    i3Y9576ekU.btnOpenFolderpath.Click += mnuOpenFolder_Click;
+                    recoveryView.btnOpenFolderpath.Click -= mnuOpenFolder_Click;
+                    recoveryView.btnOpenFolderpath.Click += mnuOpenFolder_Click;
 
 
                     // The details panel holds its own copy of the location link and open-folder
                     // button. It must be wired the same way as the summary panel so both open the
                     // same folder.
-                    i3Y9576ekU.hlRecoveredLocationDetails.Inlines.Clear();
-                    i3Y9576ekU.hlRecoveredLocationDetails.Inlines.Add(cGlobal.AutoEllipsisStringValue(nDir.Replace(@"\\", "\\").Replace(@"\", "\\"), 35));
-                    (i3Y9576ekU.hlRecoveredLocationDetails).ToolTip = nDir.Replace(@"\\", "\\").Replace(@"\", "\\");
-                    i3Y9576ekU.hlRecoveredLocationDetails.Click -= mnuOpenFolder_Click;
-                    i3Y9576ekU.hlRecoveredLocationDetails.Click += mnuOpenFolder_Click;
-                    i3Y9576ekU.btnOpenFolderpathDetails.Click -= mnuOpenFolder_Click;
-                    i3Y9576ekU.btnOpenFolderpathDetails.Click += mnuOpenFolder_Click;
+                    recoveryView.hlRecoveredLocationDetails.Inlines.Clear();
+                    recoveryView.hlRecoveredLocationDetails.Inlines.Add(cGlobal.AutoEllipsisStringValue(nDir.Replace(@"\\", "\\").Replace(@"\", "\\"), 35));
+                    (recoveryView.hlRecoveredLocationDetails).ToolTip = nDir.Replace(@"\\", "\\").Replace(@"\", "\\");
+                    recoveryView.hlRecoveredLocationDetails.Click -= mnuOpenFolder_Click;
+                    recoveryView.hlRecoveredLocationDetails.Click += mnuOpenFolder_Click;
+                    recoveryView.btnOpenFolderpathDetails.Click -= mnuOpenFolder_Click;
+                    recoveryView.btnOpenFolderpathDetails.Click += mnuOpenFolder_Click;
 
 
                     //Total
-                    i3Y9576ekU.tbNumber_Photo_Recover.Text = Convert.ToString(TotalRecovered == 0 ? lang.cResourceManager.LoadString("_txm_noimagefound") : TotalRecovered == 1 ? string.Format(lang.cResourceManager.LoadString("_txm_snippetOneImageFoundSingular"), Convert.ToString(TotalRecovered)) : string.Format(lang.cResourceManager.LoadString("_txm_snippetOneImageFoundPlural"), Convert.ToString(TotalRecovered)));
-                    i3Y9576ekU.Nmber_Photo_Recover.Text = Convert.ToString(TotalRecovered == 0 ? lang.cResourceManager.LoadString("_txm_noimagefound") : TotalRecovered == 1 ? string.Format(lang.cResourceManager.LoadString("_txm_snippetOneImageFoundSingular"), Convert.ToString(TotalRecovered)) : string.Format(lang.cResourceManager.LoadString("_txm_snippetOneImageFoundPlural"), Convert.ToString(TotalRecovered)));
-                    i3Y9576ekU.Total_Photo_Recover.Text = Convert.ToString(cGlobal.TotalNoofRecoverImage == 0 ? lang.cResourceManager.LoadString("_txm_noimagefound") : cGlobal.TotalNoofRecoverImage == 1 ? string.Format(lang.cResourceManager.LoadString("_txm_noofimagefound"), cGlobal.TotalNoofRecoverImage.ToString()) : string.Format(lang.cResourceManager.LoadString("_txm_noofimagefoundPlural"), cGlobal.TotalNoofRecoverImage.ToString()));
-                    i3Y9576ekU.tbFoundPhoto.Text = Convert.ToString(cGlobal.TotalNoofRecoverImage == 0 ? lang.cResourceManager.LoadString("_txm_noimagefound") : cGlobal.TotalNoofRecoverImage == 1 ? string.Format(lang.cResourceManager.LoadString("_txm_noofimagefound"), cGlobal.TotalNoofRecoverImage.ToString()) : string.Format(lang.cResourceManager.LoadString("_txm_noofimagefoundPlural"), cGlobal.TotalNoofRecoverImage.ToString()));
-                    i3Y9576ekU.tbNumber_PhotoRecovered.Text = Convert.ToString(TotalRecovered == 0 ? lang.cResourceManager.LoadString("_txm_noimagefound") : TotalRecovered == 1 ? string.Format(lang.cResourceManager.LoadString("_txm_noofimagefound"), TotalRecovered.ToString()) : string.Format(lang.cResourceManager.LoadString("_txm_noofimagefoundPlural"), TotalRecovered.ToString()));
+                    recoveryView.tbNumber_Photo_Recover.Text = Convert.ToString(TotalRecovered == 0 ? lang.cResourceManager.LoadString("_txm_noimagefound") : TotalRecovered == 1 ? string.Format(lang.cResourceManager.LoadString("_txm_snippetOneImageFoundSingular"), Convert.ToString(TotalRecovered)) : string.Format(lang.cResourceManager.LoadString("_txm_snippetOneImageFoundPlural"), Convert.ToString(TotalRecovered)));
+                    recoveryView.Nmber_Photo_Recover.Text = Convert.ToString(TotalRecovered == 0 ? lang.cResourceManager.LoadString("_txm_noimagefound") : TotalRecovered == 1 ? string.Format(lang.cResourceManager.LoadString("_txm_snippetOneImageFoundSingular"), Convert.ToString(TotalRecovered)) : string.Format(lang.cResourceManager.LoadString("_txm_snippetOneImageFoundPlural"), Convert.ToString(TotalRecovered)));
+                    recoveryView.Total_Photo_Recover.Text = Convert.ToString(cGlobal.TotalNoofRecoverImage == 0 ? lang.cResourceManager.LoadString("_txm_noimagefound") : cGlobal.TotalNoofRecoverImage == 1 ? string.Format(lang.cResourceManager.LoadString("_txm_noofimagefound"), cGlobal.TotalNoofRecoverImage.ToString()) : string.Format(lang.cResourceManager.LoadString("_txm_noofimagefoundPlural"), cGlobal.TotalNoofRecoverImage.ToString()));
+                    recoveryView.tbFoundPhoto.Text = Convert.ToString(cGlobal.TotalNoofRecoverImage == 0 ? lang.cResourceManager.LoadString("_txm_noimagefound") : cGlobal.TotalNoofRecoverImage == 1 ? string.Format(lang.cResourceManager.LoadString("_txm_noofimagefound"), cGlobal.TotalNoofRecoverImage.ToString()) : string.Format(lang.cResourceManager.LoadString("_txm_noofimagefoundPlural"), cGlobal.TotalNoofRecoverImage.ToString()));
+                    recoveryView.tbNumber_PhotoRecovered.Text = Convert.ToString(TotalRecovered == 0 ? lang.cResourceManager.LoadString("_txm_noimagefound") : TotalRecovered == 1 ? string.Format(lang.cResourceManager.LoadString("_txm_noofimagefound"), TotalRecovered.ToString()) : string.Format(lang.cResourceManager.LoadString("_txm_noofimagefoundPlural"), TotalRecovered.ToString()));
 
 
                     // Navigation is re-enabled here only on the success path, once the results are

@@ -26,41 +26,41 @@ namespace PhotoRecoveryWPF
             {
                 try
                 {
-                    this.kq.i3Y9576ekU.downloadAnimation.Visibility = Visibility.Hidden;
-                    this.kq.i3Y9576ekU.RecoveryResult.Visibility = Visibility.Visible;
-                    this.kq.i3Y9576ekU.CheckPromotionSoftwareInstallPC();
-                    this.kq.i3Y9576ekU.hlRecoveredLocation.Inlines.Clear();
+                    this.kq.recoveryView.downloadAnimation.Visibility = Visibility.Hidden;
+                    this.kq.recoveryView.RecoveryResult.Visibility = Visibility.Visible;
+                    this.kq.recoveryView.CheckPromotionSoftwareInstallPC();
+                    this.kq.recoveryView.hlRecoveredLocation.Inlines.Clear();
                     // The shown folder is nDir with every backslash and every "OldPhotoRecovered"
                     // removed, then cut down to 35 characters for display. The tooltip below
                     // carries the uncut text.
-                    this.kq.i3Y9576ekU.hlRecoveredLocation.Inlines.Add(cGlobal.AutoEllipsisStringValue(MainWindow.nDir.Replace(@"\", "").Replace("OldPhotoRecovered", ""), 35));
-                    this.kq.i3Y9576ekU.hlRecoveredLocation.ToolTip = MainWindow.nDir.Replace(@"\", "").Replace("OldPhotoRecovered", "");
+                    this.kq.recoveryView.hlRecoveredLocation.Inlines.Add(cGlobal.AutoEllipsisStringValue(MainWindow.nDir.Replace(@"\", "").Replace("OldPhotoRecovered", ""), 35));
+                    this.kq.recoveryView.hlRecoveredLocation.ToolTip = MainWindow.nDir.Replace(@"\", "").Replace("OldPhotoRecovered", "");
                     // Removing the handler before adding it keeps exactly one subscription on each
                     // control, however many times the result screen is shown. Without the removal,
                     // each call would add another handler, and one click would run the handler
                     // more than once.
-                    this.kq.i3Y9576ekU.hlRecoveredLocation.Click -= this.kq.mnuOpenFolder_Click;
-                    this.kq.i3Y9576ekU.hlRecoveredLocation.Click += this.kq.mnuOpenFolder_Click;
-                    this.kq.i3Y9576ekU.btnOpenFolderpath.Click -= this.kq.mnuOpenFolder_Click;
-                    this.kq.i3Y9576ekU.btnOpenFolderpath.Click += this.kq.mnuOpenFolder_Click;
-                    this.kq.i3Y9576ekU.hlRecoveredLocationDetails.Inlines.Clear();
-                    this.kq.i3Y9576ekU.hlRecoveredLocationDetails.Inlines.Add(cGlobal.AutoEllipsisStringValue(MainWindow.nDir.Replace(@"\", "").Replace("OldPhotoRecovered", ""), 35));
-                    this.kq.i3Y9576ekU.hlRecoveredLocationDetails.ToolTip = MainWindow.nDir.Replace(@"\", "").Replace("OldPhotoRecovered", "");
-                    this.kq.i3Y9576ekU.hlRecoveredLocationDetails.Click -= this.kq.mnuOpenFolder_Click;
-                    this.kq.i3Y9576ekU.hlRecoveredLocationDetails.Click += this.kq.mnuOpenFolder_Click;
-                    this.kq.i3Y9576ekU.btnOpenFolderpathDetails.Click -= this.kq.mnuOpenFolder_Click;
-                    this.kq.i3Y9576ekU.btnOpenFolderpathDetails.Click += this.kq.mnuOpenFolder_Click;
+                    this.kq.recoveryView.hlRecoveredLocation.Click -= this.kq.mnuOpenFolder_Click;
+                    this.kq.recoveryView.hlRecoveredLocation.Click += this.kq.mnuOpenFolder_Click;
+                    this.kq.recoveryView.btnOpenFolderpath.Click -= this.kq.mnuOpenFolder_Click;
+                    this.kq.recoveryView.btnOpenFolderpath.Click += this.kq.mnuOpenFolder_Click;
+                    this.kq.recoveryView.hlRecoveredLocationDetails.Inlines.Clear();
+                    this.kq.recoveryView.hlRecoveredLocationDetails.Inlines.Add(cGlobal.AutoEllipsisStringValue(MainWindow.nDir.Replace(@"\", "").Replace("OldPhotoRecovered", ""), 35));
+                    this.kq.recoveryView.hlRecoveredLocationDetails.ToolTip = MainWindow.nDir.Replace(@"\", "").Replace("OldPhotoRecovered", "");
+                    this.kq.recoveryView.hlRecoveredLocationDetails.Click -= this.kq.mnuOpenFolder_Click;
+                    this.kq.recoveryView.hlRecoveredLocationDetails.Click += this.kq.mnuOpenFolder_Click;
+                    this.kq.recoveryView.btnOpenFolderpathDetails.Click -= this.kq.mnuOpenFolder_Click;
+                    this.kq.recoveryView.btnOpenFolderpathDetails.Click += this.kq.mnuOpenFolder_Click;
                     // A count of zero shows an empty label. One uses the singular resource string
                     // and anything else uses the plural string, with the count formatted into it.
-                    this.kq.i3Y9576ekU.tbNumber_Photo_Recover.Text = this.kq.TotalRecovered == 0 ? "" : this.kq.TotalRecovered == 1 ? string.Format(PhotoRecoveryWPF.DataClasses.lang.cResourceManager.LoadString("CMainViewReader_KEY_TotalPhotosRecovered_File"), System.Convert.ToString(this.kq.TotalRecovered)) : string.Format(PhotoRecoveryWPF.DataClasses.lang.cResourceManager.LoadString("CMainViewReader_KEY_TotalPhotosRecovered_Files"), System.Convert.ToString(this.kq.TotalRecovered));
-                    this.kq.i3Y9576ekU.Nmber_Photo_Recover.Text = this.kq.TotalRecovered == 0 ? "" : this.kq.TotalRecovered == 1 ? string.Format(PhotoRecoveryWPF.DataClasses.lang.cResourceManager.LoadString("CMainViewReader_KEY_TotalPhotosRecovered_File"), System.Convert.ToString(this.kq.TotalRecovered)) : string.Format(PhotoRecoveryWPF.DataClasses.lang.cResourceManager.LoadString("CMainViewReader_KEY_TotalPhotosRecovered_Files"), System.Convert.ToString(this.kq.TotalRecovered));
-                    this.kq.i3Y9576ekU.tbNumber_Photo.Text = cGlobal.TotalNoofRecoverImage == 0 ? "" : cGlobal.TotalNoofRecoverImage == 1 ? string.Format(PhotoRecoveryWPF.DataClasses.lang.cResourceManager.LoadString("CResult_KEY_PhotosfoundFile"), System.Convert.ToString(cGlobal.TotalNoofRecoverImage)) : string.Format(PhotoRecoveryWPF.DataClasses.lang.cResourceManager.LoadString("CResult_KEY_PhotosfoundFiles"), System.Convert.ToString(cGlobal.TotalNoofRecoverImage));
-                    this.kq.i3Y9576ekU.Total_Photo_Recover.Text = this.kq.TotalRecovered == 0 ? "" : this.kq.TotalRecovered == 1 ? string.Format(PhotoRecoveryWPF.DataClasses.lang.cResourceManager.LoadString("CResult_KEY_PhotosfoundFile"), this.kq.TotalRecovered.ToString()) : string.Format(PhotoRecoveryWPF.DataClasses.lang.cResourceManager.LoadString("CResult_KEY_PhotosfoundFiles"), this.kq.TotalRecovered.ToString());
-                    this.kq.i3Y9576ekU.tbFoundPhoto.Text = cGlobal.TotalNoofRecoverImage == 0 ? "" : cGlobal.TotalNoofRecoverImage == 1 ? string.Format(PhotoRecoveryWPF.DataClasses.lang.cResourceManager.LoadString("CResult_KEY_PhotosfoundFile"), cGlobal.TotalNoofRecoverImage.ToString()) : string.Format(PhotoRecoveryWPF.DataClasses.lang.cResourceManager.LoadString("CResult_KEY_PhotosfoundFiles"), cGlobal.TotalNoofRecoverImage.ToString());
+                    this.kq.recoveryView.tbNumber_Photo_Recover.Text = this.kq.TotalRecovered == 0 ? "" : this.kq.TotalRecovered == 1 ? string.Format(PhotoRecoveryWPF.DataClasses.lang.cResourceManager.LoadString("CMainViewReader_KEY_TotalPhotosRecovered_File"), System.Convert.ToString(this.kq.TotalRecovered)) : string.Format(PhotoRecoveryWPF.DataClasses.lang.cResourceManager.LoadString("CMainViewReader_KEY_TotalPhotosRecovered_Files"), System.Convert.ToString(this.kq.TotalRecovered));
+                    this.kq.recoveryView.Nmber_Photo_Recover.Text = this.kq.TotalRecovered == 0 ? "" : this.kq.TotalRecovered == 1 ? string.Format(PhotoRecoveryWPF.DataClasses.lang.cResourceManager.LoadString("CMainViewReader_KEY_TotalPhotosRecovered_File"), System.Convert.ToString(this.kq.TotalRecovered)) : string.Format(PhotoRecoveryWPF.DataClasses.lang.cResourceManager.LoadString("CMainViewReader_KEY_TotalPhotosRecovered_Files"), System.Convert.ToString(this.kq.TotalRecovered));
+                    this.kq.recoveryView.tbNumber_Photo.Text = cGlobal.TotalNoofRecoverImage == 0 ? "" : cGlobal.TotalNoofRecoverImage == 1 ? string.Format(PhotoRecoveryWPF.DataClasses.lang.cResourceManager.LoadString("CResult_KEY_PhotosfoundFile"), System.Convert.ToString(cGlobal.TotalNoofRecoverImage)) : string.Format(PhotoRecoveryWPF.DataClasses.lang.cResourceManager.LoadString("CResult_KEY_PhotosfoundFiles"), System.Convert.ToString(cGlobal.TotalNoofRecoverImage));
+                    this.kq.recoveryView.Total_Photo_Recover.Text = this.kq.TotalRecovered == 0 ? "" : this.kq.TotalRecovered == 1 ? string.Format(PhotoRecoveryWPF.DataClasses.lang.cResourceManager.LoadString("CResult_KEY_PhotosfoundFile"), this.kq.TotalRecovered.ToString()) : string.Format(PhotoRecoveryWPF.DataClasses.lang.cResourceManager.LoadString("CResult_KEY_PhotosfoundFiles"), this.kq.TotalRecovered.ToString());
+                    this.kq.recoveryView.tbFoundPhoto.Text = cGlobal.TotalNoofRecoverImage == 0 ? "" : cGlobal.TotalNoofRecoverImage == 1 ? string.Format(PhotoRecoveryWPF.DataClasses.lang.cResourceManager.LoadString("CResult_KEY_PhotosfoundFile"), cGlobal.TotalNoofRecoverImage.ToString()) : string.Format(PhotoRecoveryWPF.DataClasses.lang.cResourceManager.LoadString("CResult_KEY_PhotosfoundFiles"), cGlobal.TotalNoofRecoverImage.ToString());
                     // The empty case tests TotalNoofRecoverImage, but the singular/plural choice
                     // and the number shown use this.kq.TotalRecovered. So when images were found but none
                     // recovered, this shows a plural count of 0.
-                    this.kq.i3Y9576ekU.tbNumber_PhotoRecovered.Text = cGlobal.TotalNoofRecoverImage == 0 ? "" : this.kq.TotalRecovered == 1 ? string.Format(PhotoRecoveryWPF.DataClasses.lang.cResourceManager.LoadString("CResult_KEY_PhotosfoundFile"), this.kq.TotalRecovered.ToString()) : string.Format(PhotoRecoveryWPF.DataClasses.lang.cResourceManager.LoadString("CResult_KEY_PhotosfoundFiles"), this.kq.TotalRecovered.ToString());
+                    this.kq.recoveryView.tbNumber_PhotoRecovered.Text = cGlobal.TotalNoofRecoverImage == 0 ? "" : this.kq.TotalRecovered == 1 ? string.Format(PhotoRecoveryWPF.DataClasses.lang.cResourceManager.LoadString("CResult_KEY_PhotosfoundFile"), this.kq.TotalRecovered.ToString()) : string.Format(PhotoRecoveryWPF.DataClasses.lang.cResourceManager.LoadString("CResult_KEY_PhotosfoundFiles"), this.kq.TotalRecovered.ToString());
                 }
                 catch (Exception ex)
                 {

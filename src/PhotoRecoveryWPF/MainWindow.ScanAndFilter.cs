@@ -77,27 +77,27 @@ namespace PhotoRecoveryWPF
                         cGlobal.AlreayGetsProducts = false;
                         this.ResultBtn.IsEnabled = false;
                         this.HelpTabBtn.IsEnabled = false;
-                        this.Uoa979WlL5 = cGlobal.eSelectMenu.Scan;
+                        this.CurrentSelectMenu = cGlobal.eSelectMenu.Scan;
                         f_RemoveCloseNagUSBRunningApplication();
                         // The index lookup gets the full upper-cased name, not the single letter
                         // stored above.
                         this.Indx = Convert.ToUInt32(f_GetDriveIndex(text.ToUpper()));
-                        // qAO9yrVtuc is 0 for a quick scan and 1 for a deep one: the engine's
+                        // scanMode is 0 for a quick scan and 1 for a deep one: the engine's
                         // IsDeepScan (WorkerScan_DoWork).
                         if (cProgramVariableMethods.scanType == cEnums.ScanType.Quick)
                         {
-                            this.qAO9yrVtuc = 0;
+                            this.scanMode = 0;
                         }
                         else
                         {
-                            this.qAO9yrVtuc = 1;
+                            this.scanMode = 1;
                         }
                         cGlobal.AbortPRScan = false;
                         GC.SuppressFinalize(this);
                         CleanMemory();
                         this.EnabledDisabledTab(false);
                         this.ClearPhotoList();
-                        MainWindow.x679LOT3Bp = false;
+                        MainWindow.selectAllState = false;
                         this.SetScanCountText();
                         cGlobal.isNotFound = false;
                         // A new worker is built on every start. Its handlers are attached only to
@@ -115,8 +115,8 @@ namespace PhotoRecoveryWPF
                         {
                             // The stopwatch starts just before the worker is launched, so the time
                             // it measures covers only the background scan.
-                            this.yWV9qJ5oPY = new Stopwatch();
-                            this.yWV9qJ5oPY.Start();
+                            this.scanStopwatch = new Stopwatch();
+                            this.scanStopwatch.Start();
                             // The stop-scan UI is updated before RunWorkerAsync, so it is in place
                             // before the first progress report arrives.
                             UiInvoke(new Action(this.DisableTabButtons));
@@ -180,7 +180,7 @@ namespace PhotoRecoveryWPF
                 // The += lines below read the old field value before FilterResults overwrites it,
                 // so the field ends up as the all-files value followed by one category value. For
                 // example, if AllPhotos is "A" and CommonPhotos is "C", it becomes "AC".
-                this.LPU9SMXaSg = this.FilterResults(cGlobal.eFilterType.AllFiles);
+                this.photoTypeFilter = this.FilterResults(cGlobal.eFilterType.AllFiles);
                 // This flag is read before LoadSelectedItem reloads the filter.
                 // FilterByDateCreated is read after, so the two flags can come from different
                 // states.
@@ -195,25 +195,25 @@ namespace PhotoRecoveryWPF
                 // digital camera, photo. If none is selected, the all-files value is used alone.
                 if (commonFilter)
                 {
-                    this.LPU9SMXaSg += this.FilterResults(cGlobal.eFilterType.CommonFiles);
+                    this.photoTypeFilter += this.FilterResults(cGlobal.eFilterType.CommonFiles);
                 }
                 else
                 {
                     if (rawFilter)
                     {
-                        this.LPU9SMXaSg += this.FilterResults(cGlobal.eFilterType.RawFiles);
+                        this.photoTypeFilter += this.FilterResults(cGlobal.eFilterType.RawFiles);
                     }
                     else
                     {
                         if (digiCamFilter)
                         {
-                            this.LPU9SMXaSg += this.FilterResults(cGlobal.eFilterType.DigitalCam);
+                            this.photoTypeFilter += this.FilterResults(cGlobal.eFilterType.DigitalCam);
                         }
                         else
                         {
                             if (photoFilter)
                             {
-                                this.LPU9SMXaSg += this.FilterResults(cGlobal.eFilterType.PhotoFiles);
+                                this.photoTypeFilter += this.FilterResults(cGlobal.eFilterType.PhotoFiles);
                             }
                         }
                     }
@@ -225,42 +225,42 @@ namespace PhotoRecoveryWPF
                 {
                     // Each ToTable call makes a new table holding only the rows that match. Every
                     // later filter narrows what the one before it kept.
-                    dataTable.DefaultView.RowFilter = CharacterSetCs.GetString(20806) + this.LPU9SMXaSg + CharacterSetCs.GetString(606);
+                    dataTable.DefaultView.RowFilter = CharacterSetCs.GetString(20806) + this.photoTypeFilter + CharacterSetCs.GetString(606);
                     dataTable = dataTable.DefaultView.ToTable();
                     // The date filters run only on flags read from the filter settings. The
                     // condition strings come from the filter object.
                     if (filterByDateModified)
                     {
-                        this.bdM9CWr77f = Filter.doFilter.FilterModifiedDate();
-                        dataTable.DefaultView.RowFilter = CharacterSetCs.GetString(20846) + this.bdM9CWr77f;
+                        this.modifiedDateFilter = Filter.doFilter.FilterModifiedDate();
+                        dataTable.DefaultView.RowFilter = CharacterSetCs.GetString(20846) + this.modifiedDateFilter;
                         dataTable = dataTable.DefaultView.ToTable();
                     }
                     if (filterByDateCreated)
                     {
-                        this.NRH9Xjvo1l = Filter.doFilter.FilterByDateCreatedEvent();
-                        dataTable.DefaultView.RowFilter = CharacterSetCs.GetString(20872) + this.NRH9Xjvo1l;
+                        this.createdDateFilter = Filter.doFilter.FilterByDateCreatedEvent();
+                        dataTable.DefaultView.RowFilter = CharacterSetCs.GetString(20872) + this.createdDateFilter;
                         dataTable = dataTable.DefaultView.ToTable();
                     }
                     // Each category block below uses the same combined filter string that was
                     // built above. Applying it again keeps the same rows.
                     if (commonFilter)
                     {
-                        dataTable.DefaultView.RowFilter = CharacterSetCs.GetString(20806) + this.LPU9SMXaSg + CharacterSetCs.GetString(606);
+                        dataTable.DefaultView.RowFilter = CharacterSetCs.GetString(20806) + this.photoTypeFilter + CharacterSetCs.GetString(606);
                         dataTable = dataTable.DefaultView.ToTable();
                     }
                     if (rawFilter)
                     {
-                        dataTable.DefaultView.RowFilter = CharacterSetCs.GetString(20806) + this.LPU9SMXaSg + CharacterSetCs.GetString(606);
+                        dataTable.DefaultView.RowFilter = CharacterSetCs.GetString(20806) + this.photoTypeFilter + CharacterSetCs.GetString(606);
                         dataTable = dataTable.DefaultView.ToTable();
                     }
                     if (photoFilter)
                     {
-                        dataTable.DefaultView.RowFilter = CharacterSetCs.GetString(20806) + this.LPU9SMXaSg + CharacterSetCs.GetString(606);
+                        dataTable.DefaultView.RowFilter = CharacterSetCs.GetString(20806) + this.photoTypeFilter + CharacterSetCs.GetString(606);
                         dataTable = dataTable.DefaultView.ToTable();
                     }
                     if (digiCamFilter)
                     {
-                        dataTable.DefaultView.RowFilter = CharacterSetCs.GetString(20806) + this.LPU9SMXaSg + CharacterSetCs.GetString(606);
+                        dataTable.DefaultView.RowFilter = CharacterSetCs.GetString(20806) + this.photoTypeFilter + CharacterSetCs.GetString(606);
                         dataTable = dataTable.DefaultView.ToTable();
                     }
                 }
@@ -293,22 +293,22 @@ namespace PhotoRecoveryWPF
                 switch (type)
                 {
                     case cGlobal.eFilterType.AllFiles:
-                        this.LPU9SMXaSg = cGlobal.AllPhotos;
+                        this.photoTypeFilter = cGlobal.AllPhotos;
                         break;
                     case cGlobal.eFilterType.CommonFiles:
-                        this.LPU9SMXaSg = cGlobal.CommonPhotos;
+                        this.photoTypeFilter = cGlobal.CommonPhotos;
                         break;
                     case cGlobal.eFilterType.RawFiles:
-                        this.LPU9SMXaSg = cGlobal.DigitalRawPhotos;
+                        this.photoTypeFilter = cGlobal.DigitalRawPhotos;
                         break;
                     case cGlobal.eFilterType.DigitalCam:
-                        this.LPU9SMXaSg = cGlobal.DigitalCamAndFilePhotos;
+                        this.photoTypeFilter = cGlobal.DigitalCamAndFilePhotos;
                         break;
                     case cGlobal.eFilterType.PhotoFiles:
-                        this.LPU9SMXaSg = cGlobal.PhotoFile;
+                        this.photoTypeFilter = cGlobal.PhotoFile;
                         break;
                     default:
-                        this.LPU9SMXaSg = cGlobal.AllPhotos;
+                        this.photoTypeFilter = cGlobal.AllPhotos;
                         break;
                 }
             }
@@ -316,7 +316,7 @@ namespace PhotoRecoveryWPF
             {
                 cUtils.WriteToFile(string.Format(CharacterSetCs.GetString(20962), this, ex.Message));
             }
-            return this.LPU9SMXaSg;
+            return this.photoTypeFilter;
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -505,7 +505,7 @@ namespace PhotoRecoveryWPF
         /// The Results button: opens the Results tab.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        private void SMUNwSMnxn(object sender, RoutedEventArgs e)
+        private void ResultBtn_Click(object sender, RoutedEventArgs e)
         {
             this.ResultTab.IsSelected = true;
         }

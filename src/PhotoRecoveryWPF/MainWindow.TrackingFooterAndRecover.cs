@@ -307,11 +307,11 @@ namespace PhotoRecoveryWPF
         {
             try
             {
-                if (dZU9I7XJcn == true)
+                if (bSettingsPanelOpen == true)
                 {
                     ShowHideThought("showleftpanel", SettingTabBtn, SettingTabBtn, pnlRightMenu);
                     MainTabControl.Effect = null;
-                    dZU9I7XJcn = !dZU9I7XJcn;
+                    bSettingsPanelOpen = !bSettingsPanelOpen;
                 }
             }
             catch (Exception exc)

@@ -372,7 +372,7 @@ namespace PhotoRecoveryWPF
                 // priority so that it runs only after the clear, and BgWork_DoWork (which reads the
                 // results again) is then called directly on this thread.
                 Dispatcher.Invoke(new Action(ClearResult), null);
-                System.Windows.Application.Current.Dispatcher.BeginInvoke(new Action(() => SMUNwSMnxn(null, null)), DispatcherPriority.Render, null);
+                System.Windows.Application.Current.Dispatcher.BeginInvoke(new Action(() => ResultBtn_Click(null, null)), DispatcherPriority.Render, null);
                 BgWork_DoWork();
             }
             catch (Exception ex)

@@ -34,7 +34,7 @@ namespace PhotoRecoveryWPF
 
             this.f_RemoveMessageBoxRunningApplication();
             isScanning = false;
-            Uoa979WlL5 = cGlobal.eSelectMenu.home;
+            CurrentSelectMenu = cGlobal.eSelectMenu.home;
             this.ResultTab.IsSelected = false;
             this.setTabBtnBgColor(this.HomeBtn, false);
             this.HomeTab.IsSelected = true;
@@ -52,63 +52,63 @@ namespace PhotoRecoveryWPF
             // Detaching each handler before attaching it keeps a repeated call from stacking
             // duplicate subscriptions, so one right-click or double-click still runs its handler
             // once however many scans have finished.
-            VD09a5208t.listBox1.MouseRightButtonUp -= Window_MouseRightButtonUp;
-            VD09a5208t.listBox1.MouseRightButtonUp += Window_MouseRightButtonUp;
-            VD09a5208t.listBox2.MouseRightButtonUp -= Window_MouseRightButtonUp;
+            resultView.listBox1.MouseRightButtonUp -= Window_MouseRightButtonUp;
+            resultView.listBox1.MouseRightButtonUp += Window_MouseRightButtonUp;
+            resultView.listBox2.MouseRightButtonUp -= Window_MouseRightButtonUp;
 
-            VD09a5208t.listBox2.MouseRightButtonUp += Window_MouseRightButtonUp;
-            VD09a5208t.listBox1.MouseDoubleClick -= listView1_MouseDoubleClick;
-            VD09a5208t.listBox1.MouseDoubleClick += listView1_MouseDoubleClick;
-            VD09a5208t.listBox2.MouseDoubleClick -= listView_MouseDoubleClick;
-            VD09a5208t.listBox2.MouseDoubleClick += listView_MouseDoubleClick;
+            resultView.listBox2.MouseRightButtonUp += Window_MouseRightButtonUp;
+            resultView.listBox1.MouseDoubleClick -= listView1_MouseDoubleClick;
+            resultView.listBox1.MouseDoubleClick += listView1_MouseDoubleClick;
+            resultView.listBox2.MouseDoubleClick -= listView_MouseDoubleClick;
+            resultView.listBox2.MouseDoubleClick += listView_MouseDoubleClick;
             // These SelectionChanged and StatusChanged handlers are added without being removed
             // first, so every call adds one more subscription and they fire once per completed
             // scan.
-            VD09a5208t.listBox2.SelectionChanged += lstInfo_SelectionChanged;
-            VD09a5208t.listBox1.SelectionChanged += lstInfo_SelectionChanged;
-            VD09a5208t.listBox1.ItemContainerGenerator.StatusChanged += listBox1_ContainerStatusChanged;
-            VD09a5208t.listBox2.ItemContainerGenerator.StatusChanged += listBox2_ContainerStatusChanged;
+            resultView.listBox2.SelectionChanged += lstInfo_SelectionChanged;
+            resultView.listBox1.SelectionChanged += lstInfo_SelectionChanged;
+            resultView.listBox1.ItemContainerGenerator.StatusChanged += listBox1_ContainerStatusChanged;
+            resultView.listBox2.ItemContainerGenerator.StatusChanged += listBox2_ContainerStatusChanged;
 
             long totalcount;
 
             totalcount = cGlobal.GET_TOTAL_COUNT();
-            VD09a5208t.tbTotalCountReg.Text = totalcount.ToString();
+            resultView.tbTotalCountReg.Text = totalcount.ToString();
             cGlobal.TotalNoofRecoverImage = totalcount;
             // The paging control is shown only when the result count exceeds TotalShowItemCount;
             // with a count equal to it or smaller, everything fits in one view and the control
             // stays collapsed.
             if (totalcount <= cGlobal.TotalShowItemCount)
             {
-                VD09a5208t.blstViewReg.Visibility = Visibility.Collapsed;
+                resultView.blstViewReg.Visibility = Visibility.Collapsed;
             }
             else
             {
-                VD09a5208t.blstViewReg.Visibility = Visibility.Visible;
+                resultView.blstViewReg.Visibility = Visibility.Visible;
             }
 
-            VD09a5208t.chkSelectAll.IsChecked = false;
-            VD09a5208t.chkSelectAll1.IsChecked = false;
+            resultView.chkSelectAll.IsChecked = false;
+            resultView.chkSelectAll1.IsChecked = false;
             // ReinitializeSelectAll runs on a thread-pool thread, so it continues after this
             // method returns and any control it touches must be reached through the dispatcher. It
             // is skipped when there are no products.
             if (MainViewModel.products.Count > 0)
                 Task.Run(() => { ReinitializeSelectAllButton(); });
-            VD09a5208t.gdListView.Visibility = Visibility.Visible;
-            VD09a5208t.animationGrid.Visibility = Visibility.Collapsed;
-            VD09a5208t.ucFooterreg.IsEnabled = true;
+            resultView.gdListView.Visibility = Visibility.Visible;
+            resultView.animationGrid.Visibility = Visibility.Collapsed;
+            resultView.ucFooterreg.IsEnabled = true;
             // This first assignment is always replaced by the branch below; when every item is
             // selected, the total count is shown rather than the marked count.
-            VD09a5208t.tbTotalSelectedImage.Text = TotalImageCount().ToString();
+            resultView.tbTotalSelectedImage.Text = TotalImageCount().ToString();
             if (cGlobal.IsAllSelected == true)
-                VD09a5208t.tbTotalSelectedImage.Text = cGlobal.TotalNoofRecoverImage.ToString();
+                resultView.tbTotalSelectedImage.Text = cGlobal.TotalNoofRecoverImage.ToString();
             else
-                VD09a5208t.tbTotalSelectedImage.Text = TotalImageCount().ToString();
+                resultView.tbTotalSelectedImage.Text = TotalImageCount().ToString();
 
             isScanning = false;
-            Uoa979WlL5 = cGlobal.eSelectMenu.Results;
+            CurrentSelectMenu = cGlobal.eSelectMenu.Results;
             // The window is left on the Results menu with scanning cleared, and the tabs are
             // enabled again only after that state is set.
-            b6H3nmogg6 = true;
+            m_bSelctAll = true;
 
             EnabledDisabledTab(true);
         }
@@ -116,13 +116,13 @@ namespace PhotoRecoveryWPF
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void ReinitializeSelectAllButton()
         {
-            UiInvoke(new Action(VD09a5208t.UpdateSelectAllVisibility));
+            UiInvoke(new Action(resultView.UpdateSelectAllVisibility));
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void cancelRecovery()
         {
             isScanning = false;
-            Uoa979WlL5 = cGlobal.eSelectMenu.home;
+            CurrentSelectMenu = cGlobal.eSelectMenu.home;
 
             this.setTabBtnBgColor(this.HomeBtn, false);
             // The tab switch is queued at Render priority instead of being done immediately, so it
@@ -134,12 +134,12 @@ namespace PhotoRecoveryWPF
         // The steps LoadProductResults takes the window back to its idle, not-scanning state by
         // when a scan found nothing; together they end where cancelRecovery does.
         private void UICleanProgress() { SetScanCountText(); }
-        private void UIUpdateStopScan() { uU594cbYTN.btnStop.IsEnabled = false; }
+        private void UIUpdateStopScan() { ucScanProgress.btnStop.IsEnabled = false; }
         private void UISettingTab() { SettingTabBtn.IsEnabled = settingTabButton.IsEnabled = true; }
         private void UIRightMenu() { f_hideLeftPanel(); }
         private void UIChangeLanguage() { ReloadLocalizedStrings(); }
-        private void UIProDetectEtc() { i3Y9576ekU.CheckPromotionSoftwareInstallPC(); }
-        private void DriveTypeList() { y6w9FdGfOv.TabSelectionChange(y6w9FdGfOv.tbMain.SelectedIndex.ToString()); }
+        private void UIProDetectEtc() { recoveryView.CheckPromotionSoftwareInstallPC(); }
+        private void DriveTypeList() { homeView.TabSelectionChange(homeView.tbMain.SelectedIndex.ToString()); }
         private void UIRefreshTabs() { EnabledDisabledTab(true); }
         private void UIRefreshWindow() { cancelRecovery(); }
 
@@ -147,7 +147,7 @@ namespace PhotoRecoveryWPF
         internal static double GB = 1024d * 1024 * 1024;
 
         // Shows or hides the results' loading animation (the progress behind the list) from any thread.
-        private void ProgressBarBackground(bool bShow) { UiInvoke(() => VD09a5208t.animationGrid.Visibility = bShow ? Visibility.Visible : Visibility.Collapsed); }
+        private void ProgressBarBackground(bool bShow) { UiInvoke(() => resultView.animationGrid.Visibility = bShow ? Visibility.Visible : Visibility.Collapsed); }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void RemoveRunningApplicationMessage()
@@ -162,12 +162,12 @@ namespace PhotoRecoveryWPF
             if (!cGlobal.cRegDetails.IsRegistered && !cGlobal.cRegDetails.IsExpired)
             {
 
-                VD09a5208t.txtRecoverCouny.Text = cResourceManager.LoadString("txtTotalToRecover");
+                resultView.txtRecoverCouny.Text = cResourceManager.LoadString("txtTotalToRecover");
 
             }
             if (cGlobal.cRegDetails.IsExpired)
             {
-                VD09a5208t.txtRecoverCouny.Text = cResourceManager.LoadString("TRIALOVER1");
+                resultView.txtRecoverCouny.Text = cResourceManager.LoadString("TRIALOVER1");
             }
 
             // The finalizer of this window is suppressed, so it will not run when the window is
@@ -183,13 +183,13 @@ namespace PhotoRecoveryWPF
             double value = 0;
             if (value <= 100)
             {
-                VD09a5208t.downloadAnimation.tbCount.Text = string.Format(NumberFormat(), value.ToString()) + " %";
+                resultView.downloadAnimation.tbCount.Text = string.Format(NumberFormat(), value.ToString()) + " %";
             }
-            VD09a5208t.downloadAnimation.ucFooterreg.IsEnabled = false;
+            resultView.downloadAnimation.ucFooterreg.IsEnabled = false;
             // TotalItem is called twice; if the count changes between the calls, the label and
             // TotalNoofRecoverImage may differ.
-            VD09a5208t.tbNumItems.Text = cGlobal.GET_TOTAL_COUNT().ToString();
-            VD09a5208t.tbTotalCountReg.Text = VD09a5208t.tbNumItems.Text;
+            resultView.tbNumItems.Text = cGlobal.GET_TOTAL_COUNT().ToString();
+            resultView.tbTotalCountReg.Text = resultView.tbNumItems.Text;
             cGlobal.TotalNoofRecoverImage = cGlobal.GET_TOTAL_COUNT();
             // During a scan every navigation button is disabled, so the user cannot leave the
             // results view until the scan ends.
@@ -209,7 +209,7 @@ namespace PhotoRecoveryWPF
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void txtbtnHomePage_MouseLeftButtonDown()
         {
-            Uoa979WlL5 = cGlobal.eSelectMenu.home;
+            CurrentSelectMenu = cGlobal.eSelectMenu.home;
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -267,7 +267,7 @@ namespace PhotoRecoveryWPF
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void txtbtnResult_MouseDown()
         {
-            Uoa979WlL5 = cGlobal.eSelectMenu.home;
+            CurrentSelectMenu = cGlobal.eSelectMenu.home;
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void txtbtnResult_MouseLeftButtonDown()
@@ -302,11 +302,11 @@ namespace PhotoRecoveryWPF
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void MainTabControl_SelectionChanged()
         {
-            // kC59DUjyCk acts as a one-time latch: it is cleared before the work starts, so later
+            // bTaskCompleted acts as a one-time latch: it is cleared before the work starts, so later
             // selection changes do not start another worker.
-            if (kC59DUjyCk)
+            if (bTaskCompleted)
             {
-                kC59DUjyCk = false;
+                bTaskCompleted = false;
                 if (!cGlobal.bStartSearchingClicked)
                 {
                     // Tabs are disabled before the worker starts; enabling them again is left to
@@ -338,45 +338,45 @@ namespace PhotoRecoveryWPF
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void Window_KeyDown()
         {
-            bool? isChecked = VD09a5208t.chkSelectAll.IsChecked;
+            bool? isChecked = resultView.chkSelectAll.IsChecked;
             // Both select-all boxes must be checked before every mark is cleared; a null
             // (indeterminate) state counts as unchecked.
             if (isChecked.GetValueOrDefault() == true && isChecked.HasValue)
             {
-                isChecked = VD09a5208t.chkSelectAll1.IsChecked;
+                isChecked = resultView.chkSelectAll1.IsChecked;
                 if (isChecked.GetValueOrDefault() == true && isChecked.HasValue)
                 {
                     cGlobal.PRImageList.ToList().ForEach(i => i.IsChecked = false);
-                    VD09a5208t.TotalImageCount();
+                    resultView.TotalImageCount();
                 }
             }
             // When the product count equals the number of rows in listBox1, every image is marked,
             // even right after the clear above.
-            if (MainViewModel.products.Select((s => (s))).ToList().Count == VD09a5208t.listBox1.Items.Count)
+            if (MainViewModel.products.Select((s => (s))).ToList().Count == resultView.listBox1.Items.Count)
             {
                 cGlobal.PRImageList.ToList().ForEach(i => i.IsChecked = true);
-                VD09a5208t.SelectAll(true, "user");
+                resultView.SelectAll(true, "user");
                 cGlobal.IsSelectionPending = false;
             }
             UiInvoke(delegate
             {
                 // Select-all reflects whether either list has a selected row and is updated on the
                 // UI thread.
-                VD09a5208t.Select(VD09a5208t.listBox1.SelectedItems.Count > 0 || VD09a5208t.listBox2.SelectedItems.Count > 0);
+                resultView.Select(resultView.listBox1.SelectedItems.Count > 0 || resultView.listBox2.SelectedItems.Count > 0);
             });
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void ReinitializeSelectAllList()
         {
-            UiInvoke(new Action(VD09a5208t.UpdateSelectAllVisibility));
+            UiInvoke(new Action(resultView.UpdateSelectAllVisibility));
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void txtbtnScan_MouseEnter()
         {
-            // Clearing Content first makes the tab drop and reattach uU594cbYTN even when it is
+            // Clearing Content first makes the tab drop and reattach ucScanProgress even when it is
             // already the current content.
             ScanTab.Content = null;
-            ScanTab.Content = uU594cbYTN;
+            ScanTab.Content = ucScanProgress;
             setTabBtnBgColor(ScanBtn, false);
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -403,7 +403,7 @@ namespace PhotoRecoveryWPF
         {
             // A scan is refused while any of the three workers is busy; the tabs stay disabled
             // until that worker completes.
-            if (m_oWorkerScan.IsBusy || r3O9UkVtpX.IsBusy || m_oWorkerRecovery.IsBusy)
+            if (m_oWorkerScan.IsBusy || appUpdateWorker.IsBusy || m_oWorkerRecovery.IsBusy)
             {
                 EnabledDisabledTab(false);
                 return;
@@ -423,65 +423,65 @@ namespace PhotoRecoveryWPF
             f_RemoveMessageBoxRunningApplication();
             // The results view is created only on first use and then reused, keeping its handlers
             // and list state between visits.
-            if (VD09a5208t == null)
+            if (resultView == null)
             {
-                VD09a5208t = new ucListView();
+                resultView = new ucListView();
             }
-            ResultTab.Content = VD09a5208t;
-            VD09a5208t.Focus();
+            ResultTab.Content = resultView;
+            resultView.Focus();
             ResultTab.Focus();
             Panel.SetZIndex(ResultTab, 2);
             // The loading animation replaces the list and the counters are reset to 0 until a scan
             // completes and EventRaiser_ScanningCompleted shows the list again.
-            VD09a5208t.animationGrid.Visibility = Visibility.Visible;
-            VD09a5208t.gdListView.Visibility = Visibility.Hidden;
-            VD09a5208t.tbTotalSelectedImage.Text = "0";
-            VD09a5208t.tbTotalCountReg.Text = "0";
-            VD09a5208t.downloadAnimation.tbCount.Text = "0";
-            if (VD09a5208t != null)
+            resultView.animationGrid.Visibility = Visibility.Visible;
+            resultView.gdListView.Visibility = Visibility.Hidden;
+            resultView.tbTotalSelectedImage.Text = "0";
+            resultView.tbTotalCountReg.Text = "0";
+            resultView.downloadAnimation.tbCount.Text = "0";
+            if (resultView != null)
             {
                 // The progress caption depends on whether settings were applied for this search.
                 if (cGlobal.IsSettingApplied == true)
                 {
-                    VD09a5208t.downloadAnimation.tbRecoveringPhotosinProgress.Text = cResourceManager.LoadString("SEARCHPOSTED");
+                    resultView.downloadAnimation.tbRecoveringPhotosinProgress.Text = cResourceManager.LoadString("SEARCHPOSTED");
                 }
                 else
                 {
-                    VD09a5208t.downloadAnimation.tbRecoveringPhotosinProgress.Text = cResourceManager.LoadString("PHOTORECORV");
+                    resultView.downloadAnimation.tbRecoveringPhotosinProgress.Text = cResourceManager.LoadString("PHOTORECORV");
                 }
-                VD09a5208t.downloadAnimation.tbLoading.Text = string.Format(cResourceManager.LoadString("LOADING"), "");
+                resultView.downloadAnimation.tbLoading.Text = string.Format(cResourceManager.LoadString("LOADING"), "");
             }
             // Recovery, view switching and select-all stay disabled while results are loading;
             // ResultTab_LostFocus enables them again.
-            VD09a5208t.ucFooterreg.btnRecoverALL.IsEnabled = false;
-            VD09a5208t.ucFooterreg.BtnActiveNow.IsEnabled = false;
-            VD09a5208t.btnRecoverallReg.IsEnabled = false;
+            resultView.ucFooterreg.btnRecoverALL.IsEnabled = false;
+            resultView.ucFooterreg.BtnActiveNow.IsEnabled = false;
+            resultView.btnRecoverallReg.IsEnabled = false;
 
-            VD09a5208t.btnView1Reg.IsEnabled = false;
-            VD09a5208t.btnView2Reg.IsEnabled = false;
-            VD09a5208t.ucFooterreg.IsEnabled = false;
-            VD09a5208t.chkSelectAll.IsEnabled = false;
-            VD09a5208t.chkSelectAll.IsChecked = false;
-            VD09a5208t.chkSelectAll1.IsChecked = false;
+            resultView.btnView1Reg.IsEnabled = false;
+            resultView.btnView2Reg.IsEnabled = false;
+            resultView.ucFooterreg.IsEnabled = false;
+            resultView.chkSelectAll.IsEnabled = false;
+            resultView.chkSelectAll.IsChecked = false;
+            resultView.chkSelectAll1.IsChecked = false;
 
             // onClickRecover is detached before being attached so that gaining focus many times
             // still leaves a single handler on each recover button.
-            VD09a5208t.ucFooterreg.btnRecoverALL.Click -= onClickRecover;
-            VD09a5208t.ucFooterreg.btnRecoverALL.Click += onClickRecover;
-            VD09a5208t.btnRecoverallReg.Click -= onClickRecover;
-            VD09a5208t.btnRecoverallReg.Click += onClickRecover;
-            cye3v1AkPw = true;
+            resultView.ucFooterreg.btnRecoverALL.Click -= onClickRecover;
+            resultView.ucFooterreg.btnRecoverALL.Click += onClickRecover;
+            resultView.btnRecoverallReg.Click -= onClickRecover;
+            resultView.btnRecoverallReg.Click += onClickRecover;
+            m_bIsPhotoEnhanced = true;
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void ResultTab_LostFocus()
         {
-            VD09a5208t.ucFooterreg.btnRecoverALL.IsEnabled = true;
-            VD09a5208t.btnRecoverallReg.IsEnabled = true;
-            VD09a5208t.ucFooterreg.BtnActiveNow.IsEnabled = true;
-            VD09a5208t.btnView1Reg.IsEnabled = true;
-            VD09a5208t.btnView2Reg.IsEnabled = true;
-            VD09a5208t.chkSelectAll.IsEnabled = true;
+            resultView.ucFooterreg.btnRecoverALL.IsEnabled = true;
+            resultView.btnRecoverallReg.IsEnabled = true;
+            resultView.ucFooterreg.BtnActiveNow.IsEnabled = true;
+            resultView.btnView1Reg.IsEnabled = true;
+            resultView.btnView2Reg.IsEnabled = true;
+            resultView.chkSelectAll.IsEnabled = true;
             ClearEffect(this);
         }
     }

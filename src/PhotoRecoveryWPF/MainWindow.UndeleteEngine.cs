@@ -365,7 +365,7 @@ namespace PhotoRecoveryWPF
 		/// Releases the engine handle (on exit).
 		/// </summary>
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		private void PXx3Lgv3wS(IntPtr Undelete)
+		private void f_CloseUndelete(IntPtr Undelete)
 		{
 			if (Undelete != IntPtr.Zero)
 			{
@@ -408,11 +408,11 @@ namespace PhotoRecoveryWPF
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private void ReportScanProgress()
 		{
-			if (yWV9qJ5oPY.ElapsedMilliseconds - m_LastScanReport < 250)
+			if (scanStopwatch.ElapsedMilliseconds - m_LastScanReport < 250)
 			{
 				return;
 			}
-			m_LastScanReport = yWV9qJ5oPY.ElapsedMilliseconds;
+			m_LastScanReport = scanStopwatch.ElapsedMilliseconds;
 			uint max = 0, progress = 0, files = 0, deleted = 0;
 			ulong sector = 0, sectors = 0;
 			Undelete_GetProgress(mUndelete, ref max, ref progress, ref sector, ref sectors);
@@ -429,13 +429,13 @@ namespace PhotoRecoveryWPF
 		}
 
 		/// <summary>
-		/// The scan: opens the engine, searches the chosen drive (deep when qAO9yrVtuc is 1) and
+		/// The scan: opens the engine, searches the chosen drive (deep when scanMode is 1) and
 		/// writes one row per found file into the results table. Stop ends it as cancelled.
 		/// </summary>
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private void WorkerScan_DoWork(object sender, DoWorkEventArgs e)
 		{
-			UpI9onbnkI = (cGlobal.eBackWorkerType)e.Argument;
+			CurrentBackWorkerType = (cGlobal.eBackWorkerType)e.Argument;
 			if (!f_OpenUndelete())
 			{
 				return;
@@ -443,11 +443,11 @@ namespace PhotoRecoveryWPF
 			SearchElementStruct drive = new SearchElementStruct();
 			drive.Index = f_GetUndeletePartitionIndex();
 			UndeleteFlagsStruct flags = new UndeleteFlagsStruct();
-			flags.DeepScan = qAO9yrVtuc;
+			flags.DeepScan = scanMode;
 			m_ConfirmSave = new ConfirmSaveCallback(f_ConfirmSave);
 			m_ConfirmStop = new ConfirmStopCallback(f_ConfirmStop);
 			m_LastScanReport = 0;
-			Undelete_SearchMultipleNew(mUndelete, ref drive, 1, (ushort)qAO9yrVtuc, flags, m_ConfirmSave, m_ConfirmStop, null);
+			Undelete_SearchMultipleNew(mUndelete, ref drive, 1, (ushort)scanMode, flags, m_ConfirmSave, m_ConfirmStop, null);
 			uint exitCode = 0;
 			while (Undelete_IsSearching(mUndelete, ref exitCode) != 0)
 			{

@@ -74,7 +74,7 @@ namespace PhotoRecoveryWPF
         }
 
         // Elements that InitializeComponent (MainWindow.BuildAndScanView) builds in code.
-        internal System.Windows.Media.ImageBrush F3D9GyQ4n7;
+        internal System.Windows.Media.ImageBrush backgroundBrush;
         internal System.Windows.Controls.Canvas MyCanvas;
         internal System.Windows.Controls.Image ImgmenuIcon, ImgHomeIcon, imgScan, imgResult, imgRecover, imgHelpMenu, imgSettingMenu, imgArrow,
             SettingImage, Scan_method_Image, Scan_Option_Image, RegImg, ChkForUpdateImg, TechSupportImg, FaqImg, WebImg, aboutImg, TutorialImg;
@@ -97,66 +97,57 @@ namespace PhotoRecoveryWPF
         internal System.Windows.Controls.Image imgBorder;
 
         // Child views. A view known under several names is one field; the other names read it.
-        internal static PhotoRecoveryWPF.UserControls.ucListView VD09a5208t;
-        internal static PhotoRecoveryWPF.UserControls.ucListView resultView { get { return VD09a5208t; } }
-        internal static PhotoRecoveryWPF.UserControls.ucListView CurrentInstance { get { return VD09a5208t; } }
+        internal static PhotoRecoveryWPF.UserControls.ucListView resultView;
+        internal static PhotoRecoveryWPF.UserControls.ucListView CurrentInstance { get { return resultView; } }
         // Select-all state of the results list.
-        internal static bool x679LOT3Bp;
+        internal static bool selectAllState;
         internal static bool IsSelectionChanged;
         internal static bool bAllSelected;
         internal static bool boolAllunselected;
         // Filter texts of the results (f_ScanComplete): photo types, modified and created date.
-        private string LPU9SMXaSg;
-        private string bdM9CWr77f;
-        private string NRH9Xjvo1l;
+        private string photoTypeFilter;
+        private string modifiedDateFilter;
+        private string createdDateFilter;
         // The photos LoadData builds from the results table.
         internal static System.Collections.ObjectModel.ObservableCollection<PhotoRecoveryImageList> PRImageList = new System.Collections.ObjectModel.ObservableCollection<PhotoRecoveryImageList>();
-        internal static PhotoRecoveryWPF.UserControls.ucListView appMainWnd { get { return VD09a5208t; } }
-        internal PhotoRecoveryWPF.UserControls.ucListView ctrlmain { get { return VD09a5208t; } }
-        internal PhotoRecoveryWPF.UserControls.ucListView ScanView { get { return VD09a5208t; } }
-        internal System.Windows.Controls.CheckBox chkSelectAll { get { return VD09a5208t.chkSelectAll; } }
-        internal System.Windows.Controls.TextBlock tbTotalSelectedImage { get { return VD09a5208t.tbTotalSelectedImage; } }
-        internal PhotoRecoveryWPF.UserControls.UC_Scan uU594cbYTN;
-        internal PhotoRecoveryWPF.UserControls.UC_Scan scanProgressControl { get { return uU594cbYTN; } }
-        internal PhotoRecoveryWPF.UserControls.UC_Scan ucScanProgress { get { return uU594cbYTN; } }
-        internal PhotoRecovery.UserControls.ucRecovery i3Y9576ekU;
-        internal PhotoRecoveryWPF.UserControls.ucHome y6w9FdGfOv;
-        internal PhotoRecoveryWPF.UserControls.ucAboutus U1K9TQe5fF;
+        internal static PhotoRecoveryWPF.UserControls.ucListView appMainWnd { get { return resultView; } }
+        internal PhotoRecoveryWPF.UserControls.ucListView ctrlmain { get { return resultView; } }
+        internal PhotoRecoveryWPF.UserControls.ucListView ScanView { get { return resultView; } }
+        internal System.Windows.Controls.CheckBox chkSelectAll { get { return resultView.chkSelectAll; } }
+        internal System.Windows.Controls.TextBlock tbTotalSelectedImage { get { return resultView.tbTotalSelectedImage; } }
+        internal PhotoRecoveryWPF.UserControls.UC_Scan ucScanProgress;
+        internal PhotoRecoveryWPF.UserControls.UC_Scan scanProgressControl { get { return ucScanProgress; } }
+        internal PhotoRecovery.UserControls.ucRecovery recoveryView;
+        internal PhotoRecoveryWPF.UserControls.ucHome homeView;
+        internal PhotoRecoveryWPF.UserControls.ucAboutus aboutView;
         internal PhotoRecoveryWPF.UserControls.UC_CheckForUpdate updateProgressWindow;
-        internal PhotoRecovery.Forms.frm_RecoverSuccesfully Tut9t1wuIi;
-        internal PhotoRecovery.Nags.win_NagFirstShowList YSi9poE8FU;
-        internal PhotoRecovery.Forms.win_25_Percentage_Nags zQD9sopxWM;
-        internal Window Vmq9gvuq0A;
+        internal PhotoRecovery.Forms.frm_RecoverSuccesfully recoverSuccessPage;
+        internal PhotoRecovery.Nags.win_NagFirstShowList firstShowListNag;
+        internal PhotoRecovery.Forms.win_25_Percentage_Nags nag25Percent;
+        internal Window effectOverlay;
 
         // Workers, timers, tray icon and state shared by the pieces.
         internal BackgroundWorker m_oWorkerScan = new BackgroundWorker();
         internal BackgroundWorker m_oWorkerRecovery = new BackgroundWorker();
         internal BackgroundWorker m_oWorkerRefresh = new BackgroundWorker();
-        internal BackgroundWorker iLe9hJIMn3 = new BackgroundWorker();
-        internal BackgroundWorker r3O9UkVtpX = new BackgroundWorker();
+        internal BackgroundWorker updateCheckWorker = new BackgroundWorker();
+        internal BackgroundWorker appUpdateWorker = new BackgroundWorker();
         internal DispatcherTimer m_oScanTimer = new DispatcherTimer();
-        internal Stopwatch yWV9qJ5oPY = new Stopwatch();
-        internal Stopwatch scanStopwatch { get { return yWV9qJ5oPY; } }
-        internal System.Windows.Forms.NotifyIcon gxw9V2FxNK;
-        internal System.Windows.Forms.NotifyIcon IcoMain { get { return gxw9V2FxNK; } }
+        internal Stopwatch scanStopwatch = new Stopwatch();
+        internal System.Windows.Forms.NotifyIcon IcoMain;
         internal PhotoRecoveryWPF.DataClasses.Updator.cUpdator oUpdator;
-        internal cRegistrySettings AiD9fMcIOV { get { return cGlobal.m_oRegistrySetting; } }
+        internal cRegistrySettings RegistrySetting { get { return cGlobal.m_oRegistrySetting; } }
         internal static bool isScanning;
-        internal bool Kxt9QACXyl;
-        internal bool dZU9I7XJcn, b6H3nmogg6, cye3v1AkPw, kC59DUjyCk;
-        internal bool m_bSelctAll { get { return b6H3nmogg6; } set { b6H3nmogg6 = value; } }
-        internal bool m_bIsPhotoEnhanced { get { return cye3v1AkPw; } set { cye3v1AkPw = value; } }
+        internal bool bCloseRequested;
+        internal bool bSettingsPanelOpen, m_bSelctAll, m_bIsPhotoEnhanced, bTaskCompleted;
         internal DateTime dtNagDateTime;
         internal static System.Threading.Mutex SingleInstanceMutex;
         internal uint Indx;
-        internal int qAO9yrVtuc, deletedPhotoCount, TotalRecovered;
+        internal int scanMode, deletedPhotoCount, TotalRecovered;
         internal static string sDayNagNum;
-        internal cGlobal.eSelectMenu Uoa979WlL5;
-        internal cGlobal.eSelectMenu CurrentSelectMenu { get { return Uoa979WlL5; } set { Uoa979WlL5 = value; } }
-        internal cEnums.SelectMenu YUM9ijX80d;
-        internal cEnums.SelectMenu SelectedMenu { get { return YUM9ijX80d; } set { YUM9ijX80d = value; } }
-        internal cGlobal.eBackWorkerType UpI9onbnkI;
-        internal cGlobal.eBackWorkerType CurrentBackWorkerType { get { return UpI9onbnkI; } set { UpI9onbnkI = value; } }
+        internal cGlobal.eSelectMenu CurrentSelectMenu;
+        internal cEnums.SelectMenu SelectedMenu;
+        internal cGlobal.eBackWorkerType CurrentBackWorkerType;
 
         // The engine handle from Undelete_Create (MainWindow.UndeleteEngine); every engine call takes it.
         public IntPtr mUndelete = IntPtr.Zero;
@@ -185,9 +176,9 @@ namespace PhotoRecoveryWPF
             InitializeComponent();
             MainWindowReference = MainClassReference = this;
             // The tray icon starts with the program file's own icon; ShowNotifyIcon sets the logo.
-            gxw9V2FxNK = new System.Windows.Forms.NotifyIcon { Icon = System.Drawing.Icon.ExtractAssociatedIcon(System.Windows.Forms.Application.ExecutablePath) };
-            gxw9V2FxNK.MouseDown += new System.Windows.Forms.MouseEventHandler(ctxMenuStrip1_Click);
-            gxw9V2FxNK.DoubleClick += new EventHandler(m_oWindow_BalloonClicked);
+            IcoMain = new System.Windows.Forms.NotifyIcon { Icon = System.Drawing.Icon.ExtractAssociatedIcon(System.Windows.Forms.Application.ExecutablePath) };
+            IcoMain.MouseDown += new System.Windows.Forms.MouseEventHandler(ctxMenuStrip1_Click);
+            IcoMain.DoubleClick += new EventHandler(m_oWindow_BalloonClicked);
             atlMenuItems = new List<System.Windows.Controls.MenuItem>();
             // Fills atlMenuItems with 130 empty MenuItem objects up front, so index-based access
             // into the list works from the start.
@@ -208,7 +199,7 @@ namespace PhotoRecoveryWPF
             // argument is ignored, and this always selects all.
             _ = (System.Windows.Controls.MenuItem)e.Source;
             MainClassReference.chkSelectAll.IsChecked = true;
-            VD09a5208t.Select(true);
+            resultView.Select(true);
             return;
         }
 

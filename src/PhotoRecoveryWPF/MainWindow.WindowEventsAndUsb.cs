@@ -53,15 +53,15 @@ namespace PhotoRecoveryWPF
                 f_RemoveMessageBoxRunningApplication();
                 fOpenPhotoRecoveryProWebSite("");
 
-                YUM9ijX80d = cEnums.SelectMenu.Setting;
-                MenuSelectionChange(YUM9ijX80d);
+                SelectedMenu = cEnums.SelectMenu.Setting;
+                MenuSelectionChange(SelectedMenu);
 
                
                 if (cGlobal.IsSettingApplied)
                 {
 
-                    b6H3nmogg6 = false;
-                    cye3v1AkPw = false;
+                    m_bSelctAll = false;
+                    m_bIsPhotoEnhanced = false;
                     if (MainViewModel.products != null)
                     {
                         MainViewModel.products.Clear();
@@ -200,14 +200,14 @@ namespace PhotoRecoveryWPF
 
                     if (cGlobal.GetNagDayCount() > 5)
                     {
-                        zQD9sopxWM = new win_25_Percentage_Nags();
-                        zQD9sopxWM.Activate();
-                        zQD9sopxWM.Topmost = true;
-                        zQD9sopxWM.LoadData();
+                        nag25Percent = new win_25_Percentage_Nags();
+                        nag25Percent.Activate();
+                        nag25Percent.Topmost = true;
+                        nag25Percent.LoadData();
                         System.Threading.Thread.Sleep(2000);
-                        zQD9sopxWM.ShowDialog();
-                        results = zQD9sopxWM.oDialogResult;
-                        zQD9sopxWM = null;
+                        nag25Percent.ShowDialog();
+                        results = nag25Percent.oDialogResult;
+                        nag25Percent = null;
 
                         DeleteScheduleTask(cConstantValuesDeclaration.cFileAssociation);
 
@@ -366,9 +366,9 @@ namespace PhotoRecoveryWPF
                     }
                     else
                     {
-                        if (Kxt9QACXyl)
+                        if (bCloseRequested)
                         {
-                            Kxt9QACXyl = false;
+                            bCloseRequested = false;
                         }
                         else
                         {
@@ -395,7 +395,7 @@ namespace PhotoRecoveryWPF
             {
                 try
                 {
-                    PXx3Lgv3wS(mUndelete);
+                    f_CloseUndelete(mUndelete);
                 }
                 catch (Exception)
                 {
@@ -486,17 +486,17 @@ namespace PhotoRecoveryWPF
                                 {
 
                                     Application.DoEvents();
-                                    cProgramVariableMethods.TotalREMOVABLECount = PhotoRecoveryWPF.MainWindow.MainWindowReference.y6w9FdGfOv.RemovableCount();
+                                    cProgramVariableMethods.TotalREMOVABLECount = PhotoRecoveryWPF.MainWindow.MainWindowReference.homeView.RemovableCount();
 
-                                    if (PhotoRecoveryWPF.MainWindow.MainWindowReference.y6w9FdGfOv.RemovableCount() > 0)
+                                    if (PhotoRecoveryWPF.MainWindow.MainWindowReference.homeView.RemovableCount() > 0)
                                     {
-                                        PhotoRecoveryWPF.MainWindow.MainWindowReference.y6w9FdGfOv.tabRemovable.IsEnabled = true;
+                                        PhotoRecoveryWPF.MainWindow.MainWindowReference.homeView.tabRemovable.IsEnabled = true;
 
-                                        if (PhotoRecoveryWPF.MainWindow.MainWindowReference.y6w9FdGfOv.tbMain.SelectedIndex == 1)
+                                        if (PhotoRecoveryWPF.MainWindow.MainWindowReference.homeView.tbMain.SelectedIndex == 1)
                                         {
-                                            PhotoRecoveryWPF.MainWindow.MainWindowReference.y6w9FdGfOv.tbMain.SelectedIndex = 0;
-                                            PhotoRecoveryWPF.MainWindow.MainWindowReference.y6w9FdGfOv.tbMain.SelectedIndex = 1;
-                                            PhotoRecoveryWPF.MainWindow.MainWindowReference.y6w9FdGfOv.tabRemovable.IsSelected = true;
+                                            PhotoRecoveryWPF.MainWindow.MainWindowReference.homeView.tbMain.SelectedIndex = 0;
+                                            PhotoRecoveryWPF.MainWindow.MainWindowReference.homeView.tbMain.SelectedIndex = 1;
+                                            PhotoRecoveryWPF.MainWindow.MainWindowReference.homeView.tabRemovable.IsSelected = true;
                                         }
 
                                     }
@@ -508,8 +508,8 @@ namespace PhotoRecoveryWPF
                                             PhotoRecoveryWPF.MainWindow.MainWindowReference.f_RemoveMessageBoxRunningApplication();
                                         }
 
-                                        PhotoRecoveryWPF.MainWindow.MainWindowReference.y6w9FdGfOv.tabRemovable.IsEnabled = false;
-                                        PhotoRecoveryWPF.MainWindow.MainWindowReference.y6w9FdGfOv.tbMain.SelectedIndex = 0;
+                                        PhotoRecoveryWPF.MainWindow.MainWindowReference.homeView.tabRemovable.IsEnabled = false;
+                                        PhotoRecoveryWPF.MainWindow.MainWindowReference.homeView.tbMain.SelectedIndex = 0;
 
                                     }
 
@@ -528,15 +528,15 @@ namespace PhotoRecoveryWPF
                                 {
                                     Application.DoEvents();
 
-                                    PhotoRecoveryWPF.MainWindow.MainWindowReference.y6w9FdGfOv.tabRemovable.IsEnabled = true;
+                                    PhotoRecoveryWPF.MainWindow.MainWindowReference.homeView.tabRemovable.IsEnabled = true;
 
-                                    if (PhotoRecoveryWPF.MainWindow.MainWindowReference.y6w9FdGfOv.RemovableCount() > 0)
+                                    if (PhotoRecoveryWPF.MainWindow.MainWindowReference.homeView.RemovableCount() > 0)
                                     {
-                                        if (PhotoRecoveryWPF.MainWindow.MainWindowReference.y6w9FdGfOv.tbMain.SelectedIndex == 1)
+                                        if (PhotoRecoveryWPF.MainWindow.MainWindowReference.homeView.tbMain.SelectedIndex == 1)
                                         {
-                                            PhotoRecoveryWPF.MainWindow.MainWindowReference.y6w9FdGfOv.tbMain.SelectedIndex = 0;
-                                            PhotoRecoveryWPF.MainWindow.MainWindowReference.y6w9FdGfOv.tbMain.SelectedIndex = 1;
-                                            PhotoRecoveryWPF.MainWindow.MainWindowReference.y6w9FdGfOv.tabRemovable.IsSelected = true;
+                                            PhotoRecoveryWPF.MainWindow.MainWindowReference.homeView.tbMain.SelectedIndex = 0;
+                                            PhotoRecoveryWPF.MainWindow.MainWindowReference.homeView.tbMain.SelectedIndex = 1;
+                                            PhotoRecoveryWPF.MainWindow.MainWindowReference.homeView.tabRemovable.IsSelected = true;
                                         }
                                     }
 

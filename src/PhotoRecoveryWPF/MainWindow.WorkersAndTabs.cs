@@ -56,7 +56,7 @@ namespace PhotoRecoveryWPF
 			try
 			{
 				// The flag is cleared first so the refresh below sees scanning as finished and
-				// abwN3f6y48 is passed false.
+				// ActivateRegisteredItem is passed false.
 				cGlobal.bIsFileScanningForImages = false;
 				// Only stops the finalizer for this window object; it does not free anything
 				// itself.
@@ -66,7 +66,7 @@ namespace PhotoRecoveryWPF
 				// than run on the worker's completion thread.
 				UiInvoke(delegate
 				{
-					MainWindow.VD09a5208t.setScannedImages();
+					MainWindow.resultView.setScannedImages();
 				});
 				// Always true here because the flag was cleared above; the check only matters if
 				// another worker sets it in between.
@@ -80,17 +80,17 @@ namespace PhotoRecoveryWPF
 				if (cGlobal.cRegDetails.IsRegistered && !cGlobal.cRegDetails.IsExpired)
 				{
 					// ToList takes a snapshot so the loop does not enumerate products directly
-					// while abwN3f6y48 runs.
+					// while ActivateRegisteredItem runs.
 					MainViewModel.products.ToList<PhotoRecoveryImageList>().ForEach(delegate(PhotoRecoveryImageList x)
 					{
-						this.abwN3f6y48(x, cGlobal.bIsFileScanningForImages);
+						this.ActivateRegisteredItem(x, cGlobal.bIsFileScanningForImages);
 					});
-					// Reset again in case abwN3f6y48 set the flag during the loop.
+					// Reset again in case ActivateRegisteredItem set the flag during the loop.
 					cGlobal.bIsFileScanningForImages = false;
 				}
 				UiInvoke(delegate
 				{
-					MainWindow.VD09a5208t.ucFooterreg.s_Init();
+					MainWindow.resultView.ucFooterreg.s_Init();
 				});
 			}
 			catch (Exception ex)
@@ -109,7 +109,7 @@ namespace PhotoRecoveryWPF
 				CleanMemory();
 				UiInvoke(delegate
 				{
-					MainWindow.VD09a5208t.ucFooterreg.s_Init();
+					MainWindow.resultView.ucFooterreg.s_Init();
 				});
 				if (!cGlobal.bIsFileScanningForImages)
 				{
@@ -133,7 +133,7 @@ namespace PhotoRecoveryWPF
 					});
 					MainViewModel.products.ToList<PhotoRecoveryImageList>().ForEach(delegate(PhotoRecoveryImageList x)
 					{
-						this.abwN3f6y48(x, cGlobal.bIsFileScanningForImages);
+						this.ActivateRegisteredItem(x, cGlobal.bIsFileScanningForImages);
 					});
 					cGlobal.bIsFileScanningForImages = false;
 				}
@@ -149,7 +149,7 @@ namespace PhotoRecoveryWPF
 		/// marked while images are still being built.
 		/// </summary>
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		private void abwN3f6y48(PhotoRecoveryImageList x, bool bImagesInWork)
+		private void ActivateRegisteredItem(PhotoRecoveryImageList x, bool bImagesInWork)
 		{
 			x.IsChkActive = true;
 			x.IsRecoverActive = false;
@@ -168,15 +168,15 @@ namespace PhotoRecoveryWPF
 			{
 				// Containers exist only after generation finishes; calling ContainerFromIndex
 				// earlier returns null, so focus is set on the status change instead.
-				if (VD09a5208t.listBox1.ItemContainerGenerator.Status ==
+				if (resultView.listBox1.ItemContainerGenerator.Status ==
 				GeneratorStatus.ContainersGenerated)
 				{
-					int selectedIndex = VD09a5208t.listBox1.SelectedIndex;
+					int selectedIndex = resultView.listBox1.SelectedIndex;
 					// SelectedIndex is -1 with no selection; skipping it avoids a lookup with a
 					// negative index.
 					if (selectedIndex >= 0)
 					{
-						ListBoxItem listBoxItem = VD09a5208t.listBox1.ItemContainerGenerator.
+						ListBoxItem listBoxItem = resultView.listBox1.ItemContainerGenerator.
 						ContainerFromIndex(selectedIndex) as ListBoxItem;
 						// With virtualization the selected item may have no container, so null is
 						// ignored.
@@ -198,13 +198,13 @@ namespace PhotoRecoveryWPF
 		{
 			try
 			{
-				if (VD09a5208t.listBox2.ItemContainerGenerator.Status ==
+				if (resultView.listBox2.ItemContainerGenerator.Status ==
 				GeneratorStatus.ContainersGenerated)
 				{
-					int selectedIndex = VD09a5208t.listBox2.SelectedIndex;
+					int selectedIndex = resultView.listBox2.SelectedIndex;
 					if (selectedIndex >= 0)
 					{
-						ListBoxItem listBoxItem = VD09a5208t.listBox2.ItemContainerGenerator.
+						ListBoxItem listBoxItem = resultView.listBox2.ItemContainerGenerator.
 						ContainerFromIndex(selectedIndex) as ListBoxItem;
 						if (listBoxItem != null)
 						{
@@ -239,11 +239,11 @@ namespace PhotoRecoveryWPF
 				// The overlay is kept in a field so ClearEffect can close it; calling ApplyEffect
 				// twice replaces the reference and the first overlay can no longer be closed by
 				// ClearEffect.
-				this.Vmq9gvuq0A = window;
-				this.Vmq9gvuq0A.Height = base.Height;
-				this.Vmq9gvuq0A.Width = base.Width;
-				this.Vmq9gvuq0A.Owner = this;
-				this.Vmq9gvuq0A.Show();
+				this.effectOverlay = window;
+				this.effectOverlay.Height = base.Height;
+				this.effectOverlay.Width = base.Width;
+				this.effectOverlay.Owner = this;
+				this.effectOverlay.Show();
 			}
 			catch (Exception ex)
 			{
@@ -257,10 +257,10 @@ namespace PhotoRecoveryWPF
 			try
 			{
 				// Does nothing when no overlay is showing, so repeated calls are harmless.
-				if (this.Vmq9gvuq0A != null)
+				if (this.effectOverlay != null)
 				{
-					this.Vmq9gvuq0A.Close();
-					this.Vmq9gvuq0A = null;
+					this.effectOverlay.Close();
+					this.effectOverlay = null;
 					this.Activate();
 					// Toggling Topmost brings this window back to the front after the overlay
 					// closes, without leaving it permanently on top.
@@ -398,35 +398,35 @@ namespace PhotoRecoveryWPF
 					this.HelpTabBtn.IsEnabled = true;
 					this.settingTabButton.IsEnabled = true;
 					this.SettingTabBtn.IsEnabled = true;
-					this.HomeTab.Content = this.y6w9FdGfOv;
+					this.HomeTab.Content = this.homeView;
 					this.setTabBtnBgColor(this.HomeBtn, false);
 					this.HomeBtn.VerticalAlignment = VerticalAlignment.Center;
 					this.HomeBtn.HorizontalAlignment = HorizontalAlignment.Center;
-					this.Uoa979WlL5 = cGlobal.eSelectMenu.home;
+					this.CurrentSelectMenu = cGlobal.eSelectMenu.home;
 				}
 				else if (this.ScanTab.IsSelected)
 				{
 					// Dispatcher.Invoke runs synchronously, so the scan tab colours are applied
-					// before Uoa979WlL5 is set.
+					// before CurrentSelectMenu is set.
 					base.Dispatcher.Invoke(new Action(delegate
 					{
 						this.dpMainPart.Background = (SolidColorBrush)new BrushConverter().ConvertFrom("#f0f0f0");
 						this.MainTabControl.BorderThickness = new Thickness(1.0);
 						this.MainTabControl.BorderBrush = (SolidColorBrush)new BrushConverter().ConvertFrom("#e6e6e6");
 					}), new object[0]);
-					this.Uoa979WlL5 = cGlobal.eSelectMenu.Scan;
+					this.CurrentSelectMenu = cGlobal.eSelectMenu.Scan;
 				}
 				if (this.ResultTab.IsSelected)
 				{
 					this.recoverBtn.IsEnabled = false;
-					this.Uoa979WlL5 = cGlobal.eSelectMenu.Results;
+					this.CurrentSelectMenu = cGlobal.eSelectMenu.Results;
 					this.setTabBtnBgColor(this.ResultBtn, false);
-					if (MainWindow.VD09a5208t != null)
+					if (MainWindow.resultView != null)
 					{
-						if (!MainWindow.l0n9BpQ3v3)
+						if (!MainWindow.bAllPhotosRecovered)
 						{
-							MainWindow.VD09a5208t.btnRecoverallReg.Content = cResourceManager.LoadString("RECOVER_ALL");
-							MainWindow.VD09a5208t.ucFooterreg.btnRecoverALL.Content = cResourceManager.LoadString("RECOVER_ALL");
+							MainWindow.resultView.btnRecoverallReg.Content = cResourceManager.LoadString("RECOVER_ALL");
+							MainWindow.resultView.ucFooterreg.btnRecoverALL.Content = cResourceManager.LoadString("RECOVER_ALL");
 						}
 						if (!cGlobal.cRegDetails.IsRegistered)
 						{
@@ -437,7 +437,7 @@ namespace PhotoRecoveryWPF
 				}
 				if (this.SettingTab.IsSelected)
 				{
-					this.Uoa979WlL5 = cGlobal.eSelectMenu.Setting;
+					this.CurrentSelectMenu = cGlobal.eSelectMenu.Setting;
 				}
 				if (this.RecoverTab.IsSelected)
 				{
@@ -447,8 +447,8 @@ namespace PhotoRecoveryWPF
 					if (cGlobal.PRImageList.Where((PhotoRecoveryImageList x) => x.IsFlagForVerify && !x.IsAlreadyRecovered
 					&& x.IsChecked).ToList<PhotoRecoveryImageList>().Count<PhotoRecoveryImageList>() > 0)
 					{
-						this.Uoa979WlL5 = cGlobal.eSelectMenu.Recover;
-						this.RecoverTab.Content = this.i3Y9576ekU;
+						this.CurrentSelectMenu = cGlobal.eSelectMenu.Recover;
+						this.RecoverTab.Content = this.recoveryView;
 						this.setTabBtnBgColor(this.recoverBtn, false);
 					}
 					this.settingTabButton.IsEnabled = true;
@@ -458,7 +458,7 @@ namespace PhotoRecoveryWPF
 				{
 					this.MainTabControl.Margin = new Thickness(-2.0, 35.0, 0.0, 0.0);
 					this.dpMainPart.Margin = new Thickness(-2.0, 20.0, -8.0, 0.0);
-					this.Uoa979WlL5 = cGlobal.eSelectMenu.Register;
+					this.CurrentSelectMenu = cGlobal.eSelectMenu.Register;
 				}
 				if (this.checkForUpdateTab.IsSelected)
 				{

@@ -398,7 +398,7 @@ namespace PhotoRecoveryWPF
             {
                 // This does nothing while a scan is running or when the register screen is already
                 // the current menu.
-                if ((!isScanning) && (Uoa979WlL5 != cGlobal.eSelectMenu.Register))
+                if ((!isScanning) && (CurrentSelectMenu != cGlobal.eSelectMenu.Register))
                 {
                     f_hideLeftPanel();
                     ShowRegisterTab();
@@ -440,40 +440,40 @@ namespace PhotoRecoveryWPF
                     if (cGlobal.DeviceModelList.Contains(EncodedStrings.Get(7264)))
                     {
                         cRegistrySettings.utmInstalledDate = DateTime.UtcNow.Ticks.ToString();
-                        AiD9fMcIOV.Set_AppInstallDate(DateTime.Now.ToString(EncodedStrings.Get(7292)));
+                        RegistrySetting.Set_AppInstallDate(DateTime.Now.ToString(EncodedStrings.Get(7292)));
                         PhotoRecovery.DataClasses.Helper.Utility.HHash.GetHardwareHash();
                     }
                 }
 
-                i3Y9576ekU = new PhotoRecovery.UserControls.ucRecovery();
-                VD09a5208t = new ucListView();
-                y6w9FdGfOv = new ucHome();
-                uU594cbYTN = new UC_Scan();
+                recoveryView = new PhotoRecovery.UserControls.ucRecovery();
+                resultView = new ucListView();
+                homeView = new ucHome();
+                ucScanProgress = new UC_Scan();
 
-                uU594cbYTN.btnStop.IsEnabled = true;
+                ucScanProgress.btnStop.IsEnabled = true;
                 // The handlers are removed before they are added, so a repeated init never
                 // attaches a second handler to the same click.
-                uU594cbYTN.btnStop.Click -= new RoutedEventHandler(btnStopScan_Click);
-                uU594cbYTN.btnStop.Click += new RoutedEventHandler(btnStopScan_Click);
+                ucScanProgress.btnStop.Click -= new RoutedEventHandler(btnStopScan_Click);
+                ucScanProgress.btnStop.Click += new RoutedEventHandler(btnStopScan_Click);
 
-                uU594cbYTN.hyperlink1.IsEnabled = true;
-                uU594cbYTN.hyperlink1.Click -= new RoutedEventHandler(btnStopScan_Click);
-                uU594cbYTN.hyperlink1.Click += new RoutedEventHandler(btnStopScan_Click);
+                ucScanProgress.hyperlink1.IsEnabled = true;
+                ucScanProgress.hyperlink1.Click -= new RoutedEventHandler(btnStopScan_Click);
+                ucScanProgress.hyperlink1.Click += new RoutedEventHandler(btnStopScan_Click);
 
-                y6w9FdGfOv.btnSearchPhoto.Click -= new RoutedEventHandler(btnStartScan_Click);
-                y6w9FdGfOv.btnSearchPhoto.Click += new RoutedEventHandler(btnStartScan_Click);
+                homeView.btnSearchPhoto.Click -= new RoutedEventHandler(btnStartScan_Click);
+                homeView.btnSearchPhoto.Click += new RoutedEventHandler(btnStartScan_Click);
 
                 // RunWorkerAsync throws when the worker is busy. Progress and cancellation are
                 // switched on only after it has started.
-                iLe9hJIMn3.DoWork -= updater_DoWork;
-                iLe9hJIMn3.DoWork += updater_DoWork;
-                if (!iLe9hJIMn3.IsBusy)
+                updateCheckWorker.DoWork -= updater_DoWork;
+                updateCheckWorker.DoWork += updater_DoWork;
+                if (!updateCheckWorker.IsBusy)
                 {
-                    iLe9hJIMn3.RunWorkerAsync();
+                    updateCheckWorker.RunWorkerAsync();
                 }
 
-                iLe9hJIMn3.WorkerReportsProgress = true;
-                iLe9hJIMn3.WorkerSupportsCancellation = true;
+                updateCheckWorker.WorkerReportsProgress = true;
+                updateCheckWorker.WorkerSupportsCancellation = true;
                 f_PostInitialize();
             }
             catch (Exception exc)
@@ -578,7 +578,7 @@ namespace PhotoRecoveryWPF
             {
                 cUtils.WriteToFile(string.Format(EncodedStrings.Get(20314), this, exc.Message));
             }
-            return uU594cbYTN;
+            return ucScanProgress;
         }
 
 

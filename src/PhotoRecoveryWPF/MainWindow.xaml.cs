@@ -45,7 +45,7 @@ namespace PhotoRecoveryWPF
             {
                 // Only Scan completion does work here; Recover completion is handled in
                 // bgWorkRecovery_Completed, so that case just breaks.
-                switch (UpI9onbnkI)
+                switch (CurrentBackWorkerType)
                 {
                
                     case cGlobal.eBackWorkerType.Scan:
@@ -63,7 +63,7 @@ namespace PhotoRecoveryWPF
                             // Cleared before the UI is re-enabled so handlers reacting to the tab
                             // change already see that no scan is running.
                             cGlobal.isPRScanning = false;
-                            yWV9qJ5oPY.Stop();
+                            scanStopwatch.Stop();
                             EnabledDisabledTab(false);
                             if (e.Cancelled)
                             {
@@ -87,10 +87,10 @@ namespace PhotoRecoveryWPF
                                 // The stop button and hyperlink are re-enabled only when that
                                 // control exists; without this check a cancel before it was
                                 // created would throw and skip the registry write below.
-                                if (uU594cbYTN != null)
+                                if (ucScanProgress != null)
                                 {
-                                    uU594cbYTN.btnStop.IsEnabled = true;
-                                    uU594cbYTN.hyperlink1.IsEnabled = true;
+                                    ucScanProgress.btnStop.IsEnabled = true;
+                                    ucScanProgress.hyperlink1.IsEnabled = true;
 
                                 }
 
@@ -132,7 +132,7 @@ namespace PhotoRecoveryWPF
             {
                 // The empty string fills the format placeholder, so the label shows the wait text
                 // with no progress figure; the reported percentage is not used.
-                i3Y9576ekU.downloadAnimation.tbLoading.Text = string.Format(cResourceManager.LoadString("RecoveryLoadingWait_Label"), "");
+                recoveryView.downloadAnimation.tbLoading.Text = string.Format(cResourceManager.LoadString("RecoveryLoadingWait_Label"), "");
             }
             catch (Exception ex)
             {
@@ -145,10 +145,10 @@ namespace PhotoRecoveryWPF
         {
             try
             {
-                // Once every photo was recovered (l0n9BpQ3v3), all found photos are recovered again
+                // Once every photo was recovered (bAllPhotosRecovered), all found photos are recovered again
                 // from the results database; otherwise the photos checked in the list. Both run
                 // on the calling worker thread.
-                if (l0n9BpQ3v3)
+                if (bAllPhotosRecovered)
                 {
                     RecoverFiles();
                 }
@@ -166,8 +166,8 @@ namespace PhotoRecoveryWPF
         // Recovery state: the chosen output folder, the recovery routine selector (also the
         // "all photos recovered" flag of the list) and the preview counter of ProcessRecoveredPhotos.
         internal static string nDir;
-        internal static bool l0n9BpQ3v3;
-        internal static int QwX9mkdYuw;
+        internal static bool bAllPhotosRecovered;
+        internal static int processedPreviewCount;
 
         /// <summary>
         /// The run has ended: the progress shows 100% until the result page replaces it.
@@ -175,7 +175,7 @@ namespace PhotoRecoveryWPF
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void OnRecoveryFinished()
         {
-            i3Y9576ekU.downloadAnimation.tbCount.Text = "100%";
+            recoveryView.downloadAnimation.tbCount.Text = "100%";
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -333,7 +333,7 @@ namespace PhotoRecoveryWPF
         {
             try
             {
-                UiInvoke(() => { i3Y9576ekU.downloadAnimation.tbLoading.Text = cResourceManager.LoadString("RecoveryLoadingWait_Label"); });
+                UiInvoke(() => { recoveryView.downloadAnimation.tbLoading.Text = cResourceManager.LoadString("RecoveryLoadingWait_Label"); });
             }
             catch (Exception ex)
             {
@@ -531,20 +531,20 @@ namespace PhotoRecoveryWPF
                     // below only the schedule and startup entry are refreshed.
                     if (cGlobal.GetTrayNagCounter() > 5)
                     {
-                        YSi9poE8FU = new win_NagFirstShowList();
-                        YSi9poE8FU.LoadData();
-                        YSi9poE8FU.Activate();
-                        YSi9poE8FU.Topmost = true;
+                        firstShowListNag = new win_NagFirstShowList();
+                        firstShowListNag.LoadData();
+                        firstShowListNag.Activate();
+                        firstShowListNag.Topmost = true;
                         // Waits 2 seconds before the modal dialog opens; this blocks the calling
                         // thread.
                         Thread.Sleep(2000);
-                        YSi9poE8FU.ShowDialog();
-                        DialogResult = YSi9poE8FU.oDialogResult;
-                        YSi9poE8FU = null;
+                        firstShowListNag.ShowDialog();
+                        DialogResult = firstShowListNag.oDialogResult;
+                        firstShowListNag = null;
                         // The first-install prompt count is set to 1 and read back so the tracking
                         // event reports that value.
-                        AiD9fMcIOV.Set_FirstInstallNAGCount(1);
-                        sDayNagNum = AiD9fMcIOV.Get_FirstInstallNAGCount().ToString();
+                        RegistrySetting.Set_FirstInstallNAGCount(1);
+                        sDayNagNum = RegistrySetting.Get_FirstInstallNAGCount().ToString();
                         TrackEvent(Nags.NagStartup.ToString(),
                                  AppActions.Show.ToString(), true, true, "", "", sDayNagNum, "", "");
                         

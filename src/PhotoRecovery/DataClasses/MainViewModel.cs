@@ -344,7 +344,7 @@ namespace PhotoRecovery.DataClasses
 			try
 			{
                 // The current PageIndex is published globally before the query runs.
-                cGlobal.GWvWRxRrmk = PageIndex;
+                cGlobal.CurrentPageIndex = PageIndex;
 
                 // A new DataAccess is created on each load, and its progress is forwarded through
                 // this view model.
@@ -419,7 +419,7 @@ namespace PhotoRecovery.DataClasses
             {
                 // The list is rebuilt on every check, so IDs from an earlier check do not carry
                 // over.
-                PhotoRecoveryWPF.DataClasses.Helper.cGlobal.nl7WSV63I3 = new List<string>();
+                PhotoRecoveryWPF.DataClasses.Helper.cGlobal.RecoveredPhotoIds = new List<string>();
 
                 // Only unregistered copies that have not expired are marked. Otherwise products
                 // are left as they are.
@@ -427,9 +427,9 @@ namespace PhotoRecovery.DataClasses
                 {
                     if (!PhotoRecoveryWPF.DataClasses.Helper.cGlobal.cRegDetails.IsExpired)
                     {
-                        OW53VIdcqSvaQZr4xn recoveryData = new OW53VIdcqSvaQZr4xn();
+                        RecoveredPhotosReader recoveryData = new RecoveredPhotosReader();
                         DataTable dt = new DataTable();
-                        dt = recoveryData.w5hOdCE1No();
+                        dt = recoveryData.GetRecoveredPhotos();
 
                         string c = Convert.ToString(PhotoRecoveryWPF.cProgramVariableMethods.GetUserAppDataRegistryValue(taYW6vNxO9LATrviI0g.gNb2p1N9EBXoBPSNNou.QcESjueEjB(20562), ""));
 
@@ -456,16 +456,16 @@ namespace PhotoRecovery.DataClasses
                             }
                             // The duplicate check is a substring match. Once "12" is in the list,
                             // "1" is not added.
-                            if (!PhotoRecoveryWPF.DataClasses.Helper.cGlobal.nl7WSV63I3.Any(s => s.Contains(photoID.ToString())))
+                            if (!PhotoRecoveryWPF.DataClasses.Helper.cGlobal.RecoveredPhotoIds.Any(s => s.Contains(photoID.ToString())))
                             {
-                                PhotoRecoveryWPF.DataClasses.Helper.cGlobal.nl7WSV63I3.Add(photoID.ToString());
+                                PhotoRecoveryWPF.DataClasses.Helper.cGlobal.RecoveredPhotoIds.Add(photoID.ToString());
                             }
                         }
                         if (products != null)
                         {
                             // ToList snapshots the collection before the updates. Items whose ID
                             // is not in the list get the countdown text.
-                            products.ToList().Where(w => !PhotoRecoveryWPF.DataClasses.Helper.cGlobal.nl7WSV63I3.Contains(w.PhotoID.ToString())).ToList().ForEach(s =>
+                            products.ToList().Where(w => !PhotoRecoveryWPF.DataClasses.Helper.cGlobal.RecoveredPhotoIds.Contains(w.PhotoID.ToString())).ToList().ForEach(s =>
                             {
                                 // The countdown value is read once per item at the moment of the
                                 // check.
@@ -579,10 +579,10 @@ namespace PhotoRecovery.DataClasses
     /// <summary>
     /// Reads back the photos the trial has recovered (cData.RecoverSelectedASFPhotoNew).
     /// </summary>
-    public class OW53VIdcqSvaQZr4xn
+    public class RecoveredPhotosReader
     {
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public DataTable w5hOdCE1No()
+        public DataTable GetRecoveredPhotos()
         {
             DataTable dt = new DataTable();
             cData oData = new cData();
@@ -595,7 +595,7 @@ namespace PhotoRecovery.DataClasses
             }
             catch (Exception ex)
             {
-                cUtils.WriteToFile(string.Format("{0}: {1}", "w5hOdCE1No", ex.Message));
+                cUtils.WriteToFile(string.Format("{0}: {1}", "GetRecoveredPhotos", ex.Message));
             }
             finally
             {

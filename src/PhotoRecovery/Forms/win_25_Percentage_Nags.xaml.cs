@@ -40,12 +40,12 @@ namespace PhotoRecovery.Forms
             {
                 this.btnSearchPhoto.Content = cResourceManager.LoadString("STR_MW_Srearch_Files");
                 this.tbCaption.Text = cResourceManager.LoadString("STR_MW_PreviewSelectedFilesBeforeRecovery");
-                // All three counters are formatted from the same cGlobal.ycVdymN3Ii() value, so
+                // All three counters are formatted from the same cGlobal.AvailableImageCount() value, so
                 // they show the same number.
-                this.tbHeading.Text = String.Format(cResourceManager.LoadString("STR_MW_RecoverImageCounter"), cGlobal.ycVdymN3Ii());
-                this.tbDescription.Text = String.Format(cResourceManager.LoadString("STR_MW_RecoverCounter"), cGlobal.ycVdymN3Ii());
+                this.tbHeading.Text = String.Format(cResourceManager.LoadString("STR_MW_RecoverImageCounter"), cGlobal.AvailableImageCount());
+                this.tbDescription.Text = String.Format(cResourceManager.LoadString("STR_MW_RecoverCounter"), cGlobal.AvailableImageCount());
 
-                this.tbTotalCount.Text = String.Format(cResourceManager.LoadString("STR_MW_Recover_Counter"), cGlobal.ycVdymN3Ii());
+                this.tbTotalCount.Text = String.Format(cResourceManager.LoadString("STR_MW_Recover_Counter"), cGlobal.AvailableImageCount());
                 this.btnClose.ToolTip = cResourceManager.LoadString("STR_MW_Close");
             }
 
@@ -124,7 +124,7 @@ namespace PhotoRecovery.Forms
                         // may change between the outer check and this one.
                         this.Dispatcher.Invoke(DispatcherPriority.Background, new Action(() =>
                             {
-                                cGlobal.TotalNoofRecoverImage = cGlobal.ycVdymN3Ii();
+                                cGlobal.TotalNoofRecoverImage = cGlobal.AvailableImageCount();
                                 if (cGlobal.PRImageAvailableList.Count > 0)
                                 {
                                     MainWindow.UiInvoke(StartPreview);

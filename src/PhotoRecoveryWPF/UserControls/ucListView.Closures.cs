@@ -116,7 +116,7 @@ namespace PhotoRecoveryWPF.UserControls
 				UpdateExtensions.Update(Enumerable.Where(cGlobal.PRImageList, oppositeStateFilter ?? (oppositeStateFilter = new Func<PhotoRecoveryImageList, bool>(HasOppositeState))), updateAction ?? (updateAction = new UpdateExtensions.Func<PhotoRecoveryImageList>(UpdateChecked)));
 				// The shared select-all flag is written last, after the list has been changed, so
 				// any reader sees the flag match the items.
-				MainWindow.x679LOT3Bp = isSeleted;
+				MainWindow.selectAllState = isSeleted;
 			}
 
 			[MethodImpl(MethodImplOptions.NoInlining)]
@@ -227,7 +227,7 @@ namespace PhotoRecoveryWPF.UserControls
 				// a Hyperlink. Any other source throws.
 				if (((FrameworkContentElement)(Hyperlink)e.OriginalSource).DataContext != null)
 				{
-					owner.cyvx0vpf6f();
+					owner.ShowSelectedPhoto();
 				}
 			}
 		}
@@ -349,7 +349,7 @@ namespace PhotoRecoveryWPF.UserControls
 			{
 				if (((FrameworkElement)(object)((RoutedEventArgs)e).OriginalSource).DataContext != null)
 				{
-					owner.cyvx0vpf6f();
+					owner.ShowSelectedPhoto();
 				}
 			}
 		}
@@ -413,7 +413,7 @@ namespace PhotoRecoveryWPF.UserControls
 		/// Opens the preview of the photo selected in the visible list.
 		/// </summary>
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		private void cyvx0vpf6f()
+		private void ShowSelectedPhoto()
 		{
 			PhotoRecoveryImageList item = (dpList2.Visibility == Visibility.Visible ? listBox2.SelectedItem : listBox1.SelectedItem) as PhotoRecoveryImageList;
 			if (item != null)

@@ -46,8 +46,8 @@ namespace PhotoRecoveryWPF.UserControls
         {
             // The flag is set before the count below is shown, so the branch at the check below
             // always takes the recovered-count path here.
-            cGlobal.vnYW2QyrPo = true;
-            MainWindow.l0n9BpQ3v3 = true;
+            cGlobal.AllPhotosRecovered = true;
+            MainWindow.bAllPhotosRecovered = true;
             ucFooterreg.TextUndoPhotos1.Visibility = Visibility.Collapsed;
             ucFooterreg.TextUndoPhotos2.Visibility = Visibility.Visible;
             ucFooterreg.TextUndoPhotos2.Inlines.Clear();
@@ -62,7 +62,7 @@ namespace PhotoRecoveryWPF.UserControls
             // ToList takes a snapshot before every photo is cleared, so the count shown next is
             // the recovered total, not a selection.
             cGlobal.PRImageList.ToList().ForEach((m) => { m.IsChecked = false; });
-            if (cGlobal.vnYW2QyrPo)
+            if (cGlobal.AllPhotosRecovered)
             {
                 tbTotalSelectedImage.Text = cGlobal.TotalNoofRecoverImage.ToString();
             }
@@ -125,9 +125,9 @@ namespace PhotoRecoveryWPF.UserControls
             chkSelectAll1.IsChecked = false;
             // The flag is cleared just before the check, so the else branch always runs and the
             // label shows the full image count.
-            cGlobal.vnYW2QyrPo = false;
+            cGlobal.AllPhotosRecovered = false;
 
-            if (cGlobal.vnYW2QyrPo)
+            if (cGlobal.AllPhotosRecovered)
             {
                 tbTotalSelectedImage.Text = cGlobal.TotalNoofRecoverImage.ToString();
             }
@@ -167,7 +167,7 @@ namespace PhotoRecoveryWPF.UserControls
             GmailFunctionalityAdded();
             UpdateButtonMessage();
 
-            if (cGlobal.vnYW2QyrPo)
+            if (cGlobal.AllPhotosRecovered)
             {
                 tbTotalSelectedImage.Text = cGlobal.TotalNoofRecoverImage.ToString();
             }
@@ -185,7 +185,7 @@ namespace PhotoRecoveryWPF.UserControls
             // empty list, 0 equals 0, so this branch also runs.
             if (Convert.ToInt32(_checkedcount) == Convert.ToInt32(_count))
             {
-                MainWindow.l0n9BpQ3v3 = false;
+                MainWindow.bAllPhotosRecovered = false;
                 // For example, with 12 photos all checked and TotalNoofRecoverImage at 12, only
                 // the message is updated. If the total were 10, the button captions are refreshed
                 // instead.

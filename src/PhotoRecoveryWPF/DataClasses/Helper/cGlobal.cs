@@ -298,15 +298,13 @@ namespace PhotoRecoveryWPF.DataClasses.Helper
         public static string RecoveredStatusText { get { return taYW6vNxO9LATrviI0g.gNb2p1N9EBXoBPSNNou.QcESjueEjB(104186); } }
         public static string RecoveredStatusTextAlternate = string.Empty;
         public static List<string> RecoveredPhotoIds = new List<string>();
-        public static List<string> nl7WSV63I3 { get { return RecoveredPhotoIds; } set { RecoveredPhotoIds = value; } }
         public static List<string> mul_lang_ScanningList = new List<string>();
         public static List<string> DeviceModelList = new List<string>();
         public static int MySystemPID = Process.GetCurrentProcess().Id;
         public static int PurchaseStatus = 0;
         public static int TotalopenfolderCount = 0;
         public static int page = 1;
-        public static int GWvWRxRrmk = 0;
-        public static int CurrentPageIndex { get { return GWvWRxRrmk; } }
+        public static int CurrentPageIndex = 0;
         public static bool isRecoveryInprogress = false;
         public static bool IsRecoveryRunning { get { return isRecoveryInprogress; } set { isRecoveryInprogress = value; } }
         public static bool IsRecoveryInProgress { get { return isRecoveryInprogress; } set { isRecoveryInprogress = value; } }
@@ -340,7 +338,7 @@ namespace PhotoRecoveryWPF.DataClasses.Helper
         public static bool isCurrentViewSearchActive = false;
         public static bool bStartSearchingClicked = false;
         public static bool IsSelectionPending = false;
-        public static bool vnYW2QyrPo = false;
+        public static bool AllPhotosRecovered = false;
         public static bool wB2WkK6FsL = false;
         public static bool MiXWOhlCLB = false;
         public static bool AlLW74mt22 = false;
@@ -349,7 +347,7 @@ namespace PhotoRecoveryWPF.DataClasses.Helper
         // Each start-up reminder pass counts one more; ShowTrayStartupNag shows the reminder above 5 and sets the count back to 1.
         internal static int GetTrayNagCounter() { int nCount = GetTrayNagCount() + 1; m_oRegistrySetting.Set_FirstInstallNAGCount(nCount); return nCount; }
         // The number of recoverable photos the reminders announce: the list DataSource has just filled.
-        internal static long ycVdymN3Ii() { return PRImageAvailableList.Count; }
+        internal static long AvailableImageCount() { return PRImageAvailableList.Count; }
         // Clears the extras a recovery run collected before the next one starts; the program keeps none, so nothing is left to clear.
         internal static void ClearExtrasArray() { }
         // The count the trim of log.db's PhotoIDTrace is held back by from 15 on; the program keeps no such count, so it is 0.
