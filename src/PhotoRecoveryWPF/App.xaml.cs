@@ -912,17 +912,17 @@ namespace PhotoRecoveryWPF
                             case ".gif":
                             case ".mp4":
                             case ".mov":                            
-                                imgByte = asSI76SFWFACVCGIVq.IeUisFoksVFdd3NSDS.r1GQukIgB5(lst.imageBytes);                                
+                                imgByte = ImageLoader.GetImageOut(lst.imageBytes);                                
 
                                 if (imgByte == null)
                                 {
                                     cGlobal.isRecoveredPhotos = false;
-                                    imgByte = asSI76SFWFACVCGIVq.IeUisFoksVFdd3NSDS.zZgQNAI2y4(lst.imageBytes);
+                                    imgByte = ImageLoader.OnLoadBigEndianImage(lst.imageBytes);
                                 }
                                 if (imgByte == null)
                                 {
                                     cGlobal.isRecoveredPhotos = false;
-                                    imgByte = asSI76SFWFACVCGIVq.IeUisFoksVFdd3NSDS.N4VQOfQVxM(lst.imageBytes);
+                                    imgByte = ImageLoader.getHydratePreview(lst.imageBytes);
                                 }
 
                                 #region "Bitmap - Process"
@@ -934,7 +934,7 @@ namespace PhotoRecoveryWPF
                                     {                                        
                                         MemoryStream sd = new MemoryStream(lst.imageBytes);
                                         bmap = new System.Drawing.Bitmap(sd);
-                                        Images_Data = asSI76SFWFACVCGIVq.IeUisFoksVFdd3NSDS.jCQQoY1pnu(bmap, lst.FileName.ToString());                                        
+                                        Images_Data = ImageLoader.ConvertBitmapToBitmapSource_Orientation(bmap, lst.FileName.ToString());                                        
                                         sd.Close();
                                         sd.Dispose();
                                         sd = null;
@@ -950,7 +950,7 @@ namespace PhotoRecoveryWPF
                                         if (Images_Data == null)
                                         {
                                             cGlobal.isRecoveredPhotos = false;
-                                            Images_Data = asSI76SFWFACVCGIVq.IeUisFoksVFdd3NSDS.zMZasYh1Gk(lst.imageBytes);
+                                            Images_Data = ImageLoader.GetImageMemoryStream(lst.imageBytes);
                                         }
                                     }
                                     if (Images_Data == null)
@@ -960,7 +960,7 @@ namespace PhotoRecoveryWPF
                                             using (MemoryStream sd = new MemoryStream(lst.imageBytes))
                                             {
                                                 bmap = new System.Drawing.Bitmap(sd);
-                                                Images_Data = asSI76SFWFACVCGIVq.IeUisFoksVFdd3NSDS.jCQQoY1pnu(bmap, lst.FileName.ToString());
+                                                Images_Data = ImageLoader.ConvertBitmapToBitmapSource_Orientation(bmap, lst.FileName.ToString());
                                                 
                                                 if (Images_Data == null)
                                                 {
@@ -991,7 +991,7 @@ namespace PhotoRecoveryWPF
                                             System.GC.Collect();
                                         }
                                     }
-                                    BitmapSource objImgSrc = asSI76SFWFACVCGIVq.IeUisFoksVFdd3NSDS.DpRQj57xjy(lst.imageBytes);
+                                    BitmapSource objImgSrc = ImageLoader.GetBitmapImage(lst.imageBytes);
                                     if (Images_Data == null)
                                     { Images_Data = objImgSrc; }
                                     //COPY ACTUAL IMAGE DATA
@@ -1011,7 +1011,7 @@ namespace PhotoRecoveryWPF
                                             char[] destination = mytemppath.ToCharArray();
                                             window.Undelete_RecoverFile(window.mUndelete, fnum, destination);
                                             byte[] imasge = System.IO.File.ReadAllBytes(mytemppath);
-                                            imgByte = asSI76SFWFACVCGIVq.IeUisFoksVFdd3NSDS.zZgQNAI2y4(imasge);
+                                            imgByte = ImageLoader.OnLoadBigEndianImage(imasge);
                                             bmap = (System.Drawing.Bitmap)imgByte;
                                             try
                                             {
@@ -1030,7 +1030,7 @@ namespace PhotoRecoveryWPF
                                             catch (Exception ex)
                                             {
                                             }
-                                            objImgSrc = asSI76SFWFACVCGIVq.IeUisFoksVFdd3NSDS.DpRQj57xjy(imasge);
+                                            objImgSrc = ImageLoader.GetBitmapImage(imasge);
                                             Images_Data = objImgSrc;
                                             objImgSrc = null;                                            
                                         }
@@ -1043,7 +1043,7 @@ namespace PhotoRecoveryWPF
                                     {
                                         if (Images_Data == null)
                                         {
-                                            Images_Data = asSI76SFWFACVCGIVq.IeUisFoksVFdd3NSDS.zMZasYh1Gk(lst.imageBytes);
+                                            Images_Data = ImageLoader.GetImageMemoryStream(lst.imageBytes);
                                         }
                                         if (Images_Data == null)
                                         {
@@ -1057,7 +1057,7 @@ namespace PhotoRecoveryWPF
                                     }
                                     if (Images_Data == null)
                                     {
-                                        Images_Data = asSI76SFWFACVCGIVq.IeUisFoksVFdd3NSDS.jCQQoY1pnu(imgByte,lst.FileName);
+                                        Images_Data = ImageLoader.ConvertBitmapToBitmapSource_Orientation(imgByte,lst.FileName);
                                         if (Images_Data == null)
                                         {
                                             Images_Data = PhotoRecovery.DataClasses.Helper.Utility.ImagingConversion.Convert(imgByte);
@@ -1068,14 +1068,14 @@ namespace PhotoRecoveryWPF
                                 {
                                     if (Images_Data == null)
                                     {
-                                        Images_Data = asSI76SFWFACVCGIVq.IeUisFoksVFdd3NSDS.zMZasYh1Gk(lst.imageBytes);
+                                        Images_Data = ImageLoader.GetImageMemoryStream(lst.imageBytes);
                                     }
                                 }
                                 #endregion
 
                                 if (Images_Data == null)
                                 {
-                                    Images_Data = asSI76SFWFACVCGIVq.IeUisFoksVFdd3NSDS.zMZasYh1Gk(lst.imageBytes);
+                                    Images_Data = ImageLoader.GetImageMemoryStream(lst.imageBytes);
                                 }
                                 if (Images_Data == null)
                                 {
@@ -1421,7 +1421,7 @@ namespace PhotoRecoveryWPF
                                 IsSucess = false,
                                 IsExpired = cGlobal.cRegDetails.IsExpired,
                                 CDate = dt.ToString("d") + " , " + dt.ToShortTimeString() + " , " + "(" + dt.ToString("O"),
-                                PImageSize = asSI76SFWFACVCGIVq.IeUisFoksVFdd3NSDS.enAQF9fBsa(Convert.ToInt64(sqlite_datareader.GetDouble(3))),
+                                PImageSize = cProgramVariableMethods.StrFormatByteSize(Convert.ToInt64(sqlite_datareader.GetDouble(3))),
                                 Location = ((string)sqlite_datareader.GetString(9)).ToString(),
                             };
                             imageList.Add(item);

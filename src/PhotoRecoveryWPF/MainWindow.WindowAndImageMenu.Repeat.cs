@@ -648,7 +648,7 @@ namespace PhotoRecoveryWPF
                         {
                             PhotoRecoveryWPF.CustomizedControl.WpfMessageBox.Show(this, successMessage, cGlobal.GetProductNameFromDesc(), MessageBoxButton.OK, PhotoRecoveryWPF.CustomizedControl.WpfMessageBox.MessageBoxImage.Asterisk, false, "");
                         }
-                        else if (asSI76SFWFACVCGIVq.IeUisFoksVFdd3NSDS.mumQJJyWjt(path, imageItem.imageBytes))
+                        else if (FileWriter.WriteAllBytes(path, imageItem.imageBytes))
                         {
                             PhotoRecoveryWPF.CustomizedControl.WpfMessageBox.Show(this, successMessage, cGlobal.GetProductNameFromDesc(), MessageBoxButton.OK, PhotoRecoveryWPF.CustomizedControl.WpfMessageBox.MessageBoxImage.Asterisk, false, "");
                         }
@@ -660,7 +660,7 @@ namespace PhotoRecoveryWPF
                     catch (Exception)
                     {
                         // After an exception, the bytes go to the same path in the chosen folder.
-                        if (asSI76SFWFACVCGIVq.IeUisFoksVFdd3NSDS.mumQJJyWjt(path, imageItem.imageBytes))
+                        if (FileWriter.WriteAllBytes(path, imageItem.imageBytes))
                         {
                             PhotoRecoveryWPF.CustomizedControl.WpfMessageBox.Show(this, successMessage, cGlobal.GetProductNameFromDesc(), MessageBoxButton.OK, PhotoRecoveryWPF.CustomizedControl.WpfMessageBox.MessageBoxImage.Asterisk, false, "");
                         }

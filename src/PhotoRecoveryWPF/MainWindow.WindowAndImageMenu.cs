@@ -377,7 +377,7 @@ namespace PhotoRecoveryWPF
                         {
                             WpfMessageBox.Show((Window)this, successMessage, cGlobal.GetProductNameFromDesc(), MessageBoxButton.OK, WpfMessageBox.MessageBoxImage.Asterisk, false, "");
                         }
-                        else if (asSI76SFWFACVCGIVq.IeUisFoksVFdd3NSDS.mumQJJyWjt(path, imageItem.imageBytes))
+                        else if (FileWriter.WriteAllBytes(path, imageItem.imageBytes))
                         {
                             WpfMessageBox.Show((Window)this, successMessage, cGlobal.GetProductNameFromDesc(), MessageBoxButton.OK, WpfMessageBox.MessageBoxImage.Asterisk, false, "");
                         }
@@ -390,7 +390,7 @@ namespace PhotoRecoveryWPF
                     {
                         // After an exception, the bytes are written to the same path in the
                         // chosen folder.
-                        if (asSI76SFWFACVCGIVq.IeUisFoksVFdd3NSDS.mumQJJyWjt(path, imageItem.imageBytes))
+                        if (FileWriter.WriteAllBytes(path, imageItem.imageBytes))
                         {
                             WpfMessageBox.Show((Window)this, successMessage, cGlobal.GetProductNameFromDesc(), MessageBoxButton.OK, WpfMessageBox.MessageBoxImage.Asterisk, false, "");
                         }

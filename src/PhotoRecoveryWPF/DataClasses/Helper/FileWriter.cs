@@ -4,7 +4,7 @@ using System.IO;
 /// <summary>
 /// Writes the stored bytes of a found photo to a file: true when written, false when the bytes
 /// are missing or the file can't be written. The same helper is reached as cFileHelper,
-/// PRImageListManager.PRImageListData, helper_IO, sw_ and asSI76SFWFACVCGIVq.IeUisFoksVFdd3NSDS.
+/// PRImageListManager.PRImageListData, helper_IO and sw_.
 /// </summary>
 public static class FileWriter
 {
