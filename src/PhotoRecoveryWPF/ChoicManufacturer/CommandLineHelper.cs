@@ -46,6 +46,6 @@ namespace PhotoRecoveryWPF.ChoicManufacturer
             }
         }
 
-        public delegate IntPtr WndProcHook(X6vZfhjQIURFmDvx2I.vUnnwTOlKgRqvSMbMk uMsg, IntPtr wParam, IntPtr lParam, out bool handled);
+        public delegate IntPtr WndProcHook(WindowMessages.WindowMessage uMsg, IntPtr wParam, IntPtr lParam, out bool handled);
     }   
 }

@@ -14,7 +14,7 @@ namespace PhotoRecoveryWPF.Settings
         {
             get
             {
-                if (ReadValue(((FHrok2mTBZv33LmU4P)1).ToString(), 1,
+                if (ReadValue(((RegistrySettingName)1).ToString(), 1,
                     RegistryValueKind.DWord) == taYW6vNxO9LATrviI0g.gNb2p1N9EBXoBPSNNou.QcESjueEjB(7642))
                 {
                     return true;
@@ -25,7 +25,7 @@ namespace PhotoRecoveryWPF.Settings
             set
             {
                 // A bool stored as DWord becomes 1 or 0.
-                WriteValue(((FHrok2mTBZv33LmU4P)1).ToString(), value, RegistryValueKind.DWord);
+                WriteValue(((RegistrySettingName)1).ToString(), value, RegistryValueKind.DWord);
             }
         }
 
@@ -33,7 +33,7 @@ namespace PhotoRecoveryWPF.Settings
         {
             get
             {
-                if (ReadValue(((FHrok2mTBZv33LmU4P)3).ToString(), 1, RegistryValueKind.DWord) == taYW6vNxO9LATrviI0g.gNb2p1N9EBXoBPSNNou.QcESjueEjB(7642))
+                if (ReadValue(((RegistrySettingName)3).ToString(), 1, RegistryValueKind.DWord) == taYW6vNxO9LATrviI0g.gNb2p1N9EBXoBPSNNou.QcESjueEjB(7642))
                 {
                     return true;
                 }
@@ -42,7 +42,7 @@ namespace PhotoRecoveryWPF.Settings
             }
             set
             {
-                WriteValue(((FHrok2mTBZv33LmU4P)3).ToString(), value, RegistryValueKind.DWord);
+                WriteValue(((RegistrySettingName)3).ToString(), value, RegistryValueKind.DWord);
             }
         }
 
@@ -50,7 +50,7 @@ namespace PhotoRecoveryWPF.Settings
         {
             get
             {
-                if (ReadValue(((FHrok2mTBZv33LmU4P)5).ToString(), 1, RegistryValueKind.DWord) == taYW6vNxO9LATrviI0g.gNb2p1N9EBXoBPSNNou.QcESjueEjB(7642))
+                if (ReadValue(((RegistrySettingName)5).ToString(), 1, RegistryValueKind.DWord) == taYW6vNxO9LATrviI0g.gNb2p1N9EBXoBPSNNou.QcESjueEjB(7642))
                 {
                     return true;
                 }
@@ -59,7 +59,7 @@ namespace PhotoRecoveryWPF.Settings
             }
             set
             {
-                WriteValue(((FHrok2mTBZv33LmU4P)5).ToString(), value, RegistryValueKind.DWord);
+                WriteValue(((RegistrySettingName)5).ToString(), value, RegistryValueKind.DWord);
             }
         }
 
@@ -67,7 +67,7 @@ namespace PhotoRecoveryWPF.Settings
         {
             get
             {
-                if (ReadValue(((FHrok2mTBZv33LmU4P)7).ToString(), 1, RegistryValueKind.DWord) == taYW6vNxO9LATrviI0g.gNb2p1N9EBXoBPSNNou.QcESjueEjB(7642))
+                if (ReadValue(((RegistrySettingName)7).ToString(), 1, RegistryValueKind.DWord) == taYW6vNxO9LATrviI0g.gNb2p1N9EBXoBPSNNou.QcESjueEjB(7642))
                 {
                     return true;
                 }
@@ -76,7 +76,7 @@ namespace PhotoRecoveryWPF.Settings
             }
             set
             {
-                WriteValue(((FHrok2mTBZv33LmU4P)7).ToString(), value, RegistryValueKind.DWord);
+                WriteValue(((RegistrySettingName)7).ToString(), value, RegistryValueKind.DWord);
             }
         }
 
@@ -84,7 +84,7 @@ namespace PhotoRecoveryWPF.Settings
         {
             get
             {
-                if (ReadValue(((FHrok2mTBZv33LmU4P)8).ToString(), 1, RegistryValueKind.DWord) == taYW6vNxO9LATrviI0g.gNb2p1N9EBXoBPSNNou.QcESjueEjB(7642))
+                if (ReadValue(((RegistrySettingName)8).ToString(), 1, RegistryValueKind.DWord) == taYW6vNxO9LATrviI0g.gNb2p1N9EBXoBPSNNou.QcESjueEjB(7642))
                 {
                     return true;
                 }
@@ -93,7 +93,7 @@ namespace PhotoRecoveryWPF.Settings
             }
             set
             {
-                WriteValue(((FHrok2mTBZv33LmU4P)8).ToString(), value, RegistryValueKind.DWord);
+                WriteValue(((RegistrySettingName)8).ToString(), value, RegistryValueKind.DWord);
             }
         }
 
@@ -101,7 +101,7 @@ namespace PhotoRecoveryWPF.Settings
         {
             get
             {
-                if (ReadValue(((FHrok2mTBZv33LmU4P)9).ToString(), 1, RegistryValueKind.DWord) == taYW6vNxO9LATrviI0g.gNb2p1N9EBXoBPSNNou.QcESjueEjB(7642))
+                if (ReadValue(((RegistrySettingName)9).ToString(), 1, RegistryValueKind.DWord) == taYW6vNxO9LATrviI0g.gNb2p1N9EBXoBPSNNou.QcESjueEjB(7642))
                 {
                     return true;
                 }
@@ -110,7 +110,7 @@ namespace PhotoRecoveryWPF.Settings
             }
             set
             {
-                WriteValue(((FHrok2mTBZv33LmU4P)9).ToString(), value, RegistryValueKind.DWord);
+                WriteValue(((RegistrySettingName)9).ToString(), value, RegistryValueKind.DWord);
             }
         }
 
@@ -118,7 +118,7 @@ namespace PhotoRecoveryWPF.Settings
         {
             get
             {
-                if (ReadValue(((FHrok2mTBZv33LmU4P)10).ToString(), 1, RegistryValueKind.DWord) ==
+                if (ReadValue(((RegistrySettingName)10).ToString(), 1, RegistryValueKind.DWord) ==
                     taYW6vNxO9LATrviI0g.gNb2p1N9EBXoBPSNNou.QcESjueEjB(7642))
                 {
                     return true;
@@ -128,7 +128,7 @@ namespace PhotoRecoveryWPF.Settings
             }
             set
             {
-                WriteValue(((FHrok2mTBZv33LmU4P)10).ToString(), value, RegistryValueKind.DWord);
+                WriteValue(((RegistrySettingName)10).ToString(), value, RegistryValueKind.DWord);
             }
         }
 
@@ -141,14 +141,14 @@ namespace PhotoRecoveryWPF.Settings
         {
             get
             {
-                string a = ReadValue(((FHrok2mTBZv33LmU4P)2).ToString(), 50000, RegistryValueKind.String);
+                string a = ReadValue(((RegistrySettingName)2).ToString(), 50000, RegistryValueKind.String);
                 return string.IsNullOrEmpty(a) ? 0 : Convert.ToUInt64(a);
             }
             set
             {
                 // With the String kind, the number is saved as its decimal text, e.g. 50000
                 // becomes "50000".
-                WriteValue(((FHrok2mTBZv33LmU4P)2).ToString(), value, RegistryValueKind.String);
+                WriteValue(((RegistrySettingName)2).ToString(), value, RegistryValueKind.String);
             }
         }
 
@@ -160,12 +160,12 @@ namespace PhotoRecoveryWPF.Settings
         {
             get
             {
-                string a = ReadValue(((FHrok2mTBZv33LmU4P)13).ToString(), 0, RegistryValueKind.String);
+                string a = ReadValue(((RegistrySettingName)13).ToString(), 0, RegistryValueKind.String);
                 return string.IsNullOrEmpty(a) ? 0 : Convert.ToUInt64(a);
             }
             set
             {
-                WriteValue(((FHrok2mTBZv33LmU4P)13).ToString(), value, RegistryValueKind.String);
+                WriteValue(((RegistrySettingName)13).ToString(), value, RegistryValueKind.String);
             }
         }
 
@@ -173,12 +173,12 @@ namespace PhotoRecoveryWPF.Settings
         {
             get
             {
-                string a = ReadValue(((FHrok2mTBZv33LmU4P)14).ToString(), 0, RegistryValueKind.String);
+                string a = ReadValue(((RegistrySettingName)14).ToString(), 0, RegistryValueKind.String);
                 return string.IsNullOrEmpty(a) ? 0 : Convert.ToUInt64(a);
             }
             set
             {
-                WriteValue(((FHrok2mTBZv33LmU4P)14).ToString(), value, RegistryValueKind.String);
+                WriteValue(((RegistrySettingName)14).ToString(), value, RegistryValueKind.String);
             }
         }
 
@@ -192,13 +192,13 @@ namespace PhotoRecoveryWPF.Settings
             {
                 return
                     (PhotoRecoveryWPF.DataClasses.Helper.cGlobal.ByteMeasurment)
-                    Convert.ToInt32(ReadValue(((FHrok2mTBZv33LmU4P)11).ToString(), 0, RegistryValueKind.String));
+                    Convert.ToInt32(ReadValue(((RegistrySettingName)11).ToString(), 0, RegistryValueKind.String));
             }
             set
             {
                 // Cast to int first so the text is a number like "1", not the member name, which
                 // Convert.ToInt32 could not parse.
-                WriteValue(((FHrok2mTBZv33LmU4P)11).ToString(), (int)value, RegistryValueKind.String);
+                WriteValue(((RegistrySettingName)11).ToString(), (int)value, RegistryValueKind.String);
             }
         }
 
@@ -208,11 +208,11 @@ namespace PhotoRecoveryWPF.Settings
             {
                 return
                     (PhotoRecoveryWPF.DataClasses.Helper.cGlobal.ByteMeasurment)
-                    Convert.ToInt32(ReadValue(((FHrok2mTBZv33LmU4P)12).ToString(), 0, RegistryValueKind.String));
+                    Convert.ToInt32(ReadValue(((RegistrySettingName)12).ToString(), 0, RegistryValueKind.String));
             }
             set
             {
-                WriteValue(((FHrok2mTBZv33LmU4P)12).ToString(), (int)value, RegistryValueKind.String);
+                WriteValue(((RegistrySettingName)12).ToString(), (int)value, RegistryValueKind.String);
             }
         }
 
@@ -220,12 +220,12 @@ namespace PhotoRecoveryWPF.Settings
         {
             get
             {
-                string a = ReadValue(((FHrok2mTBZv33LmU4P)4).ToString(), 50000, RegistryValueKind.String);
+                string a = ReadValue(((RegistrySettingName)4).ToString(), 50000, RegistryValueKind.String);
                 return string.IsNullOrEmpty(a) ? 0 : Convert.ToUInt64(a);
             }
             set
             {
-                WriteValue(((FHrok2mTBZv33LmU4P)4).ToString(), value, RegistryValueKind.String);
+                WriteValue(((RegistrySettingName)4).ToString(), value, RegistryValueKind.String);
             }
         }
 
@@ -237,12 +237,12 @@ namespace PhotoRecoveryWPF.Settings
         {
             get
             {
-                string a = ReadValue(((FHrok2mTBZv33LmU4P)6).ToString(), 10000000, RegistryValueKind.String);
+                string a = ReadValue(((RegistrySettingName)6).ToString(), 10000000, RegistryValueKind.String);
                 return string.IsNullOrEmpty(a) ? 0 : Convert.ToUInt64(a);
             }
             set
             {
-                WriteValue(((FHrok2mTBZv33LmU4P)6).ToString(), value, RegistryValueKind.String);
+                WriteValue(((RegistrySettingName)6).ToString(), value, RegistryValueKind.String);
             }
         }
 

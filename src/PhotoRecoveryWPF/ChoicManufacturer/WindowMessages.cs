@@ -1,0 +1,10 @@
+namespace PhotoRecoveryWPF.ChoicManufacturer
+{
+    // Window message ids handed to CommandLineHelper.WndProcHook.
+    internal static class WindowMessages
+    {
+        public enum WindowMessage : uint
+        {
+        }
+    }
+}
