@@ -22,7 +22,7 @@ namespace PhotoRecoveryWPF
 		private void backgroundWorker_DoWork(object sender, DoWorkEventArgs e)
 		{
 			// DoWork returns as soon as the task is queued, so RunWorkerCompleted can fire while
-			// uRuuH6tHyA is still running and clear the flag early.
+			// ProcessRecoveredPhotos is still running and clear the flag early.
 			try
 			{
 				cGlobal.bIsFileScanningForImages = true;
@@ -40,7 +40,7 @@ namespace PhotoRecoveryWPF
 			try
 			{
 				// Unlike backgroundWorker_DoWork, the work runs synchronously here, so completion
-				// really follows the end of e06NPXAqRL.
+				// really follows the end of ProcessRecoveredPhotos.
 				cGlobal.bIsFileScanningForImages = true;
 				this.ProcessRecoveredPhotos();
 			}

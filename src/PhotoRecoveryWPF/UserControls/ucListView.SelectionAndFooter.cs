@@ -117,7 +117,7 @@ namespace PhotoRecoveryWPF.UserControls
         private void ResetSelection()
         {
             isSelectedAll = false;
-            // DqdxlVs4eI is called with true before the reset and with false at the end, which
+            // UpdateCheckboxLoading is called with true before the reset and with false at the end, which
             // brackets the whole reset.
             UpdateCheckboxLoading(true);
             Select(false);
