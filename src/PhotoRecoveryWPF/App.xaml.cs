@@ -1118,7 +1118,7 @@ namespace PhotoRecoveryWPF
                                             int iBitmapWidth = ((BitmapSource)((Images_Data))).PixelWidth;
                                             if (iBitmapHeight == 106 && iBitmapWidth == 156 || iBitmapHeight == 109 && iBitmapWidth == 158)
                                             {
-                                                cGlobal.PRImageAvailableList.ToList().ToList().Where(s => s.PhotoID.ToString() == lst.PhotoID.ToString()).ToList().ForEach(s =>
+                                                cGlobal.PRImageAvailableList.ToList().Where(s => s.PhotoID.ToString() == lst.PhotoID.ToString()).ToList().ForEach(s =>
                                                 {
                                                     s.ImageData = imgByte;
                                                     s.Images = Images_Data;
@@ -1134,7 +1134,7 @@ namespace PhotoRecoveryWPF
                                                 });
                                             }
                                             else {
-                                                cGlobal.PRImageAvailableList.ToList().ToList().Where(s => s.PhotoID.ToString() == lst.PhotoID.ToString()).ToList().ForEach(s =>
+                                                cGlobal.PRImageAvailableList.ToList().Where(s => s.PhotoID.ToString() == lst.PhotoID.ToString()).ToList().ForEach(s =>
                                                 {
                                                     s.ImageData = imgByte;
                                                     s.Images = Images_Data;
@@ -1152,7 +1152,7 @@ namespace PhotoRecoveryWPF
                                         }
                                         else
                                         {
-                                            cGlobal.PRImageAvailableList.ToList().ToList().Where(s => s.PhotoID.ToString() == lst.PhotoID.ToString()).ToList().ForEach(s =>
+                                            cGlobal.PRImageAvailableList.ToList().Where(s => s.PhotoID.ToString() == lst.PhotoID.ToString()).ToList().ForEach(s =>
                                             {
                                                 s.ImageData = imgByte;
                                                 s.Images = Images_Data;
@@ -1169,7 +1169,7 @@ namespace PhotoRecoveryWPF
                                         }
                                     }
                                     else {
-                                        cGlobal.PRImageAvailableList.ToList().ToList().Where(s => s.PhotoID.ToString() == lst.PhotoID.ToString()).ToList().ForEach(s =>
+                                        cGlobal.PRImageAvailableList.ToList().Where(s => s.PhotoID.ToString() == lst.PhotoID.ToString()).ToList().ForEach(s =>
                                         {
                                             //Thumbnail 1
                                             s.ImageData = imgByte;
@@ -1190,7 +1190,7 @@ namespace PhotoRecoveryWPF
                                 {
                                     Images_Data = new BitmapImage(new Uri("/PhotosRecovery;component/Images/No_Preview.png", UriKind.Relative));
                                     Images_Data.Freeze();
-                                    cGlobal.PRImageAvailableList.ToList().ToList().Where(s => s.PhotoID.ToString() == lst.PhotoID.ToString()).ToList().ForEach(s =>
+                                    cGlobal.PRImageAvailableList.ToList().Where(s => s.PhotoID.ToString() == lst.PhotoID.ToString()).ToList().ForEach(s =>
                                     {
                                         //Thumbnail 1
                                         s.ImageData = imgByte;
@@ -1215,7 +1215,7 @@ namespace PhotoRecoveryWPF
                             default:
                                 object img_default = Application.Current.TryFindResource("cNoPreivew");
                                 PngBitmapEncoder encoder = new PngBitmapEncoder();
-                                encoder.Frames.Add(BitmapFrame.Create((BitmapImage)(BitmapImage)img_default));
+                                encoder.Frames.Add(BitmapFrame.Create((BitmapImage)img_default));
                                 MemoryStream stream = new MemoryStream();
                                 encoder.Save(stream);
                                 stream.Flush();
@@ -1223,7 +1223,7 @@ namespace PhotoRecoveryWPF
                                 bmap = new System.Drawing.Bitmap(stream);
                                 if (bmap != null)
                                 {
-                                    cGlobal.PRImageAvailableList.ToList().ToList().Where(s => s.PhotoID.ToString() == lst.PhotoID.ToString()).ToList().ForEach(s =>
+                                    cGlobal.PRImageAvailableList.ToList().Where(s => s.PhotoID.ToString() == lst.PhotoID.ToString()).ToList().ForEach(s =>
                                     {
                                         s.ImageData = bmap;
                                         s.Images = (BitmapImage)img_default;
@@ -1375,7 +1375,7 @@ namespace PhotoRecoveryWPF
                     {
                         object img_default = Application.Current.TryFindResource("cNoPreivew");
                         PngBitmapEncoder encoder = new PngBitmapEncoder();
-                        encoder.Frames.Add(BitmapFrame.Create((BitmapImage)(BitmapImage)img_default));
+                        encoder.Frames.Add(BitmapFrame.Create((BitmapImage)img_default));
                         MemoryStream stream = new MemoryStream();
                         encoder.Save(stream);
                         stream.Flush();
