@@ -104,15 +104,11 @@ namespace WPFApp.Virtuallization
                 }
                 finally
                 {
+                    // cData.Dispose closes and releases the connection, which SelectData's table
+                    // check has already closed on the success path.
                     if (objData != null)
                     {
-                        if (objData.oSQLiteConnection != null && objData.oSQLiteConnection.State == ConnectionState.Open)
-                        {
-                            objData.oSQLiteConnection.Close();
-                            objData.oSQLiteConnection.Dispose();
-                            objData.Dispose();
-                            objData = null;
-                        }
+                        objData.Dispose();
                     }
                 }
             }
