@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Threading;
+using PhotoRecoveryWPF.CustomizedClass;
 using PhotoRecoveryWPF.DataClasses.Helper;
 using Xunit;
 
@@ -28,6 +29,13 @@ namespace PhotosRecovery.Tests
             scope.Dispose();
             scope.Dispose();
             Assert.False(rw.IsWriteLockHeld);
+        }
+
+        [Fact]
+        public void LeadingBackslashIsAddedUnlessThePathStartsWithOne()
+        {
+            Assert.Equal("\\DCIM\\a.jpg", "DCIM\\a.jpg".EnsureLeadingBackslash());
+            Assert.Equal("\\a.jpg", "\\a.jpg".EnsureLeadingBackslash());
         }
     }
 }

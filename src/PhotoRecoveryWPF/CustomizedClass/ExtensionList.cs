@@ -20,9 +20,9 @@ namespace PhotoRecoveryWPF.CustomizedClass
 
         internal static string EnsureLeadingBackslash(this string a)
         {
-            // Any backslash anywhere counts, so "a\\b" stays unchanged while "file.txt" becomes
-            // "\\file.txt".
-            if (a.Contains("\\"))
+            // Only a leading backslash counts, so "\\a" stays unchanged while "a\\b" becomes
+            // "\\a\\b".
+            if (a.StartsWith("\\"))
             {
                 return a;
             }
