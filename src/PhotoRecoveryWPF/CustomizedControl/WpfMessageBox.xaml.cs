@@ -484,14 +484,18 @@ namespace PhotoRecoveryWPF.CustomizedControl
         }
 
         /// <summary>
-        /// Closes without a result; assumes the shared field and Owner are set, or it throws.
+        /// Closes without a result; assumes the shared field is set, or it throws. A box shown
+        /// without an owner has no effect to remove.
         /// </summary>
         private void Rectangle_MouseLeftButtonDown(System.Object sender, System.Windows.Input.MouseButtonEventArgs e)
         {            
             objMessageBoxResult = MessageBoxResult.None;
             Obj_WpfMessageBox.Close();
             Obj_WpfMessageBox = null;
-            this.Owner.Effect = null;
+            if (this.Owner != null)
+            {
+                this.Owner.Effect = null;
+            }
         }
 
         /// <summary>
