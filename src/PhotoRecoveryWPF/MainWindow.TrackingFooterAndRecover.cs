@@ -84,7 +84,7 @@ namespace PhotoRecoveryWPF
                                         "&nag_source={6}" +
                                         "&nag_day_num={7}" + // dayNagCount
                                         "&nag_view={8}",
-                        sCombinedURLForTracking, 1, a_sEventType, a_sEventName, cGlobal.sFisrtInstall, nagParent, i_sSource, s_sDayNagNum, sReminderViewType);
+                        sCombinedURLForTracking, 1, a_sEventName, a_sEventType, cGlobal.sFisrtInstall, nagParent, i_sSource, s_sDayNagNum, sReminderViewType);
                     }
                     else
                     {
@@ -96,7 +96,7 @@ namespace PhotoRecoveryWPF
                                         "&install_date={4}" +
                                         "&nag_parent={5}" +
                                         "&nag_view={6}",
-                        sCombinedURLForTracking, 1, a_sEventType, a_sEventName, cGlobal.sFisrtInstall, nagParent, sReminderViewType);
+                        sCombinedURLForTracking, 1, a_sEventName, a_sEventType, cGlobal.sFisrtInstall, nagParent, sReminderViewType);
                     }
                 }
                 else
@@ -112,7 +112,7 @@ namespace PhotoRecoveryWPF
                                         "&nag_source={5}" +
                                         "&nag_day_num={6}" + // dayNagCount
                                         "&nag_view={7}",
-                        sCombinedURLForTracking, 1, a_sEventType, a_sEventName, cGlobal.sFisrtInstall, i_sSource, s_sDayNagNum, sReminderViewType);
+                        sCombinedURLForTracking, 1, a_sEventName, a_sEventType, cGlobal.sFisrtInstall, i_sSource, s_sDayNagNum, sReminderViewType);
                     }
                     else
                     {
@@ -123,7 +123,7 @@ namespace PhotoRecoveryWPF
                                         "&event_type={3}" +
                                         "&install_date={4}" +
                                         "&nag_view={5}",
-                        sCombinedURLForTracking, 1, a_sEventType, a_sEventName, cGlobal.sFisrtInstall, sReminderViewType);
+                        sCombinedURLForTracking, 1, a_sEventName, a_sEventType, cGlobal.sFisrtInstall, sReminderViewType);
                     }
                 }
 
