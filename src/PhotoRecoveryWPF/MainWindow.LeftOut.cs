@@ -936,6 +936,8 @@ namespace PhotoRecoveryWPF
                                                 CDate = gDate.ToString(cf5.ff("gbl_8481179")),
                                                 PImageSize = cUtils.FormatBytes(Convert.ToInt64(oDataRow["Data_Length"])),
                                             });
+                                            // The item now holds objImage, so it is not disposed below.
+                                            objImage = null;
 
                                             if (gpStream != null)
                                             {
@@ -1005,6 +1007,10 @@ namespace PhotoRecoveryWPF
                                                     CDate = gDate.ToString(cf5.ff("gbl_8481179")),
                                                     PImageSize = cUtils.FormatBytes(Convert.ToInt64(oDataRow["Data_Length"])),
                                                 });
+                                                // The item now holds both images, so neither is
+                                                // disposed below.
+                                                bitmap = null;
+                                                objImage = null;
                                             }
                                             if (ms != null)
                                             {
@@ -1012,9 +1018,7 @@ namespace PhotoRecoveryWPF
                                                 ms.Dispose();
                                                 ms = null;
                                             }
-                                            // ImageData was given this same bitmap, so the list
-                                            // item keeps a reference to a disposed Bitmap after
-                                            // this point.
+                                            // Set only when no item was added.
                                             if (bitmap != null)
                                             {
                                                 bitmap.Dispose();
@@ -1033,9 +1037,7 @@ namespace PhotoRecoveryWPF
                                 CleanMemory();
                                 if (objImage != null)
                                 {
-                                    // Disposed after the item was added, yet the item still holds
-                                    // it as ImageData and ThumbImage, so those references point at
-                                    // a disposed image.
+                                    // Set only when no item took it.
                                     objImage.Dispose();
                                     objImage = null;
                                 }
