@@ -21,12 +21,12 @@ namespace PhotoRecoveryWPF
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private void backgroundWorker_DoWork(object sender, DoWorkEventArgs e)
 		{
-			// DoWork returns as soon as the task is queued, so RunWorkerCompleted can fire while
-			// ProcessRecoveredPhotos is still running and clear the flag early.
+			// DoWork waits for the task, so RunWorkerCompleted follows the end of
+			// ProcessRecoveredPhotos.
 			try
 			{
 				cGlobal.bIsFileScanningForImages = true;
-				Task.Run(new Action(this.ProcessRecoveredPhotos));
+				Task.Run(new Action(this.ProcessRecoveredPhotos)).Wait();
 			}
 			catch (Exception ex)
 			{
@@ -39,8 +39,8 @@ namespace PhotoRecoveryWPF
 		{
 			try
 			{
-				// Unlike backgroundWorker_DoWork, the work runs synchronously here, so completion
-				// really follows the end of ProcessRecoveredPhotos.
+				// As in backgroundWorker_DoWork, completion follows the end of
+				// ProcessRecoveredPhotos.
 				cGlobal.bIsFileScanningForImages = true;
 				this.ProcessRecoveredPhotos();
 			}
