@@ -43,11 +43,10 @@ namespace PhotoRecoveryWPF.UserControls
                 }
                 else
                 {
-                    // With at least one unselected item, only the footer message is refreshed and
-                    // the selection is left as it is.
+                    // With at least one unselected item, the footer message is refreshed and the
+                    // items are selected below.
                     TotalCount = Convert.ToString(cGlobal.PRImageList.Where(x => x.IsChecked == false).ToList().Count());
                     updateMessage();
-                    return;
                 }
 
                 // Under the trial limit, Select(true) picks the items and the footer shows
