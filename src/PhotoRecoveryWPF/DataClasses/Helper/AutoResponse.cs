@@ -248,10 +248,9 @@ namespace PhotoRecoveryWPF.DataClasses.Helper
         [MethodImpl(MethodImplOptions.NoInlining)]
         public static void RefreshTaskbarNotificationArea()
         {
-            // Walks Shell_TrayWnd, TrayNotifyWnd, SysPager and then ToolbarWindow32; any missing
-            // level yields a zero handle that propagates to the next lookup.
+            // Walks Shell_TrayWnd, TrayNotifyWnd and then SysPager, the parent of the tray
+            // toolbars; any missing level yields a zero handle that propagates to the next lookup.
             var h1 = FindWindowEx(
-                    FindWindowEx(
                         FindWindowEx(
                             FindWindow("Shell_TrayWnd", null),
                             IntPtr.Zero,
@@ -259,10 +258,7 @@ namespace PhotoRecoveryWPF.DataClasses.Helper
                             null),
                         IntPtr.Zero,
                         "SysPager",
-                        null)
-                   , IntPtr.Zero
-                   , "ToolbarWindow32",
-                    null);
+                        null);
 
 
             // The tray toolbar is looked for by its caption, and a zero handle selects the other
