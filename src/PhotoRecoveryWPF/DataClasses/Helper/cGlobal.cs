@@ -638,7 +638,7 @@ namespace PhotoRecoveryWPF.DataClasses.Helper
 
         /// <summary>
         /// Converts a size to bytes with 1024-based units, for example 5 MB gives 5 * 1048576 =
-        /// 5242880. Returns false for any unit without a case, including GB.
+        /// 5242880. Returns false for any unit without a case.
         /// </summary>
         private static bool TryGetSizeInBytes(ulong size, ByteMeasurment unit, out ulong sizeInBytes)
         {
@@ -652,6 +652,9 @@ namespace PhotoRecoveryWPF.DataClasses.Helper
                     return true;
                 case ByteMeasurment.MB:
                     sizeInBytes = size * 1048576ul;
+                    return true;
+                case ByteMeasurment.GB:
+                    sizeInBytes = size * 1073741824ul;
                     return true;
                 default:
                     sizeInBytes = 0ul;
@@ -680,8 +683,7 @@ namespace PhotoRecoveryWPF.DataClasses.Helper
             if (bSizeSmaller)
             {
                 m_iMinFileSize = Settings.RegistrySettings.SizeSetting2;
-                // A unit TryGetSizeInBytes does not know (GB) returns false, so that bound is left
-                // out.
+                // A unit TryGetSizeInBytes does not know returns false, so that bound is left out.
                 if (TryGetSizeInBytes(m_iMinFileSize, Settings.RegistrySettings.Measurement11, out sizeInBytes))
                 {
                     imageParts.Add("Image_Tb.ImageSize >= " + sizeInBytes);
