@@ -469,9 +469,9 @@ namespace PhotoRecoveryWPF
 
                                 // This branch handles file extensions not in the case list. The
                                 // ImgError.png resource is encoded to PNG in memory and loaded
-                                // into a Bitmap. Images_Data is never set here, so matching items
-                                // get null ImageData.
+                                // into a Bitmap, and matching items show it.
                                 object rd = Application.Current.TryFindResource("ImgError.png");
+                                Images_Data_ChecKTask_.Images_Data = (BitmapImage)rd;
                                 PngBitmapEncoder encoder = new PngBitmapEncoder();
 
 
