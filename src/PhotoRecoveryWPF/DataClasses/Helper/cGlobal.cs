@@ -439,8 +439,8 @@ namespace PhotoRecoveryWPF.DataClasses.Helper
             {
                 // Fallback used if enumerating encoders fails. The returned index stays at
                 // whatever was found before the failure.
-                saveFileDialogPopup.Filter = @"Bitmap Files (*.bmp)|*.bmp" + @";" + @"GIF Files (*.gif)|*.gif" + @";" +
-                             @"JPEG Files (*.jpg)|*.jpg" + @";" + @"PNG Files (*.png)|*.png" + @";" + @"TIF Files (*.tif)|*.tif" + @";" + @"All Files(*.*)|*.*";
+                saveFileDialogPopup.Filter = @"Bitmap Files (*.bmp)|*.bmp" + @"|" + @"GIF Files (*.gif)|*.gif" + @"|" +
+                             @"JPEG Files (*.jpg)|*.jpg" + @"|" + @"PNG Files (*.png)|*.png" + @"|" + @"TIF Files (*.tif)|*.tif" + @"|" + @"All Files(*.*)|*.*";
             }
             return returnindex;
         }
@@ -516,8 +516,8 @@ namespace PhotoRecoveryWPF.DataClasses.Helper
             }
             catch (Exception)
             {
-                saveFileDialogPopup.Filter = @"Bitmap Files (*.bmp)|*.bmp" + @";" + @"GIF Files (*.gif)|*.gif" + @";" +
-                             @"JPEG Files (*.jpg)|*.jpg" + @";" + @"PNG Files (*.png)|*.png" + @";" + @"TIF Files (*.tif)|*.tif" + @";" + @"All Files(*.*)|*.*";
+                saveFileDialogPopup.Filter = @"Bitmap Files (*.bmp)|*.bmp" + @"|" + @"GIF Files (*.gif)|*.gif" + @"|" +
+                             @"JPEG Files (*.jpg)|*.jpg" + @"|" + @"PNG Files (*.png)|*.png" + @"|" + @"TIF Files (*.tif)|*.tif" + @"|" + @"All Files(*.*)|*.*";
             }
             return returnindex;
         }
@@ -545,8 +545,8 @@ namespace PhotoRecoveryWPF.DataClasses.Helper
             }
             catch (Exception)
             {
-                saveFileDialogPopup.Filter = @"Bitmap Files (*.bmp)|*.bmp" + @";" + @"GIF Files (*.gif)|*.gif" + @";" +
-                             @"JPEG Files (*.jpg)|*.jpg" + @";" + @"PNG Files (*.png)|*.png" + @";" + @"TIF Files (*.tif)|*.tif" + @";" + @"All Files(*.*)|*.*";
+                saveFileDialogPopup.Filter = @"Bitmap Files (*.bmp)|*.bmp" + @"|" + @"GIF Files (*.gif)|*.gif" + @"|" +
+                             @"JPEG Files (*.jpg)|*.jpg" + @"|" + @"PNG Files (*.png)|*.png" + @"|" + @"TIF Files (*.tif)|*.tif" + @"|" + @"All Files(*.*)|*.*";
             }
             return returnindex;
         }
