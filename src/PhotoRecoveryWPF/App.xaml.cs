@@ -1460,14 +1460,11 @@ namespace PhotoRecoveryWPF
         {
             try
             {
+                // Without DoHandle, Handled keeps what the constructor's handler set.
                 if (DoHandle)
                 {
                     cUtils.WriteToFile("Error message while handling dispatcher exception : " + e.Exception.Message);
                     e.Handled = true;
-                }
-                else
-                {
-                    e.Handled = false;
                 }
             }
             catch (Exception ex)
