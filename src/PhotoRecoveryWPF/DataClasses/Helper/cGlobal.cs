@@ -118,11 +118,12 @@ namespace PhotoRecoveryWPF.DataClasses.Helper
         public const string AppInstallUrlFireDate = @"AppInstallUrlFireDate";
         public static string DATA_DIR_APP_NAME = "CydaLix";
         /// <summary>
-        /// Read once when the type is first used. A registry string that does not parse as a double
-        /// throws inside the type initializer.
+        /// Read once when the type is first used, with a dot as the decimal separator whatever the
+        /// locale. A registry string that does not parse as a double throws inside the type
+        /// initializer.
         /// </summary>
-        internal static double ShowRegisterPageNagHours = Convert.ToDouble(cProgramVariableMethods.GetUserAppDataRegistryValue(@"ShowRegisterPageNagHours", @"24.0"));
-        internal static double ShowRegisterPageNagFrequencyInHours = Convert.ToDouble(cProgramVariableMethods.GetUserAppDataRegistryValue(@"ShowRegisterPageNagFrequencyInHours", @"24.0"));
+        internal static double ShowRegisterPageNagHours = Convert.ToDouble(cProgramVariableMethods.GetUserAppDataRegistryValue(@"ShowRegisterPageNagHours", @"24.0"), CultureInfo.InvariantCulture);
+        internal static double ShowRegisterPageNagFrequencyInHours = Convert.ToDouble(cProgramVariableMethods.GetUserAppDataRegistryValue(@"ShowRegisterPageNagFrequencyInHours", @"24.0"), CultureInfo.InvariantCulture);
 
         public static ObservableCollection<PhotoRecoveryImageList> PRImageList = new ObservableCollection<PhotoRecoveryImageList>();
         public static ObservableCollection<PhotoRecoveryImageList> PRImageListLast = new ObservableCollection<PhotoRecoveryImageList>();
