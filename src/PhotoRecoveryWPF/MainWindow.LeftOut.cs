@@ -1008,9 +1008,10 @@ namespace PhotoRecoveryWPF
                                                     PImageSize = cUtils.FormatBytes(Convert.ToInt64(oDataRow["Data_Length"])),
                                                 });
                                                 // The item now holds both images, so neither is
-                                                // disposed below.
+                                                // disposed below, nor the stream the Bitmap reads.
                                                 bitmap = null;
                                                 objImage = null;
+                                                ms = null;
                                             }
                                             if (ms != null)
                                             {
