@@ -21,12 +21,12 @@ namespace PhotoRecoveryWPF
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private void backgroundWorker_DoWork(object sender, DoWorkEventArgs e)
 		{
-			// DoWork waits for the task, so RunWorkerCompleted follows the end of
+			// The work runs on the worker's own thread, so RunWorkerCompleted follows the end of
 			// ProcessRecoveredPhotos.
 			try
 			{
 				cGlobal.bIsFileScanningForImages = true;
-				Task.Run(new Action(this.ProcessRecoveredPhotos)).Wait();
+				this.ProcessRecoveredPhotos();
 			}
 			catch (Exception ex)
 			{
