@@ -31,6 +31,10 @@ namespace PhotoRecoveryWPF.UserControls
                 // Copies the stored scan type into the shared setting. Values other than Quick or
                 // Deep leave cProgramVariableMethods.scanType unchanged.
                 ScanTypeChanged(cGlobal.ScanType);
+                // A stored Deep switches the check box, texts and images to deep mode too, as a
+                // press on its image does, so the UI shows the scan that will run.
+                if (cGlobal.ScanType == cEnums.ScanType.Deep)
+                    imgDeepScan_MouseLeftButtonUp(null, null);
                 // One drive list instance is reused for every tab. A WPF element can have only one
                 // logical parent, so it must be detached from one tab's Content before another tab
                 // can take it.
